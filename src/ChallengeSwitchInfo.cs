@@ -1,0 +1,27 @@
+using LoveDance.Client.Common;
+
+/// <summary>
+/// Same screen-switch descriptor as GuideSwitchInfo, used for challenge screens.
+/// </summary>
+public class ChallengeSwitchInfo : ISecondFlagToWorld
+{
+    public ChallengeSwitchInfo(UIFlag flag, object exData)
+    {
+        NextUIFlag = flag;
+        ExData = exData;
+    }
+
+    #region ISecondFlagToWorld
+    public UIFlag NextUIFlag
+    {
+        get;
+        private set;
+    }
+
+    public object ExData
+    {
+        get;
+        private set;
+    }
+    #endregion
+}

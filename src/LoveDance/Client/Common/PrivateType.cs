@@ -1,0 +1,8 @@
+namespace LoveDance.Client.Common
+{
+    public enum PrivateType
+    {
+        Other,      //别人的
+        Me          //我自己
+    }
+}

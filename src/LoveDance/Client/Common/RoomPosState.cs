@@ -1,0 +1,11 @@
+namespace LoveDance.Client.Common
+{
+    /// <summary>
+    /// Open is 0, so an unset position state reads as open.
+    /// </summary>
+    public enum  RoomPosState
+    {
+        Open =0,
+        Close =1
+    }
+}

@@ -1,0 +1,24 @@
+using LoveDance.Client.Network;
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Network.Achieve
+{
+    public class GameMsg_C2S_GetAchieveReward : GameMsgBase
+    {
+        public ushort m_nAchieveID;
+    
+        public GameMsg_C2S_GetAchieveReward()
+            : base((int)GAME_MSG_TYPE.MSG_C2S_ACHIEVE_DRAW_REWARD)
+        {
+            m_nAchieveID = 0;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            // The only payload is the achievement ID as a ushort.
+            DataOut.PutUShort(m_nAchieveID);
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// One news row. The link button shows only when the news has a link.
+/// </summary>
+public class MsgBoxUI_NewsItem : MonoBehaviour
+{
+    [SerializeField]
+    UISprite m_picIcon;
+
+    [SerializeField]
+    UISprite m_PicNew;
+
+    [SerializeField]
+    UILabel m_txtTitle;
+
+    [SerializeField]
+    UILabel m_txtData;
+
+    [SerializeField]
+    GameObject m_BtnObj;
+
+    [SerializeField]
+    UIAtlas m_AtlasDefault;
+
+    string m_strLinkUrl = string.Empty;
+
+	// Use this for initialization
+	void Start()
+    {
+        GlobalFunc.SetFont(gameObject);
+    }
+
+    public void InitNewsItem(MsgNewsInfo newsInfo, bool hasRead)
+    {
+        SetIcon(m_AtlasDefault, newsInfo.m_StrIcon);
+        RefreshNew(hasRead);
+
+        m_txtTitle.text = newsInfo.m_strTitle;
+        m_txtData.text = newsInfo.m_strData;
+        m_BtnObj.SetActive(newsInfo.m_hasLink);
+        m_strLinkUrl = newsInfo.m_strLink;
+    }
+
+	void SetIcon(UIAtlas newAtlas, string spriteName)
+	{
+		if (m_picIcon != null) {
+			m_picIcon.atlas = newAtlas;
+			m_picIcon.spriteName = spriteName;
+			// Local scale is replaced for each icon, so every row is sized for its own sprite.
+			Vector3 cur_scale = GlobalFunc.SpriteScale( newAtlas , spriteName );
+			m_picIcon.transform.localScale = cur_scale;
+		}
+	}
+
+    public void OnClick_Link()
+    {
+        // A null or empty link opens nothing.
+        if (string.IsNullOrEmpty(m_strLinkUrl) == false)
+        {
+            Application.OpenURL(m_strLinkUrl);
+        }
+    }
+
+    void RefreshNew(bool hasRead)
+    {
+        // The "new" marker is shown when the passed flag is true.
+        m_PicNew.gameObject.SetActive(hasRead);
+    }
+}
