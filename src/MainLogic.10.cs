@@ -307,15 +307,15 @@ public partial class MainLogic : NetMonoBehaviour
                 case GameSettingType.AcceptInviteRoom:
                     // A change is written only for a setting key already present from the full
                     // settings list; if that list hasn't arrived yet, the change is dropped.
-                    if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)SetType.AcceptInviteRoom))
+                    if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.AcceptInviteRoom))
                     {
-                        PlayerSetting.m_SomePlayerSetting[(byte)SetType.AcceptInviteRoom] = retMsg.m_bState;
+                        PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.AcceptInviteRoom] = retMsg.m_bState;
                     }
                     break;
                 case GameSettingType.LBS:
-                    if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)SetType.LBS))
+                    if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.LBS))
                     {
-                        PlayerSetting.m_SomePlayerSetting[(byte)SetType.LBS] = retMsg.m_bState;
+                        PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.LBS] = retMsg.m_bState;
                     }
                     break;
                 default:

@@ -299,7 +299,7 @@ public partial class MainLogic : NetMonoBehaviour
             }
         }
         //定时更新位置信息
-        if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.LBS) && PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.LBS) && PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.LBS] != (byte)PlayerLBSRelease.Close)
+        if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.LBS) && PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.LBS) && PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.LBS] != (byte)PlayerLBSRelease.Close)
         {
             mUpdateLBSPosInterval += Time.deltaTime;
             // The accumulator resets to zero instead of subtracting the interval, so the leftover

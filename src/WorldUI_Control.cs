@@ -1026,9 +1026,9 @@ public class WorldUI_Control : UIWnd
     {
         // A player with no BeforeLbSData setting gets no reaction at all. A value of 0 shows the
         // disabled tip.
-        if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)EPlayerSettingType.BeforeLbSData))
+        if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.BeforeLbSData))
         {
-            if (PlayerSetting.m_SomePlayerSetting[(byte)(EPlayerSettingType.BeforeLbSData)] != 0)
+            if (PlayerSetting.m_SomePlayerSetting[(byte)(GameSettingType.BeforeLbSData)] != 0)
             {
                 UIMgr.ShowUISync(UIFlag.UI_Friend, FriendType.NearPlayerList);
             }

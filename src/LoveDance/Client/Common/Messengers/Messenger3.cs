@@ -1,0 +1,36 @@
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Common.Messengers
+{
+    public static class Messenger<T, U, V>
+    {
+        public static void AddListener(string eventType, Callback<T, U, V> handler)
+        {
+            MessengerInternal.OnListenerAdding(eventType, handler);
+            MessengerInternal.s_EventTable[eventType] = (Callback<T, U, V>)MessengerInternal.s_EventTable[eventType] + handler;
+        }
+
+        public static void RemoveListener(string eventType, Callback<T, U, V> handler)
+        {
+            if (MessengerInternal.OnListenerRemoving(eventType, handler))
+            {
+                MessengerInternal.s_EventTable[eventType] = (Callback<T, U, V>)MessengerInternal.s_EventTable[eventType] - handler;
+                MessengerInternal.OnListenerRemoved(eventType);
+            }
+        }
+
+        public static void Broadcast(string eventType, T arg1, U arg2, V arg3)
+        {
+            Broadcast(eventType, arg1, arg2, arg3, MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        public static void Broadcast(string eventType, T arg1, U arg2, V arg3, MessengerMode mode)
+        {
+            Callback<T, U, V> callback = MessengerInternal.GetListeners<Callback<T, U, V>>(eventType, mode);
+            if (callback != null)
+            {
+                callback(arg1, arg2, arg3);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids of the platform SDK builds.
+/// </summary>
+public enum PID
+{
+    Internal = 0,
+    VTCINDONESIA = 1,
+}
