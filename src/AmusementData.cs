@@ -416,7 +416,7 @@ public class AmusementData
                             tempCrtl.SetSyncMoveInfo(false);
                         if (tempPlayer.RoleStyle != null)
                         {
-                            VehicleInfo tempInfo = StaticData.VehicleMgr.GetVehicleInfoByID(tempGuest.m_nCurVehicleID);
+                            VehicleInfo tempInfo = LoveDance.Client.Data.StaticData.VehicleMgr.GetVehicleInfoByID(tempGuest.m_nCurVehicleID);
                             if (tempInfo != null)
                             {
                                 itor = tempPlayer.RoleStyle.AddVehicleAnimationWithInfo(tempGuest.m_nCurVehicleOwnerID,
@@ -547,7 +547,7 @@ public class AmusementData
             PlayerBase player = GetAmusementPlayerById(roleID);
             if (player != null && player.RoleStyle != null && !player.RoleStyle.HasVehicle)
             {
-                AmusementPoseData poseData = StaticData.AmusementMgr.GetAmusementPoseByID(aniID);
+                AmusementPoseData poseData = LoveDance.Client.Data.StaticData.AmusementMgr.GetAmusementPoseByID(aniID);
                 if (poseData != null)
                 {
                     // The clip is chosen by gender. m_PoseAniID is recorded even when no pose data

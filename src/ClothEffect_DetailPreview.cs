@@ -175,7 +175,7 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
         {
             m_LinkedListNode = suitDataNode;
             m_SuitId = suitDataNode.Value.SuitInfo.m_SuitID;
-            m_SuitMgr = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetSuitMgr(suitDataNode.Value.SuitInfo.m_SuitID);
+            m_SuitMgr = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetSuitMgr(suitDataNode.Value.SuitInfo.m_SuitID);
             // Counts and button states are reset until the server reply arrives in
             // OnGetClothEffectPersonalInfo.
             mLikeAmount = 0;
@@ -348,7 +348,7 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
 
         foreach (ItemCloth_Type clothType in dic.Keys)
         {
-            LoveDance.Client.Data.Item.CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(dic[clothType]);
+            LoveDance.Client.Data.Item.CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(dic[clothType]);
             if (itemInfo != null)
             {
                 String partResName = itemInfo.m_strAtlas + ".clh";
@@ -505,7 +505,7 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
     /// </summary>
     private ClothEffectColorCloth GetColorCloth()
     {
-        ClothEffectColorInfo colorInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectColorInfo((uint)m_ColorType);
+        ClothEffectColorInfo colorInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectColorInfo((uint)m_ColorType);
 
         if (colorInfo != null)
         {

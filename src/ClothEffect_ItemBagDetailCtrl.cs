@@ -98,12 +98,12 @@ public class ClothEffect_ItemBagDetailCtrl : MonoBehaviour
 
     private void LoadIcon(CEquipItem equipItem)
     {
-        ClothEffectInfo effectInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
+        ClothEffectInfo effectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
         CItemInfo effectItemInfo = null;
 
         if (effectInfo != null)
         {
-            effectItemInfo = StaticData.ItemDataMgr.GetByID(effectInfo.m_RelatedItemId);
+            effectItemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(effectInfo.m_RelatedItemId);
             if (effectItemInfo != null)
             {
                 // When there is no effect info or no related item, the name label keeps its

@@ -144,7 +144,7 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 		{
 			// When the effect has no next level the selection is cleared so the screen returns to
 			// the pick-a-cloth state instead of offering a further upgrade.
-			ClothEffectInfo nextEffectInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetNextLevelEffect(rMsg.m_EffectId);
+			ClothEffectInfo nextEffectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetNextLevelEffect(rMsg.m_EffectId);
 			if (nextEffectInfo == null)
 			{
 				m_CurSelectItemType = 0;	
@@ -264,7 +264,7 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 				{						
 					showPreview = true;	
 					curEffectId = equipItem.m_EffectId;
-					ClothEffectLevelUpInfo levelUpInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetLevelUpInfo(equipItem.m_EffectId);
+					ClothEffectLevelUpInfo levelUpInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetLevelUpInfo(equipItem.m_EffectId);
 					if (levelUpInfo != null)
 					{
 						nextLevelEffectId = levelUpInfo.m_NextLevelEffectId;	
@@ -300,7 +300,7 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 			}	
 
 			// get cloth level up info
-			m_CurEffectInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(curEffectId);
+			m_CurEffectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(curEffectId);
 			ClothEffectLevelUpCostInfo levelUpConst = GetLevelCostItem(m_CurEffectInfo);			
 			if (m_StuffList != null && levelUpConst != null)
 			{
@@ -327,7 +327,7 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 		if (showPlayer)
 		{
 			ushort nextLevel = 1;
-			ClothEffectInfo levelUpInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(nextLevelEffectId);
+			ClothEffectInfo levelUpInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(nextLevelEffectId);
 			if (levelUpInfo != null)
 			{
 				nextLevel = levelUpInfo.m_Level;		
@@ -364,7 +364,7 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 		{
 			if (effectInfo != null)
 			{
-				ClothEffectLevelUpInfo levelUpInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetLevelUpInfo(effectInfo.m_EffectID);
+				ClothEffectLevelUpInfo levelUpInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetLevelUpInfo(effectInfo.m_EffectID);
 				if (levelUpInfo != null)
 				{
 					ClothEffectHandbookProgress progress = player.RoleItem.GetClothEffectHandbookcProgress(effectInfo.m_SuitID);
@@ -818,7 +818,7 @@ internal class ClothEffect_LevelUpPickBtn
                     CEquipItem equipItem = itemBase as CEquipItem;
                     if (equipItem != null)
                     {
-                        effectInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
+                        effectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
                         if (effectInfo != null)
                         {
                             level = effectInfo.m_Level;

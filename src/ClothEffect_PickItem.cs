@@ -177,7 +177,7 @@ public class ClothEffect_PickItem : MonoBehaviour {
                 CEquipItem equipItem = m_ItemBase as CEquipItem;
                 if (equipItem != null)
                 {
-                    ClothEffectInfo clothInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
+                    ClothEffectInfo clothInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
                     if (clothInfo != null)
                     {
                         level = clothInfo.m_Level;
@@ -194,7 +194,7 @@ public class ClothEffect_PickItem : MonoBehaviour {
             }
             else if(m_ItemBase.ItemInfo.IsEffectSealExpandable())
             {
-                ClothEffectSealInfo sealInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ItemBase.ItemInfo.m_nType);
+                ClothEffectSealInfo sealInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ItemBase.ItemInfo.m_nType);
                 if(sealInfo != null)
                 {
                     level = sealInfo.Level;

@@ -193,13 +193,13 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
                         CEquipItem equipItemBase = newPlayer.RoleItem.GetItemByType(itemType) as CEquipItem;
                         if (equipItemBase != null)
                         {
-                            ClothEffectSealInfo sealInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
+                            ClothEffectSealInfo sealInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
                             // The cloth already carries an effect. The seal is kept only if it
                             // belongs to the same suit and has a strictly higher level.
                             if (equipItemBase.m_EffectId != 0)
                             {
                                 // 如果选择的衣服上面已经附有效果，那么还要继续判定。
-                                ClothEffectInfo clothEffectStaticInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItemBase.m_EffectId);
+                                ClothEffectInfo clothEffectStaticInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItemBase.m_EffectId);
                                 // If either static lookup fails, the seal choice is left unchanged
                                 // rather than cleared.
                                 if (clothEffectStaticInfo != null && sealInfo != null)
@@ -375,10 +375,10 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
         // type and the effect the seal gives for that cloth's position.
         parm.m_ItemType = m_ChooseClothItemType;
 
-        ClothEffectSealInfo sealInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
+        ClothEffectSealInfo sealInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
         if (sealInfo != null)
         {
-            CItemInfo clothInfo = StaticData.ItemDataMgr.GetByID(m_ChooseClothItemType);
+            CItemInfo clothInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(m_ChooseClothItemType);
             if (clothInfo != null)
             {
                 parm.m_EffectId = sealInfo.GetEffectId((ItemCloth_Type)clothInfo.GetClothPos());
@@ -481,10 +481,10 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
                     m_CurFilter = filter;
                     if (equipItem.m_EffectId != 0)
                     {
-                        ClothEffectInfo curEffectInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
+                        ClothEffectInfo curEffectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
                         if (curEffectInfo != null)
                         {
-                            preSealItem = StaticData.ItemDataMgr.GetByID(curEffectInfo.m_RelatedItemId);
+                            preSealItem = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(curEffectInfo.m_RelatedItemId);
                         }
                     }
                 }
@@ -498,7 +498,7 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
             CItemBase chooseSealItemBase = newPlayer.RoleItem.GetItemByType(m_ChooseSealItemType);
             m_ItemSeal.InitIcon(chooseSealItemBase == null ? null : chooseSealItemBase.ItemInfo);
 
-            ClothEffectSealInfo sealInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
+            ClothEffectSealInfo sealInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
             if (sealInfo != null && chooseClothItemBase != null)
             {
                 // The seal gives a different effect for each cloth position. A result of 0 means
@@ -695,8 +695,8 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
                 }
                 else
                 {
-                    ClothEffectInfo oldInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
-                    ClothEffectSealInfo newInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
+                    ClothEffectInfo oldInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(equipItem.m_EffectId);
+                    ClothEffectSealInfo newInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
 
                     // If either lookup fails, moodId stays empty and the confirm box still shows,
                     // with an empty-key tip.
@@ -798,7 +798,7 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
             msg.m_nClothColumn = newPlayer.RoleItem.GetItemColumn(m_ChooseClothItemType);
             msg.m_nClothSlot = newPlayer.RoleItem.GetItemSlot(m_ChooseClothItemType);
 
-            ClothEffectSealInfo newInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
+            ClothEffectSealInfo newInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(m_ChooseSealItemType);
             if (newInfo != null)
             {
                 // The effect is resolved for the cloth type saved at preview time. If the seal

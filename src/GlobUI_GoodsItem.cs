@@ -226,7 +226,7 @@ public class GlobUI_GoodsItem : DragpanelItem
     public void InitGlobItem(ItemNumerical_Type numType, int nValue, bool isShowName)
     {
         FreeResourcesAll();
-        CItemInfo itemData = StaticData.ItemDataMgr.GetByNumType(numType);
+        CItemInfo itemData = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByNumType(numType);
         if (null != itemData)
         {
             m_CurItemInfo = itemData;
@@ -290,7 +290,7 @@ public class GlobUI_GoodsItem : DragpanelItem
         FreeResourcesAll();
 
         bool isBtnEnable = true;
-        CItemInfo itemData = StaticData.ItemDataMgr.GetByID(itemId);
+        CItemInfo itemData = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(itemId);
         if (null != itemData)
         {
             IconLoader.LoadTextureAsync(itemData.m_strIcon, LoadIconFinish);
@@ -497,12 +497,12 @@ public class GlobUI_GoodsItem : DragpanelItem
     {
         ushort level = 0;
         string typeSprName = string.Empty;
-        CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(itemId);
+        CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(itemId);
         if (null != itemInfo)
         {
             if (itemInfo.IsCloth())
             {
-                LoveDance.Client.Data.ClothEffect.ClothEffectInfo effInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(itemInfo.m_nClothEffect);
+                LoveDance.Client.Data.ClothEffect.ClothEffectInfo effInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectInfoByEffectId(itemInfo.m_nClothEffect);
                 if (null != effInfo)
                 {
                     level = effInfo.m_Level;
@@ -512,7 +512,7 @@ public class GlobUI_GoodsItem : DragpanelItem
             }
             else if (itemInfo.IsEffectSealExpandable())
             {
-                LoveDance.Client.Data.ClothEffect.ClothEffectSealInfo effInfo = StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(itemInfo.m_nType);
+                LoveDance.Client.Data.ClothEffect.ClothEffectSealInfo effInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.m_ClothEffectStaticDataMgr.GetClothEffectSealInfo(itemInfo.m_nType);
                 if (null != effInfo)
                 {
                     level = effInfo.Level;

@@ -219,7 +219,7 @@ public partial class MainLogic : NetMonoBehaviour
 
         // If the scene id has no entry, no scene is loaded and the room is set up in the scene
         // that is already current.
-        AmusementSceneData sceneInfo = StaticData.AmusementMgr.GetAmusementSceneByID(AmusementData.m_SceneId);
+        AmusementSceneData sceneInfo = LoveDance.Client.Data.StaticData.AmusementMgr.GetAmusementSceneByID(AmusementData.m_SceneId);
         if (sceneInfo != null)
         {
             itor = SceneLoader.LoadStageScene(sceneInfo.m_UnityName);
@@ -373,7 +373,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 param.m_type = RewardWndType.OpenMutipleBox;
 
-                CItemInfo iteminfo = StaticData.ItemDataMgr.GetByID( rev.m_typeID );
+                CItemInfo iteminfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID( rev.m_typeID );
                 // Falls back to a single space when the item id is unknown, so the tip text still
                 // formats.
                 string itemname = " ";
@@ -410,7 +410,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 param.m_type = RewardWndType.OpenMutiplePackage;
 
-                CItemInfo iteminfo = StaticData.ItemDataMgr.GetByID( rev.m_typeID );
+                CItemInfo iteminfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID( rev.m_typeID );
                 string itemname = " ";
                 if ( iteminfo != null )
                 {

@@ -84,7 +84,7 @@ public class PersonalBoard_WeddingRingControl:MonoBehaviour
     private void RequestRingInfo(int page,int count)
     {
         // 获得所有的婚戒
-        List<WeddingRingInfo> allRingInfoList = StaticData.WeddingRingMgr.GetAllWeddingRing();
+        List<WeddingRingInfo> allRingInfoList = LoveDance.Client.Data.StaticData.WeddingRingMgr.GetAllWeddingRing();
         List<WeddingRingInfo> searchResult = new List<WeddingRingInfo>();
 
         // Slice for a zero-based page: page 1 at 6 per cell gives indices 6 to 11; it stops at the

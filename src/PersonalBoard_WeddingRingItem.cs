@@ -80,7 +80,7 @@ public class PersonalBoard_WeddingRingItem:DragpanelItem
            m_nItemID != ringInfo.m_nItemID)
         {
 
-            CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(ringInfo.m_nItemID);
+            CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(ringInfo.m_nItemID);
 
             if (itemInfo != null)
             {

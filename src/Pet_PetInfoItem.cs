@@ -182,10 +182,10 @@ public class Pet_PetInfoItem : MonoBehaviour
         m_LabelCanOperate.text = string.Empty;
         if(m_PetInfo != null)
         {
-            PetPotentialInfo quolityInfo = StaticData.PetMgr.GetPetPotentialInfoByID(m_PetInfo.m_nPotential);
+            PetPotentialInfo quolityInfo = LoveDance.Client.Data.StaticData.PetMgr.GetPetPotentialInfoByID(m_PetInfo.m_nPotential);
             if(listType == PetListType.FromImproveQuality)
             {
-                byte topQuality = StaticData.PetMgr.PetTopQuality;
+                byte topQuality = LoveDance.Client.Data.StaticData.PetMgr.PetTopQuality;
                 if(quolityInfo != null)
                 {
                     topQuality = quolityInfo.m_nPetMaxQuality;
@@ -199,7 +199,7 @@ public class Pet_PetInfoItem : MonoBehaviour
             }
             else if(listType == PetListType.FromUpgrade)
             {
-                byte topUpgrade = StaticData.PetMgr.PetTopUpgrade;
+                byte topUpgrade = LoveDance.Client.Data.StaticData.PetMgr.PetTopUpgrade;
                 if(quolityInfo != null)
                 {
                     topUpgrade = quolityInfo.m_nPetMaxUpgrade;
@@ -207,7 +207,7 @@ public class Pet_PetInfoItem : MonoBehaviour
                 // Upgrade requires the global top quality, not the per-potential maximum, and also
                 // max level plus upgrade progress below the cap.
                 if (m_PetInfo.m_nPetUpgradeProgress < topUpgrade
-                    && m_PetInfo.m_nPetQuality >= StaticData.PetMgr.PetTopQuality
+                    && m_PetInfo.m_nPetQuality >= LoveDance.Client.Data.StaticData.PetMgr.PetTopQuality
                     && m_PetInfo.m_nPetLevel >= m_PetInfo.m_nPetMaxLevel)
                 {
                     m_LabelCanOperate.text = SystemTips.GetTipsContent("Pet_Upgrade_Can");

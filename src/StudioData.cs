@@ -508,7 +508,7 @@ public class StudioData {
 		LoadingControl.ShowLoading(true);
 		RemoveGroupAction();
 		// 载入单人表情
-		List <string> singleAction = StaticData.StudioInfoMgr.GetSingleActionList();
+		List <string> singleAction = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetSingleActionList();
 		IEnumerator itor = AnimationLoader.LoadStudioSceneSingleAnimation(singleAction, CommonLogicData.MainPlayer.RoleAttr.IsBoy);
 		while(itor.MoveNext())
 		{
@@ -577,7 +577,7 @@ public class StudioData {
 				// 1.
 				pos = (byte)(sexType == Sex_Type.Male ? 0 : 1);
 			}
-			string clipName =gender + StaticData.StudioInfoMgr.GetGroupActionNameByPos (index, pos);
+			string clipName =gender + LoveDance.Client.Data.StaticData.StudioInfoMgr.GetGroupActionNameByPos (index, pos);
 			groupActions.Add(clipName);
 		}
 

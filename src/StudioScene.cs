@@ -36,7 +36,7 @@ public class StudioScene : MonoBehaviour
 
         m_StudioType = StudioData.m_StudioType;
 
-        mListBgInfo = StaticData.StudioInfoMgr.GetThemeListBGInfo(m_StudioType);
+        mListBgInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetThemeListBGInfo(m_StudioType);
     }
 
     //玩家进行工作室
@@ -234,7 +234,7 @@ public class StudioScene : MonoBehaviour
         {
             string newBgTexture = string.Empty;
             string currBgTexture = string.Empty;
-            LoveDance.Client.Data.Studio.CStudioBGInfo bgInfo = StaticData.StudioInfoMgr.GetStudioBGByID(curtainID);
+            LoveDance.Client.Data.Studio.CStudioBGInfo bgInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetStudioBGByID(curtainID);
 
             {
                 if (bgInfo != null)
@@ -243,7 +243,7 @@ public class StudioScene : MonoBehaviour
                 }
             }
 
-            bgInfo = StaticData.StudioInfoMgr.GetStudioBGByID(m_CurCurtain);
+            bgInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetStudioBGByID(m_CurCurtain);
             {
                 if (bgInfo != null)
                 {

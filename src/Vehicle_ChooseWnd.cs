@@ -120,7 +120,7 @@ public class Vehicle_ChooseWnd : UIWnd
 
     public void RequestChooseVehicle(uint vehicleItemID)
     {
-        VehicleInfo tempInfo = StaticData.VehicleMgr.GetVehicleInfoByItemType(vehicleItemID);
+        VehicleInfo tempInfo = LoveDance.Client.Data.StaticData.VehicleMgr.GetVehicleInfoByItemType(vehicleItemID);
         if (tempInfo != null)
         {
             uint vehicleID = tempInfo.m_nVehicleID;
@@ -173,7 +173,7 @@ public class Vehicle_ChooseWnd : UIWnd
     {
         GameMsg_S2C_RefreshItem info = (GameMsg_S2C_RefreshItem)msg;        
 
-        CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(info.nItemType);
+        CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(info.nItemType);
         if (itemInfo != null)
         {
             // Only vehicle items trigger the rebuild of the list and the buttons.
@@ -292,7 +292,7 @@ public class Vehicle_ChooseWnd : UIWnd
     {
         if (m_MainPlayer != null && m_nCurVehicleID != 0)
         {
-            VehicleInfo tempInfo = StaticData.VehicleMgr.GetVehicleInfoByID(m_nCurVehicleID);
+            VehicleInfo tempInfo = LoveDance.Client.Data.StaticData.VehicleMgr.GetVehicleInfoByID(m_nCurVehicleID);
             if (tempInfo != null)
             {
                 // The loader is stepped by hand, one step per frame.

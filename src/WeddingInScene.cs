@@ -236,7 +236,7 @@ public class WeddingInScene : MonoBehaviour
     {
         // The effect is chosen by the room's bless value. If no effect matches, the wedding starts
         // without one.
-        LoveDance.Client.Data.GeneEffect.CWeddingSceneEffectInfo info = StaticData.EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(MyWeddingRoomData.m_nBlessValue);
+        LoveDance.Client.Data.GeneEffect.CWeddingSceneEffectInfo info = LoveDance.Client.Data.StaticData.EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(MyWeddingRoomData.m_nBlessValue);
         if (info != null)
         {
             IEnumerator itor = EffectLoader.LoadEffectSync(info.m_EffectName);

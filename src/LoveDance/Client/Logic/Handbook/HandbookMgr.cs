@@ -199,7 +199,7 @@ namespace LoveDance.Client.Logic.Handbook
         {
             List<CHandbookInfo> listHandbookInfo = new List<CHandbookInfo>();
 
-            List<CHandbookInfo> listAllHandbookInfo = StaticData.HandbookInfoMgr.ListHandbookInfo;
+            List<CHandbookInfo> listAllHandbookInfo = LoveDance.Client.Data.StaticData.HandbookInfoMgr.ListHandbookInfo;
             bool IsConform = false;
 
             for (int i = 0; i < listAllHandbookInfo.Count; i++)
@@ -302,7 +302,7 @@ namespace LoveDance.Client.Logic.Handbook
         /// <returns></returns>
         private HandbookClothTypeFilter GetHandbookClothType(CHandbookInfo handBookInfo)
         {
-            CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(handBookInfo.ID);
+            CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(handBookInfo.ID);
             // Begin is the fallback when no branch matches or the item is missing, so those
             // entries never equal a real type filter.
             HandbookClothTypeFilter CurrClothType = HandbookClothTypeFilter.Begin;
@@ -397,7 +397,7 @@ namespace LoveDance.Client.Logic.Handbook
                 }
             }
 
-            CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(info.ID);
+            CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(info.ID);
             // Items with no gender requirement pass for both genders.
             if (itemInfo != null)
             {
@@ -453,7 +453,7 @@ namespace LoveDance.Client.Logic.Handbook
             {
                 for (int i = 0; i < mListCollectId.Count; i++)
                 {
-                    CHandbookInfo info = StaticData.HandbookInfoMgr.GetHandBookInfo(mListCollectId[i]);
+                    CHandbookInfo info = LoveDance.Client.Data.StaticData.HandbookInfoMgr.GetHandBookInfo(mListCollectId[i]);
                     if (info != null)
                     {
                         listHandbookInfo.Add(info);
@@ -486,12 +486,12 @@ namespace LoveDance.Client.Logic.Handbook
         {
             List<CHandbookInfo> listHandbookInfo = new List<CHandbookInfo>();
 
-            List<CHandbookInfo> listAllHandbookInfo = StaticData.HandbookInfoMgr.ListHandbookInfo;
+            List<CHandbookInfo> listAllHandbookInfo = LoveDance.Client.Data.StaticData.HandbookInfoMgr.ListHandbookInfo;
 
             for (int i = 0; i < listAllHandbookInfo.Count; i++)
             {
                 // Looked up by item type, while the other seeds look up by ID.
-                CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(listAllHandbookInfo[i].mItemType);
+                CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(listAllHandbookInfo[i].mItemType);
                 if (itemInfo != null)
                 {
                     if (CheckSex(itemInfo, listAllHandbookInfo[i]))
@@ -571,7 +571,7 @@ namespace LoveDance.Client.Logic.Handbook
 
         private void GenerateHandbookInfoDic()
         {
-            List<CHandbookInfo> listAllHandbookInfo = StaticData.HandbookInfoMgr.ListHandbookInfo;
+            List<CHandbookInfo> listAllHandbookInfo = LoveDance.Client.Data.StaticData.HandbookInfoMgr.ListHandbookInfo;
             bool IsConform = false;
 
             for (int i = 0; i < listAllHandbookInfo.Count; i++)
@@ -596,7 +596,7 @@ namespace LoveDance.Client.Logic.Handbook
         {
             bool isConform = true;
 
-            CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(info.ID);
+            CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(info.ID);
             if (itemInfo != null)
             {
                 if (itemInfo.m_SexNeed == Sex_Type.Male)
@@ -628,7 +628,7 @@ namespace LoveDance.Client.Logic.Handbook
         /// </summary>
         private HandbookClothTypeFilter GetHandbookClothType(CHandbookInfo handBookInfo)
         {
-            CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(handBookInfo.ID);
+            CItemInfo itemInfo = LoveDance.Client.Data.StaticData.ItemDataMgr.GetByID(handBookInfo.ID);
             HandbookClothTypeFilter CurrClothType = HandbookClothTypeFilter.Begin;
             if (itemInfo != null)
             {

@@ -1,0 +1,77 @@
+using System.Collections;
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Data.Item
+{
+    /// <summary>
+    /// One item of the item table (ItemDataMgr). m_anType holds the item's kind:
+    /// [0] ItemClass_Type, [1] ItemEquip_Type (or ItemNumerical_Type for numerical items),
+    /// [2] the cloth slot (ItemCloth_Type) of clothes, the ItemBadge_Type of badges.
+    /// </summary>
+    public class CItemInfo
+    {
+        public uint m_nType = 0;
+        public string m_strName = string.Empty;
+        public string m_strIcon = string.Empty;
+        public string m_strAtlas = string.Empty;
+        public string m_strIntro = string.Empty;
+        public byte[] m_anType = new byte[3];
+        /// <summary>
+        /// 0 either sex, else the Sex_Type value.
+        /// </summary>
+        public byte m_SexNeed = 0;
+        public bool m_bIsNew = false;
+        public uint m_nClothEffect = 0;
+        public int m_ClothColor = 0;
+        /// <summary>
+        /// Seconds of use; 0 or less: for ever.
+        /// </summary>
+        public int m_nMatune = 0;
+        /// <summary>
+        /// Gene id to gene value the item gives.
+        /// </summary>
+        public Hashtable m_aGeneMap = new Hashtable();
+
+        public CItemInfo()
+        {
+        }
+
+        public bool IsEquip()
+        {
+            return m_anType[0] == (byte)ItemClass_Type.ItemClassType_Equip;
+        }
+
+        public bool IsExpandable()
+        {
+            return m_anType[0] == (byte)ItemClass_Type.ItemClassType_Expendable;
+        }
+
+        public bool IsCloth()
+        {
+            return IsEquip() && m_anType[1] == (byte)ItemEquip_Type.ItemEquipType_Cloth;
+        }
+
+        public bool IsBadge()
+        {
+            return IsEquip() && m_anType[1] == (byte)ItemEquip_Type.ItemEquipType_Badge;
+        }
+
+        public bool IsVehicle()
+        {
+            return IsEquip() && m_anType[1] == (byte)ItemEquip_Type.ItemEquipType_Vehicle;
+        }
+
+        public bool IsWeddingRing()
+        {
+            return IsBadge() && m_anType[2] == (byte)ItemBadge_Type.ItemBadge_Type_WeddingRing;
+        }
+
+        /// <summary>
+        /// The slot of a cloth (an ItemCloth_Type value).
+        /// </summary>
+        public int GetClothPos()
+        {
+            return m_anType[2];
+        }
+    }
+}
