@@ -1164,7 +1164,7 @@ public class WorldUI_Control : UIWnd
             {
                 StandPlayerPosition[] m_StandPlayerPos = CSceneBehaviour.Current.StandPlayerPosition;
                 //还在新手引导对话框中
-                if (NewGuideData.m_GuideQuestState < (int)EQuestState.Finished)
+                if (NewGuideData.m_GuideQuestState < (int)LoveDance.Client.Data.Quest.QuestState.UnAward)
                 {
                     NewGuideStep step = NewGuideData.m_CurrentGuideStep;
 
@@ -1291,7 +1291,7 @@ public class WorldUI_Control : UIWnd
                                 return;
                             }
                             ///任务没有整体完成的时候显示，否则主动藏起道具，不用设置
-                            if (NewGuideData.m_GuideQuestState < (int)EQuestState.Finished)
+                            if (NewGuideData.m_GuideQuestState < (int)LoveDance.Client.Data.Quest.QuestState.UnAward)
                             {
                                 // The PlayMaker "bool" variable tells whether the item box is
                                 // extended. Extended points at the settings dock; retracted points
@@ -1349,7 +1349,7 @@ public class WorldUI_Control : UIWnd
                         }
                     }
                 }
-                else if (NewGuideData.m_GuideQuestState == (int)EQuestState.Finished
+                else if (NewGuideData.m_GuideQuestState == (int)LoveDance.Client.Data.Quest.QuestState.UnAward
                     && NewGuideData.m_CurrentGuideStep == NewGuideStep.GuideGetWelfare
                     && HasUnReceivedFresherReward())
                 {
@@ -1401,7 +1401,7 @@ public class WorldUI_Control : UIWnd
     private void HideNewGuideArrow()
     {
         //还在新手引导阶段
-        if (NewGuideData.m_GuideQuestState < (int)EQuestState.Finished
+        if (NewGuideData.m_GuideQuestState < (int)LoveDance.Client.Data.Quest.QuestState.UnAward
             && NeedShowGuide(NewGuideData.m_CurrentGuideStep))
         {
             DynamicPrefabMgr.Instance.GuideArrow.DettachGuideArrow();
@@ -1783,7 +1783,7 @@ public class WorldUI_Control : UIWnd
             return;
         }
         ///任务没有整体完成的时候显示，否则主动藏起道具，不用设置
-        if (NewGuideData.m_GuideQuestState < (int)EQuestState.Finished
+        if (NewGuideData.m_GuideQuestState < (int)LoveDance.Client.Data.Quest.QuestState.UnAward
             && isAppear != null)
         {
             if (isAppear.Value)

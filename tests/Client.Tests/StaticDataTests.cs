@@ -47,6 +47,18 @@ public class StaticDataTests
     }
 
     [Fact]
+    public void VehiclesAreFoundByIdAndByTheItemThatGivesThem()
+    {
+        VehicleMgr.ParseVehicleData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tItemType\tName\tMaxPassenger\n1\t40001\tScooter\t1\n2\t40002\tTandem\t2\n")));
+
+        Assert.Equal("Tandem", VehicleMgr.GetVehicleInfoByID(2).m_strVehicleName);
+        Assert.Equal(1u, VehicleMgr.GetVehicleInfoByItemType(40001).m_nVehicleID);
+        Assert.Null(VehicleMgr.GetVehicleInfoByID(0));
+        Assert.Null(VehicleMgr.GetVehicleInfoByItemType(10001));
+    }
+
+    [Fact]
     public void NameAndCountOfUnknownItemIsEmpty()
     {
         LoadItems();

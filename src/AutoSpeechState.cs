@@ -1,0 +1,8 @@
+/// <summary>
+/// The state of the chat's automatic speech (sending queued speech lines one by one).
+/// </summary>
+public enum AutoSpeechState
+{
+    Speeching = 1,
+    Pause,
+}

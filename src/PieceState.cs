@@ -1,0 +1,7 @@
+/// <summary>
+/// The state of a puzzle piece, kept as a byte per piece.
+/// </summary>
+public enum PieceState : byte
+{
+    Fill = 1,
+}
