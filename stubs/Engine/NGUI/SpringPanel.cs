@@ -1,0 +1,80 @@
+// Stand-in of NGUI: springs a panel's contents to a target local position, moving its clipped area the
+// other way; on arrival it disables itself and calls onFinished.
+using UnityEngine;
+
+[RequireComponent(typeof(UIPanel))]
+public class SpringPanel : MonoBehaviour
+{
+    public delegate void OnFinished();
+
+    public Vector3 target = Vector3.zero;
+    public float strength = 10f;
+    public OnFinished onFinished;
+
+    UIPanel mPanel;
+    UIDraggablePanel mDrag;
+    float mThreshold = 0f;
+
+    void Start()
+    {
+        mPanel = GetComponent<UIPanel>();
+        mDrag = GetComponent<UIDraggablePanel>();
+    }
+
+    void Update()
+    {
+        float delta = Time.deltaTime;
+        Transform t = transform;
+        if (mThreshold == 0f)
+        {
+            mThreshold = (target - t.localPosition).magnitude * 0.005f;
+        }
+        bool trigger = false;
+        Vector3 before = t.localPosition;
+        Vector3 after = NGUIMath.SpringLerp(before, target, strength, delta);
+        if (mThreshold >= (after - target).magnitude)
+        {
+            after = target;
+            enabled = false;
+            trigger = true;
+        }
+        t.localPosition = after;
+        Vector3 offset = after - before;
+        if (mPanel != null)
+        {
+            Vector4 cr = mPanel.clipRange;
+            cr.x -= offset.x;
+            cr.y -= offset.y;
+            mPanel.clipRange = cr;
+        }
+        if (mDrag != null)
+        {
+            mDrag.UpdateScrollbars(false);
+        }
+        if (trigger && onFinished != null)
+        {
+            onFinished();
+        }
+    }
+
+    /// <summary>
+    /// Springs the panel's object to pos (local) with that strength, using the spring already on it when there is one.
+    /// </summary>
+    public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+    {
+        SpringPanel sp = go.GetComponent<SpringPanel>();
+        if (sp == null)
+        {
+            sp = go.AddComponent<SpringPanel>();
+        }
+        sp.target = pos;
+        sp.strength = strength;
+        sp.onFinished = null;
+        if (!sp.enabled)
+        {
+            sp.mThreshold = 0f;
+            sp.enabled = true;
+        }
+        return sp;
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in of NGUI: a widget showing a whole texture; it draws nothing.
+using UnityEngine;
+
+public class UITexture : UIWidget
+{
+    [SerializeField] Texture mTexture;
+
+    /// <summary>
+    /// The texture set on the widget, else the one of its material.
+    /// </summary>
+    public override Texture mainTexture
+    {
+        get { return mTexture != null ? mTexture : base.mainTexture; }
+        set { mTexture = value; }
+    }
+
+    /// <summary>
+    /// Scales the widget to the texture's size in pixels and puts it on whole pixels.
+    /// </summary>
+    public override void MakePixelPerfect()
+    {
+        Texture tex = mainTexture;
+        if (tex != null)
+        {
+            cachedTransform.localScale = new Vector3(tex.width, tex.height, 1f);
+        }
+        base.MakePixelPerfect();
+    }
+}
