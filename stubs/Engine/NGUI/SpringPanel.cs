@@ -11,28 +11,28 @@ public class SpringPanel : MonoBehaviour
     public float strength = 10f;
     public OnFinished onFinished;
 
-    UIPanel mPanel;
-    UIDraggablePanel mDrag;
-    float mThreshold = 0f;
+    UIPanel m_Panel;
+    UIDraggablePanel m_Drag;
+    float m_Threshold = 0f;
 
     void Start()
     {
-        mPanel = GetComponent<UIPanel>();
-        mDrag = GetComponent<UIDraggablePanel>();
+        m_Panel = GetComponent<UIPanel>();
+        m_Drag = GetComponent<UIDraggablePanel>();
     }
 
     void Update()
     {
         float delta = Time.deltaTime;
         Transform t = transform;
-        if (mThreshold == 0f)
+        if (m_Threshold == 0f)
         {
-            mThreshold = (target - t.localPosition).magnitude * 0.005f;
+            m_Threshold = (target - t.localPosition).magnitude * 0.005f;
         }
         bool trigger = false;
         Vector3 before = t.localPosition;
         Vector3 after = NGUIMath.SpringLerp(before, target, strength, delta);
-        if (mThreshold >= (after - target).magnitude)
+        if (m_Threshold >= (after - target).magnitude)
         {
             after = target;
             enabled = false;
@@ -40,16 +40,16 @@ public class SpringPanel : MonoBehaviour
         }
         t.localPosition = after;
         Vector3 offset = after - before;
-        if (mPanel != null)
+        if (m_Panel != null)
         {
-            Vector4 cr = mPanel.clipRange;
+            Vector4 cr = m_Panel.clipRange;
             cr.x -= offset.x;
             cr.y -= offset.y;
-            mPanel.clipRange = cr;
+            m_Panel.clipRange = cr;
         }
-        if (mDrag != null)
+        if (m_Drag != null)
         {
-            mDrag.UpdateScrollbars(false);
+            m_Drag.UpdateScrollbars(false);
         }
         if (trigger && onFinished != null)
         {
@@ -72,7 +72,7 @@ public class SpringPanel : MonoBehaviour
         sp.onFinished = null;
         if (!sp.enabled)
         {
-            sp.mThreshold = 0f;
+            sp.m_Threshold = 0f;
             sp.enabled = true;
         }
         return sp;

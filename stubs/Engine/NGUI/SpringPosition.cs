@@ -18,19 +18,19 @@ public class SpringPosition : MonoBehaviour
     public string callWhenFinished;
     public OnFinished onFinished;
 
-    float mThreshold = 0f;
+    float m_Threshold = 0f;
 
     void Update()
     {
         float delta = Time.deltaTime;
         Transform t = transform;
         Vector3 current = worldSpace ? t.position : t.localPosition;
-        if (mThreshold == 0f)
+        if (m_Threshold == 0f)
         {
-            mThreshold = (target - current).magnitude * 0.001f;
+            m_Threshold = (target - current).magnitude * 0.001f;
         }
         current = NGUIMath.SpringLerp(current, target, strength, delta);
-        bool arrived = mThreshold >= (target - current).magnitude;
+        bool arrived = m_Threshold >= (target - current).magnitude;
         if (arrived)
         {
             current = target;
@@ -72,7 +72,7 @@ public class SpringPosition : MonoBehaviour
         sp.onFinished = null;
         if (!sp.enabled)
         {
-            sp.mThreshold = 0f;
+            sp.m_Threshold = 0f;
             sp.enabled = true;
         }
         return sp;

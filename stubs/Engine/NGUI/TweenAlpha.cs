@@ -6,19 +6,19 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    UIPanel mPanel;
-    UIWidget mWidget;
-    bool mFound = false;
+    UIPanel m_Panel;
+    UIWidget m_Widget;
+    bool m_Found = false;
 
     void Find()
     {
-        if (!mFound)
+        if (!m_Found)
         {
-            mFound = true;
-            mPanel = GetComponent<UIPanel>();
-            if (mPanel == null)
+            m_Found = true;
+            m_Panel = GetComponent<UIPanel>();
+            if (m_Panel == null)
             {
-                mWidget = GetComponentInChildren<UIWidget>();
+                m_Widget = GetComponentInChildren<UIWidget>();
             }
         }
     }
@@ -28,22 +28,22 @@ public class TweenAlpha : UITweener
         get
         {
             Find();
-            if (mWidget != null)
+            if (m_Widget != null)
             {
-                return mWidget.alpha;
+                return m_Widget.alpha;
             }
-            return mPanel != null ? mPanel.alpha : 0f;
+            return m_Panel != null ? m_Panel.alpha : 0f;
         }
         set
         {
             Find();
-            if (mWidget != null)
+            if (m_Widget != null)
             {
-                mWidget.alpha = value;
+                m_Widget.alpha = value;
             }
-            else if (mPanel != null)
+            else if (m_Panel != null)
             {
-                mPanel.alpha = value;
+                m_Panel.alpha = value;
             }
         }
     }

@@ -18,41 +18,41 @@ public class TypewriterEffect : MonoBehaviour
     /// </summary>
     public WriteType m_WriteType = WriteType.Char;
 
-    UILabel mLabel;
-    string mText;
-    int mOffset = 0;
-    float mNextChar = 0f;
+    UILabel m_Label;
+    string m_Text;
+    int m_Offset = 0;
+    float m_NextChar = 0f;
 
     void Update()
     {
-        if (mLabel == null)
+        if (m_Label == null)
         {
-            mLabel = GetComponent<UILabel>();
-            mLabel.supportEncoding = false;
-            mLabel.symbolStyle = UIFont.SymbolStyle.None;
-            mText = mLabel.processedText;
-            mLabel.text = "";
+            m_Label = GetComponent<UILabel>();
+            m_Label.supportEncoding = false;
+            m_Label.symbolStyle = UIFont.SymbolStyle.None;
+            m_Text = m_Label.processedText;
+            m_Label.text = "";
         }
-        if (mOffset < mText.Length)
+        if (m_Offset < m_Text.Length)
         {
-            if (mNextChar <= Time.time)
+            if (m_NextChar <= Time.time)
             {
                 charsPerSecond = Mathf.Max(1, charsPerSecond);
-                int end = mOffset + 1;
+                int end = m_Offset + 1;
                 if (m_WriteType == WriteType.Line)
                 {
-                    int lineEnd = mText.IndexOf('\n', mOffset);
-                    end = lineEnd < 0 ? mText.Length : lineEnd + 1;
+                    int lineEnd = m_Text.IndexOf('\n', m_Offset);
+                    end = lineEnd < 0 ? m_Text.Length : lineEnd + 1;
                 }
-                float delay = (float)(end - mOffset) / charsPerSecond;
-                char c = mText[end - 1];
+                float delay = (float)(end - m_Offset) / charsPerSecond;
+                char c = m_Text[end - 1];
                 if (m_WriteType == WriteType.Char && (c == '.' || c == '\n' || c == '!' || c == '?'))
                 {
                     delay *= 4f;
                 }
-                mNextChar = Time.time + delay;
-                mOffset = end;
-                mLabel.text = mText.Substring(0, mOffset);
+                m_NextChar = Time.time + delay;
+                m_Offset = end;
+                m_Label.text = m_Text.Substring(0, m_Offset);
             }
         }
         else

@@ -16,19 +16,19 @@ public class UIAtlas : MonoBehaviour
         public Rect outer = new Rect(0f, 0f, 1f, 1f);
     }
 
-    [SerializeField] Material material;
-    [SerializeField] List<Sprite> sprites = new List<Sprite>();
+    [SerializeField] Material m_Material;
+    [SerializeField] List<Sprite> m_Sprites = new List<Sprite>();
 
     public Material spriteMaterial
     {
-        get { return material; }
-        set { material = value; }
+        get { return m_Material; }
+        set { m_Material = value; }
     }
 
     public List<Sprite> spriteList
     {
-        get { return sprites; }
-        set { sprites = value; }
+        get { return m_Sprites; }
+        set { m_Sprites = value; }
     }
 
     public Sprite GetSprite(string name)
@@ -37,7 +37,7 @@ public class UIAtlas : MonoBehaviour
         {
             return null;
         }
-        foreach (Sprite s in sprites)
+        foreach (Sprite s in m_Sprites)
         {
             if (s.name == name)
             {

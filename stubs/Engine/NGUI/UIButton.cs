@@ -8,18 +8,18 @@ public class UIButton : MonoBehaviour
     public Color pressed = new Color(0.5f, 0.5f, 0.5f, 1f);
     public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
-    [SerializeField] bool mIsEnabled = true;
-    Color mColor = Color.white;
-    bool mStarted = false;
+    [SerializeField] bool m_IsEnabled = true;
+    Color m_Color = Color.white;
+    bool m_Started = false;
 
     public bool isEnabled
     {
-        get { return mIsEnabled; }
+        get { return m_IsEnabled; }
         set
         {
-            if (mIsEnabled != value)
+            if (m_IsEnabled != value)
             {
-                mIsEnabled = value;
+                m_IsEnabled = value;
                 UpdateColor(value);
             }
         }
@@ -33,7 +33,7 @@ public class UIButton : MonoBehaviour
         get
         {
             Init();
-            return mColor;
+            return m_Color;
         }
     }
 
@@ -44,7 +44,7 @@ public class UIButton : MonoBehaviour
 
     void OnEnable()
     {
-        if (!mIsEnabled)
+        if (!m_IsEnabled)
         {
             UpdateColor(false);
         }
@@ -52,11 +52,11 @@ public class UIButton : MonoBehaviour
 
     void Init()
     {
-        if (mStarted)
+        if (m_Started)
         {
             return;
         }
-        mStarted = true;
+        m_Started = true;
         if (tweenTarget == null)
         {
             tweenTarget = gameObject;
@@ -64,7 +64,7 @@ public class UIButton : MonoBehaviour
         UIWidget widget = tweenTarget.GetComponent<UIWidget>();
         if (widget != null)
         {
-            mColor = widget.color;
+            m_Color = widget.color;
         }
     }
 
@@ -79,16 +79,16 @@ public class UIButton : MonoBehaviour
 
     void OnPress(bool isPressed)
     {
-        if (enabled && mIsEnabled)
+        if (enabled && m_IsEnabled)
         {
             Init();
-            SetColor(isPressed ? pressed : mColor);
+            SetColor(isPressed ? pressed : m_Color);
         }
     }
 
     public void UpdateColor(bool shouldBeEnabled)
     {
         Init();
-        SetColor(shouldBeEnabled ? mColor : disabledColor);
+        SetColor(shouldBeEnabled ? m_Color : disabledColor);
     }
 }

@@ -7,30 +7,30 @@ public class UIButtonScale : MonoBehaviour
     public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
     public float duration = 0.2f;
 
-    Vector3 mScale;
-    bool mStarted = false;
+    Vector3 m_Scale;
+    bool m_Started = false;
 
     void Start()
     {
-        if (!mStarted)
+        if (!m_Started)
         {
-            mStarted = true;
+            m_Started = true;
             if (tweenTarget == null)
             {
                 tweenTarget = transform;
             }
-            mScale = tweenTarget.localScale;
+            m_Scale = tweenTarget.localScale;
         }
     }
 
     void OnDisable()
     {
-        if (mStarted && tweenTarget != null)
+        if (m_Started && tweenTarget != null)
         {
             TweenScale tc = tweenTarget.GetComponent<TweenScale>();
             if (tc != null)
             {
-                tc.scale = mScale;
+                tc.scale = m_Scale;
                 tc.enabled = false;
             }
         }
@@ -41,7 +41,7 @@ public class UIButtonScale : MonoBehaviour
         if (enabled)
         {
             Start();
-            TweenScale.Begin(tweenTarget.gameObject, duration, isPressed ? Vector3.Scale(mScale, pressed) : mScale).method = UITweener.Method.EaseInOut;
+            TweenScale.Begin(tweenTarget.gameObject, duration, isPressed ? Vector3.Scale(m_Scale, pressed) : m_Scale).method = UITweener.Method.EaseInOut;
         }
     }
 }

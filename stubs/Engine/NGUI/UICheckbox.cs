@@ -28,15 +28,15 @@ public class UICheckbox : MonoBehaviour
     public string functionName = "OnActivate";
     public OnStateChange onStateChange;
 
-    bool mChecked = true;
-    bool mStarted = false;
+    bool m_Checked = true;
+    bool m_Started = false;
 
     public bool isChecked
     {
-        get { return mChecked; }
+        get { return m_Checked; }
         set
         {
-            if (radioButtonRoot == null || value || optionCanBeNone || !mStarted)
+            if (radioButtonRoot == null || value || optionCanBeNone || !m_Started)
             {
                 Set(value);
             }
@@ -57,8 +57,8 @@ public class UICheckbox : MonoBehaviour
         {
             eventReceiver = gameObject;
         }
-        mChecked = !startsChecked;
-        mStarted = true;
+        m_Checked = !startsChecked;
+        m_Started = true;
         Set(startsChecked);
     }
 
@@ -72,9 +72,9 @@ public class UICheckbox : MonoBehaviour
 
     void Set(bool state)
     {
-        if (!mStarted)
+        if (!m_Started)
         {
-            mChecked = state;
+            m_Checked = state;
             startsChecked = state;
             if (checkSprite != null)
             {
@@ -82,7 +82,7 @@ public class UICheckbox : MonoBehaviour
             }
             return;
         }
-        if (mChecked == state)
+        if (m_Checked == state)
         {
             return;
         }
@@ -96,26 +96,26 @@ public class UICheckbox : MonoBehaviour
                 }
             }
         }
-        mChecked = state;
+        m_Checked = state;
         if (checkSprite != null)
         {
             if (instantTween)
             {
-                checkSprite.alpha = mChecked ? 1f : 0f;
+                checkSprite.alpha = m_Checked ? 1f : 0f;
             }
             else
             {
-                TweenAlpha.Begin(checkSprite.gameObject, 0.15f, mChecked ? 1f : 0f);
+                TweenAlpha.Begin(checkSprite.gameObject, 0.15f, m_Checked ? 1f : 0f);
             }
         }
         current = this;
         if (onStateChange != null)
         {
-            onStateChange(mChecked);
+            onStateChange(m_Checked);
         }
         if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
         {
-            eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
+            eventReceiver.SendMessage(functionName, m_Checked, SendMessageOptions.DontRequireReceiver);
         }
         current = null;
     }

@@ -31,34 +31,34 @@ public class UIDraggablePanel : MonoBehaviour
     public UIScrollBar verticalScrollBar;
     public OnDragFinished onDragFinished;
 
-    Transform mTrans;
-    UIPanel mPanel;
-    bool mPressed = false;
-    Vector3 mMomentum = Vector3.zero;
-    float mScroll = 0f;
-    bool mCalculatedBounds = false;
-    Vector3 mBoundsMin;
-    Vector3 mBoundsMax;
-    bool mIgnoreCallbacks = false;
+    Transform m_Trans;
+    UIPanel m_Panel;
+    bool m_Pressed = false;
+    Vector3 m_Momentum = Vector3.zero;
+    float m_Scroll = 0f;
+    bool m_CalculatedBounds = false;
+    Vector3 m_BoundsMin;
+    Vector3 m_BoundsMax;
+    bool m_IgnoreCallbacks = false;
 
     public UIPanel panel
     {
-        get { return mPanel; }
+        get { return m_Panel; }
     }
 
     public Vector3 currentMomentum
     {
-        get { return mMomentum; }
-        set { mMomentum = value; }
+        get { return m_Momentum; }
+        set { m_Momentum = value; }
     }
 
     void Awake()
     {
-        mTrans = transform;
-        mPanel = GetComponent<UIPanel>();
-        if (mPanel == null)
+        m_Trans = transform;
+        m_Panel = GetComponent<UIPanel>();
+        if (m_Panel == null)
         {
-            mPanel = gameObject.AddComponent<UIPanel>();
+            m_Panel = gameObject.AddComponent<UIPanel>();
         }
     }
 
@@ -80,14 +80,14 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     void GetBounds(out Vector3 min, out Vector3 max)
     {
-        if (!mCalculatedBounds)
+        if (!m_CalculatedBounds)
         {
-            mCalculatedBounds = true;
+            m_CalculatedBounds = true;
             bool found;
-            NGUIMath.CalculateRelativeWidgetBounds(mTrans, mTrans, out mBoundsMin, out mBoundsMax, out found);
+            NGUIMath.CalculateRelativeWidgetBounds(m_Trans, m_Trans, out m_BoundsMin, out m_BoundsMax, out found);
         }
-        min = mBoundsMin;
-        max = mBoundsMax;
+        min = m_BoundsMin;
+        max = m_BoundsMax;
     }
 
     /// <summary>
@@ -98,18 +98,18 @@ public class UIDraggablePanel : MonoBehaviour
         Vector3 min;
         Vector3 max;
         GetBounds(out min, out max);
-        Vector3 constraint = mPanel.CalculateConstrainOffset(min, max);
+        Vector3 constraint = m_Panel.CalculateConstrainOffset(min, max);
         if (constraint.magnitude > 0.001f)
         {
             if (!instant && dragEffect == DragEffect.MomentumAndSpring)
             {
-                SpringPanel.Begin(mPanel.gameObject, mTrans.localPosition + constraint, 13f);
+                SpringPanel.Begin(m_Panel.gameObject, m_Trans.localPosition + constraint, 13f);
             }
             else
             {
                 MoveRelative(constraint);
-                mMomentum = Vector3.zero;
-                mScroll = 0f;
+                m_Momentum = Vector3.zero;
+                m_Scroll = 0f;
             }
             return true;
         }
@@ -130,13 +130,13 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void UpdateScrollbars(bool recalculateBounds)
     {
-        if (mPanel == null)
+        if (m_Panel == null)
         {
             return;
         }
         if (recalculateBounds)
         {
-            mCalculatedBounds = false;
+            m_CalculatedBounds = false;
         }
         if (horizontalScrollBar == null && verticalScrollBar == null)
         {
@@ -145,21 +145,21 @@ public class UIDraggablePanel : MonoBehaviour
         Vector3 bmin;
         Vector3 bmax;
         GetBounds(out bmin, out bmax);
-        if (mPanel.clipping == UIDrawCall.Clipping.None)
+        if (m_Panel.clipping == UIDrawCall.Clipping.None)
         {
             return;
         }
-        Vector4 clip = mPanel.clipRange;
+        Vector4 clip = m_Panel.clipRange;
         float extentsX = clip.z * 0.5f;
         float extentsY = clip.w * 0.5f;
-        if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
+        if (m_Panel.clipping == UIDrawCall.Clipping.SoftClip)
         {
-            extentsX -= mPanel.clipSoftness.x;
-            extentsY -= mPanel.clipSoftness.y;
+            extentsX -= m_Panel.clipSoftness.x;
+            extentsY -= m_Panel.clipSoftness.y;
         }
         Vector2 min = new Vector2(clip.x - extentsX, clip.y - extentsY);
         Vector2 max = new Vector2(clip.x + extentsX, clip.y + extentsY);
-        mIgnoreCallbacks = true;
+        m_IgnoreCallbacks = true;
         if (horizontalScrollBar != null && bmax.x > bmin.x)
         {
             float contentSize = bmax.x - bmin.x;
@@ -178,7 +178,7 @@ public class UIDraggablePanel : MonoBehaviour
             verticalScrollBar.barSize = 1f - padding;
             verticalScrollBar.scrollValue = padding > 0.001f ? 1f - contentMin / padding : 0f;
         }
-        mIgnoreCallbacks = false;
+        m_IgnoreCallbacks = false;
     }
 
     /// <summary>
@@ -194,25 +194,25 @@ public class UIDraggablePanel : MonoBehaviour
         {
             return;
         }
-        Vector4 cr = mPanel.clipRange;
+        Vector4 cr = m_Panel.clipRange;
         float hx = cr.z * 0.5f;
         float hy = cr.w * 0.5f;
         float left = bmin.x + hx;
         float right = bmax.x - hx;
         float bottom = bmin.y + hy;
         float top = bmax.y - hy;
-        if (mPanel.clipping == UIDrawCall.Clipping.SoftClip)
+        if (m_Panel.clipping == UIDrawCall.Clipping.SoftClip)
         {
-            left -= mPanel.clipSoftness.x;
-            right += mPanel.clipSoftness.x;
-            bottom -= mPanel.clipSoftness.y;
-            top += mPanel.clipSoftness.y;
+            left -= m_Panel.clipSoftness.x;
+            right += m_Panel.clipSoftness.x;
+            bottom -= m_Panel.clipSoftness.y;
+            top += m_Panel.clipSoftness.y;
         }
         float ox = left + (right - left) * x;
         float oy = top + (bottom - top) * y;
         if (!updateScrollbars)
         {
-            Vector3 pos = mTrans.localPosition;
+            Vector3 pos = m_Trans.localPosition;
             if (scale.x != 0f)
             {
                 pos.x += cr.x - ox;
@@ -221,11 +221,11 @@ public class UIDraggablePanel : MonoBehaviour
             {
                 pos.y += cr.y - oy;
             }
-            mTrans.localPosition = pos;
+            m_Trans.localPosition = pos;
         }
         cr.x = ox;
         cr.y = oy;
-        mPanel.clipRange = cr;
+        m_Panel.clipRange = cr;
         if (updateScrollbars)
         {
             UpdateScrollbars(false);
@@ -237,7 +237,7 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void ResetPosition()
     {
-        mCalculatedBounds = false;
+        m_CalculatedBounds = false;
         SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y, false);
         SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y, true);
     }
@@ -248,11 +248,11 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void MoveRelative(Vector3 relative, bool recalculateBounds = false)
     {
-        mTrans.localPosition += relative;
-        Vector4 cr = mPanel.clipRange;
+        m_Trans.localPosition += relative;
+        Vector4 cr = m_Panel.clipRange;
         cr.x -= relative.x;
         cr.y -= relative.y;
-        mPanel.clipRange = cr;
+        m_Panel.clipRange = cr;
         UpdateScrollbars(recalculateBounds);
     }
 
@@ -261,8 +261,8 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void MoveAbsolute(Vector3 absolute)
     {
-        Vector3 a = mTrans.InverseTransformPoint(absolute);
-        Vector3 b = mTrans.InverseTransformPoint(Vector3.zero);
+        Vector3 a = m_Trans.InverseTransformPoint(absolute);
+        Vector3 b = m_Trans.InverseTransformPoint(Vector3.zero);
         MoveRelative(a - b);
     }
 
@@ -272,8 +272,8 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void JumpToDestPosition(Vector3 destPos, Vector3 dockPos)
     {
-        Vector3 dest = mTrans.InverseTransformPoint(destPos);
-        Vector3 dock = mTrans.InverseTransformPoint(dockPos);
+        Vector3 dest = m_Trans.InverseTransformPoint(destPos);
+        Vector3 dock = m_Trans.InverseTransformPoint(dockPos);
         Vector3 offset = new Vector3(scale.x != 0f ? dock.x - dest.x : 0f, scale.y != 0f ? dock.y - dest.y : 0f, 0f);
         DisableSpring();
         MoveRelative(offset);
@@ -289,17 +289,17 @@ public class UIDraggablePanel : MonoBehaviour
         {
             return;
         }
-        mCalculatedBounds = false;
-        mPressed = pressed;
+        m_CalculatedBounds = false;
+        m_Pressed = pressed;
         if (pressed)
         {
-            mMomentum = Vector3.zero;
-            mScroll = 0f;
+            m_Momentum = Vector3.zero;
+            m_Scroll = 0f;
             DisableSpring();
         }
         else
         {
-            if (restrictWithinPanel && mPanel.clipping != UIDrawCall.Clipping.None && dragEffect == DragEffect.MomentumAndSpring)
+            if (restrictWithinPanel && m_Panel.clipping != UIDrawCall.Clipping.None && dragEffect == DragEffect.MomentumAndSpring)
             {
                 RestrictWithinBounds(false);
             }
@@ -315,16 +315,16 @@ public class UIDraggablePanel : MonoBehaviour
     /// </summary>
     public void Drag()
     {
-        if (!enabled || !gameObject.activeInHierarchy || !mPressed || UICamera.currentTouch == null)
+        if (!enabled || !gameObject.activeInHierarchy || !m_Pressed || UICamera.currentTouch == null)
         {
             return;
         }
         Vector2 delta = UICamera.currentTouch.delta;
-        Vector3 parentScale = mTrans.parent != null ? mTrans.parent.lossyScale : Vector3.one;
+        Vector3 parentScale = m_Trans.parent != null ? m_Trans.parent.lossyScale : Vector3.one;
         Vector3 offset = new Vector3(delta.x * parentScale.x * scale.x, delta.y * parentScale.y * scale.y, 0f);
-        mMomentum = Vector3.Lerp(mMomentum, mMomentum + offset * (0.01f * momentumAmount), 0.67f);
+        m_Momentum = Vector3.Lerp(m_Momentum, m_Momentum + offset * (0.01f * momentumAmount), 0.67f);
         MoveAbsolute(offset);
-        if (restrictWithinPanel && mPanel.clipping != UIDrawCall.Clipping.None && dragEffect != DragEffect.MomentumAndSpring)
+        if (restrictWithinPanel && m_Panel.clipping != UIDrawCall.Clipping.None && dragEffect != DragEffect.MomentumAndSpring)
         {
             RestrictWithinBounds(true);
         }
@@ -338,11 +338,11 @@ public class UIDraggablePanel : MonoBehaviour
         if (enabled && gameObject.activeInHierarchy && scrollWheelFactor != 0f)
         {
             DisableSpring();
-            if (System.Math.Sign(mScroll) != System.Math.Sign(delta))
+            if (System.Math.Sign(m_Scroll) != System.Math.Sign(delta))
             {
-                mScroll = 0f;
+                m_Scroll = 0f;
             }
-            mScroll += delta * scrollWheelFactor;
+            m_Scroll += delta * scrollWheelFactor;
         }
     }
 
@@ -358,39 +358,39 @@ public class UIDraggablePanel : MonoBehaviour
 
     void OnScrollBar()
     {
-        if (!mIgnoreCallbacks)
+        if (!m_IgnoreCallbacks)
         {
-            mIgnoreCallbacks = true;
+            m_IgnoreCallbacks = true;
             float x = horizontalScrollBar != null ? horizontalScrollBar.scrollValue : 0f;
             float y = verticalScrollBar != null ? verticalScrollBar.scrollValue : 0f;
             SetDragAmount(x, y, false);
-            mIgnoreCallbacks = false;
+            m_IgnoreCallbacks = false;
         }
     }
 
     void LateUpdate()
     {
         float delta = Time.deltaTime;
-        if (!mPressed)
+        if (!m_Pressed)
         {
-            mMomentum -= scale * (mScroll * 0.05f);
-            if (mMomentum.magnitude > 0.0001f)
+            m_Momentum -= scale * (m_Scroll * 0.05f);
+            if (m_Momentum.magnitude > 0.0001f)
             {
-                mScroll = NGUIMath.SpringLerp(mScroll, 0f, 20f, delta);
-                Vector3 offset = NGUIMath.SpringDampen(ref mMomentum, 9f, delta);
+                m_Scroll = NGUIMath.SpringLerp(m_Scroll, 0f, 20f, delta);
+                Vector3 offset = NGUIMath.SpringDampen(ref m_Momentum, 9f, delta);
                 MoveAbsolute(offset);
-                if (restrictWithinPanel && mPanel.clipping != UIDrawCall.Clipping.None)
+                if (restrictWithinPanel && m_Panel.clipping != UIDrawCall.Clipping.None)
                 {
                     RestrictWithinBounds(false);
                 }
-                if (mMomentum.magnitude < 0.0001f && onDragFinished != null)
+                if (m_Momentum.magnitude < 0.0001f && onDragFinished != null)
                 {
                     onDragFinished();
                 }
                 return;
             }
         }
-        mScroll = 0f;
-        NGUIMath.SpringDampen(ref mMomentum, 9f, delta);
+        m_Scroll = 0f;
+        NGUIMath.SpringDampen(ref m_Momentum, 9f, delta);
     }
 }

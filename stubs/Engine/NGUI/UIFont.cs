@@ -13,15 +13,15 @@ public class UIFont : MonoBehaviour
         Colored,
     }
 
-    [SerializeField] Material mMat;
-    [SerializeField] int mSize = 20;
-    [SerializeField] int mDynamicFontSize = 20;
-    bool mDynamic = false;
+    [SerializeField] Material m_Mat;
+    [SerializeField] int m_Size = 20;
+    [SerializeField] int m_DynamicFontSize = 20;
+    bool m_Dynamic = false;
 
     public Material material
     {
-        get { return mMat; }
-        set { mMat = value; }
+        get { return m_Mat; }
+        set { m_Mat = value; }
     }
 
     /// <summary>
@@ -29,13 +29,13 @@ public class UIFont : MonoBehaviour
     /// </summary>
     public int size
     {
-        get { return mDynamic ? mDynamicFontSize : mSize; }
+        get { return m_Dynamic ? m_DynamicFontSize : m_Size; }
     }
 
     public int dynamicFontSize
     {
-        get { return mDynamicFontSize; }
-        set { mDynamicFontSize = value; }
+        get { return m_DynamicFontSize; }
+        set { m_DynamicFontSize = value; }
     }
 
     /// <summary>
@@ -43,8 +43,8 @@ public class UIFont : MonoBehaviour
     /// </summary>
     public void CreateDynamicFont(Material mat)
     {
-        mMat = mat;
-        mDynamic = true;
+        m_Mat = mat;
+        m_Dynamic = true;
     }
 
     /// <summary>

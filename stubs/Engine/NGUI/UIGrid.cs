@@ -34,11 +34,11 @@ public class UIGrid : MonoBehaviour
     /// </summary>
     public bool hideInactive = true;
 
-    bool mStarted = false;
+    bool m_Started = false;
 
     void Start()
     {
-        mStarted = true;
+        m_Started = true;
         Reposition();
     }
 
@@ -57,7 +57,7 @@ public class UIGrid : MonoBehaviour
     /// </summary>
     public void Reposition()
     {
-        if (!mStarted)
+        if (!m_Started)
         {
             repositionNow = true;
             return;

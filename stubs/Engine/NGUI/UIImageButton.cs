@@ -11,16 +11,16 @@ public class UIImageButton : MonoBehaviour
     public string pressedSprite;
     public string disabledSprite;
 
-    [SerializeField] bool mIsEnabled = true;
+    [SerializeField] bool m_IsEnabled = true;
 
     public bool isEnabled
     {
-        get { return mIsEnabled; }
+        get { return m_IsEnabled; }
         set
         {
-            if (mIsEnabled != value)
+            if (m_IsEnabled != value)
             {
-                mIsEnabled = value;
+                m_IsEnabled = value;
                 UpdateImage();
             }
         }
@@ -43,14 +43,14 @@ public class UIImageButton : MonoBehaviour
     {
         if (target != null)
         {
-            target.spriteName = mIsEnabled ? normalSprite : disabledSprite;
+            target.spriteName = m_IsEnabled ? normalSprite : disabledSprite;
             target.MakePixelPerfect();
         }
     }
 
     void OnHover(bool isOver)
     {
-        if (mIsEnabled && target != null)
+        if (m_IsEnabled && target != null)
         {
             target.spriteName = isOver ? hoverSprite : normalSprite;
             target.MakePixelPerfect();

@@ -28,37 +28,37 @@ public class UIInput : MonoBehaviour
     public string functionName = "OnSubmit";
     public OnSubmit onSubmit;
 
-    string mText = "";
-    string mDefaultText = "";
-    Color mDefaultColor = Color.white;
-    UIWidget.Pivot mPivot = UIWidget.Pivot.Left;
-    float mPosition = 0f;
-    bool mDoInit = true;
+    string m_Text = "";
+    string m_DefaultText = "";
+    Color m_DefaultColor = Color.white;
+    UIWidget.Pivot m_Pivot = UIWidget.Pivot.Left;
+    float m_Position = 0f;
+    bool m_DoInit = true;
 
     public string text
     {
         get
         {
-            if (mDoInit)
+            if (m_DoInit)
             {
                 Init();
             }
-            return mText;
+            return m_Text;
         }
         set
         {
-            if (mDoInit)
+            if (m_DoInit)
             {
                 Init();
             }
-            mText = value ?? "";
+            m_Text = value ?? "";
             if (label != null)
             {
-                string shown = string.IsNullOrEmpty(mText) ? mDefaultText : mText;
+                string shown = string.IsNullOrEmpty(m_Text) ? m_DefaultText : m_Text;
                 label.supportEncoding = false;
                 label.text = selected ? shown + caratChar : shown;
                 label.showLastPasswordChar = selected;
-                label.color = (selected || shown != mDefaultText) ? activeColor : mDefaultColor;
+                label.color = (selected || shown != m_DefaultText) ? activeColor : m_DefaultColor;
             }
         }
     }
@@ -87,18 +87,18 @@ public class UIInput : MonoBehaviour
     /// </summary>
     public string defaultText
     {
-        get { return mDefaultText; }
+        get { return m_DefaultText; }
         set
         {
-            if (mDoInit)
+            if (m_DoInit)
             {
                 Init();
             }
-            if (label != null && label.text == mDefaultText)
+            if (label != null && label.text == m_DefaultText)
             {
                 label.text = value;
             }
-            mDefaultText = value;
+            m_DefaultText = value;
         }
     }
 
@@ -120,11 +120,11 @@ public class UIInput : MonoBehaviour
 
     void Init()
     {
-        if (!mDoInit)
+        if (!m_DoInit)
         {
             return;
         }
-        mDoInit = false;
+        m_DoInit = false;
         if (label == null)
         {
             label = GetComponentInChildren<UILabel>();
@@ -133,14 +133,14 @@ public class UIInput : MonoBehaviour
         {
             if (useLabelTextAtStart)
             {
-                mText = label.text;
+                m_Text = label.text;
             }
-            mDefaultText = label.text;
-            mDefaultColor = label.color;
+            m_DefaultText = label.text;
+            m_DefaultColor = label.color;
             label.supportEncoding = false;
             label.password = isPassword;
-            mPivot = label.pivot;
-            mPosition = label.cachedTransform.localPosition.x;
+            m_Pivot = label.pivot;
+            m_Position = label.cachedTransform.localPosition.x;
         }
         else
         {
@@ -150,7 +150,7 @@ public class UIInput : MonoBehaviour
 
     void OnSelect(bool isSelected)
     {
-        if (mDoInit)
+        if (m_DoInit)
         {
             Init();
         }
@@ -160,7 +160,7 @@ public class UIInput : MonoBehaviour
         }
         if (isSelected)
         {
-            mText = (!useLabelTextAtStart && label.text == mDefaultText) ? "" : label.text;
+            m_Text = (!useLabelTextAtStart && label.text == m_DefaultText) ? "" : label.text;
             label.color = activeColor;
             if (isPassword)
             {
@@ -170,10 +170,10 @@ public class UIInput : MonoBehaviour
         }
         else
         {
-            if (string.IsNullOrEmpty(mText))
+            if (string.IsNullOrEmpty(m_Text))
             {
-                label.text = mDefaultText;
-                label.color = mDefaultColor;
+                label.text = m_DefaultText;
+                label.color = m_DefaultColor;
                 if (isPassword)
                 {
                     label.password = false;
@@ -181,7 +181,7 @@ public class UIInput : MonoBehaviour
             }
             else
             {
-                label.text = mText;
+                label.text = m_Text;
             }
             label.showLastPasswordChar = false;
             RestoreLabel();
@@ -190,7 +190,7 @@ public class UIInput : MonoBehaviour
 
     void OnInput(string input)
     {
-        if (mDoInit)
+        if (m_DoInit)
         {
             Init();
         }
@@ -210,9 +210,9 @@ public class UIInput : MonoBehaviour
             char c = input[i];
             if (c == '\b')
             {
-                if (mText.Length > 0)
+                if (m_Text.Length > 0)
                 {
-                    mText = mText.Substring(0, mText.Length - 1);
+                    m_Text = m_Text.Substring(0, m_Text.Length - 1);
                     SendMessage("OnInputChanged", this, SendMessageOptions.DontRequireReceiver);
                 }
             }
@@ -225,17 +225,17 @@ public class UIInput : MonoBehaviour
             {
                 if (validator != null)
                 {
-                    c = validator(mText, c);
+                    c = validator(m_Text, c);
                 }
                 if (c == 0)
                 {
                     continue;
                 }
-                if (maxChars > 0 && mText.Length >= maxChars)
+                if (maxChars > 0 && m_Text.Length >= maxChars)
                 {
                     continue;
                 }
-                mText += c;
+                m_Text += c;
                 SendMessage("OnInputChanged", this, SendMessageOptions.DontRequireReceiver);
             }
         }
@@ -247,22 +247,22 @@ public class UIInput : MonoBehaviour
         current = this;
         if (onSubmit != null)
         {
-            onSubmit(mText);
+            onSubmit(m_Text);
         }
         if (eventReceiver == null)
         {
             eventReceiver = gameObject;
         }
-        eventReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
+        eventReceiver.SendMessage(functionName, m_Text, SendMessageOptions.DontRequireReceiver);
         current = null;
         selected = false;
     }
 
     void UpdateLabel()
     {
-        if (maxChars > 0 && mText.Length > maxChars)
+        if (maxChars > 0 && m_Text.Length > maxChars)
         {
-            mText = mText.Substring(0, maxChars);
+            m_Text = m_Text.Substring(0, maxChars);
         }
         if (label == null)
         {
@@ -271,11 +271,11 @@ public class UIInput : MonoBehaviour
         string processed;
         if (isPassword && selected)
         {
-            processed = new string('*', mText.Length) + caratChar;
+            processed = new string('*', m_Text.Length) + caratChar;
         }
         else
         {
-            processed = selected ? mText + caratChar : mText;
+            processed = selected ? m_Text + caratChar : m_Text;
         }
         label.supportEncoding = false;
         label.text = processed;
@@ -286,9 +286,9 @@ public class UIInput : MonoBehaviour
     {
         if (label != null)
         {
-            label.pivot = mPivot;
+            label.pivot = m_Pivot;
             Vector3 pos = label.cachedTransform.localPosition;
-            pos.x = mPosition;
+            pos.x = m_Position;
             label.cachedTransform.localPosition = pos;
         }
     }
@@ -298,11 +298,11 @@ public class UIInput : MonoBehaviour
     /// </summary>
     public void ResetLabelPosX(float x)
     {
-        if (mDoInit)
+        if (m_DoInit)
         {
             Init();
         }
-        mPosition = x;
+        m_Position = x;
         RestoreLabel();
     }
 }

@@ -11,21 +11,21 @@ public class UILabel : UIWidget
         Outline8,
     }
 
-    [SerializeField] UIFont mFont;
-    [SerializeField] string mText = "";
-    [SerializeField] int mMaxLineWidth = 0;
-    [SerializeField] bool mEncoding = true;
-    [SerializeField] int mMaxLineCount = 0;
-    [SerializeField] bool mPassword = false;
-    [SerializeField] bool mShowLastChar = false;
-    [SerializeField] Effect mEffectStyle = Effect.None;
-    [SerializeField] Color mEffectColor = Color.black;
-    [SerializeField] UIFont.SymbolStyle mSymbols = UIFont.SymbolStyle.Uncolored;
+    [SerializeField] UIFont m_Font;
+    [SerializeField] string m_Text = "";
+    [SerializeField] int m_MaxLineWidth = 0;
+    [SerializeField] bool m_Encoding = true;
+    [SerializeField] int m_MaxLineCount = 0;
+    [SerializeField] bool m_Password = false;
+    [SerializeField] bool m_ShowLastChar = false;
+    [SerializeField] Effect m_EffectStyle = Effect.None;
+    [SerializeField] Color m_EffectColor = Color.black;
+    [SerializeField] UIFont.SymbolStyle m_Symbols = UIFont.SymbolStyle.Uncolored;
 
     public UIFont font
     {
-        get { return mFont; }
-        set { mFont = value; }
+        get { return m_Font; }
+        set { m_Font = value; }
     }
 
     /// <summary>
@@ -33,20 +33,20 @@ public class UILabel : UIWidget
     /// </summary>
     public string text
     {
-        get { return mText; }
-        set { mText = value ?? ""; }
+        get { return m_Text; }
+        set { m_Text = value ?? ""; }
     }
 
     public bool supportEncoding
     {
-        get { return mEncoding; }
-        set { mEncoding = value; }
+        get { return m_Encoding; }
+        set { m_Encoding = value; }
     }
 
     public UIFont.SymbolStyle symbolStyle
     {
-        get { return mSymbols; }
-        set { mSymbols = value; }
+        get { return m_Symbols; }
+        set { m_Symbols = value; }
     }
 
     /// <summary>
@@ -54,49 +54,49 @@ public class UILabel : UIWidget
     /// </summary>
     public int lineWidth
     {
-        get { return mMaxLineWidth; }
-        set { mMaxLineWidth = value; }
+        get { return m_MaxLineWidth; }
+        set { m_MaxLineWidth = value; }
     }
 
     public bool multiLine
     {
-        get { return mMaxLineCount != 1; }
-        set { mMaxLineCount = value ? 0 : 1; }
+        get { return m_MaxLineCount != 1; }
+        set { m_MaxLineCount = value ? 0 : 1; }
     }
 
     public int maxLineCount
     {
-        get { return mMaxLineCount; }
-        set { mMaxLineCount = value; }
+        get { return m_MaxLineCount; }
+        set { m_MaxLineCount = value; }
     }
 
     public bool password
     {
-        get { return mPassword; }
-        set { mPassword = value; }
+        get { return m_Password; }
+        set { m_Password = value; }
     }
 
     public bool showLastPasswordChar
     {
-        get { return mShowLastChar; }
-        set { mShowLastChar = value; }
+        get { return m_ShowLastChar; }
+        set { m_ShowLastChar = value; }
     }
 
     public Effect effectStyle
     {
-        get { return mEffectStyle; }
-        set { mEffectStyle = value; }
+        get { return m_EffectStyle; }
+        set { m_EffectStyle = value; }
     }
 
     public Color effectColor
     {
-        get { return mEffectColor; }
-        set { mEffectColor = value; }
+        get { return m_EffectColor; }
+        set { m_EffectColor = value; }
     }
 
     public override Material material
     {
-        get { return mFont != null ? mFont.material : null; }
+        get { return m_Font != null ? m_Font.material : null; }
     }
 
     /// <summary>
@@ -106,28 +106,28 @@ public class UILabel : UIWidget
     {
         get
         {
-            string processed = mText.Replace("\\n", "\n");
-            if (mFont == null)
+            string processed = m_Text.Replace("\\n", "\n");
+            if (m_Font == null)
             {
                 return processed;
             }
-            if (mPassword)
+            if (m_Password)
             {
-                processed = mFont.WrapText(processed, 100000f, 1, false, UIFont.SymbolStyle.None);
-                if (mShowLastChar && processed.Length > 0)
+                processed = m_Font.WrapText(processed, 100000f, 1, false, UIFont.SymbolStyle.None);
+                if (m_ShowLastChar && processed.Length > 0)
                 {
                     return new string('*', processed.Length - 1) + processed[processed.Length - 1];
                 }
                 return new string('*', processed.Length);
             }
             float scale = cachedTransform.localScale.x;
-            if (mMaxLineWidth > 0)
+            if (m_MaxLineWidth > 0)
             {
-                return mFont.WrapText(processed, mMaxLineWidth / (scale != 0f ? scale : 1f), mMaxLineCount, mEncoding, mSymbols);
+                return m_Font.WrapText(processed, m_MaxLineWidth / (scale != 0f ? scale : 1f), m_MaxLineCount, m_Encoding, m_Symbols);
             }
-            if (mMaxLineCount > 0)
+            if (m_MaxLineCount > 0)
             {
-                return mFont.WrapText(processed, 100000f, mMaxLineCount, mEncoding, mSymbols);
+                return m_Font.WrapText(processed, 100000f, m_MaxLineCount, m_Encoding, m_Symbols);
             }
             return processed;
         }
@@ -137,12 +137,12 @@ public class UILabel : UIWidget
     {
         get
         {
-            if (mFont == null)
+            if (m_Font == null)
             {
                 return Vector2.one;
             }
             string processed = processedText;
-            Vector2 size = !string.IsNullOrEmpty(processed) ? mFont.CalculatePrintedSize(processed, mEncoding, mSymbols) : Vector2.one;
+            Vector2 size = !string.IsNullOrEmpty(processed) ? m_Font.CalculatePrintedSize(processed, m_Encoding, m_Symbols) : Vector2.one;
             float scale = cachedTransform.localScale.x;
             size.x = Mathf.Max(size.x, scale > 1f ? lineWidth / scale : 1f);
             size.y = Mathf.Max(size.y, 1f);
@@ -155,12 +155,12 @@ public class UILabel : UIWidget
     /// </summary>
     public override void MakePixelPerfect()
     {
-        if (mFont == null)
+        if (m_Font == null)
         {
             base.MakePixelPerfect();
             return;
         }
-        Vector3 scale = new Vector3(mFont.size, mFont.size, 1f);
+        Vector3 scale = new Vector3(m_Font.size, m_Font.size, 1f);
         Vector2 actual = relativeSize * scale.x;
         int x = Mathf.RoundToInt(actual.x);
         int y = Mathf.RoundToInt(actual.y);

@@ -3,21 +3,21 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    [SerializeField] float mAlpha = 1f;
-    [SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
-    [SerializeField] Vector4 mClipRange = Vector4.zero;
-    [SerializeField] Vector2 mClipSoftness = new Vector2(40f, 40f);
+    [SerializeField] float m_Alpha = 1f;
+    [SerializeField] UIDrawCall.Clipping m_Clipping = UIDrawCall.Clipping.None;
+    [SerializeField] Vector4 m_ClipRange = Vector4.zero;
+    [SerializeField] Vector2 m_ClipSoftness = new Vector2(40f, 40f);
 
     public float alpha
     {
-        get { return mAlpha; }
-        set { mAlpha = Mathf.Clamp01(value); }
+        get { return m_Alpha; }
+        set { m_Alpha = Mathf.Clamp01(value); }
     }
 
     public UIDrawCall.Clipping clipping
     {
-        get { return mClipping; }
-        set { mClipping = value; }
+        get { return m_Clipping; }
+        set { m_Clipping = value; }
     }
 
     /// <summary>
@@ -25,14 +25,14 @@ public class UIPanel : MonoBehaviour
     /// </summary>
     public Vector4 clipRange
     {
-        get { return mClipRange; }
-        set { mClipRange = value; }
+        get { return m_ClipRange; }
+        set { m_ClipRange = value; }
     }
 
     public Vector2 clipSoftness
     {
-        get { return mClipSoftness; }
-        set { mClipSoftness = value; }
+        get { return m_ClipSoftness; }
+        set { m_ClipSoftness = value; }
     }
 
     /// <summary>
@@ -41,16 +41,16 @@ public class UIPanel : MonoBehaviour
     /// </summary>
     public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
     {
-        float halfX = (mClipRange.z != 0f ? mClipRange.z : Screen.width) * 0.5f;
-        float halfY = (mClipRange.w != 0f ? mClipRange.w : Screen.height) * 0.5f;
-        Vector2 minArea = new Vector2(mClipRange.x - halfX, mClipRange.y - halfY);
-        Vector2 maxArea = new Vector2(mClipRange.x + halfX, mClipRange.y + halfY);
-        if (mClipping == UIDrawCall.Clipping.SoftClip)
+        float halfX = (m_ClipRange.z != 0f ? m_ClipRange.z : Screen.width) * 0.5f;
+        float halfY = (m_ClipRange.w != 0f ? m_ClipRange.w : Screen.height) * 0.5f;
+        Vector2 minArea = new Vector2(m_ClipRange.x - halfX, m_ClipRange.y - halfY);
+        Vector2 maxArea = new Vector2(m_ClipRange.x + halfX, m_ClipRange.y + halfY);
+        if (m_Clipping == UIDrawCall.Clipping.SoftClip)
         {
-            minArea.x += mClipSoftness.x;
-            minArea.y += mClipSoftness.y;
-            maxArea.x -= mClipSoftness.x;
-            maxArea.y -= mClipSoftness.y;
+            minArea.x += m_ClipSoftness.x;
+            minArea.y += m_ClipSoftness.y;
+            maxArea.x -= m_ClipSoftness.x;
+            maxArea.y -= m_ClipSoftness.y;
         }
         return NGUIMath.ConstrainRect(min, max, minArea, maxArea);
     }

@@ -7,18 +7,18 @@ public class UIScrollBar : MonoBehaviour
 
     public OnScrollBarChange onChange;
 
-    [SerializeField] float mScroll = 0f;
-    [SerializeField] float mSize = 1f;
+    [SerializeField] float m_Scroll = 0f;
+    [SerializeField] float m_Size = 1f;
 
     public float scrollValue
     {
-        get { return mScroll; }
+        get { return m_Scroll; }
         set
         {
             float val = Mathf.Clamp01(value);
-            if (mScroll != val)
+            if (m_Scroll != val)
             {
-                mScroll = val;
+                m_Scroll = val;
                 if (onChange != null)
                 {
                     onChange(this);
@@ -29,13 +29,13 @@ public class UIScrollBar : MonoBehaviour
 
     public float barSize
     {
-        get { return mSize; }
+        get { return m_Size; }
         set
         {
             float val = Mathf.Clamp01(value);
-            if (mSize != val)
+            if (m_Size != val)
             {
-                mSize = val;
+                m_Size = val;
                 if (onChange != null)
                 {
                     onChange(this);

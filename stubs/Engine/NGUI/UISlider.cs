@@ -24,14 +24,14 @@ public class UISlider : MonoBehaviour
     /// </summary>
     public int numberOfSteps = 0;
 
-    [SerializeField] float rawValue = 1f;
-    float mStepValue = 1f;
-    bool mInitDone = false;
-    Vector3 mSize = Vector3.one;
+    [SerializeField] float m_RawValue = 1f;
+    float m_StepValue = 1f;
+    bool m_InitDone = false;
+    Vector3 m_Size = Vector3.one;
 
     public float sliderValue
     {
-        get { return mStepValue; }
+        get { return m_StepValue; }
         set { Set(value, false); }
     }
 
@@ -42,18 +42,18 @@ public class UISlider : MonoBehaviour
             if (numberOfSteps > 1)
             {
                 float steps = numberOfSteps - 1;
-                return (float)System.Math.Round(rawValue * steps) / steps;
+                return (float)System.Math.Round(m_RawValue * steps) / steps;
             }
-            return rawValue;
+            return m_RawValue;
         }
     }
 
     void Init()
     {
-        mInitDone = true;
+        m_InitDone = true;
         if (foreground != null)
         {
-            mSize = foreground.localScale;
+            m_Size = foreground.localScale;
         }
     }
 
@@ -64,12 +64,12 @@ public class UISlider : MonoBehaviour
 
     void Start()
     {
-        Set(rawValue, true);
+        Set(m_RawValue, true);
     }
 
     void Set(float input, bool force)
     {
-        if (!mInitDone)
+        if (!m_InitDone)
         {
             Init();
         }
@@ -78,24 +78,24 @@ public class UISlider : MonoBehaviour
         {
             val = 0f;
         }
-        float prevStep = mStepValue;
-        rawValue = val;
-        mStepValue = stepValue;
-        bool changed = prevStep != mStepValue;
+        float prevStep = m_StepValue;
+        m_RawValue = val;
+        m_StepValue = stepValue;
+        bool changed = prevStep != m_StepValue;
         if (!force && !changed)
         {
             return;
         }
         if (foreground != null)
         {
-            Vector3 scale = mSize;
+            Vector3 scale = m_Size;
             if (direction == Direction.Horizontal)
             {
-                scale.x *= mStepValue;
+                scale.x *= m_StepValue;
             }
             else
             {
-                scale.y *= mStepValue;
+                scale.y *= m_StepValue;
             }
             foreground.localScale = scale;
             UIWidget widget = foreground.GetComponent<UIWidget>();
@@ -109,11 +109,11 @@ public class UISlider : MonoBehaviour
             current = this;
             if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
             {
-                eventReceiver.SendMessage(functionName, mStepValue, SendMessageOptions.DontRequireReceiver);
+                eventReceiver.SendMessage(functionName, m_StepValue, SendMessageOptions.DontRequireReceiver);
             }
             if (onValueChange != null)
             {
-                onValueChange(mStepValue);
+                onValueChange(m_StepValue);
             }
             current = null;
         }

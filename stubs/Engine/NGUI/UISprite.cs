@@ -3,32 +3,32 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-    [SerializeField] UIAtlas mAtlas;
-    [SerializeField] string mSpriteName = "";
-    [SerializeField] float mFillAmount = 1f;
+    [SerializeField] UIAtlas m_Atlas;
+    [SerializeField] string m_SpriteName = "";
+    [SerializeField] float m_FillAmount = 1f;
 
     public UIAtlas atlas
     {
-        get { return mAtlas; }
+        get { return m_Atlas; }
         set
         {
-            if (mAtlas == value)
+            if (m_Atlas == value)
             {
                 return;
             }
-            mAtlas = value;
+            m_Atlas = value;
             // A sprite-less widget takes the first sprite of its new atlas, as NGUI does.
-            if (string.IsNullOrEmpty(mSpriteName) && mAtlas != null && mAtlas.spriteList.Count > 0)
+            if (string.IsNullOrEmpty(m_SpriteName) && m_Atlas != null && m_Atlas.spriteList.Count > 0)
             {
-                mSpriteName = mAtlas.spriteList[0].name;
+                m_SpriteName = m_Atlas.spriteList[0].name;
             }
         }
     }
 
     public string spriteName
     {
-        get { return mSpriteName; }
-        set { mSpriteName = value ?? ""; }
+        get { return m_SpriteName; }
+        set { m_SpriteName = value ?? ""; }
     }
 
     /// <summary>
@@ -36,18 +36,18 @@ public class UISprite : UIWidget
     /// </summary>
     public UIAtlas.Sprite sprite
     {
-        get { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
+        get { return m_Atlas != null ? m_Atlas.GetSprite(m_SpriteName) : null; }
     }
 
     public float fillAmount
     {
-        get { return mFillAmount; }
-        set { mFillAmount = Mathf.Clamp01(value); }
+        get { return m_FillAmount; }
+        set { m_FillAmount = Mathf.Clamp01(value); }
     }
 
     public override Material material
     {
-        get { return mAtlas != null ? mAtlas.spriteMaterial : null; }
+        get { return m_Atlas != null ? m_Atlas.spriteMaterial : null; }
     }
 
     /// <summary>

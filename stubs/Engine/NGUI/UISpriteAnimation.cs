@@ -7,30 +7,30 @@ using UnityEngine;
 [RequireComponent(typeof(UISprite))]
 public class UISpriteAnimation : MonoBehaviour
 {
-    [SerializeField] int mFPS = 30;
-    [SerializeField] string mPrefix = "";
-    [SerializeField] bool mLoop = true;
+    [SerializeField] int m_FPS = 30;
+    [SerializeField] string m_Prefix = "";
+    [SerializeField] bool m_Loop = true;
 
-    UISprite mSprite;
-    float mDelta = 0f;
-    int mIndex = 0;
-    bool mActive = true;
-    List<string> mSpriteNames = new List<string>();
+    UISprite m_Sprite;
+    float m_Delta = 0f;
+    int m_Index = 0;
+    bool m_Active = true;
+    List<string> m_SpriteNames = new List<string>();
 
     public int framesPerSecond
     {
-        get { return mFPS; }
-        set { mFPS = value; }
+        get { return m_FPS; }
+        set { m_FPS = value; }
     }
 
     public string namePrefix
     {
-        get { return mPrefix; }
+        get { return m_Prefix; }
         set
         {
-            if (mPrefix != value)
+            if (m_Prefix != value)
             {
-                mPrefix = value;
+                m_Prefix = value;
                 RebuildSpriteList();
             }
         }
@@ -38,8 +38,8 @@ public class UISpriteAnimation : MonoBehaviour
 
     public bool loop
     {
-        get { return mLoop; }
-        set { mLoop = value; }
+        get { return m_Loop; }
+        set { m_Loop = value; }
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public class UISpriteAnimation : MonoBehaviour
     /// </summary>
     public bool isPlaying
     {
-        get { return mActive; }
+        get { return m_Active; }
     }
 
     void Start()
@@ -57,22 +57,22 @@ public class UISpriteAnimation : MonoBehaviour
 
     void Update()
     {
-        if (mActive && mSpriteNames.Count > 1 && mFPS > 0)
+        if (m_Active && m_SpriteNames.Count > 1 && m_FPS > 0)
         {
-            mDelta += Time.deltaTime;
-            float rate = 1f / mFPS;
-            if (rate < mDelta)
+            m_Delta += Time.deltaTime;
+            float rate = 1f / m_FPS;
+            if (rate < m_Delta)
             {
-                mDelta = rate > 0f ? mDelta - rate : 0f;
-                if (++mIndex >= mSpriteNames.Count)
+                m_Delta = rate > 0f ? m_Delta - rate : 0f;
+                if (++m_Index >= m_SpriteNames.Count)
                 {
-                    mIndex = 0;
-                    mActive = loop;
+                    m_Index = 0;
+                    m_Active = loop;
                 }
-                if (mActive)
+                if (m_Active)
                 {
-                    mSprite.spriteName = mSpriteNames[mIndex];
-                    mSprite.MakePixelPerfect();
+                    m_Sprite.spriteName = m_SpriteNames[m_Index];
+                    m_Sprite.MakePixelPerfect();
                 }
             }
         }
@@ -80,21 +80,21 @@ public class UISpriteAnimation : MonoBehaviour
 
     void RebuildSpriteList()
     {
-        if (mSprite == null)
+        if (m_Sprite == null)
         {
-            mSprite = GetComponent<UISprite>();
+            m_Sprite = GetComponent<UISprite>();
         }
-        mSpriteNames.Clear();
-        if (mSprite != null && mSprite.atlas != null)
+        m_SpriteNames.Clear();
+        if (m_Sprite != null && m_Sprite.atlas != null)
         {
-            foreach (UIAtlas.Sprite sprite in mSprite.atlas.spriteList)
+            foreach (UIAtlas.Sprite sprite in m_Sprite.atlas.spriteList)
             {
-                if (string.IsNullOrEmpty(mPrefix) || sprite.name.StartsWith(mPrefix, StringComparison.Ordinal))
+                if (string.IsNullOrEmpty(m_Prefix) || sprite.name.StartsWith(m_Prefix, StringComparison.Ordinal))
                 {
-                    mSpriteNames.Add(sprite.name);
+                    m_SpriteNames.Add(sprite.name);
                 }
             }
-            mSpriteNames.Sort(StringComparer.Ordinal);
+            m_SpriteNames.Sort(StringComparer.Ordinal);
         }
     }
 
@@ -103,12 +103,12 @@ public class UISpriteAnimation : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        mActive = true;
-        mIndex = 0;
-        if (mSprite != null && mSpriteNames.Count > 0)
+        m_Active = true;
+        m_Index = 0;
+        if (m_Sprite != null && m_SpriteNames.Count > 0)
         {
-            mSprite.spriteName = mSpriteNames[mIndex];
-            mSprite.MakePixelPerfect();
+            m_Sprite.spriteName = m_SpriteNames[m_Index];
+            m_Sprite.MakePixelPerfect();
         }
     }
 }

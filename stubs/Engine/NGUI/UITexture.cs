@@ -3,15 +3,15 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-    [SerializeField] Texture mTexture;
+    [SerializeField] Texture m_Texture;
 
     /// <summary>
     /// The texture set on the widget, else the one of its material.
     /// </summary>
     public override Texture mainTexture
     {
-        get { return mTexture != null ? mTexture : base.mainTexture; }
-        set { mTexture = value; }
+        get { return m_Texture != null ? m_Texture : base.mainTexture; }
+        set { m_Texture = value; }
     }
 
     /// <summary>

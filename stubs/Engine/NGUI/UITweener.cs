@@ -34,22 +34,22 @@ public abstract class UITweener : MonoBehaviour
     public GameObject eventReceiver;
     public string callWhenFinished;
 
-    bool mStarted = false;
-    float mStartTime = 0f;
-    float mDuration = 0f;
-    float mAmountPerDelta = 1000f;
-    float mFactor = 0f;
+    bool m_Started = false;
+    float m_StartTime = 0f;
+    float m_Duration = 0f;
+    float m_AmountPerDelta = 1000f;
+    float m_Factor = 0f;
 
     float amountPerDelta
     {
         get
         {
-            if (mDuration != duration)
+            if (m_Duration != duration)
             {
-                mDuration = duration;
-                mAmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f);
+                m_Duration = duration;
+                m_AmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f);
             }
-            return mAmountPerDelta;
+            return m_AmountPerDelta;
         }
     }
 
@@ -58,7 +58,7 @@ public abstract class UITweener : MonoBehaviour
     /// </summary>
     public float tweenFactor
     {
-        get { return mFactor; }
+        get { return m_Factor; }
     }
 
     void Start()
@@ -70,41 +70,41 @@ public abstract class UITweener : MonoBehaviour
     {
         float delta = Time.deltaTime;
         float time = Time.time;
-        if (!mStarted)
+        if (!m_Started)
         {
-            mStarted = true;
-            mStartTime = time + delay;
+            m_Started = true;
+            m_StartTime = time + delay;
         }
-        if (time < mStartTime)
+        if (time < m_StartTime)
         {
             return;
         }
-        mFactor += amountPerDelta * delta;
+        m_Factor += amountPerDelta * delta;
         if (style == Style.Loop)
         {
-            if (mFactor > 1f)
+            if (m_Factor > 1f)
             {
-                mFactor -= (float)System.Math.Floor(mFactor);
+                m_Factor -= (float)System.Math.Floor(m_Factor);
             }
         }
         else if (style == Style.PingPong)
         {
-            if (mFactor > 1f)
+            if (m_Factor > 1f)
             {
-                mFactor = 1f - (mFactor - (float)System.Math.Floor(mFactor));
-                mAmountPerDelta = -mAmountPerDelta;
+                m_Factor = 1f - (m_Factor - (float)System.Math.Floor(m_Factor));
+                m_AmountPerDelta = -m_AmountPerDelta;
             }
-            else if (mFactor < 0f)
+            else if (m_Factor < 0f)
             {
-                mFactor = -mFactor;
-                mFactor -= (float)System.Math.Floor(mFactor);
-                mAmountPerDelta = -mAmountPerDelta;
+                m_Factor = -m_Factor;
+                m_Factor -= (float)System.Math.Floor(m_Factor);
+                m_AmountPerDelta = -m_AmountPerDelta;
             }
         }
-        if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
+        if (style == Style.Once && (m_Factor > 1f || m_Factor < 0f))
         {
-            mFactor = Mathf.Clamp01(mFactor);
-            Sample(mFactor, true);
+            m_Factor = Mathf.Clamp01(m_Factor);
+            Sample(m_Factor, true);
             if (onFinished != null)
             {
                 onFinished(this);
@@ -114,14 +114,14 @@ public abstract class UITweener : MonoBehaviour
                 eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
             }
             // A callback may have played the tween again; it stops only when it is still at its end.
-            if ((mFactor == 1f && mAmountPerDelta > 0f) || (mFactor == 0f && mAmountPerDelta < 0f))
+            if ((m_Factor == 1f && m_AmountPerDelta > 0f) || (m_Factor == 0f && m_AmountPerDelta < 0f))
             {
                 enabled = false;
             }
         }
         else
         {
-            Sample(mFactor, false);
+            Sample(m_Factor, false);
         }
     }
 
@@ -198,10 +198,10 @@ public abstract class UITweener : MonoBehaviour
     /// </summary>
     public void Play(bool forward)
     {
-        mAmountPerDelta = Mathf.Abs(amountPerDelta);
+        m_AmountPerDelta = Mathf.Abs(amountPerDelta);
         if (!forward)
         {
-            mAmountPerDelta = -mAmountPerDelta;
+            m_AmountPerDelta = -m_AmountPerDelta;
         }
         enabled = true;
     }
@@ -211,9 +211,9 @@ public abstract class UITweener : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        mStarted = false;
-        mFactor = mAmountPerDelta < 0f ? 1f : 0f;
-        Sample(mFactor, false);
+        m_Started = false;
+        m_Factor = m_AmountPerDelta < 0f ? 1f : 0f;
+        Sample(m_Factor, false);
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
@@ -228,10 +228,10 @@ public abstract class UITweener : MonoBehaviour
         {
             comp = go.AddComponent<T>();
         }
-        comp.mStarted = false;
+        comp.m_Started = false;
         comp.duration = duration;
-        comp.mFactor = 0f;
-        comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
+        comp.m_Factor = 0f;
+        comp.m_AmountPerDelta = Mathf.Abs(comp.amountPerDelta);
         comp.style = Style.Once;
         comp.eventReceiver = null;
         comp.callWhenFinished = null;

@@ -16,38 +16,38 @@ public abstract class UIWidget : MonoBehaviour
         BottomRight,
     }
 
-    [SerializeField] Color mColor = Color.white;
-    [SerializeField] Pivot mPivot = Pivot.Center;
-    [SerializeField] int mDepth = 0;
-    [SerializeField] Material mMat;
+    [SerializeField] Color m_Color = Color.white;
+    [SerializeField] Pivot m_Pivot = Pivot.Center;
+    [SerializeField] int m_Depth = 0;
+    [SerializeField] Material m_Mat;
 
     public Color color
     {
-        get { return mColor; }
-        set { mColor = value; }
+        get { return m_Color; }
+        set { m_Color = value; }
     }
 
     public float alpha
     {
-        get { return mColor.a; }
+        get { return m_Color.a; }
         set
         {
-            Color c = mColor;
+            Color c = m_Color;
             c.a = value;
-            mColor = c;
+            m_Color = c;
         }
     }
 
     public int depth
     {
-        get { return mDepth; }
-        set { mDepth = value; }
+        get { return m_Depth; }
+        set { m_Depth = value; }
     }
 
     public Pivot pivot
     {
-        get { return mPivot; }
-        set { mPivot = value; }
+        get { return m_Pivot; }
+        set { m_Pivot = value; }
     }
 
     public Transform cachedTransform
@@ -57,8 +57,8 @@ public abstract class UIWidget : MonoBehaviour
 
     public virtual Material material
     {
-        get { return mMat; }
-        set { mMat = value; }
+        get { return m_Mat; }
+        set { m_Mat = value; }
     }
 
     public virtual Texture mainTexture
@@ -94,19 +94,19 @@ public abstract class UIWidget : MonoBehaviour
         get
         {
             Vector2 v = Vector2.zero;
-            if (mPivot == Pivot.Top || mPivot == Pivot.Center || mPivot == Pivot.Bottom)
+            if (m_Pivot == Pivot.Top || m_Pivot == Pivot.Center || m_Pivot == Pivot.Bottom)
             {
                 v.x = -0.5f;
             }
-            else if (mPivot == Pivot.TopRight || mPivot == Pivot.Right || mPivot == Pivot.BottomRight)
+            else if (m_Pivot == Pivot.TopRight || m_Pivot == Pivot.Right || m_Pivot == Pivot.BottomRight)
             {
                 v.x = -1f;
             }
-            if (mPivot == Pivot.Left || mPivot == Pivot.Center || mPivot == Pivot.Right)
+            if (m_Pivot == Pivot.Left || m_Pivot == Pivot.Center || m_Pivot == Pivot.Right)
             {
                 v.y = 0.5f;
             }
-            else if (mPivot == Pivot.BottomLeft || mPivot == Pivot.Bottom || mPivot == Pivot.BottomRight)
+            else if (m_Pivot == Pivot.BottomLeft || m_Pivot == Pivot.Bottom || m_Pivot == Pivot.BottomRight)
             {
                 v.y = 1f;
             }
