@@ -1,7 +1,10 @@
-// Stand-in of NGUI: springs a panel's contents to a target local position, moving its clipped area the
-// other way; on arrival it disables itself and calls onFinished.
+// Stand-in of NGUI: springs a panel's contents to a target position.
 using UnityEngine;
 
+/// <summary>
+/// Springs the contents to a target local position, moving the clipped area the other way; on arrival it
+/// disables itself and calls onFinished.
+/// </summary>
 [RequireComponent(typeof(UIPanel))]
 public class SpringPanel : MonoBehaviour
 {

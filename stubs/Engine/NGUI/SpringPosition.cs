@@ -1,7 +1,9 @@
-// Stand-in of NGUI: springs its object to a target position; on arrival it calls onFinished, sends
-// callWhenFinished to eventReceiver and disables itself.
+// Stand-in of NGUI: springs an object to a target position.
 using UnityEngine;
 
+/// <summary>
+/// On arrival it calls onFinished, sends callWhenFinished to eventReceiver and disables itself.
+/// </summary>
 public class SpringPosition : MonoBehaviour
 {
     public delegate void OnFinished();

@@ -1,7 +1,10 @@
-// Stand-in of NGUI: types the text of the label on its object out over time, a character (or a line) at a
-// time, and removes itself once the whole text shows.
+// Stand-in of NGUI: types a label's text out over time.
 using UnityEngine;
 
+/// <summary>
+/// Types the text of the label on its object out a character (or a line) at a time, and removes itself
+/// once the whole text shows.
+/// </summary>
 [RequireComponent(typeof(UILabel))]
 public class TypewriterEffect : MonoBehaviour
 {

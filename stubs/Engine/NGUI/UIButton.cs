@@ -1,7 +1,10 @@
-// Stand-in of NGUI: a button that colours its target widget when pressed or disabled. NGUI keeps the enabled
-// state in the button's collider; here the button keeps it, and UICamera leaves a disabled button untouched.
+// Stand-in of NGUI: a button that colours its target widget when pressed or disabled.
 using UnityEngine;
 
+/// <summary>
+/// NGUI keeps the enabled state in the button's collider; here the button keeps it, and UICamera leaves a
+/// disabled button untouched.
+/// </summary>
 public class UIButton : MonoBehaviour
 {
     public GameObject tweenTarget;

@@ -1,7 +1,10 @@
-// Stand-in of NGUI: the camera that delivers touches to UI objects. Nothing touches the screen here; the host
-// taps an object with Click and types with Type, and the messages go out as NGUI sends them.
+// Stand-in of NGUI: the camera that delivers touches to UI objects.
 using UnityEngine;
 
+/// <summary>
+/// Nothing touches the screen here: the host taps an object with Click and types with Type, and the
+/// messages go out as NGUI sends them.
+/// </summary>
 public class UICamera : MonoBehaviour
 {
     /// <summary>
@@ -11,7 +14,6 @@ public class UICamera : MonoBehaviour
     {
         public Vector2 pos;
         public Vector2 delta;
-        public Vector2 totalDelta;
         public GameObject current;
         public GameObject pressed;
     }

@@ -1,7 +1,10 @@
-// Stand-in of NGUI: a checkbox or radio button. Its state shows in the checkmark's alpha and is sent to
-// eventReceiver (functionName) and onStateChange when it changes.
+// Stand-in of NGUI: a checkbox or radio button.
 using UnityEngine;
 
+/// <summary>
+/// Its state shows in the checkmark's alpha and is sent to eventReceiver (functionName) and onStateChange
+/// when it changes.
+/// </summary>
 public class UICheckbox : MonoBehaviour
 {
     public delegate void OnStateChange(bool state);

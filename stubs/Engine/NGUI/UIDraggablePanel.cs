@@ -46,12 +46,6 @@ public class UIDraggablePanel : MonoBehaviour
         get { return m_Panel; }
     }
 
-    public Vector3 currentMomentum
-    {
-        get { return m_Momentum; }
-        set { m_Momentum = value; }
-    }
-
     void Awake()
     {
         m_Trans = transform;

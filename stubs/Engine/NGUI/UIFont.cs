@@ -1,9 +1,12 @@
-// Stand-in of NGUI: a font. No glyphs are drawn; a narrow character is half the font size wide and a
-// wide one (CJK, full-width forms) the whole size, and a line is the font size high.
+// Stand-in of NGUI: a font that measures text and draws nothing.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
+/// <summary>
+/// A narrow character is half the font size wide and a wide one (CJK, full-width forms) the whole size; a
+/// line is the font size high.
+/// </summary>
 public class UIFont : MonoBehaviour
 {
     public enum SymbolStyle

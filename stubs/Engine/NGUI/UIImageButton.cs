@@ -1,8 +1,10 @@
 // Stand-in of NGUI: a button that shows the normal, pressed or disabled sprite on its target sprite.
-// NGUI keeps the enabled state in the button's collider; here the button keeps it, and UICamera leaves a
-// disabled button untouched.
 using UnityEngine;
 
+/// <summary>
+/// NGUI keeps the enabled state in the button's collider; here the button keeps it, and UICamera leaves a
+/// disabled button untouched.
+/// </summary>
 public class UIImageButton : MonoBehaviour
 {
     public UISprite target;

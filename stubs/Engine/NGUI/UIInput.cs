@@ -1,7 +1,10 @@
-// Stand-in of NGUI: a text input field. Typed text (OnInput while it has the focus) goes into the text and
-// its label; Enter submits it to onSubmit and to eventReceiver's functionName, as NGUI does.
+// Stand-in of NGUI: a text input field.
 using UnityEngine;
 
+/// <summary>
+/// Typed text (OnInput while it has the focus) goes into the text and its label; Enter submits it to
+/// onSubmit and to eventReceiver's functionName, as NGUI does.
+/// </summary>
 public class UIInput : MonoBehaviour
 {
     public delegate char Validator(string currentText, char nextChar);

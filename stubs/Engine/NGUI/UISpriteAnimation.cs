@@ -1,9 +1,12 @@
-// Stand-in of NGUI: plays the sprites of the atlas whose names start with namePrefix, in name order, on
-// the sprite of its object.
+// Stand-in of NGUI: a sprite animation.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Plays the sprites of the atlas whose names start with namePrefix, in name order, on the sprite of its
+/// object.
+/// </summary>
 [RequireComponent(typeof(UISprite))]
 public class UISpriteAnimation : MonoBehaviour
 {

@@ -1,8 +1,10 @@
-// Stand-in of NGUI: the base of the tweens. A tween advances in Update by Time.deltaTime, from 0 to 1 over its
-// duration (after its delay), and when done sets the final value, calls onFinished, sends callWhenFinished to
-// eventReceiver and disables itself.
+// Stand-in of NGUI: the base of the tweens.
 using UnityEngine;
 
+/// <summary>
+/// A tween advances in Update by Time.deltaTime, from 0 to 1 over its duration (after its delay), and when
+/// done sets the final value, calls onFinished, sends callWhenFinished to eventReceiver and disables itself.
+/// </summary>
 public abstract class UITweener : MonoBehaviour
 {
     public enum Method

@@ -1,9 +1,11 @@
-// Stand-in of PlayMaker: a state machine. It runs no states; it records whether it is started and the
-// last event it was sent, and holds its variables.
+// Stand-in of PlayMaker: a state machine.
 using System;
 
 namespace HutongGames.PlayMaker
 {
+    /// <summary>
+    /// Runs no states: records whether it is started and the last event sent to it, and holds its variables.
+    /// </summary>
     [Serializable]
     public class Fsm
     {

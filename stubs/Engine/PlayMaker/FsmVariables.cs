@@ -1,10 +1,13 @@
-// Stand-in of PlayMaker: the named variables of a state machine. The machine's asset that would declare
-// them is not here, so a variable asked for by name is made (empty) the first time and kept from then on.
+// Stand-in of PlayMaker: the named variables of a state machine.
 using System;
 using System.Collections.Generic;
 
 namespace HutongGames.PlayMaker
 {
+    /// <summary>
+    /// The machine's asset that would declare them is not here, so a variable asked for by name is made (empty)
+    /// the first time and kept from then on.
+    /// </summary>
     [Serializable]
     public class FsmVariables
     {

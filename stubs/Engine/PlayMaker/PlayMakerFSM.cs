@@ -1,8 +1,10 @@
-// Stand-in of PlayMaker: the component that holds a state machine. No states run here; the events sent
-// to it are recorded and its variables keep what is set.
+// Stand-in of PlayMaker: the component that holds a state machine.
 using HutongGames.PlayMaker;
 using UnityEngine;
 
+/// <summary>
+/// No states run here; the events sent to it are recorded and its variables keep what is set.
+/// </summary>
 public class PlayMakerFSM : MonoBehaviour
 {
     [SerializeField] Fsm fsm = new Fsm();

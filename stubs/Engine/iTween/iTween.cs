@@ -1,11 +1,14 @@
-// Stand-in of iTween: a tween is a component on the object it moves, scales, rotates or runs a value for.
-// It advances in Update by Time.deltaTime over "time" seconds (after "delay"), eased by "easetype"; when
-// done it sets the final value, removes itself and sends "oncomplete" (with "oncompleteparams") to
-// "oncompletetarget" (its own object by default). A value tween sends each value to "onupdate".
+// Stand-in of iTween: tweens of position, scale, rotation and values.
 using System;
 using System.Collections;
 using UnityEngine;
 
+/// <summary>
+/// A tween is a component on the object it changes. It advances in Update by Time.deltaTime over "time"
+/// seconds (after "delay"), eased by "easetype"; when done it sets the final value, removes itself and sends
+/// "oncomplete" (with "oncompleteparams") to "oncompletetarget" (its own object by default). A value tween
+/// sends each value to "onupdate".
+/// </summary>
 public class iTween : MonoBehaviour
 {
     public enum EaseType
