@@ -108,6 +108,24 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The name of the last level loaded.
+        /// </summary>
+        public static string loadedLevelName { get; internal set; } = string.Empty;
+
+        /// <summary>
+        /// Loads the level at the end of the frame (see Levels.cs).
+        /// </summary>
+        public static void LoadLevel(string name)
+        {
+            Levels.Request(name);
+        }
+
+        public static AsyncOperation LoadLevelAsync(string levelName)
+        {
+            return Levels.Request(levelName);
+        }
+
         public static void Quit()
         {
             HasQuit = true;

@@ -27,19 +27,8 @@ namespace UnityEngine
             }
 
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject root = CreateCopy(srcRoot, map);
-            foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
-            {
-                if (pair.Key is Component)
-                {
-                    CopyFields(pair.Key, pair.Value, map);
-                }
-            }
+            GameObject root = CopyTrees(new GameObject[] { srcRoot }, map)[0];
             root.name = srcRoot.name + "(Clone)";
-            Transform srcT = srcRoot.transform;
-            root.transform.localPosition = srcT.localPosition;
-            root.transform.localRotation = srcT.localRotation;
-            root.transform.localScale = srcT.localScale;
             if (parent != null)
             {
                 root.transform.SetParent(parent, false);
@@ -49,6 +38,51 @@ namespace UnityEngine
                 Lifecycle.Propagate(root, true);
             }
             return map[original];
+        }
+
+        /// <summary>
+        /// Copies the children of a level's root into the scene as its roots, keeping their names and the
+        /// references between them, and runs their messages.
+        /// </summary>
+        internal static void CloneLevel(GameObject level)
+        {
+            List<GameObject> sources = new List<GameObject>();
+            foreach (Transform child in level.transform.m_Children)
+            {
+                sources.Add(child.gameObject);
+            }
+            List<GameObject> roots = CopyTrees(sources, new Dictionary<Object, Object>());
+            foreach (GameObject root in roots)
+            {
+                if (root.activeInHierarchy)
+                {
+                    Lifecycle.Propagate(root, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Copies the trees as roots of the scene, their fields pointed at the copies, running no messages.
+        /// </summary>
+        static List<GameObject> CopyTrees(IList<GameObject> sources, Dictionary<Object, Object> map)
+        {
+            List<GameObject> roots = new List<GameObject>();
+            foreach (GameObject src in sources)
+            {
+                GameObject root = CreateCopy(src, map);
+                root.transform.localPosition = src.transform.localPosition;
+                root.transform.localRotation = src.transform.localRotation;
+                root.transform.localScale = src.transform.localScale;
+                roots.Add(root);
+            }
+            foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
+            {
+                if (pair.Key is Component)
+                {
+                    CopyFields(pair.Key, pair.Value, map);
+                }
+            }
+            return roots;
         }
 
         /// <summary>
@@ -90,8 +124,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Unity copies public and [SerializeField] fields of scripts whose type it can serialize; the engine's
-        /// own components keep all their state.
+        /// Unity copies the serialized fields of scripts; the engine's own components keep all their state but
+        /// what they mark [NonSerialized].
         /// </summary>
         static bool IsSerialized(FieldInfo f, bool engineType)
         {
@@ -99,20 +133,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            return engineType || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && CanSerialize(f.FieldType));
-        }
-
-        static bool CanSerialize(Type type)
-        {
-            if (type.IsArray)
-            {
-                return CanSerialize(type.GetElementType());
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                return CanSerialize(type.GetGenericArguments()[0]);
-            }
-            return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || type.IsDefined(typeof(SerializableAttribute), false);
+            return engineType || Serializer.IsSerialized(f);
         }
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
@@ -163,6 +184,15 @@ namespace UnityEngine
                 foreach (object item in (IList)value)
                 {
                     dst.Add(CopyValue(item, map, depth + 1));
+                }
+                return dst;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                IDictionary dst = (IDictionary)Activator.CreateInstance(type);
+                foreach (DictionaryEntry e in (IDictionary)value)
+                {
+                    dst[e.Key] = CopyValue(e.Value, map, depth + 1);
                 }
                 return dst;
             }

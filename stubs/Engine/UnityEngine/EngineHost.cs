@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: the host's frame loop. Each Step is one frame: Time advances by a fixed step,
-// pending Starts run, then Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines and the destroys.
+// pending Starts run, then Update, Invoke, coroutines, animations, LateUpdate, end-of-frame coroutines, the
+// destroys and a level load.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -129,6 +130,7 @@ namespace UnityEngine
             Broadcast("Update");
             Invokes.Tick();
             Coroutines.Tick(false);
+            Animation.TickAll();
             RunStarts();
             Broadcast("LateUpdate");
             Coroutines.Tick(true);
@@ -140,6 +142,7 @@ namespace UnityEngine
                     DestroyNow(d.Key);
                 }
             }
+            Levels.Process();
             if (EndOfFrame != null)
             {
                 EndOfFrame();
@@ -199,6 +202,11 @@ namespace UnityEngine
             s_PendingDestroy.Clear();
             Coroutines.Clear();
             Invokes.Clear();
+            Animation.Clear();
+            Resources.Clear();
+            Levels.Reset();
+            PlayerPrefs.Reload();
+            Application.loadedLevelName = string.Empty;
             EndOfFrame = null;
             Time.Reset();
         }

@@ -164,7 +164,10 @@ namespace UnityEngine
                     }
                 }
             }
-            return found.ToArray();
+            // An array of the type asked for, as Unity gives, so that callers may cast it to T[].
+            Object[] result = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+            found.CopyTo(result);
+            return result;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object

@@ -335,6 +335,7 @@ namespace UnityEngine
         /// </summary>
         public Vector3 eulerAngles
         {
+            set { this = Euler(value); }
             get
             {
                 double sinX = 2.0 * (w * x - y * z);
@@ -539,6 +540,26 @@ namespace UnityEngine
             this.y = y;
             this.width = width;
             this.height = height;
+        }
+
+        public static bool operator ==(Rect a, Rect b)
+        {
+            return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
+        }
+
+        public static bool operator !=(Rect a, Rect b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Rect && this == (Rect)other;
+        }
+
+        public override int GetHashCode()
+        {
+            return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
         }
     }
 

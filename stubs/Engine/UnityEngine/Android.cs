@@ -1,0 +1,107 @@
+// Stand-in of the Unity engine: the bridge to the Android Java VM. There is no VM on this platform
+// (Application.platform is not Android), so every call reaches nothing and answers the default value.
+using System;
+
+#pragma warning disable CS8981 // jvalue is Unity's name
+
+namespace UnityEngine
+{
+    public struct jvalue
+    {
+        public bool z;
+        public sbyte b;
+        public char c;
+        public short s;
+        public int i;
+        public long j;
+        public float f;
+        public double d;
+        public IntPtr l;
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public FieldType Get<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void Set<FieldType>(string fieldName, FieldType val)
+        {
+        }
+
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void SetStatic<FieldType>(string fieldName, FieldType val)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+            : base(className)
+        {
+        }
+    }
+
+    public static class AndroidJNI
+    {
+        public static IntPtr FindClass(string name)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static IntPtr NewGlobalRef(IntPtr obj)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static void DeleteLocalRef(IntPtr obj)
+        {
+        }
+
+        public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static IntPtr NewStringUTF(string bytes)
+        {
+            return IntPtr.Zero;
+        }
+
+        public static void CallStaticVoidMethod(IntPtr clazz, IntPtr methodID, jvalue[] args)
+        {
+        }
+    }
+}
