@@ -77,7 +77,8 @@ namespace UnityEngine
             }
             foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
             {
-                if (pair.Key is Component)
+                // A transform's place in the copy is set above; its parent is not copied.
+                if (pair.Key is Component && !(pair.Key is Transform))
                 {
                     CopyFields(pair.Key, pair.Value, map);
                 }

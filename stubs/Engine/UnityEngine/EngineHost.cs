@@ -20,7 +20,7 @@ namespace UnityEngine
         public static bool RealTime = false;
 
         /// <summary>
-        /// Called at the end of each frame, after the destroys (level loads, the text screen).
+        /// Called at the end of each frame, after the destroys and a level load (the text screen).
         /// </summary>
         public static event Action EndOfFrame;
 

@@ -39,10 +39,13 @@ namespace UnityEngine
             return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || IsSerializableClass(type);
         }
 
+        /// <summary>
+        /// A [Serializable] class of the program's own (not a generic one, nor one of the .NET library).
+        /// </summary>
         internal static bool IsSerializableClass(Type type)
         {
-            return type.IsClass && !type.IsAbstract && !typeof(Object).IsAssignableFrom(type) && type != typeof(string)
-                && !type.IsArray && !type.IsGenericTypeDefinition && type.IsDefined(typeof(SerializableAttribute), false);
+            return type.IsClass && !type.IsAbstract && !typeof(Object).IsAssignableFrom(type) && !type.IsArray && !type.IsGenericType
+                && type.Assembly != typeof(object).Assembly && type.IsDefined(typeof(SerializableAttribute), false);
         }
 
         /// <summary>
