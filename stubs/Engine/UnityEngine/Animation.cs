@@ -2,7 +2,6 @@
 // states; a state plays in game time for its clip's length (unless it loops) and fires the clip's events by
 // SendMessage. Nothing is posed or drawn.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,12 +20,6 @@ namespace UnityEngine
     {
         StopSameLayer = 0,
         StopAll = 4,
-    }
-
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 2,
     }
 
     public sealed class AnimationEvent
@@ -65,9 +58,8 @@ namespace UnityEngine
         internal Animation m_Animation;
         internal bool m_Enabled;
         internal bool m_FirstTick;
-        WrapMode m_WrapMode;
 
-        public string name { get; set; }
+        public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
         public float time { get; set; }
         public float speed { get; set; }
@@ -87,33 +79,7 @@ namespace UnityEngine
             get { return clip != null ? clip.length : 0f; }
         }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (value)
-                {
-                    m_Animation.StartState(this);
-                }
-                else
-                {
-                    m_Enabled = false;
-                }
-            }
-        }
-
-        public WrapMode wrapMode
-        {
-            get { return m_WrapMode; }
-            set { m_WrapMode = value; }
-        }
+        public WrapMode wrapMode { get; set; }
 
         /// <summary>
         /// The state's own wrap mode, else its clip's, else the component's; Default plays once.
@@ -122,7 +88,7 @@ namespace UnityEngine
         {
             get
             {
-                WrapMode mode = m_WrapMode;
+                WrapMode mode = wrapMode;
                 if (mode == WrapMode.Default && clip != null)
                 {
                     mode = clip.wrapMode;
@@ -136,7 +102,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         static readonly List<Animation> s_Playing = new List<Animation>();
 
@@ -261,25 +227,15 @@ namespace UnityEngine
 
         public bool Play()
         {
-            return Play(PlayMode.StopSameLayer);
-        }
-
-        public bool Play(PlayMode mode)
-        {
             AnimationState state = DefaultState();
-            return state != null && Play(state.name, mode);
-        }
-
-        public bool Play(string animation)
-        {
-            return Play(animation, PlayMode.StopSameLayer);
+            return state != null && Play(state.name);
         }
 
         /// <summary>
         /// Plays the state from where it is (from the start when it was stopped) and stops the others of its
         /// layer, or all others.
         /// </summary>
-        public bool Play(string animation, PlayMode mode)
+        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
         {
             AnimationState state = this[animation];
             if (state == null)
@@ -300,17 +256,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            Play(animation, PlayMode.StopSameLayer);
-        }
-
-        public void CrossFade(string animation, float fadeLength)
-        {
-            Play(animation, PlayMode.StopSameLayer);
-        }
-
-        public void CrossFade(string animation, float fadeLength, PlayMode mode)
+        public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
         {
             Play(animation, mode);
         }
@@ -318,17 +264,7 @@ namespace UnityEngine
         /// <summary>
         /// Plays the state beside the others, at the target weight.
         /// </summary>
-        public void Blend(string animation)
-        {
-            Blend(animation, 1f, 0.3f);
-        }
-
-        public void Blend(string animation, float targetWeight)
-        {
-            Blend(animation, targetWeight, 0.3f);
-        }
-
-        public void Blend(string animation, float targetWeight, float fadeLength)
+        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
         {
             AnimationState state = this[animation];
             if (state == null)
@@ -390,11 +326,6 @@ namespace UnityEngine
             {
                 state.time = 0f;
             }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return States.ToArray().GetEnumerator();
         }
 
         static void StopState(AnimationState state)

@@ -246,9 +246,5 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
         }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-        }
     }
 }

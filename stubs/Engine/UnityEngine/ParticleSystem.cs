@@ -67,10 +67,6 @@ namespace UnityEngine
         {
         }
 
-        public void Clear(bool withChildren)
-        {
-        }
-
         ParticleSystem[] Systems(bool withChildren)
         {
             return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };

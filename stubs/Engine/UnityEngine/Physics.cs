@@ -48,14 +48,7 @@ namespace UnityEngine
 
     public sealed class BoxCollider : Collider
     {
-        Vector3 m_Center = Vector3.zero;
         Vector3 m_Size = Vector3.one;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public Vector3 size
         {

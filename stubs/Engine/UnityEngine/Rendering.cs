@@ -24,7 +24,7 @@ namespace UnityEngine
             set { m_UseLightProbes = value; }
         }
 
-        public Material sharedMaterial
+        Material FirstMaterial
         {
             get { return m_Materials != null && m_Materials.Length > 0 ? m_Materials[0] : null; }
             set
@@ -44,25 +44,19 @@ namespace UnityEngine
         {
             get
             {
-                if (sharedMaterial == null)
+                if (FirstMaterial == null)
                 {
-                    sharedMaterial = new Material((Shader)null);
+                    FirstMaterial = new Material((Shader)null);
                 }
-                return sharedMaterial;
+                return FirstMaterial;
             }
-            set { sharedMaterial = value; }
+            set { FirstMaterial = value; }
         }
 
         public Material[] sharedMaterials
         {
             get { return m_Materials != null ? (Material[])m_Materials.Clone() : new Material[0]; }
             set { m_Materials = value != null ? (Material[])value.Clone() : null; }
-        }
-
-        public Material[] materials
-        {
-            get { return sharedMaterials; }
-            set { sharedMaterials = value; }
         }
     }
 
@@ -121,12 +115,6 @@ namespace UnityEngine
         [SerializeField]
         Mesh m_Mesh;
 
-        public Mesh sharedMesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-
         /// <summary>
         /// The filter's own mesh: a blank one is made when it has none.
         /// </summary>
@@ -179,12 +167,6 @@ namespace UnityEngine
             m_Floats = new Dictionary<string, float>(source.m_Floats);
             m_Textures = new Dictionary<string, Texture>(source.m_Textures);
             m_Offsets = new Dictionary<string, Vector2>(source.m_Offsets);
-        }
-
-        public Shader shader
-        {
-            get { return m_Shader; }
-            set { m_Shader = value; }
         }
 
         public Texture mainTexture

@@ -83,21 +83,11 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D(int width, int height)
-            : this(width, height, TextureFormat.ARGB32, true)
-        {
-        }
-
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             m_Width = width;
             m_Height = height;
             m_Format = format;
-        }
-
-        public TextureFormat format
-        {
-            get { return m_Format; }
         }
 
         /// <summary>

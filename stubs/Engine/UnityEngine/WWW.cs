@@ -213,7 +213,7 @@ namespace UnityEngine
         {
             get
             {
-                Texture2D t = new Texture2D(2, 2);
+                Texture2D t = new Texture2D(2, 2, TextureFormat.ARGB32, false);
                 t.LoadImage(bytes);
                 return t;
             }
