@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: the running program, its platform and its data folders.
+// Stand-in of the Unity engine: the running program, its platform, its data folders and the level loaded.
 // The folders are settings: ENGINE_RES_DIR (read-only data, default the nearest res/ folder above the
 // working or program folder) and ENGINE_DATA_DIR (writable, default .data/ beside that res/ folder).
 using System;

@@ -100,9 +100,9 @@ namespace UnityEngine
                     foreach (string className in line.Substring(colon + 1).Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         Type type = FindClass(className);
-                        if (type == null)
+                        if (type == null || type.IsAbstract)
                         {
-                            Error(name, i + 1, "no component class " + className);
+                            Error(name, i + 1, "no component class " + className + (type != null ? " that is not abstract" : string.Empty));
                         }
                         else if (type != typeof(Transform))
                         {
