@@ -58,7 +58,7 @@ public class ActivityControl : UIWnd
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateAnnouncement, OnGetNewAnnounce);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AnnoucementUpdated, OnGetOldAnnounce);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFirstRechargeSucc, OnGetFirstReChargeGift);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFirstReChargeGift, OnGetFirstReChargeGift);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, OnGetActiveDataSuc);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetAllActivitiesInfoFail, OnGetActiveDataFail);
     }

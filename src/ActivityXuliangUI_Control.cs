@@ -78,20 +78,20 @@ public class ActivityXuliangUI_Control : UIWnd
     {
         // Handlers are registered once in Start and never removed in the code shown, so every
         // reply of these kinds reaches this window even while it is hidden.
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_RECEIVE_GIFT_RESULT, new NetMsgProcessor(OnGetGiftSuc));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetFestivalGiftSuc, new NetMsgProcessor(OnGetGiftSuc));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_FREE_GIFT_FAIL, new NetMsgProcessor(OnGetGiftFail));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetFestivalGiftFail, new NetMsgProcessor(OnGetGiftFail));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_WISH_RESULT, new NetMsgProcessor(OnWishSuc));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_FestivalWishSuc, new NetMsgProcessor(OnWishSuc));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_WISH_FAIL, new NetMsgProcessor(OnWishFail));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_FestivalWishFail, new NetMsgProcessor(OnWishFail));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_CREATE_STUDIO_FAIL, new NetMsgProcessor(OnStudioCreateFail));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_CreateStudioFail, new NetMsgProcessor(OnStudioCreateFail));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_TRY_ENTER_MY_STUDIO_FAIL, new NetMsgProcessor(OnTryEnterMyStudioFail));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_TryEnterMyStudioFail, new NetMsgProcessor(OnTryEnterMyStudioFail));
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_MATCH_SUCCESS, new NetMsgProcessor(OnEncounterMatchSuc));
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgS2C.MSG_MATCH_FAILED, new NetMsgProcessor(OnEncounterMatchFail));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RequestEncounterMatchSuc, new NetMsgProcessor(OnEncounterMatchSuc));
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RequestEncounterMatchFail, new NetMsgProcessor(OnEncounterMatchFail));
     }
 
     /// <summary>

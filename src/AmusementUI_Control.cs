@@ -256,24 +256,24 @@ public class AmusementUI_Control : UIWnd
     /// </summary>
     void Start()
     {
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_QuitAmusementRoomFail, OnQuitRoomFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_RefreshRoomInfo, OnRefreshRoomInfo);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_ChangeAmusementRoomInfoFail, OnChangeInfoFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_KickAmusementPlayerFail, OnKickPlayerFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_RefreshRoomHost, OnRefreshRoomHost);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_ChangeAmusementRoomHostFail, OnChangeHostFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_InviteAmusementPlayerSuc, OnInvitePlayerSuc);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_InviteAmusementPlayerFail, OnInvitePlayerFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_EnterAmusementPlayer, OnPlayerEnter);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_QuitAmusementPlayer, OnPlayerQuit);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_DoAmusementActionFail, OnDoActionFail);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_DoAmusementActionSuc, OnDoActionSuc);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_AmusementEventNotic, OnAmusementEvent);                
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_SyncRoleTimeEggInfo, OnSyncRoleTimeEggInfo);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_ChangeRoleName, OnChangeName);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_GetOtherPlayerInfo, OnGetOtherPlayerInfo);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_ReceiveCarpoolVehicle, OnReceiveCarpoolVehicle);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.MSG_S2C_ReplyCarPoolVehicleRes, OnReplyCarpoolVehicle);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_QuitAmusementRoomFail, OnQuitRoomFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeAmusementRoomInfoSuc, OnRefreshRoomInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeAmusementRoomInfoFail, OnChangeInfoFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_KickAmusementPlayerFail, OnKickPlayerFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeAmusementRoomHostSuc, OnRefreshRoomHost);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeAmusementRoomHostFail, OnChangeHostFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_InviteAmusementPlayerSuc, OnInvitePlayerSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_InviteAmusementPlayerFail, OnInvitePlayerFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_EnterAmusementPlayer, OnPlayerEnter);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_QuitAmusementPlayer, OnPlayerQuit);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_DoAmusementActionFail, OnDoActionFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_DoAmusementActionSuc, OnDoActionSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_AmusementEventNotic, OnAmusementEvent);                
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, OnSyncRoleTimeEggInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangePlayerNameResult, OnChangeName);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ReceiveCarpoolVehicle, OnReceiveCarpoolVehicle);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ReplyCarpoolVehicle, OnReplyCarpoolVehicle);
         Messenger<bool>.AddListener("ShowAllUI", OnShowAllUI);
     }
     public override void OnDestroyEx()

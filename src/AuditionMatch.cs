@@ -75,20 +75,20 @@ public class AuditionMatch : CMatchBase
 
     void RegistAuditionMsg() { 
        //同步玩家单轮分数
-        NetObserver.AddNetMsgProcessor((ushort)NetMsgID.Sync_Round_Mark, OnSyncRoundMark);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
 
 
        //结束本局游戏通知
-        NetObserver.AddNetMsgProcessor((ushort)NetMsgID.End_Room, OnRoomEnd);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
         //同步玩家翻牌排名
-        NetObserver.AddNetMsgProcessor((ushort)NetMsgID.BroadCast_TurnCardInfo, OnRoomEnd);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_LanternStageEnd, OnRoomEnd);
 
 
-        NetObserver.AddNetMsgProcessor((ushort)NetMsgID.PushSyncPetEmotion, OnSyncPetEmotion);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SyncPetDanceEmotion, OnSyncPetEmotion);
 
 
         //领取挑战赛舞队排名
-        NetObserver.AddNetMsgProcessor((ushort)NetMsgID.S2C_GetChallengeStageScore, OnGetChallengeStageEnd);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetChallengeStageEnd, OnGetChallengeStageEnd);
     }
 
     void OnSyncPetEmotion(GameMsgBase msgbase){

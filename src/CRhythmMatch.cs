@@ -106,13 +106,13 @@ public class CRhythmMatch : CMatchBase
     /// </summary>
     void RegistRhythmMsg()
     {
-        NetObserver.AddNetMsgProcessor(GameMessageType.S2C_SyncRoundMark, OnSyncRoundMark);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
         
-        NetObserver.AddNetMsgProcessor(GameMessageType.S2C_RoomEnd, OnRoomEnd);
-        NetObserver.AddNetMsgProcessor(GameMessageType.S2C_SyncEffectState, OnEffectState);
-        NetObserver.AddNetMsgProcessor(GameMessageType.GuaguaPK_Score, OnRoomEnd);
-        NetObserver.AddNetMsgProcessor(GameMessageType.S2C_SyncPetDanceEmotion, OnSyncPetEmotion);
-        NetObserver.AddNetMsgProcessor(GameMessageType.DanceGroupChallenge_StageEnd, OnGetChallengeStageEnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncEffectState, OnEffectState);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LanternStageEnd, OnRoomEnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncPetDanceEmotion, OnSyncPetEmotion);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetChallengeStageEnd, OnGetChallengeStageEnd);
     }
 
     void OnSyncPetEmotion(GameMsgBase msgbase)

@@ -261,7 +261,7 @@ public class CartControl : UIWnd
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_BUYRESULT, new NetMsgProcessor(this.OnBuyResult));
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_ASKFORRESULT, new NetMsgProcessor(this.OnAskForResult));
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_SENDRESULT, new NetMsgProcessor(this.OnSendResult));
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SEND_CART_DATA_CHANGED, new NetMsgProcessor(this.OnCartDataChanged));
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_ALL_GOODS, new NetMsgProcessor(this.OnCartDataChanged));
 	}
 
 	private void RequestMallGoods()

@@ -179,9 +179,9 @@ public class ChatUI_Ctrl : UIWnd
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_Chat, OnRecvChat);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_Whisper, OnRecvWhisper);        
         // 列表更新相关
-        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_AddFriend_Suc, OnUpdateFriendResult);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ACCEPTAPPLICATIONSUC, OnUpdateFriendResult);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_DeleteFriend_Suc, OnUpdateFriendResult);
-        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SetblackList_Suc, OnUpdateFriendResult);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ADDBLACKLISTSUCC, OnUpdateFriendResult);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_AddtoPlayList_Suc, OnUpdateFriendResult);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RemovefromPlayList_Suc, OnUpdateFriendResult);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_AddtoDanceList_Suc, OnUpdateFriendResult);

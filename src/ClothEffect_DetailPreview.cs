@@ -200,8 +200,8 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
     void Start()
     {
         // Handlers are registered once, in Start, and stay registered when the object is hidden.
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.Handbook_S2C_ClothEffectPersoanlInfo, OnGetClothEffectPersonalInfo);
-        NetObserver.AddNetMsgProcessor((int)GameMsgID.Handbook_S2C_SetClothEffectState, OnGetClothEffectState);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestClothEffectPersonalInfo, OnGetClothEffectPersonalInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestSetClothEffectState, OnGetClothEffectState);
     }
 
     private void OnGetClothEffectPersonalInfo(GameMsgBase msg)

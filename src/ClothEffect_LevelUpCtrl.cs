@@ -133,8 +133,8 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 	{
 		// Message processors are registered once in Start and never removed here, so results still
 		// arrive while the screen is hidden.
-		NetObserver.AddNetMsgProcessor(1440, OnLevelUpResult);
-		NetObserver.AddNetMsgProcessor(1439, OnLevelupEffectFail);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LevelUpEffectResult, OnLevelUpResult);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LevelUpEffectFail, OnLevelupEffectFail);
 	}
 	
 	private void OnLevelUpResult(GameMsgBase msg)

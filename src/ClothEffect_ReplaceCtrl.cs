@@ -359,8 +359,8 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
     {
         // These handlers are registered once in Start, not in Show. The message ids pair with the
         // wait started in RequestReplace.
-        NetObserver.AddNetMsgProcessor(1437, OnReplaceResult);
-        NetObserver.AddNetMsgProcessor(1436, OnReplaceFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReplaceClothEffectResult, OnReplaceResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReplaceClothEffectFail, OnReplaceFail);
     }
 
     /// <summary>

@@ -73,7 +73,7 @@ public class ConstellationUI_Control : UIWnd
     void Start()
     {
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ConstellationMatchFail, OnMatchFail);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_CreateLobbyFail, OnCreateRoomFail);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_CreatingRoomFail, OnCreateRoomFail);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_EnterAmusementRoomFail, OnEnterRoomFail);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ConstellationMatchSuc, OnConstellationMatchSuc);
     }

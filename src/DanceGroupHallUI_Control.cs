@@ -131,7 +131,7 @@ public class DanceGroupHallUI_Control : UIWnd
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_DanceGroupClosedNotify, DanceGroupRemoved);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SendMyDanceGroup, GetMyDanceGroup);
 		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_DanceGroupBeRefuseRefresh, BeRefuseFreshGroupInfo);
-		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_GetOtherPlayerInfoRes, OnGetOtherPlayerInfo);
+		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
 	}
 
     /// <summary>

@@ -198,7 +198,7 @@ public class DanceGroup_CeremonyRoomWnd : UIWnd
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SyncCeremonyRookie, OnSyncCeremonyRookie);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_KickCeremonyPlayerRes, OnKickCeremonyPlayerRes);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SaveCeremonyIntruductionRes, OnSaveIntruductionRes);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_PlayerSimpleInfo, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateDanceGroupMember, OnUpdateDanceGroupMember);
     }
     /// <summary>

@@ -76,7 +76,7 @@ public class DesireControl : NetMonoBehaviour
     void Start()
     {
         // The result handler is registered once, in Start.
-        NetObserver.AddNetMsgProcessor(MsgID.GameMsg_S2C_MallDesireResult, OnDesireResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_DESIRERESULT, OnDesireResult);
     }
     #endregion
    

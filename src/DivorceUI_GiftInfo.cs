@@ -80,7 +80,7 @@ public class DivorceUI_GiftInfo : MonoBehaviour
             itemidArray.Add(m_CheckItemID);
             MallUtil.RequestSomeGoods(itemidArray);
 
-            MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MALL_GETSOMEGOODSRESULT);
+            MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MallSomeGoodsResult);
         }
     }
 

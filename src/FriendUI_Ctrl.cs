@@ -111,13 +111,13 @@ public class FriendUI_Ctrl : UIWnd
     #region FriendList
     void RegisterNetMsg()
     {
-        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_DelFriendResult,
+        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_DeleteFriend_Suc,
             OnUpdateCurFriendResult);
         NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_DelFriendNotifyOnline,
             OnUpdateCurFriendResult);
-        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_BlackFriendResult,
+        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_ADDBLACKLISTSUCC,
             OnUpdateCurFriendResult);
-        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_AddBlackListResult,
+        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_ADDBLACKLISTSUCC,
             OnUpdateCurFriendResult);
         NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_UpdateTempListNotifyOnline,
             OnUpdateCurFriendResult);
@@ -131,9 +131,9 @@ public class FriendUI_Ctrl : UIWnd
             OnUpdateCurFriendResult);
         NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline,
             OnUpdateCurFriendResult);
-        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_AgreeAddTempListResult,
+        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc,
             OnTempPlayerSuc);//交谈/玩伴 列表
-        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_RejectAddTempListResult,
+        NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_GetTempListPlayerInfoFail,
             OnTempPlayerFail);//玩伴 列表
 
         NetObserver.AddNetMsgProcessor((uint)GameMsgType.MSG_S2C_FindPlayerResult,

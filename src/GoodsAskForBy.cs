@@ -52,9 +52,9 @@ public class GoodsAskForBy : UIWnd
     }
     void Start()
     {
-        NetObserver.AddNetMsgProcessor(MsgID.GameMSG_S2C_MALL_BEASKED_SENDRESULT, OnBeAskedSendResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT, OnBeAskedSendResult);
         // 观察其他玩家信息
-        NetObserver.AddNetMsgProcessor(MsgID.GameMsg_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
     }
 
     #region private

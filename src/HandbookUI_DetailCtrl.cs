@@ -619,8 +619,8 @@ public class HandbookUI_DetailCtrl : NetMonoBehaviour
 
     void Start()
     {
-        NetObserver.AddNetMsgProcessor((int)NetMsgDefine.GameMsgHandbook.Game_S2C_RequestCostumePersonalInfo, OnGetClohtPersonInfo);
-        NetObserver.AddNetMsgProcessor((int)NetMsgDefine.GameMsgHandbook.Game_S2C_RequestSetCostumeState, OnGetCollectRes);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestCostumePersonalInfo, OnGetClohtPersonInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestSetCostumeState, OnGetCollectRes);
     }
 
     private void InitLabel()

@@ -26,7 +26,7 @@ public class HandbookUI_MyCollectCtrl : NetMonoBehaviour, IHandbookUI_LibraryHan
     {
         // Message 9732 is handled by OnGetMyCollect; the request itself is only sent once the show
         // animation finishes.
-        NetObserver.AddNetMsgProcessor(9732, OnGetMyCollect);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestMyCollectHandbook, OnGetMyCollect);
     }
 
     [SerializeField]

@@ -29,7 +29,7 @@ public class HeartBeatUI_MakeFriendControl : UIWnd
     void Start()
     {
         // This class registers the handler for message 1311 but never removes it.
-        NetObserver.AddNetMsgProcessor(1311, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
     }
 
     public override void OnShowWnd(WndData wndData)

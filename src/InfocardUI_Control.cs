@@ -149,7 +149,7 @@ public class InfocardUI_Control : UIWnd
     private void Start()
     {
         // Register the net msg processors.
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_MALL_GETSOMEGOODSRESULT, OnGetSomeGoodsResult);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_MallSomeGoodsResult, OnGetSomeGoodsResult);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SENDFRIENDDESIRESUCC, OnGetSendWishSuc);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SENDFRIENDDESIREFAIL, OnGetSendWishFail);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC, OnSendFriendApplySuc);
@@ -158,7 +158,7 @@ public class InfocardUI_Control : UIWnd
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo, GetSimpleGroupInfo);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_PERSON_BOARD_INFO_RESULT, OnGetPersonInfoResult);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GET_MEDALINFO, OnMsg_GetMedalInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ApplyDanceGroupResult, OnGetApplyResult);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RequestEnterDanceGroupResult, OnGetApplyResult);
     }
 
     /// <summary>
@@ -843,7 +843,7 @@ public class InfocardUI_Control : UIWnd
         List<uint> aGoodlist = new List<uint>();
         aGoodlist.Add(itemID);
         MallUtil.RequestSomeGoods(aGoodlist);
-        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MALL_GETSOMEGOODSRESULT);
+        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MallSomeGoodsResult);
     }
 
 

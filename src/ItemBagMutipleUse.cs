@@ -79,7 +79,7 @@ public class ItemBagMutipleUse : NetMonoBehaviour
     {
         UIEventListener.Get(m_addBtn).onPress += OnPressAdd;
         // Message 1297 is routed to OnUseSuc, which expects a GameMsg_S2C_UseMutipleItemSuc.
-        NetObserver.AddNetMsgProcessor(1297, OnUseSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UseMutipleItemSuc, OnUseSuc);
     }
 
     private void OnCancelClick()

@@ -46,13 +46,13 @@ public class LanternCrystalUI_Control : UIWnd
 	{
         // Handlers are registered in Start. 8217, 8219 and 8220 are the message ids for the info
         // reply, purchase success and purchase failure.
-        NetObserver.AddNetMsgProcessor(8217,
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult,
             new NetMsgProcessor(OnGetVipBuyCrystalInfoResult));
 
-        NetObserver.AddNetMsgProcessor(8219,
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BuyCrystalSuc,
             new NetMsgProcessor(OnBuyCrystalSuc));
 
-        NetObserver.AddNetMsgProcessor(8220,
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BuyCrystalFail,
             new NetMsgProcessor(OnBuyCrystalFail));
 	}
 

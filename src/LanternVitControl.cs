@@ -75,7 +75,7 @@ public class LanternVitControl : MonoBehaviour {
 			GameMsg_C2S_GetVitFromFrined sendMsg = new GameMsg_C2S_GetVitFromFrined();
 			sendMsg.m_AcceptIdList = acceptIdList;
 			NetworkMgr.SendMsg(sendMsg);
-			MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_GetVitFromFrinedResult);
+			MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_GetVitFromFrined);
 		}
 	}
 

@@ -224,7 +224,7 @@ public class LevelUp_Ctrl : UIWnd
 	/// </summary>
 	private void Start()
 	{
-		NetObserver.AddNetMsgProcessor(6155, new NetMsgProcessor(this.OnUpdateVIPInfo));
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateVIPInfo, new NetMsgProcessor(this.OnUpdateVIPInfo));
 	}
 
 	public void OnUpdateVIPInfo(GameMsgBase msg)

@@ -62,26 +62,26 @@ public class LiveRoomUI_Ctrl : UIWnd
         m_audioSourceRoom.hideFlags = HideFlags.HideAndDontSave;
         // Quit, kick and audience updates all go to OnUpdateInfo, which rebuilds everything from
         // RoomData.
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_PlayerEnterLiveRoomSuc, OnPlayerEnterLiveRoom);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_QuitLiveRoomSuc, OnUpdateInfo);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_KickPlayerSuc, OnUpdateInfo);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_ChangeRoleRoomStateSuc, OnChangePlayerStateSuc);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_ChangeMusicInfoSuc, OnChangeStageInfoSuc);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_ChangeMusicInfoFail, OnChangeStageInfoFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_QuitLiveRoomFail, OnQuitLiveRoomFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_KickPlayerFail, OnKickPlayerFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_StartRoomFail, OnStartRoomFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_CloseLiveRoomSuc, OnCloseLiveRoomSuc);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_CloseLiveRoomFail, OnCloseLiveRoomFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_SetDefaultClothStateRes, OnSetDefaultClothState);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_UpdateLiveRoomDancerSuc, OnUpdateLiveRoomDancerSuc);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_UpdateLiveRoomDancerFail, OnUpdateLiveRoomDancerFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_SetDancerToAudienceFail, OnSetDancerToAudienceFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_UpdateAudienceSuc, OnUpdateInfo);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_OpenVote_Fail, OnUpdateVoteStateFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_VoteDancer_Success, OnVoteSuc);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_VoteDancer_Fail, OnVoteFail);
-        NetObserver.AddNetMsgProcessor((int)Net_GameMsg.S2C_SceneGetPlayerInfo, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_LiveRoomEnterPlayer, OnPlayerEnterLiveRoom);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_QuitLiveRoomSuc, OnUpdateInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_KickPlayerSuc, OnUpdateInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeRoleRoomStateSuc, OnChangePlayerStateSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeMusicInfoSuc, OnChangeStageInfoSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ChangeMusicInfoFail, OnChangeStageInfoFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_QuitLiveRoomFail, OnQuitLiveRoomFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_KickPlayerFail, OnKickPlayerFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_StartRoomFail, OnStartRoomFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_CloseLiveRoomSuc, OnCloseLiveRoomSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_CloseLiveRoomFail, OnCloseLiveRoomFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SetDefaultClothStateRes, OnSetDefaultClothState);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_UpdateLiveRoomDancerSuc, OnUpdateLiveRoomDancerSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_UpdateLiveRoomDancerFail, OnUpdateLiveRoomDancerFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SetDancerToAudienceFail, OnSetDancerToAudienceFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_UpdateAudienceSuc, OnUpdateInfo);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_OpenVoteFail, OnUpdateVoteStateFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_VoteDancer_Success, OnVoteSuc);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_VoteFail, OnVoteFail);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
     }
     public override void OnAwake()
     {

@@ -153,11 +153,11 @@ public class LobbyUI_Ctrl : UIWnd
 	/// </summary>
 	void Start()
 	{
-        NetObserver.AddNetMsgProcessor(5124, OnSearchResponse);
-		NetObserver.AddNetMsgProcessor(5127, OnCreateRoomFail);
-		NetObserver.AddNetMsgProcessor(5131, OnEnterRoomFail);
-		NetObserver.AddNetMsgProcessor(5129, OnRoomRequirePwd);
-        NetObserver.AddNetMsgProcessor(1311, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRoomListRes, OnSearchResponse);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreatingRoomFail, OnCreateRoomFail);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EnterRoomFail, OnEnterRoomFail);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RoomRequriePwd, OnRoomRequirePwd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
     }
 
 	/// <summary>

@@ -260,7 +260,7 @@ public class MagicArray_ControlWnd : UIWnd
         // 请求召唤阵返回响应
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestCallMagicArrayRes, OnGetCallMagicArrayRes);
         // 玩家属性变化
-        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_SC_PlayerBaseAttribRefresh, OnRefreshMoney);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RefreshMoney, OnRefreshMoney);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_C2S_ExchangeGoldByMcoinRes, OnRefreshMoney);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequestItemOperRes, OnRefreshMoney);
 

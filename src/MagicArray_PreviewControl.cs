@@ -170,7 +170,7 @@ public class MagicArray_PreviewControl : NetMonoBehaviour
     void Start()
     {
         // 1450 is the message id of the preview reward reply handled below.
-        NetObserver.AddNetMsgProcessor(1450, OnGetPreviewReward);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestPreviewRewardRes, OnGetPreviewReward);
     }
 
     void OnGetPreviewReward(GameMsgBase msg)

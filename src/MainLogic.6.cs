@@ -540,7 +540,7 @@ public partial class MainLogic : NetMonoBehaviour
         NetworkMgr.SendMsg(msg);
 
         // Waits for the MSG_S2C_GetRoleInfo reply to the request just sent.
-        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_GetRoleInfo);
+        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_OtherPlayerInfo);
     }
 
     public static void RequestRecharge()

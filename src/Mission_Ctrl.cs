@@ -96,10 +96,10 @@ public class Mission_Ctrl : UIWnd
 	private void Init()
     {
         //消息
-        NetObserver.AddNetMsgProcessor(1543, OnMsg_GetQuestList);
-        NetObserver.AddNetMsgProcessor(1557, OnMsg_StateChange);
-        NetObserver.AddNetMsgProcessor(1545, OnMsg_AcceptQuest);
-        NetObserver.AddNetMsgProcessor(1544, OnMsg_GetReward);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetQuestList, OnMsg_GetQuestList);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetQuestStateRes, OnMsg_StateChange);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AcceptQuestResult, OnMsg_AcceptQuest);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetQuestRewardResult, OnMsg_GetReward);
         Refresh_KindList();
     }
     public Mission_ItemList GetListNode()

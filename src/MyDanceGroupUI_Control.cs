@@ -407,8 +407,8 @@ public class MyDanceGroupUI_Control : UIWnd
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestChangeDanceGroupNameResult, OnChangeNameRes);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestContributeResult, OnContributeRes);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestUpgradeGroupResult, OnUpgradeRes);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DanceGroupRemoved, DanceGroupRemoved);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DanceGroupBeKickOut, DanceGroupRemoved);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DanceGroupClosedNotify, DanceGroupRemoved);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_KickOutOfDanceGroupNotify, DanceGroupRemoved);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateMyDanceGroupInfo, UpdateMyDanceGroupInfo);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupInfo, UpdateGroupMemberList);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupMember, UpdateGroupMemberListInfo);

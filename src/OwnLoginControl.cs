@@ -32,7 +32,7 @@ public class OwnLoginControl : UIWnd
 
     private void Start()
     {
-        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_CONNECT, OnConnectRes);
+        NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_SYSTEM_connect, OnConnectRes);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_ACCOUNT_CreateAccountResult, OnCreateAccountRes);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_ACCOUNT_LoginResult, OnRoleLoginRes);
         NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_RequireCreateRole, OnRequireRole);

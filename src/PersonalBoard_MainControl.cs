@@ -207,26 +207,26 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
         // Net handlers are registered once in Start and never removed here. They keep firing while
         // the panel is disabled, so each one checks m_bAlreadyShowInfo or m_Player before touching
         // the board.
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_RoleNameRes, OnChangeName);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_ChangeSignatureRes, OnChangeSignature);
-		NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_VIPInfo, OnUpdateVIPInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_RefreshLevel, OnRefreshLevel);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_RefreshExp, OnRefreshExp);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_AddGene, OnAddGene);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_DelGene, OnDelGene); 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_DanceGroupInfo, ShowDanceGroupInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_DanceGroupInfo_Notify, UpdateDanceGroupInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_Chairman_RefreshDanceGroupInfo, UpdateDanceGroupInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_UpdateOwnerProfile, UpdateDanceGroupProfile); 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_ExitDanceGroupResult, OnRemoveDanceGroup);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_DisbandDanceGroupResult, OnRemoveDanceGroup);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_KickOut, OnRemoveDanceGroup);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_GetCoupleReply, OnGetCoupleReply);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_SpouseSeparate, NotifyBeSeparated);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_ForSepInfo, NotifyBeSeparated);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_MailCountNotify, OnUpdateMailCount);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_Notify_ExtraExpInfo, OnUpdateExtraExpInfo);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgID.GameMsgID_S2C_ChangeConstellationRes, OnChangeConstellation);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ChangePlayerNameResult, OnChangeName);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ChangeSignature, OnChangeSignature);
+		NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateVIPInfo, OnUpdateVIPInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RefreshLevel, OnRefreshLevel);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RefreshExp, OnRefreshExp);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_AddGene, OnAddGene);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_DelGene, OnDelGene); 
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_DanceGroupInfo, ShowDanceGroupInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateMyDanceGroupInfo, UpdateDanceGroupInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_Chairman_RefreshDanceGroupInfo, UpdateDanceGroupInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess, UpdateDanceGroupProfile); 
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ExitDanceGroupResult, OnRemoveDanceGroup);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_DanceGroupClosedNotify, OnRemoveDanceGroup);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_KickOutOfDanceGroupNotify, OnRemoveDanceGroup);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetCoupleReply, OnGetCoupleReply);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_NotifyBeSeparated, NotifyBeSeparated);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_NotifyBeDeleted, NotifyBeSeparated);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UnReadMail, OnUpdateMailCount);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_SendExtraExpInfo, OnUpdateExtraExpInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ChangeConstellationRes, OnChangeConstellation);
 
         // When the owning window hides, the 3D body is hidden too, so it does not stay on screen
         // without its UI.

@@ -195,7 +195,7 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
     private void Start()
     {
         // Registers the handler that receives the partner's person info requested in ShowPlayer.
-        NetObserver.AddNetMsgProcessor(5448, OnGetPersonInfoResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PERSON_BOARD_INFO_RESULT, OnGetPersonInfoResult);
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ public class PetMallUI_Store : NetMonoBehaviour
     void Start()
     {
         // OnBuyResult casts every message under this id to GameMsg_S2C_MallMallBuyResult.
-        NetObserver.AddNetMsgProcessor(4874, new LoveDance.Client.Network.NetMsgProcessor(OnBuyResult));
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_BUYRESULT, new LoveDance.Client.Network.NetMsgProcessor(OnBuyResult));
     }
     #endregion
 

@@ -143,13 +143,13 @@ public class PetScene : NetMonoBehaviour
             Debug.LogError("PetScene Awake,PetSceneBehaviour can not be null.");
         }
 
-        NetObserver.AddNetMsgProcessor(9218, OnGetPetEnterIncubationRoomRes);
-        NetObserver.AddNetMsgProcessor(9222, OnMsg_GetPetStartIncubationRes);
-        NetObserver.AddNetMsgProcessor(1291, OnMsg_RefreshItem);
-        NetObserver.AddNetMsgProcessor(9226, OnMsg_GetPetSpeedUpIncubationRes);
-        NetObserver.AddNetMsgProcessor(9228, OnMsg_GetPetOpenEggRes);
-        NetObserver.AddNetMsgProcessor(9224, OnMsg_GetPetIncubationRequestRes);
-        NetObserver.AddNetMsgProcessor(9220, OnMsg_LevelUp);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Pet_EnterIncubationRoomRes, OnGetPetEnterIncubationRoomRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Pet_StartIncubationRes, OnMsg_GetPetStartIncubationRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, OnMsg_RefreshItem);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PetIncubationSpeedUpRes, OnMsg_GetPetSpeedUpIncubationRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Pet_OpenEggRes, OnMsg_GetPetOpenEggRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PetIncubationRequestRes, OnMsg_GetPetIncubationRequestRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PetIncubatorLevelUpRes, OnMsg_LevelUp);
 
     }
 

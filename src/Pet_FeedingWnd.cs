@@ -266,7 +266,7 @@ public class Pet_FeedingWnd : UIWnd {
     private void Start()
     {
         // Routes server message 9249 (the feed result) to OnGetFeedingRes.
-        NetObserver.AddNetMsgProcessor(9249, new NetMsgProcessor(OnGetFeedingRes));
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestFeedingRes, new NetMsgProcessor(OnGetFeedingRes));
     }
 
     private void Update()

@@ -60,9 +60,9 @@ public class Pet_HatchCtrl : UIWnd
     {
         // The opened-egg view starts hidden so the egg list is shown first.
         this.EnableOpenEggView(false);
-        NetObserver.AddNetMsgProcessor(0x50b, new NetMsgProcessor(this.OnMsg_RefreshItem));
-        NetObserver.AddNetMsgProcessor(0x240c, new NetMsgProcessor(this.OnMsg_GetPetOpenEggRes));
-        NetObserver.AddNetMsgProcessor(0x2406, new NetMsgProcessor(this.OnMsg_GetPetStartIncubationRes));
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, new NetMsgProcessor(this.OnMsg_RefreshItem));
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Pet_OpenEggRes, new NetMsgProcessor(this.OnMsg_GetPetOpenEggRes));
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Pet_StartIncubationRes, new NetMsgProcessor(this.OnMsg_GetPetStartIncubationRes));
     }
 
     private void InitHatchWnd()

@@ -258,9 +258,9 @@ public class Pet_InfomationControl : NetMonoBehaviour {
     }
     
     private void Start() {
-        NetObserver.AddNetMsgProcessor(9235, OnChangeNameRes);
-        NetObserver.AddNetMsgProcessor(9239, OnUnloadCarryPet);
-        NetObserver.AddNetMsgProcessor(9237, OnChangeCarryPet);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestChangePetNameRes, OnChangeNameRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestUnloadCarryPetRes, OnUnloadCarryPet);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestChangeCarryPetRes, OnChangeCarryPet);
     }
 
     private void Update() {

@@ -124,7 +124,7 @@ public class Pet_SkillResetControl : NetMonoBehaviour
 
     private void Start()
     {
-        NetObserver.AddNetMsgProcessor(9253, OnGetResetSkillRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestResetSkillsRes, OnGetResetSkillRes);
     }
 
     private void OnGetResetSkillRes(LoveDance.Client.Network.GameMsgBase msg)

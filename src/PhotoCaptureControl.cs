@@ -85,8 +85,8 @@ public class PhotoCaptureControl : NetMonoBehaviour
         }
 
         // Both messages refresh the share section.
-        NetObserver.AddNetMsgProcessor(6750, OnSocialShare);
-        NetObserver.AddNetMsgProcessor(6747, OnSocialShare);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ActivitySocialShare, OnSocialShare);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SocialShare, OnSocialShare);
         
         AddNoticer();
 	}

@@ -55,12 +55,12 @@ public class RainbowMatch : CMatchBase
 
 	void RegistAuditionMsg()
 	{
-		NetObserver.AddNetMsgProcessor(GameMsgS2CRoomNo.Msg_S2C_SyncRoundMark, this.OnSyncRoundMark);
-		NetObserver.AddNetMsgProcessor(GameMsgS2CRoomNo.Msg_S2C_EndRoom, this.OnRoomEnd);
-		NetObserver.AddNetMsgProcessor(GameMsgS2CRoomNo.Msg_S2C_SyncEffectState, this.OnEffectState);
-		NetObserver.AddNetMsgProcessor(GameMsgS2CLanternNo.Msg_S2C_EndLanternRoom, this.OnRoomEnd);
-		NetObserver.AddNetMsgProcessor(GameMsgS2CPetNo.Msg_S2C_SyncPetDanceEmotion, this.OnSyncPetEmotion);
-		NetObserver.AddNetMsgProcessor(GameMsgS2CDanceGroupChallengeNo.Msg_S2C_GetChallengeStageEnd, this.OnGetChallengeStageEnd);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, this.OnSyncRoundMark);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, this.OnRoomEnd);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncEffectState, this.OnEffectState);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LanternStageEnd, this.OnRoomEnd);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncPetDanceEmotion, this.OnSyncPetEmotion);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetChallengeStageEnd, this.OnGetChallengeStageEnd);
 	}
 
 	void OnSyncPetEmotion(GameMsgBase msgbase)

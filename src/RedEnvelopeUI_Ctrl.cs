@@ -141,12 +141,12 @@ public class RedEnvelopeUI_Ctrl : UIWnd
  
     void Start ()
     {
-        NetObserver.AddNetMsgProcessor(6767, OnGetRedEnvelopListResult);
-        NetObserver.AddNetMsgProcessor(6772, OnOpenRedEnvelopeResult);
-        NetObserver.AddNetMsgProcessor(6774, OnUpdateAnonymity);
-        NetObserver.AddNetMsgProcessor(6770, OnGetRedEnvelopeDetailResult);
-        NetObserver.AddNetMsgProcessor(6769, OnGetRedEnvelopeDetailFail);
-        NetObserver.AddNetMsgProcessor(6775, OnNewRedEnvelopeNotice);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRedEnvelopeListResult, OnGetRedEnvelopListResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OpenRedEnvelopeResult, OnOpenRedEnvelopeResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateAnonymity, OnUpdateAnonymity);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRedEnvelopeDetailResult, OnGetRedEnvelopeDetailResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRedEnvelopeDetailFail, OnGetRedEnvelopeDetailFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, OnNewRedEnvelopeNotice);
     }
 
     private void OnActivateAnonmity()

@@ -129,7 +129,7 @@ public class RoomUI_Control : UIWnd
         // 服务器修改房间颜色成功
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_ChangeRoomColor, OnChangeRoomColor);
 
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetOtherPlayerInfo, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
     }
 
 	public override void OnDestroyWnd()

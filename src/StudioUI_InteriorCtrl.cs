@@ -113,53 +113,53 @@ public class StudioUI_InteriorCtrl : UIWnd
     private void Start()
     {
         // 此处添加消息的处理函数
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_QuitStudio, OnQuitStudioFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitStudioFail, OnQuitStudioFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_CloseStudioFail, OnCloseStudioFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CloseStudioFail, OnCloseStudioFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_InviteStudioPlayerSuc, OnInviteStudioPlayerSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_InviteStudioPlayerSuc, OnInviteStudioPlayerSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_InviteStudioPlayerFail, OnInviteStudioPlayerFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_InviteStudioPlayerFail, OnInviteStudioPlayerFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_EnterStudioPlayer, OnEnterPlayer);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EnterStudioPlayer, OnEnterPlayer);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_QuitStudioPlayer, OnQuitPlayer);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitStudioPlayer, OnQuitPlayer);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_NotifyStudioPlayerState, OnNotifyPlayerState);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyStudioPlayerState, OnNotifyPlayerState);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_NotifyChangeStudioState, OnNotifyChangeStudioState);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyChangeStudioState, OnNotifyChangeStudioState);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_NotifyStudioSoonClose, OnNotifyStudioSoonClose);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyStudioSoonClose, OnNotifyStudioSoonClose);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioKickOutPlayerSuc, OnKickOutPlayerSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioKickOutPlayerSuc, OnKickOutPlayerSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioKickOutPlayerFail, OnKickOutPlayerFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioKickOutPlayerFail, OnKickOutPlayerFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangeCurtainSuc, OnChangeCurtainSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeCurtainSuc, OnChangeCurtainSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangeCurtainFail, OnChangeCurtainFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeCurtainFail, OnChangeCurtainFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_NotifyChangeCurtain, OnNotifyChangeCurtain);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyChangeCurtain, OnNotifyChangeCurtain);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangeMovementSuc, OnChangeMovementSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeMovementSuc, OnChangeMovementSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangeMovementFail, OnChangeMovementFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeMovementFail, OnChangeMovementFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_NotifyChangeMovement, OnNotifyChangeMovement);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyChangeMovement, OnNotifyChangeMovement);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangePlayerStateSuc, OnChangePlayerStateSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioChangePlayerStateSuc, OnChangePlayerStateSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_ChangePlayerStateFail, OnChangePlayerStateFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioChangePlayerStateFail, OnChangePlayerStateFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioChangeStateSuc, OnChangeStateSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioChangeStateSuc, OnChangeStateSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioChangeStateFail, OnChangeStateFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioChangeStateFail, OnChangeStateFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioRenewSuc, OnRenewSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioRenewSuc, OnRenewSuc);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_StudioRenewFail, OnRenewFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StudioRenewFail, OnRenewFail);
 
-        NetObserver.AddNetMsgProcessor(GameMsgID.GameMsgID_S2C_GetOtherPlayerInfoSuc, OnGetOtherPlayerInfo);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
 
     }
 

@@ -36,7 +36,7 @@ public class ThirdLoginControl : NetMonoBehaviour
     void Start()
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_ACCOUNT_LoginResult, OnRoleLoginRes);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_REQUIRE_ROLE, OnRequireRole);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequireCreateRole, OnRequireRole);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_connect, OnConnected);
         // This starts the platform login as soon as the component is live. The result comes back
         // through OnMessageVTCINDONESIA.

@@ -58,8 +58,8 @@ public class TimeEggSetting_Ctrl : UIWnd
     /// </summary>
     private void Start()
     {
-        NetObserver.AddNetMsgProcessor(7454, OnDoActionSuc);
-        NetObserver.AddNetMsgProcessor(7443, OnPlayerQuitAmusement);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DoAmusementActionSuc, OnDoActionSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitAmusementPlayer, OnPlayerQuitAmusement);
     }
 
 

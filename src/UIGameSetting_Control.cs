@@ -63,8 +63,8 @@ public class UIGameSetting_Control : NetMonoBehaviour
 	void Awake()
     {
         // Replies to the option request arrive as message 1376 on success and 1377 on failure.
-        NetObserver.AddNetMsgProcessor(1376, OnOptionSettingSuc);
-        NetObserver.AddNetMsgProcessor(1377, OnOptionSettingFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OptionSettingSuc, OnOptionSettingSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OptionSettingFail, OnOptionSettingFail);
 	}
 
     public void ShowGameSetting(bool bShow)

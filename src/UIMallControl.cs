@@ -589,7 +589,7 @@ public class UIMallControl : UIWnd
 
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_BUYRESULT, OnBuyResult);
 
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GETFIRSTRECHARGEGIFTRESULT, OnGetFirstReChargeGift);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFirstReChargeGift, OnGetFirstReChargeGift);
 
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_EnterMallRes, OnEnterMallRemaind);
 

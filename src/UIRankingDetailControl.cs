@@ -978,9 +978,9 @@ public class UIRankingDetailControl : NetMonoBehaviour
 	// Use this for initialization
 	private void Start () 
 	{
-        NetObserver.AddNetMsgProcessor(5636, OnGetRankingDatasSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRankingDatasSuc, OnGetRankingDatasSuc);
 
-		NetObserver.AddNetMsgProcessor(1311, OnGetOtherPlayerInfo);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OtherPlayerInfo, OnGetOtherPlayerInfo);
 	}
 	
 	// Update is called once per frame

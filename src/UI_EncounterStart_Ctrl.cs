@@ -78,11 +78,11 @@ public class UI_EncounterStart_Ctrl : UIWnd
     /// </summary>
     void Start()
     {
-        NetObserver.AddNetMsgProcessor(GameMsgID.GM_S2C_SendEncounterTakePhotoSuc, OnTakePhotoSuc);
-        NetObserver.AddNetMsgProcessor(GameMsgID.GM_S2C_SendEncounterTakePhotoFail, OnTakePhotoFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendEncounterTakePhotoSuc, OnTakePhotoSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendEncounterTakePhotoFail, OnTakePhotoFail);
 
-        NetObserver.AddNetMsgProcessor(NetMsgID.TCPSENDERROR, OnDisconnect);
-        NetObserver.AddNetMsgProcessor(NetMsgID.TCPRECVERROR, OnDisconnect);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Disconnect, OnDisconnect);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_Disconnect, OnDisconnect);
     }
 
     void OnDisconnect(GameMsgBase msg)

@@ -31,8 +31,8 @@ public class UI_UCVIPControl:UIWnd
 
         // Handlers stay registered for the component's lifetime. 7944 is the reply to a successful
         // claim and 7945 the reply to a refused one.
-        NetObserver.AddNetMsgProcessor(7944, OnGetUCVIPExpRewardSuc);
-        NetObserver.AddNetMsgProcessor(7945, OnGetUCVIPExpRewardFail);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GainUCVIPRewardSuc, OnGetUCVIPExpRewardSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GainUCVIPRewardFail, OnGetUCVIPExpRewardFail);
     }
 
 

@@ -48,9 +48,9 @@ public class VIPUI_BuyCard : NetMonoBehaviour
 
     void Start()
     {
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_REFRESHVIP, OnUpdateVIPInfo);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateVIPInfo, OnUpdateVIPInfo);
         NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_RequestBuyVipRes, OnGetBuyVipResult);
-        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_NotifyVipGoods, OnGetVipGoodsResult);
+        NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_MallSomeGoodsResult, OnGetVipGoodsResult);
 
         GlobalFunc.SetFont(this.gameObject);
     }
@@ -582,7 +582,7 @@ public class VIPUI_BuyCard : NetMonoBehaviour
         tempGoodIDList.Add(m_listCardID[m_nSelectIndex]);
         MallUtil.RequestSomeGoods(tempGoodIDList);
 
-        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MALL_GETSOMEGOODSRESULT);
+        MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_MallSomeGoodsResult);
     }
 
     void OpenMallCart()

@@ -148,10 +148,10 @@ public class Vehicle_ChooseWnd : UIWnd
     void Start()
     {
         // These handle the use-vehicle reply and the single and batch item refreshes.
-        NetObserver.AddNetMsgProcessor(9986, OnGetUseVehicleRes);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestUseVehicleRes, OnGetUseVehicleRes);
 
-        NetObserver.AddNetMsgProcessor(1291, OnRefreshItem);
-        NetObserver.AddNetMsgProcessor(1292, OnBatchRefreshItem);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, OnRefreshItem);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BatchRefreshItem, OnBatchRefreshItem);
     }
 
     void OnGetUseVehicleRes(GameMsgBase msg)

@@ -81,7 +81,7 @@ public class Vehicle_InviteWnd : UIWnd
 
 	void Start()
 	{
-		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ReplyCarpoolVehicleSuc, OnGetInviteVehicleRes);
+		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_ReplyCarpoolVehicle, OnGetInviteVehicleRes);
 
 		NetObserver.AddNetMsgProcessor((int)GameMsgType.MSG_S2C_SyncPlayerVehicleState, OnSyncVehicleState);
 	}

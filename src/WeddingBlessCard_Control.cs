@@ -162,7 +162,7 @@ public class WeddingBlessCard_Control : UIWnd
     void Start()
     {
         // 注册玩家人物信息
-        NetObserver.AddNetMsgProcessor(5448, OnGetPersonInfoResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PERSON_BOARD_INFO_RESULT, OnGetPersonInfoResult);
     }
 
     private void Inited(WeddingBlessCardInfo cardInfo)

@@ -213,7 +213,7 @@ public class WeddingRoomUI_Control : UIWnd
 		NetObserver.AddNetMsgProcessor( GameMsgType.MSG_S2C_GetCoupleRedEnvelopeGiftInfoResult,	new NetMsgProcessor( OnGetCoupleRedEnvelopeGiftInfoResult ) );
 
 		// 查看玩家信息
-		NetObserver.AddNetMsgProcessor( GameMsgType.MSG_S2C_GetOtherPlayerInfoResult,		new NetMsgProcessor( OnGetOtherPlayerInfo ) );
+		NetObserver.AddNetMsgProcessor( GameMsgType.MSG_S2C_OtherPlayerInfo,		new NetMsgProcessor( OnGetOtherPlayerInfo ) );
 
 		// 拼车
 		NetObserver.AddNetMsgProcessor( GameMsgType.MSG_S2C_ReceiveCarpoolVehicle,			new NetMsgProcessor( OnReceiveCarpoolVehicle ) );

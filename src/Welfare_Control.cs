@@ -43,10 +43,10 @@ public class Welfare_Control : UIWnd
     private void Start()
     {
         // Each of these messages rebuilds the list, as on show.
-        NetObserver.AddNetMsgProcessor(6759, ReFreshInitWnd);
-        NetObserver.AddNetMsgProcessor(7937, ReFreshInitWnd);
-        NetObserver.AddNetMsgProcessor(8708, ReFreshInitWnd);
-        NetObserver.AddNetMsgProcessor(6723, ReFreshInitWnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetMothersDayRewardSuc, ReFreshInitWnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncSportRewardsState, ReFreshInitWnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshGourmetState, ReFreshInitWnd);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_WelfareInfoNotify, ReFreshInitWnd);
     }
 
     private void ReFreshInitWnd(LoveDance.Client.Network.GameMsgBase msg)

@@ -326,7 +326,7 @@ public class WorldUI_Control : UIWnd
     {
         // Processors are registered in Start, once per component lifetime, and are not removed in
         // OnHideWnd. Handlers can therefore run while the window is hidden.
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineReward_Suc, OnGetOnlineRewardSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineRewardSuc, OnGetOnlineRewardSuc);
 
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendOnlineTimeRewardInfo, OnUpdateOnlineTimeRewardInfo);
 
@@ -356,7 +356,7 @@ public class WorldUI_Control : UIWnd
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncActivityInfo, OnRefreshActEffect);
         // MSG_S2C_GetOnlineReward_Suc is registered twice here, once for the online button state
         // and once for the activity badge.
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineReward_Suc, OnRefreshActEffect);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineRewardSuc, OnRefreshActEffect);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDraw2, OnRefreshActEffect);//领取大乐透奖励
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetColorRewardSuc, OnRefreshActEffect);//领取彩球奖励
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDraw4, OnRefreshActEffect);//领取刮刮卡奖励

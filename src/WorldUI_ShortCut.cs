@@ -36,17 +36,17 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 	private void Start()
 	{
 		// 每日活跃
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultDailyActiveness, OnRefreshActivenessEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetActivenessDataRes, OnRefreshActivenessEffect);
 		// Both the activeness result and the reward-received reply lead to the same recount, so
 		// the badge number drops as soon as a reward is claimed.
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReceivedDailyActiveness, OnRefreshActivenessEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetActivenessRewardRes, OnRefreshActivenessEffect);
 
 		// 每日签到
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultSignin, OnRefreshSigninEffect);
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReceiveSigninReward, OnRefreshSigninEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCheckInInfoResult, OnRefreshSigninEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CheckInSuc, OnRefreshSigninEffect);
 
 		// VIP
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshVipInfo, OnRefreshVipEffect);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateVIPInfo, OnRefreshVipEffect);
 
 		// 新手奖励（记录美好瞬间）
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FresherActivityRefreshActivityState, OnRefreshFresherRewardEffect);
@@ -54,14 +54,14 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FresherActivityCanReceivedBoard, OnRefreshFresherRewardEffect);
 		
 		// 泡泡追梦-新手任务--探索他人房间（正式是：探索他人房间）
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BeginnerQuest_All_Infos, OnRefreshFresherQuestEffect);	//获取界面状态
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendFresherQuest, OnRefreshFresherQuestEffect);	//获取界面状态
 		// Every quest state change triggers a recount, so the badge follows progress without
 		// needing to reopen the panel.
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BeginnerQuest_Update_Quest_State, OnRefreshFresherQuestEffect);//任务状态变化
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FinishAllBeginnerQuest, OnRefreshFresherQuestEffect);		//全部完成
 
 		// 魔法阵
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyMagicArray, OnNoticeFreeCall);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray, OnNoticeFreeCall);
 		// Receiving the config opens the magic array panel. It is the reply to the request sent
 		// from OnClickMagicArrayBtn, which also waits on this message type.
 		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncMagicArrayConfig, OnSyncMagicArrayConfig);

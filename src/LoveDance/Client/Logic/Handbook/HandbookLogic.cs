@@ -15,7 +15,7 @@ namespace LoveDance.Client.Logic.Handbook
         {
             // The handler casts to the costume info reply, so this message id must stay paired
             // with that type.
-            NetObserver.AddNetMsgProcessor(9730, OnHandbookCostumeInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, OnHandbookCostumeInfo);
 
         }
         #endregion

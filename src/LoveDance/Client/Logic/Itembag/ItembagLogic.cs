@@ -18,10 +18,10 @@ namespace LoveDance.Client.Logic.Itembag
 
         public override void RegistNetMessage()
         {
-            NetObserver.AddNetMsgProcessor( (int)GameMsgCode.S2C_SYNC_BAG_CONFIG, OnSyncItemBagConfig );
-            NetObserver.AddNetMsgProcessor( (int)GameMsgCode.S2C_ADD_STORAGE_SUCCESS, OnAddStorageSuccess );
-            NetObserver.AddNetMsgProcessor( (int)GameMsgCode.S2C_SOTRAGE_ITEM_USED, OnNoticeStorageItemUsed );
-            NetObserver.AddNetMsgProcessor( (int)GameMsgCode.S2C_MERGE_TO_STORAGE, OnNoticeMergeToStorage );
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_SyncBagConfig, OnSyncItemBagConfig );
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_AddStorageSuccess, OnAddStorageSuccess );
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_NoticeStorageItemUsed, OnNoticeStorageItemUsed );
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_NoticeMergeToStorage, OnNoticeMergeToStorage );
         }
 
         private void OnSyncItemBagConfig(GameMsgBase msg)

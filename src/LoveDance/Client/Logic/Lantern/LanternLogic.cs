@@ -24,18 +24,18 @@ namespace LoveDance.Client.Logic.Lantern
             base.RegistNetMessage();
 
             // Get Firend Contact info response result
-            NetObserver.AddNetMsgProcessor(8238, OnGetFriendContactInfoResult);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFriendContactInfoResult, OnGetFriendContactInfoResult);
 
             // Give VIT To Friend Result
-            NetObserver.AddNetMsgProcessor(8240, OnGiveVitToFriendResult);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GiveVitToFriendResult, OnGiveVitToFriendResult);
 
             // GetVitFromFrined
-            NetObserver.AddNetMsgProcessor(8243, OnGetVitFromFrinedResult);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVitFromFrined, OnGetVitFromFrinedResult);
 
             // QuickFuld
-            NetObserver.AddNetMsgProcessor(8245, OnQuickFinishParcloseSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, OnQuickFinishParcloseSuc);
 
-            NetObserver.AddNetMsgProcessor(8217, OnGetVipBuyCrystalInfoResult);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, OnGetVipBuyCrystalInfoResult);
         }
 
 

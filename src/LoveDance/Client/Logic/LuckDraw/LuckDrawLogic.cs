@@ -21,16 +21,16 @@ namespace LoveDance.Client.Logic.LuckDraw
             base.RegistNetMessage();
 
             // S2C_SyncLuckDrawRes
-            NetObserver.AddNetMsgProcessor(1389, OnGetLuckDrawData);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncLuckDrawRes, OnGetLuckDrawData);
 
             // S2C_SyncLuckExchangeRes
-            NetObserver.AddNetMsgProcessor(1396, OnGetLuckExchangeData);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncLuckExchangeRes, OnGetLuckExchangeData);
 
             // S2C_DoLuckDrawSuc
-            NetObserver.AddNetMsgProcessor(1391, OnGetLuckDrawRewardSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DoLuckDrawSuc, OnGetLuckDrawRewardSuc);
 
             // S2C_DoLuckDrawFail
-            NetObserver.AddNetMsgProcessor(1392, OnGetLuckDrawRewardFail);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DoLuckDrawFail, OnGetLuckDrawRewardFail);
         }
 
         public static LuckDrawLogic CreateLogic(NetMsgObserver netObserver)

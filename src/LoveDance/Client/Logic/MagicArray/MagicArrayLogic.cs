@@ -19,14 +19,14 @@ namespace LoveDance.Client.Logic.MagicArray
 
 
             // S2C_NoticeFreeCallMagicArray
-            NetObserver.AddNetMsgProcessor(1459, OnNoticeFreeCall);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray, OnNoticeFreeCall);
 
             // S2C_SyncMagicArrayConfig
-            NetObserver.AddNetMsgProcessor(1448, OnSyncMagicArrayConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncMagicArrayConfig, OnSyncMagicArrayConfig);
 
-            NetObserver.AddNetMsgProcessor(1458, OnGetCallMagicArrayRes);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, OnGetCallMagicArrayRes);
 
-            NetObserver.AddNetMsgProcessor(1453, OnGetExchangeList);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestExchangeListRes, OnGetExchangeList);
         }
 
         public static MagicArrayLogic CreateLogic(NetMsgObserver netObserver)

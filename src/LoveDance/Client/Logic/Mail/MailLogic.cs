@@ -19,13 +19,13 @@ namespace LoveDance.Client.Logic.Mail
             base.RegistNetMessage();
 
             // GetMailBox
-            NetObserver.AddNetMsgProcessor(4614, OnGetMailBox);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetMailBox, OnGetMailBox);
 
             // GetMailInfo
-            NetObserver.AddNetMsgProcessor(4615, OnGetMailInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetMailInfo, OnGetMailInfo);
 
             // Updata new mail count
-            NetObserver.AddNetMsgProcessor(4620, OnUpdateMailCount);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UnReadMail, OnUpdateMailCount);
         }
 
         public static MailLogic CreateLogic(NetMsgObserver netObserver)

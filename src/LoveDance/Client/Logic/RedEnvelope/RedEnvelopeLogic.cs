@@ -24,15 +24,15 @@ namespace LoveDance.Client.Logic.RedEnvelope
             // Base registrations run first. Each handler below ignores a message that fails the
             // cast to its expected type.
             base.RegistNetMessage();
-            NetObserver.AddNetMsgProcessor((ushort)EMGameMsgType.GameMsg_S2C_GetRedEnvelopeListResult, OnGetRedEnvelopeListResult);
+            NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_GetRedEnvelopeListResult, OnGetRedEnvelopeListResult);
 
-            NetObserver.AddNetMsgProcessor((ushort)EMGameMsgType.GameMsg_S2C_UpdateAnonymity, OnUpdateAnonymity);
+            NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateAnonymity, OnUpdateAnonymity);
 
-            NetObserver.AddNetMsgProcessor((ushort)EMGameMsgType.GameMsg_S2C_NewRedEnvelopeNotice, OnNewRedEnvelopeNotice);
+            NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_NewRedEnvelopeNotice, OnNewRedEnvelopeNotice);
 
-            NetObserver.AddNetMsgProcessor((ushort)EMGameMsgType.GameMsg_S2C_UpdateCanGetRedEnevlopeNum, OnUpdateRedEnvelopeNum);
+            NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, OnUpdateRedEnvelopeNum);
 
-            NetObserver.AddNetMsgProcessor((ushort)EMGameMsgType.GameMsg_S2C_OpenRedEnvelopeResult, OpenRedEnvelopeResult);
+            NetObserver.AddNetMsgProcessor((ushort)GameMsgType.MSG_S2C_OpenRedEnvelopeResult, OpenRedEnvelopeResult);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace LoveDance.Client.Network.Achieve
     public class GameMsg_C2S_GetAchieveList : GameMsgBase
     {
         public GameMsg_C2S_GetAchieveList()
-            : base((int)GAME_MSG_TYPE.MSG_C2S_ACHIEVE_GET_LIST)
+            : base((int)GameMsgType.MSG_C2S_GetAchieveList)
         {
         }
 

@@ -8,7 +8,7 @@ namespace LoveDance.Client.Network.Achieve
         public ushort m_nAchieveID;
     
         public GameMsg_C2S_GetAchieveReward()
-            : base((int)GAME_MSG_TYPE.MSG_C2S_ACHIEVE_DRAW_REWARD)
+            : base((int)GameMsgType.MSG_C2S_GetAchieveReward)
         {
             m_nAchieveID = 0;
         }

@@ -5,7 +5,7 @@ namespace LoveDance.Client.Network.Achieve
     public class GameMsg_S2C_AchievementCompleted : GameMsgBase
     {
         public GameMsg_S2C_AchievementCompleted()
-            : base((int)GAME_MSG_TYPE.MSG_S2C_ACHIEVE_COMPLETED)
+            : base((int)GameMsgType.MSG_S2C_AchievementCompleted)
         {
 
         }

@@ -36,7 +36,7 @@ namespace LoveDance.Client.Network.Achieve
         public List<AchieveItemInfo> m_AchieveList = new List<AchieveItemInfo>();
 
         public GameMsg_S2C_GetAchieveList()
-            : base((int)GAME_MSG_TYPE.MSG_S2C_ACHIEVE_RET_LIST)
+            : base((int)GameMsgType.MSG_S2C_GetAchieveList)
         {
 
         }

@@ -9,7 +9,7 @@ namespace LoveDance.Client.Network.Achieve
         public byte m_nRes;
 
         public GameMsg_S2C_GetAchieveRewardResult()
-            : base((int)GAME_MSG_TYPE.MSG_S2C_ACHIEVE_GET_REWARD_RESULT)
+            : base((int)GameMsgType.MSG_S2C_GetAchieveRewardResult)
         {
 
         }
