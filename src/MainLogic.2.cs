@@ -20,7 +20,7 @@ public partial class MainLogic : NetMonoBehaviour
         // Each module is built on the same NetObserver as the handlers below, so module ids and
         // this class's ids share one table keyed by int. All modules register before any id in
         // this class. An id should be registered either by a module or here, not by both, because
-        // which handler then runs is decided inside AddNetMsgProcessor and not in this method.
+        // both handlers would then run, the module's first.
         LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Activeness.ActivenessLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Announcement.AnnouncementLogic.CreateLogic(NetObserver).RegistNetMessage();
