@@ -876,6 +876,8 @@ namespace LoveDance.Client.Network
         MSG_S2C_Whisper = 10794,
         MSG_S2C_buyRecompenstateSuc = 10795,
         MSG_UploadChargeInfo = 10796,
-        Msg_S2C_InfoCenterGetIDRes = 10797
+        Msg_S2C_InfoCenterGetIDRes = 10797,
+        MSG_C2S_CreateRole = 10798,
+        MSG_S2C_CreateRoleFail = 10799
     }
 }

@@ -1,0 +1,226 @@
+// Stand-in of the game server: one client connection. Frames as the client's NetworkMgr writes them
+// (ushort length of the whole frame, ushort message type, body).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using LoveDance.Client.Network;
+
+namespace GameServer
+{
+    public class Session
+    {
+        private const int HeadSize = 4;
+
+        private delegate void Handler(Session session, GameMsgBase request);
+
+        private class Request
+        {
+            public Func<GameMsgBase> Create;
+            public Handler Handle;
+        }
+
+        private static readonly Dictionary<ushort, Request> s_Requests = new Dictionary<ushort, Request>();
+
+        static Session()
+        {
+            Add(GameMsgType.MSG_C2S_CreateAccount, () => new GameMsg_C2S_CreateAccount(), (s, m) => s.OnCreateAccount((GameMsg_C2S_CreateAccount)m));
+            Add(GameMsgType.MSG_C2S_Login, () => new GameMsg_C2S_Login(), (s, m) => s.OnLogin((GameMsg_C2S_Login)m));
+            Add(GameMsgType.MSG_C2S_CreateRole, () => new GameMsg_C2S_CreateRole(), (s, m) => s.OnCreateRole((GameMsg_C2S_CreateRole)m));
+            Add(GameMsgType.MSG_C2S_PlayerLogout, () => new GameMsg_C2S_PlayerLogout(), (s, m) => s.OnLogout());
+        }
+
+        private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
+        {
+            Request request = new Request();
+            request.Create = create;
+            request.Handle = handle;
+            s_Requests.Add((ushort)msgType, request);
+        }
+
+        private readonly TcpClient m_Client;
+        private readonly NetworkStream m_Stream;
+        private readonly World m_World;
+        private readonly string m_strPeer;
+        private Account m_Account = null;
+
+        public Session(TcpClient client, World world)
+        {
+            m_Client = client;
+            m_Client.NoDelay = true;
+            m_Stream = client.GetStream();
+            m_World = world;
+            m_strPeer = client.Client.RemoteEndPoint.ToString();
+        }
+
+        public void Run()
+        {
+            Log.Write(m_strPeer + " connected");
+            byte[] head = new byte[HeadSize];
+            try
+            {
+                while (ReadFull(head, HeadSize))
+                {
+                    int length = BitConverter.ToUInt16(head, 0);
+                    ushort msgType = BitConverter.ToUInt16(head, 2);
+                    if (length < HeadSize)
+                    {
+                        Log.Write(m_strPeer + ": bad frame length " + length);
+                        break;
+                    }
+                    byte[] body = new byte[length - HeadSize];
+                    if (!ReadFull(body, body.Length))
+                    {
+                        break;
+                    }
+                    Handle(msgType, body);
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            m_Client.Close();
+            Log.Write(m_strPeer + " disconnected");
+        }
+
+        private void Handle(ushort msgType, byte[] body)
+        {
+            Request request;
+            if (!s_Requests.TryGetValue(msgType, out request))
+            {
+                Log.Write(m_strPeer + ": unknown request " + msgType + " (" + (GameMsgType)msgType + "), " + body.Length + " bytes");
+                return;
+            }
+            GameMsgBase msg = request.Create();
+            NetReadBuffer dataIn = new NetReadBuffer(body);
+            try
+            {
+                msg.doDecode(dataIn);
+            }
+            catch (IndexOutOfRangeException)
+            {
+                Log.Write(m_strPeer + ": request " + (GameMsgType)msgType + " is too short, dropped");
+                return;
+            }
+            request.Handle(this, msg);
+        }
+
+        private void Send(GameMsgBase msg)
+        {
+            NetWriteBuffer dataOut = new NetWriteBuffer();
+            msg.doEncode(dataOut);
+            byte[] frame = new byte[HeadSize + dataOut.Length];
+            BitConverter.GetBytes((ushort)frame.Length).CopyTo(frame, 0);
+            BitConverter.GetBytes(msg.m_nMsgType).CopyTo(frame, 2);
+            dataOut.ToArray().CopyTo(frame, HeadSize);
+            m_Stream.Write(frame, 0, frame.Length);
+        }
+
+        private bool ReadFull(byte[] buffer, int count)
+        {
+            int offset = 0;
+            while (offset < count)
+            {
+                int n = m_Stream.Read(buffer, offset, count - offset);
+                if (n <= 0)
+                {
+                    return false;
+                }
+                offset += n;
+            }
+            return true;
+        }
+
+        private void OnCreateAccount(GameMsg_C2S_CreateAccount msg)
+        {
+            Account account;
+            string error = m_World.CreateAccount(msg.m_strAccount, msg.m_arPwd, out account);
+            GameMsg_S2C_CreateAccountRes res = new GameMsg_S2C_CreateAccountRes();
+            if (error != null)
+            {
+                res.m_nRes = 0;
+                res.m_strError = error;
+                Send(res);
+                Log.Write(m_strPeer + ": account " + msg.m_strAccount + " not created: " + error);
+                return;
+            }
+            m_Account = account;
+            res.m_nRes = 1;
+            Send(res);
+            Log.Write(m_strPeer + ": account " + account.Name + " created");
+            Send(new GameMsg_S2C_RequireCreateRole());
+        }
+
+        private void OnLogin(GameMsg_C2S_Login msg)
+        {
+            Account account;
+            string error = m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account);
+            GameMsg_LoginResult res = new GameMsg_LoginResult();
+            if (error != null)
+            {
+                res.nResult = 1;
+                res.m_strError = error;
+                Send(res);
+                Log.Write(m_strPeer + ": login " + msg.m_strAccountName + " refused: " + error);
+                return;
+            }
+            m_Account = account;
+            res.nResult = 0;
+            Send(res);
+            Log.Write(m_strPeer + ": " + account.Name + " logged in");
+            if (account.Role == null)
+            {
+                Send(new GameMsg_S2C_RequireCreateRole());
+            }
+            else
+            {
+                Send(EnterWorld(account));
+            }
+        }
+
+        private void OnCreateRole(GameMsg_C2S_CreateRole msg)
+        {
+            Role role;
+            string error = m_World.CreateRole(m_Account, msg.m_strRoleName, msg.m_nSex, out role);
+            if (error != null)
+            {
+                GameMsg_S2C_CreateRoleFail fail = new GameMsg_S2C_CreateRoleFail();
+                fail.m_strError = error;
+                Send(fail);
+                Log.Write(m_strPeer + ": role " + msg.m_strRoleName + " not created: " + error);
+                return;
+            }
+            Log.Write(m_strPeer + ": role " + role.Name + " (" + role.RoleID + ") created for " + m_Account.Name);
+            Send(EnterWorld(m_Account));
+        }
+
+        private void OnLogout()
+        {
+            Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
+            m_Account = null;
+            m_Client.Close();
+        }
+
+        /// <summary>
+        /// The role's data as the client's modules read it from their named buffers.
+        /// </summary>
+        private static GameMsg_S2C_CreateRoleSuc EnterWorld(Account account)
+        {
+            Role role = account.Role;
+            GameMsg_S2C_CreateRoleSuc msg = new GameMsg_S2C_CreateRoleSuc();
+            msg.m_strPayment = account.Name + "_" + World.ServerID;
+
+            NetWriteBuffer bgm = new NetWriteBuffer();
+            bgm.PutUShort((ushort)role.BgmMusicIDs.Count);
+            for (int i = 0; i < role.BgmMusicIDs.Count; ++i)
+            {
+                bgm.PutUShort(role.BgmMusicIDs[i]);
+            }
+            msg.m_Buffers["BGM"] = bgm.ToArray();
+            return msg;
+        }
+    }
+}
