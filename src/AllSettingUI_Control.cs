@@ -269,7 +269,7 @@ public class AllSettingUI_Control : UIWnd
 	void OnClick_SwitchPlayer()
 	{
 		string tip = SystemTips.GetTipsContent ("All_SwitchPlayer");
-		TipsBoxControl.ShowYesNoTipsBox (tip, OnSwitchPlayer, null);
+		TipsBoxMgr.ShowYesNoTipsBox (tip, OnSwitchPlayer, null);
 	}
 
 	void OnSwitchPlayer()

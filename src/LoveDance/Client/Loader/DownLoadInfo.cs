@@ -1,5 +1,4 @@
 using LoveDance.Client.Logic;
-using LoveDance.Client.Err;
 using LoveDance.Client.Common;
 using UnityEngine;
 

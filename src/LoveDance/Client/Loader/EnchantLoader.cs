@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using LoveDance.Client.Common;
-using LoveDance.Common.Common;
-using LoveDance.Common.IO;
-using LoveDance.Common.Reader;
 
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using LoveDance.Client.Common;
-using LoveDance.Common.Common;
 
 using UnityEngine;
 

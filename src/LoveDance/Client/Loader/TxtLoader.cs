@@ -2,7 +2,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LoveDance.Client.Root;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Loader

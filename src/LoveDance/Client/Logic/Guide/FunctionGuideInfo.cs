@@ -1,6 +1,5 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.LogManager;
 using UnityEngine;
 
 namespace LoveDance.Client.Logic.Guide

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.LogManager;
 using LoveDance.Client.Logic.GuideArrow;
 
 namespace LoveDance.Client.Logic.Guide

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.LogManager;
 using LoveDance.Client.Logic.Guide;
 
 namespace LoveDance.Client.Logic.GuideArrow

@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.LogManager;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data;
 using LoveDance.Client.Network.Handbook;

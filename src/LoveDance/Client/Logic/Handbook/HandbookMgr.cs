@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.LogManager;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Data;

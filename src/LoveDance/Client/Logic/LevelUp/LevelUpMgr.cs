@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Resource;
 
 namespace LoveDance.Client.Logic.LevelUp
 {

@@ -1,6 +1,5 @@
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Common;
-using LoveDance.Resource;
 
 namespace LoveDance.Client.Logic.Loading
 {

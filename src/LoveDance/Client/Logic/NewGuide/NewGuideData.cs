@@ -6,7 +6,6 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Common.StateSender;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Quest;
-using LoveDance.Common.Utility;
 
 namespace LoveDance.Client.Logic.NewGuide
 {

@@ -1,6 +1,4 @@
 using System.IO;
-using EntryData;
-using EntryData.World;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Chat;
 using LoveDance.Client.Data.Tips;
@@ -10,7 +8,6 @@ using System.Collections;
 using LoveDance.Client.Network;
 using LoveDance.Client.Common.Messengers;
 using System.Collections.Generic;
-using EntryUI.Common;
 
 namespace LoveDance.Client.Logic.Ress
 {

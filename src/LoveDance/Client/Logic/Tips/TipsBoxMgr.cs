@@ -11,7 +11,7 @@ namespace LoveDance.Client.Logic.Tips
     public class TipsBoxMgr
     {
         // OK 对话框
-        public static void ShowOKTipsBox(string strTips, CallBKNoData okCallback)
+        public static void ShowOKTipsBox(string strTips, CallBKNoData okCallback = null)
         {
             // REQUIRE_LISTENER means broadcasting with no dialog handler registered is treated as
             // an error by the messenger, unlike the hide call below.
@@ -31,7 +31,7 @@ namespace LoveDance.Client.Logic.Tips
         }
 
         // YES or NO 对话框
-        public static void ShowYesNoTipsBox(string strTips, CallBKNoData yesCallback, CallBKNoData noCallback)
+        public static void ShowYesNoTipsBox(string strTips, CallBKNoData yesCallback, CallBKNoData noCallback = null)
         {
             Messenger<string, CallBKNoData, CallBKNoData>.Broadcast("TIPBOX_SHOW_YRSNO_PARAM3", strTips, yesCallback, noCallback, MessengerMode.REQUIRE_LISTENER);
         }
