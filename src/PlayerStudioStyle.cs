@@ -272,7 +272,7 @@ public class PlayerStudioStyle : PlayerStyle
     private string GetGroupClipNameByPos(uint index, byte posId)
     {
         string motionName = string.Empty;
-        LoveDance.Client.Data.Studio.CStudioGroupActionInfo actionInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetStudioActionGroupByID(index);
+        LoveDance.Client.Data.Studio.CStudioGroupActionInfo actionInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetGroupActionInfoByID(index);
         if (actionInfo != null)
         {
             if (posId == 0)

@@ -1,11 +1,3 @@
-using Client.Scripts.Component.Module;
-using Kernel;
-using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Log;
-using LoveDance.Client.Manager;
-using Module;
-using Utility.Log;
-
 namespace LoveDance.Client.Logic.Activity
 {
 	/// <summary>

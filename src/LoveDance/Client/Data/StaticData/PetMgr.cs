@@ -1,0 +1,219 @@
+using System.Collections.Generic;
+using System.IO;
+using LoveDance.Client.Data.Pet;
+using UnityEngine;
+
+namespace LoveDance.Client.Data.StaticData
+{
+    /// <summary>
+    /// The pet tables in res/Data/:
+    /// PetQuality.txt (Quality, Name), PetUpgrade.txt (Upgrade, Name, Effect),
+    /// PetAttribute.txt (Attribute, Name), PetPotential.txt (ID, MaxQuality, MaxUpgrade),
+    /// PetImage.txt (TypeID, Model, Bone, Material, Texture) and PetAnimation.txt (TypeID, Stand,
+    /// Walk, Special, Standby1, Standby2, Standby3, CoupleBoy, CoupleGirl, CoupleBoyStandby,
+    /// CoupleGirlStandby, DanceNormal, DanceHappy, DanceUpset).
+    /// </summary>
+    public static class PetMgr
+    {
+        private static readonly Dictionary<int, string> s_QualityNames = new Dictionary<int, string>();
+        private static readonly Dictionary<int, string> s_UpgradeNames = new Dictionary<int, string>();
+        private static readonly Dictionary<int, string> s_UpgradeEffects = new Dictionary<int, string>();
+        private static readonly Dictionary<int, string> s_AttributeNames = new Dictionary<int, string>();
+        private static readonly Dictionary<int, PetPotentialInfo> s_Potentials = new Dictionary<int, PetPotentialInfo>();
+        private static readonly Dictionary<uint, PetImageInfo> s_Images = new Dictionary<uint, PetImageInfo>();
+        private static readonly Dictionary<uint, PetAnimationInfo> s_Animations = new Dictionary<uint, PetAnimationInfo>();
+
+        private static byte s_TopQuality = 0;
+        private static byte s_TopUpgrade = 0;
+
+        /// <summary>
+        /// The highest quality of the quality table.
+        /// </summary>
+        public static byte PetTopQuality
+        {
+            get { return s_TopQuality; }
+        }
+
+        /// <summary>
+        /// The highest upgrade of the upgrade table.
+        /// </summary>
+        public static byte PetTopUpgrade
+        {
+            get { return s_TopUpgrade; }
+        }
+
+        public static void ParsePetQualityData(Stream stream)
+        {
+            s_QualityNames.Clear();
+            s_TopQuality = 0;
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    byte quality = file.ReadByte("Quality");
+                    s_QualityNames[quality] = file.ReadString("Name");
+                    if (quality > s_TopQuality)
+                    {
+                        s_TopQuality = quality;
+                    }
+                }
+            }
+        }
+
+        public static void ParsePetUpgradeData(Stream stream)
+        {
+            s_UpgradeNames.Clear();
+            s_UpgradeEffects.Clear();
+            s_TopUpgrade = 0;
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    byte upgrade = file.ReadByte("Upgrade");
+                    s_UpgradeNames[upgrade] = file.ReadString("Name");
+                    s_UpgradeEffects[upgrade] = file.ReadString("Effect");
+                    if (upgrade > s_TopUpgrade)
+                    {
+                        s_TopUpgrade = upgrade;
+                    }
+                }
+            }
+        }
+
+        public static void ParsePetAttributeData(Stream stream)
+        {
+            s_AttributeNames.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    s_AttributeNames[file.ReadInt("Attribute")] = file.ReadString("Name");
+                }
+            }
+        }
+
+        public static void ParsePetPotentialData(Stream stream)
+        {
+            s_Potentials.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    PetPotentialInfo info = new PetPotentialInfo();
+                    info.m_nPotentialID = file.ReadInt("ID");
+                    info.m_nPetMaxQuality = file.ReadByte("MaxQuality");
+                    info.m_nPetMaxUpgrade = file.ReadByte("MaxUpgrade");
+                    s_Potentials[info.m_nPotentialID] = info;
+                }
+            }
+        }
+
+        public static void ParsePetImageData(Stream stream)
+        {
+            s_Images.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    PetImageInfo info = new PetImageInfo();
+                    info.m_nPetTypeID = file.ReadUInt("TypeID");
+                    info.m_strPetModelName = file.ReadString("Model");
+                    info.m_strPetBoneName = file.ReadString("Bone");
+                    info.m_strPetMaterialName = file.ReadString("Material");
+                    info.m_strPetTextureName = file.ReadString("Texture");
+                    if (info.m_nPetTypeID == 0 || s_Images.ContainsKey(info.m_nPetTypeID))
+                    {
+                        Debug.LogError("PetMgr: bad or repeated pet type in row " + file.RowNumber + " of the image table");
+                        continue;
+                    }
+                    s_Images.Add(info.m_nPetTypeID, info);
+                }
+            }
+        }
+
+        public static void ParsePetAnimationData(Stream stream)
+        {
+            s_Animations.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    PetAnimationInfo info = new PetAnimationInfo();
+                    info.m_nPetTypeID = file.ReadUInt("TypeID");
+                    info.m_strStandAni = file.ReadString("Stand");
+                    info.m_strWalkAni = file.ReadString("Walk");
+                    info.m_strSpecialAni = file.ReadString("Special");
+                    info.m_strStandbyAni_01 = file.ReadString("Standby1");
+                    info.m_strStandbyAni_02 = file.ReadString("Standby2");
+                    info.m_strStandbyAni_03 = file.ReadString("Standby3");
+                    info.m_strCoupleBoyAni = file.ReadString("CoupleBoy");
+                    info.m_strCoupleGirlAni = file.ReadString("CoupleGirl");
+                    info.m_strCoupleBoyStandbyAni = file.ReadString("CoupleBoyStandby");
+                    info.m_strCoupleGirlStandbyAni = file.ReadString("CoupleGirlStandby");
+                    info.m_strDanceNormalAni = file.ReadString("DanceNormal");
+                    info.m_strDanceHappyAni = file.ReadString("DanceHappy");
+                    info.m_strDanceUpsetAni = file.ReadString("DanceUpset");
+                    if (info.m_nPetTypeID == 0 || s_Animations.ContainsKey(info.m_nPetTypeID))
+                    {
+                        Debug.LogError("PetMgr: bad or repeated pet type in row " + file.RowNumber + " of the animation table");
+                        continue;
+                    }
+                    s_Animations.Add(info.m_nPetTypeID, info);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Empty for a quality the table lacks.
+        /// </summary>
+        public static string GetPetQualityName(int quality)
+        {
+            return GetName(s_QualityNames, quality);
+        }
+
+        public static string GetPetUpgradeName(int upgrade)
+        {
+            return GetName(s_UpgradeNames, upgrade);
+        }
+
+        /// <summary>
+        /// The effect a pet of this upgrade wears; empty when it wears none.
+        /// </summary>
+        public static string GetPetUpgradeEffectName(int upgrade)
+        {
+            return GetName(s_UpgradeEffects, upgrade);
+        }
+
+        public static string GetPetAttributeName(int attribute)
+        {
+            return GetName(s_AttributeNames, attribute);
+        }
+
+        /// <summary>
+        /// Null for a potential the table lacks; the callers then use the top quality and upgrade.
+        /// </summary>
+        public static PetPotentialInfo GetPetPotentialInfoByID(int potential)
+        {
+            PetPotentialInfo info;
+            return s_Potentials.TryGetValue(potential, out info) ? info : null;
+        }
+
+        public static PetImageInfo GetPetImageInfoByTypeID(uint typeID)
+        {
+            PetImageInfo info;
+            return s_Images.TryGetValue(typeID, out info) ? info : null;
+        }
+
+        public static PetAnimationInfo GetPetAnimationInfoByTypeID(uint typeID)
+        {
+            PetAnimationInfo info;
+            return s_Animations.TryGetValue(typeID, out info) ? info : null;
+        }
+
+        private static string GetName(Dictionary<int, string> names, int key)
+        {
+            string name;
+            return names.TryGetValue(key, out name) ? name : string.Empty;
+        }
+    }
+}
