@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: the running program, its platform and its data folders.
+// Stand-in of the Unity engine: the running program, its platform, its data folders and the level loaded.
 // The folders are settings: ENGINE_RES_DIR (read-only data, default the nearest res/ folder above the
 // working or program folder) and ENGINE_DATA_DIR (writable, default .data/ beside that res/ folder).
 using System;
@@ -106,6 +106,24 @@ namespace UnityEngine
             {
                 s_LogCallback(condition, stackTrace, type);
             }
+        }
+
+        /// <summary>
+        /// The name of the last level loaded.
+        /// </summary>
+        public static string loadedLevelName { get; internal set; } = string.Empty;
+
+        /// <summary>
+        /// Loads the level at the end of the frame (see Levels.cs).
+        /// </summary>
+        public static void LoadLevel(string name)
+        {
+            Levels.Request(name);
+        }
+
+        public static AsyncOperation LoadLevelAsync(string levelName)
+        {
+            return Levels.Request(levelName);
         }
 
         public static void Quit()
