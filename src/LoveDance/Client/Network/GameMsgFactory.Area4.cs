@@ -1,3 +1,17 @@
+using LoveDance.Client.Network.Amusement;
+using LoveDance.Client.Network.Constellation;
+using LoveDance.Client.Network.Couple;
+using LoveDance.Client.Network.DanceGroup;
+using LoveDance.Client.Network.DanceGroupCeremony;
+using LoveDance.Client.Network.DanceGroupChallenge;
+using LoveDance.Client.Network.Divorce;
+using LoveDance.Client.Network.Encounter;
+using LoveDance.Client.Network.Pet;
+using LoveDance.Client.Network.Room;
+using LoveDance.Client.Network.Studio;
+using LoveDance.Client.Network.Vehicle;
+using LoveDance.Client.Network.Wedding;
+
 namespace LoveDance.Client.Network
 {
     public static partial class GameMsgFactory
@@ -8,6 +22,106 @@ namespace LoveDance.Client.Network
         /// </summary>
         static partial void RegisterArea4()
         {
+            Register(GameMsgType.MSG_S2C_AgreeDivorceSuc, GameMsg_S2C_AgreeDivorceSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeCurtainFail, GameMsg_S2C_ChangeCurtainFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeCurtainSuc, GameMsg_S2C_ChangeCurtainSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeMovementFail, GameMsg_S2C_ChangeMovementFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DanceGroupActivityStarGetPowerInfoResult, GameMsg_S2C_DanceGroupActivityStarGetPowerInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DanceGroupActivityStarReset, GameMsg_S2C_DanceGroupActivityStarReset.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DivorceChatSuc, GameMsg_S2C_DivorceChatSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DivorceSendGiftSuc, GameMsg_S2C_DivorceSendGiftSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetCoupleRedEnvelopeGiftInfoResult, GameMsg_S2C_GetCoupleRedEnvelopeGiftInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetMyStudioInfoFail, GameMsg_S2C_GetMyStudioInfoFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_InviteAmusementPlayerSuc, GameMsg_S2C_InviteAmusementPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_InviteStudioPlayerSuc, GameMsg_S2C_InviteStudioPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickPlayerSuc, GameMsg_S2C_KickPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NotifyChangeCurtain, GameMsg_S2C_NotifyChangeCurtain.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NotifyChangeMovement, GameMsg_S2C_NotifyChangeMovement.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OpenVoteFail, GameMsg_S2C_OpenVoteFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuitStudioFail, GameMsg_S2C_QuitStudioFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCancelDivorceSuc, GameMsg_S2C_RequestCancelDivorceSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestChallengeStoreyInfoRes, GameMsg_S2C_RequestChallengeStoreyInfoRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestContributeResult, GameMsg_S2C_RequestContributeResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestImproveQualityConditionRes, GameMsg_S2C_RequestImproveQualityConditionRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestUpgradeConditionRes, GameMsg_S2C_RequestUpgradeConditionRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetDancerToAudienceFail, GameMsg_S2C_SetDancerToAudienceFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateAudienceSuc, GameMsg_S2C_UpdateAudienceSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupInfo, GameMsg_S2C_UpdateDanceGroupInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_VoteDancer_Success, GameMsg_S2C_VoteDancer_Success.CreateMsg);
+            Register(GameMsgType.MSG_S2C_VoteFail, GameMsg_S2C_VoteFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeAmusementRoomHostFail, GameMsg_S2C_ChangeAmusementRoomHostFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeAmusementRoomInfoFail, GameMsg_S2C_ChangeAmusementRoomInfoFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DoAmusementActionFail, GameMsg_S2C_DoAmusementActionFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_EnterAmusementRoomFail, GameMsg_S2C_EnterAmusementRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_InviteAmusementPlayerFail, GameMsg_S2C_InviteAmusementPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickAmusementPlayerFail, GameMsg_S2C_KickAmusementPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuitAmusementRoomFail, GameMsg_S2C_QuitAmusementRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ConstellationMatchFail, GameMsg_S2C_ConstellationMatchFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AcceptCoupleRequestFail, GameMsg_S2C_AcceptCoupleRequestFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc, GameMsg_S2C_AcceptCoupleRequestSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCoupleWishRes, GameMsg_S2C_RequestCoupleWishRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CancelDismissDanceGroupResult, GameMsg_S2C_CancelDismissDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CancelRequestEnterDanceGroupResult, GameMsg_S2C_CancelRequestEnterDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeDanceGroupLeaderResult, GameMsg_S2C_ChangeDanceGroupLeaderResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeDanceGroupTitleResult, GameMsg_S2C_ChangeDanceGroupTitleResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CreateDanceGroupResult, GameMsg_S2C_CreateDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DanceGroupActivityStarAddPowerMCoin2MoneyResult, GameMsg_S2C_DanceGroupActivityStarAddPowerMCoin2MoneyResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DanceGroupShopExchangeResult, GameMsg_S2C_DanceGroupShopExchangeResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DanceGroupShopGetInfoResult, GameMsg_S2C_DanceGroupShopGetInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DismissDanceGroupResult, GameMsg_S2C_DismissDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetDanceGroupInfoResult, GameMsg_S2C_GetDanceGroupInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickOutDanceGroupMemberResult, GameMsg_S2C_KickOutDanceGroupMemberResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ReplyRequestEnterDanceGroupResult, GameMsg_S2C_ReplyRequestEnterDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ReplyRequestListEnterDanceGroupResult, GameMsg_S2C_ReplyRequestListEnterDanceGroupResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SaveDanceGroupTuanhuiResult, GameMsg_S2C_SaveDanceGroupTuanhuiResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementResult, GameMsg_S2C_UpdateDanceGroupAnnouncementResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupBadgeResult, GameMsg_S2C_UpdateDanceGroupBadgeResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupColorResult, GameMsg_S2C_UpdateDanceGroupColorResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupProfileResult, GameMsg_S2C_UpdateDanceGroupProfileResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupTitleNameResult, GameMsg_S2C_UpdateDanceGroupTitleNameResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CancelCeremonyRookieRes, GameMsg_S2C_CancelCeremonyRookieRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickCeremonyPlayerRes, GameMsg_S2C_KickCeremonyPlayerRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestApplyCeremonyRes, GameMsg_S2C_RequestApplyCeremonyRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SaveCeremonyIntruductionRes, GameMsg_S2C_SaveCeremonyIntruductionRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetCeremonyRookieRes, GameMsg_S2C_SetCeremonyRookieRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestChallengeStoreyListRes, GameMsg_S2C_RequestChallengeStoreyListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestEnterChallengeRes, GameMsg_S2C_RequestEnterChallengeRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AgreeDivorceFail, GameMsg_S2C_AgreeDivorceFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DivorceChatFail, GameMsg_S2C_DivorceChatFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DivorceSendGiftFail, GameMsg_S2C_DivorceSendGiftFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_EnterDivorceAnimationFail, GameMsg_S2C_EnterDivorceAnimationFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCancelDivorceFail, GameMsg_S2C_RequestCancelDivorceFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCompulsoryDivorceFail, GameMsg_S2C_RequestCompulsoryDivorceFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestDivorceFail, GameMsg_S2C_RequestDivorceFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendEncounterTakePhotoFail, GameMsg_S2C_SendEncounterTakePhotoFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_PetGuideResponse, GameMsg_S2C_PetGuideResponse.CreateMsg);
+            Register(GameMsgType.MSG_S2C_PetIncubationRequestRes, GameMsg_S2C_PetIncubationRequestRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_PetIncubationSpeedUpRes, GameMsg_S2C_PetIncubationSpeedUpRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_PetIncubatorLevelUpRes, GameMsg_S2C_PetIncubatorLevelUpRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_Pet_OpenEggRes, GameMsg_S2C_PetOpenEggRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_Pet_StartIncubationRes, GameMsg_S2C_PetStartIncubationRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CloseLiveRoomFail, GameMsg_S2C_CloseLiveRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuitLiveRoomFail, GameMsg_S2C_QuitLiveRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateLiveRoomDancerFail, GameMsg_S2C_UpdateLiveRoomDancerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CloseStudioFail, GameMsg_S2C_CloseStudioFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetMyStudioInfoSuc, GameMsg_S2C_GetMyStudioInfoSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_InviteStudioPlayerFail, GameMsg_S2C_InviteStudioPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioChangePlayerStateFail, GameMsg_S2C_StudioChangePlayerStateFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioChangePlayerStateSuc, GameMsg_S2C_StudioChangePlayerStateSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioChangeStateFail, GameMsg_S2C_StudioChangeStateFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioKickOutPlayerFail, GameMsg_S2C_StudioKickOutPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioKickOutPlayerSuc, GameMsg_S2C_StudioKickOutPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioRenewFail, GameMsg_S2C_StudioRenewFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ReceiveCarpoolVehicle, GameMsg_S2C_ReceiveCarpoolVehicle.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ReplyCarpoolVehicle, GameMsg_S2C_ReplyCarpoolVehicleRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCancelVehicleRes, GameMsg_S2C_RequestCancelVehicleRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestUseVehicleRes, GameMsg_S2C_RequestUseVehicleRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AutoStartWeddingFail, GameMsg_S2C_AutoStartWeddingFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdFail, GameMsg_S2C_ChangeWeddingRoomPwdFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickWeddingPlayerFail, GameMsg_S2C_KickWeddingPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuitWeddingRoomFail, GameMsg_S2C_QuitWeddingRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestStartWeddingFail, GameMsg_S2C_RequestStartWeddingFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetWeddingPlayerTypeFail, GameMsg_S2C_SetWeddingPlayerTypeFail.CreateMsg);
         }
     }
 }

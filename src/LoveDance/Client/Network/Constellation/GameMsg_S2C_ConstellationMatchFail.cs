@@ -1,0 +1,27 @@
+namespace LoveDance.Client.Network.Constellation
+{
+    /// <summary>
+    /// m_strError is the tips key to show.
+    /// </summary>
+    public class GameMsg_S2C_ConstellationMatchFail : GameMsgBase
+    {
+        public string m_strError = string.Empty;
+
+        public GameMsg_S2C_ConstellationMatchFail()
+            : base((int)GameMsgType.MSG_S2C_ConstellationMatchFail)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_ConstellationMatchFail();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace LoveDance.Client.Network
+{
+    /// <summary>
+    /// Tells the others in the studio that the host changed the backdrop.
+    /// </summary>
+    public class GameMsg_S2C_NotifyChangeCurtain : GameMsgBase
+    {
+        public byte m_CurtainIndex = 0;
+
+        public GameMsg_S2C_NotifyChangeCurtain()
+            : base((int)GameMsgType.MSG_S2C_NotifyChangeCurtain)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_CurtainIndex = DataIn.GetByte();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_NotifyChangeCurtain();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace LoveDance.Client.Network.Vehicle
+{
+    /// <summary>
+    /// m_nErrorType is a VehicleUseErrorTypes value; 0 is success.
+    /// </summary>
+    public class GameMsg_S2C_RequestUseVehicleRes : GameMsgBase
+    {
+        public byte m_nErrorType = 0;
+
+        public GameMsg_S2C_RequestUseVehicleRes()
+            : base((int)GameMsgType.MSG_S2C_RequestUseVehicleRes)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nErrorType = DataIn.GetByte();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_RequestUseVehicleRes();
+        }
+    }
+}
