@@ -100,6 +100,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_PetIncubatorLevelUpRes, GameMsg_S2C_PetIncubatorLevelUpRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_Pet_OpenEggRes, GameMsg_S2C_PetOpenEggRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_Pet_StartIncubationRes, GameMsg_S2C_PetStartIncubationRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestMyPetListRes, GameMsg_S2C_RequestMyPetListRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_CloseLiveRoomFail, GameMsg_S2C_CloseLiveRoomFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_QuitLiveRoomFail, GameMsg_S2C_QuitLiveRoomFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateLiveRoomDancerFail, GameMsg_S2C_UpdateLiveRoomDancerFail.CreateMsg);
