@@ -159,7 +159,7 @@ public class ItemBagControl : UIWnd, IUISearchHandler
     {
         get {
             UIFlag ret = m_FromWhere;
-            if (null != m_ExData && UIFlag.UI_ClothEffect != m_ExData.m_InitFlag && UIFlag.E_None != m_ExData.m_InitFlag)
+            if (null != m_ExData && UIFlag.UI_ClothEffect != m_ExData.m_InitFlag && UIFlag.None != m_ExData.m_InitFlag)
             {
                 ret = m_ExData.m_InitFlag;
             }

@@ -122,23 +122,23 @@ public class MsgBoxUI_OptionList : MonoBehaviour
                     string strTip = SystemTips.GetTipsContent("Room_LeaveRoom");
                     // The first screen that is showing wins, checked in this order. The ceremony
                     // room uses its own leave text.
-                    if (MsgBoxData.IsInShow(UIFlag.UI_AmusementRoom))
+                    if (UIMgr.IsUIShowing(UIFlag.UI_AmusementRoom))
                     {
                         quitUIFlag = UIFlag.UI_AmusementRoom;
                     }
-                    else if (MsgBoxData.IsInShow(UIFlag.UI_Lobby))
+                    else if (UIMgr.IsUIShowing(UIFlag.UI_Lobby))
                     {
                         quitUIFlag = UIFlag.UI_Lobby;
                     }
-                    else if (MsgBoxData.IsInShow(UIFlag.UI_Room))
+                    else if (UIMgr.IsUIShowing(UIFlag.UI_Room))
                     {
                         quitUIFlag = UIFlag.UI_Room;
                     }
-                    else if (MsgBoxData.IsInShow(UIFlag.UI_WeddingRoom))
+                    else if (UIMgr.IsUIShowing(UIFlag.UI_WeddingRoom))
                     {
                         quitUIFlag = UIFlag.UI_WeddingRoom;
                     }
-                    else if (MsgBoxData.IsInShow(UIFlag.UI_DanceGroupCeremonyRoom))
+                    else if (UIMgr.IsUIShowing(UIFlag.UI_DanceGroupCeremonyRoom))
                     {
                         quitUIFlag = UIFlag.UI_DanceGroupCeremonyRoom;
                         strTip = SystemTips.GetTipsContent("Ceremony_LeaveRoom");

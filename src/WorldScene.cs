@@ -203,7 +203,7 @@ public class WorldScene : NetMonoBehaviour
     public IEnumerator InBuilding(LoveDance.Client.Common.UIFlag uiGo)
     {
         // 世界界面忽略
-        if (uiGo == LoveDance.Client.Common.UIFlag.UI_None)
+        if (uiGo == LoveDance.Client.Common.UIFlag.None)
         {
             yield break;
         }
@@ -234,7 +234,7 @@ public class WorldScene : NetMonoBehaviour
     }
 
     //================================================================================
-    public IEnumerator InBuilding(LoveDance.Client.Common.UIFlag uiGo, LoveDance.Client.Common.UIFlag[] hideFlags)
+    public IEnumerator InBuilding(LoveDance.Client.Common.UIFlag uiGo, params LoveDance.Client.Common.UIFlag[] hideFlags)
     {
         // Hidden screens are hidden before the new UI starts loading.
         UIMgr.HideUI(hideFlags);

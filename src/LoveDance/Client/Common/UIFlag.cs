@@ -11,6 +11,11 @@ namespace LoveDance.Client.Common
         /// None 0 is default(UIFlag) and not a screen; the lowest screen is UI_OwnLogin at 16.
         /// </summary>
         None = 0,
+        /// <summary>
+        /// Not a screen: a message-box notice that sends its function to a target object
+        /// (MsgBoxData.AddTipMsg) instead of opening a window.
+        /// </summary>
+        UI_WndMsgEvent = 1,
         UI_OwnLogin = 16,//登录界面
         UI_ThirdLogin = 17,//第三方登录界面
         UI_CreateRole = 18,//创建角色界面

@@ -184,6 +184,20 @@ namespace LoveDance.Client.Loader
         }
 
         /// <summary>
+        /// The asset of a loaded bundle as the type asked for (a clip, a material...); null while it
+        /// loads, when it failed or was released.
+        /// </summary>
+        public Object GetAsset(string assetName, System.Type type)
+        {
+            AssetInfo info;
+            if (assetName != null && m_Assets.TryGetValue(assetName, out info) && info.m_State == LoadState.Loaded && info.m_Bundle != null)
+            {
+                return info.m_Bundle.Load(Path.GetFileName(assetName), type);
+            }
+            return null;
+        }
+
+        /// <summary>
         /// One user less of the asset; its pending callback (if given) is not called any more. The
         /// bundle is unloaded when no user is left and it is not resident.
         /// </summary>

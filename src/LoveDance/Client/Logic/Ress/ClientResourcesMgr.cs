@@ -11,12 +11,12 @@ namespace LoveDance.Client.Logic.Ress
     /// CommonValue.StorageDir, read first, and the copy shipped under CommonValue.InAssetDir (res/);
     /// the same path under the resource server is what WWWDownLoader fetches:
     /// UI/ (window and prefab views, .view), UI/Texture/, UI/Atlas/, Extra/, Effect/, Icon/, Shader/,
-    /// PetEgg/ and Data/ (the static tables).
+    /// PetEgg/, Animation/ and Data/ (the static tables).
     /// InitGameLoader points the loaders at those folders and puts up the HUD that must be there
     /// from the start (the Resources view UI/UIExtra: tips box, switching screen, loading mask);
     /// LoadUIResource loads the tables the login needs (AlreadyInitRequiredRes), LoadCommonUI the
     /// shared widgets (the view UI/CommonUI), LoadClientResource the rest of the tables
-    /// (IsInitRemainRes).
+    /// and the world's animations (IsInitRemainRes).
     /// </summary>
     public static class ClientResourcesMgr
     {
@@ -53,6 +53,7 @@ namespace LoveDance.Client.Logic.Ress
             IconLoader.InitIconLoader(AssetDir("Icon/"), AssetWWWDir("Icon/"), InAssetDir("Icon/"), InAssetWWWDir("Icon/"), "Icon/");
             ShaderExtendLoader.InitShaderExtendLoader(AssetDir("Shader/"), AssetWWWDir("Shader/"), InAssetDir("Shader/"), InAssetWWWDir("Shader/"), "Shader/");
             PetEggLoader.InitPetEggLoader(AssetDir("PetEgg/"), AssetWWWDir("PetEgg/"), InAssetDir("PetEgg/"), InAssetWWWDir("PetEgg/"), "PetEgg/");
+            AnimationLoader.InitAnimationLoader(AssetDir("Animation/"), AssetWWWDir("Animation/"), InAssetDir("Animation/"), InAssetWWWDir("Animation/"), "Animation/", AssetDir("Data/"), InAssetDir("Data/"));
 
             if (s_UIExtra == null)
             {
@@ -139,6 +140,11 @@ namespace LoveDance.Client.Logic.Ress
                 yield return null;
             }
             itor = new StaticDataLoader(VehicleMgr.ParseVehicleData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Vehicle.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
             {
                 yield return null;

@@ -1,0 +1,65 @@
+using LoveDance.Client.Common;
+using UnityEngine;
+
+/// <summary>
+/// What a scene (a level) holds for the client, on an object of the level: its camera, its state
+/// machine and the objects hidden in "empty scene" mode. The scene's behaviour in use is Current
+/// (from its Awake until it is destroyed), and its camera is CommonValue.CurrentSceneCamera.
+/// </summary>
+public partial class CSceneBehaviour : MonoBehaviour
+{
+    [SerializeField]
+    private Camera m_SceneCamera;
+    [SerializeField]
+    private PlayMakerFSM m_WorldSceneFSM;
+    [SerializeField]
+    private GameObject[] m_SceneObjects;
+
+    private static CSceneBehaviour s_Current = null;
+
+    /// <summary>
+    /// The behaviour of the scene loaded; null between scenes.
+    /// </summary>
+    public static CSceneBehaviour Current
+    {
+        get { return s_Current; }
+    }
+
+    public PlayMakerFSM WorldSceneFSM
+    {
+        get { return m_WorldSceneFSM; }
+    }
+
+    protected virtual void Awake()
+    {
+        s_Current = this;
+        CommonValue.CurrentSceneCamera = m_SceneCamera;
+    }
+
+    protected virtual void OnDestroy()
+    {
+        if (s_Current == this)
+        {
+            s_Current = null;
+            CommonValue.CurrentSceneCamera = null;
+        }
+    }
+
+    /// <summary>
+    /// Hides the scene's objects (the player's "empty scene" setting) or shows them again.
+    /// </summary>
+    public void EmptyScene(bool bEmpty)
+    {
+        if (m_SceneObjects == null)
+        {
+            return;
+        }
+        for (int i = 0; i < m_SceneObjects.Length; ++i)
+        {
+            if (m_SceneObjects[i] != null)
+            {
+                m_SceneObjects[i].SetActive(!bEmpty);
+            }
+        }
+    }
+}
