@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using LoveDance.Client.Resource;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Role;
-using LoveDance.Client.Wdsj;
-using LoveDance.Client.Common.Log;
 using LoveDance.Client.Logic;
 
 /// <summary>

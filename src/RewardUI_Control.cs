@@ -4,15 +4,11 @@ using System.Collections.Generic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic.LevelUpReward;
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.Enums;
-using LoveDance.Client.Audio;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Logic.Miracle;
 using LoveDance.Client.Network.Lantern;
-using LoveDance.Client.Logic.Recompense;
 
 /// <summary>
 /// 封装一个统一奖励通知界面

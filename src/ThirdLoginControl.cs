@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections;
-using LoveDance.Client.Controllers;
 using LoveDance.Client.Common;
-using LoveDance.Client.Lib;
 using System;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.Mall;
-using LoveDance.Client.Network.Achievement;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Setting;

@@ -3,7 +3,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.Model;
-using LoveDance.Client.Data.SceneConfig;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.NewGuide;

@@ -8,7 +8,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.GuideChapter;
 using UnityEngine;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Logic.Activity;

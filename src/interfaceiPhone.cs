@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
 using Object = UnityEngine.Object;
-using LoveDance.Client.Domain;
 
 /// <summary>
 /// Native iOS bridge. Almost every public wrapper is an empty body that ignores its arguments, so

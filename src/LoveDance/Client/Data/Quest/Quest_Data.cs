@@ -1,15 +1,7 @@
-using LoveDance.Client.Data.SocialContacts;
 using LoveDance.Client.Data.ClothEffect;
 
-using Kernel;
-using Kernel.Config;
-using Kernel.Utility;
 
-using Client.Scripts.Component.Logic;
-using Client.Scripts.Utility;
-using Client.Scripts.Define;
 using LoveDance.Client.Logic.Role;
-using LoveDance.Client.Manager;
 using LoveDance.Client.Data.Chat;
 
 namespace LoveDance.Client.Data.Quest

@@ -1,15 +1,3 @@
-using Client.Scripts.Component.Logic;
-using Client.Scripts.Utility;
-using LoveDance.Client.Logic.Effect;
-using LoveDance.Client.Logic.Hyperlink;
-using LoveDance.Client.Logic.Log;
-using LoveDance.Client.Logic.SPView;
-using LoveDance.Client.Manager;
-using Utility.Log;
-using LoveDance.Client.Data.Announcement;
-using Client.Scripts.Define;
-using Client.Scripts.ResourceManager;
-using LoveDance.Client.Logic.Uncategorized;
 using UnityEngine;
 
 namespace LoveDance.Client.Logic.Announcement

@@ -1,10 +1,4 @@
-using Client.Scripts.Component.Logic;
-using Client.Scripts.Utility;
-using LoveDance.Client.Data.Common;
-using LoveDance.Client.Data.SocialContacts;
-using LoveDance.Client.Data.Role;
 using LoveDance.Client.Logic.Role;
-using LoveDance.Client.Manager;
 
 namespace LoveDance.Client.Logic.Friend
 {

@@ -1,6 +1,5 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Network.GameSetting;
 using LoveDance.Client.Common.Messengers;
 
 namespace LoveDance.Client.Logic.GameSetting

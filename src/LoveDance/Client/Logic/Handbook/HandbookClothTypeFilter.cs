@@ -1,6 +1,4 @@
 using LoveDance.Client.Data.Handbook;
-using LoveDance.Client.Data.Role;
-using Module.Log;
 using UnityEngine;
 
 namespace LoveDance.Client.Logic.Handbook

@@ -6,7 +6,6 @@ using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Handbook;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.UI;
 
 namespace LoveDance.Client.Logic.Handbook
 {

@@ -1,6 +1,5 @@
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
-using LoveDance.Client.Logic.ComposeCard;
 using LoveDance.Client.Data.Tips;
 
 namespace LoveDance.Client.Logic.Itembag

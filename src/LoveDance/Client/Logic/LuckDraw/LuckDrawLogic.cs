@@ -1,7 +1,5 @@
-using LoveDance.Client.Core;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.ActiveReward;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.LuckDraw;
 

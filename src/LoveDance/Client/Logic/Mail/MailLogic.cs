@@ -1,4 +1,3 @@
-using LoveDance.Client.Core;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mail;
 using LoveDance.Client.Common;

@@ -1,8 +1,4 @@
-using LoveDance.Client.Logic.DataCenter;
-using Client.Scripts.Component.Logic;
-using Space.UI;
 using LoveDance.Client.Logic.Activity;
-using Client.Scripts.Utility;
 
 namespace LoveDance.Client.Logic.Mall
 {

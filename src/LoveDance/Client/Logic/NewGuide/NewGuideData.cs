@@ -1,9 +1,5 @@
 using UnityEngine;
-using CSVFile;
-using Data_Pool;
-using GUIFramework;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.StateSender;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Quest;
 

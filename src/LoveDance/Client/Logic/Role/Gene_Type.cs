@@ -1,5 +1,3 @@
-using Client.Scripts.Propertys;
-using Client.Scripts.ResourceManager;
 
 namespace LoveDance.Client.Logic.Role
 {
