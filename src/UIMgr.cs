@@ -66,13 +66,17 @@ public static class UIMgr
         s_Showing.Add(flag);
         wnd.OnShowWnd(new WndData(exData));
 
-        // A window that fills itself from a server reply is ready later; it is hidden meanwhile
-        // only if someone hides it.
+        // A window that fills itself from a server reply is ready later; hidden or destroyed
+        // meanwhile, it replaces nothing.
         while (wnd != null && !wnd.ReadyShow && s_Showing.Contains(flag))
         {
             yield return null;
         }
         s_Caching.Remove(flag);
+        if (wnd == null || !s_Showing.Contains(flag))
+        {
+            yield break;
+        }
 
         if (hideFlags != null)
         {
