@@ -1,0 +1,17 @@
+using LoveDance.Client.Network;
+
+namespace LoveDance.Client.Network.Mall
+{
+    public class GameMsg_C2S_EnterMall : GameMsgBase
+    {
+        public GameMsg_C2S_EnterMall()
+            : base((int)GameMsgType.MSG_C2S_EnterMall)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            return true;
+        }
+    }
+}

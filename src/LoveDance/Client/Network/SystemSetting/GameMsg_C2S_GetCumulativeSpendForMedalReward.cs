@@ -1,0 +1,21 @@
+using LoveDance.Client.Network;
+
+namespace LoveDance.Client.Network.SystemSetting
+{
+    public class GameMsg_C2S_GetCumulativeSpendForMedalReward : GameMsgBase
+    {
+        public byte m_nLevel = 0;
+
+        public GameMsg_C2S_GetCumulativeSpendForMedalReward()
+            : base((int)GameMsgType.MSG_C2S_GetCumulativeSpendForMedalReward)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutByte(m_nLevel);
+
+            return true;
+        }
+    }
+}

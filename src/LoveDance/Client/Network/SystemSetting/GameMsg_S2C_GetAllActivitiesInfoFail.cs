@@ -1,0 +1,26 @@
+using LoveDance.Client.Network;
+
+namespace LoveDance.Client.Network.SystemSetting
+{
+    public class GameMsg_S2C_GetAllActivitiesInfoFail : GameMsgBase
+    {
+        public string m_strError = string.Empty;
+
+        public GameMsg_S2C_GetAllActivitiesInfoFail()
+            : base((int)GameMsgType.MSG_S2C_GetAllActivitiesInfoFail)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetAllActivitiesInfoFail();
+        }
+    }
+}

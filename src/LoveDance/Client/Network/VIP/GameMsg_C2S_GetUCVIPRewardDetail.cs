@@ -1,0 +1,21 @@
+using LoveDance.Client.Network;
+
+namespace LoveDance.Client.Network.VIP
+{
+    public class GameMsg_C2S_GetUCVIPRewardDetail : GameMsgBase
+    {
+        public int UCVIPlevel = 0;
+
+        public GameMsg_C2S_GetUCVIPRewardDetail()
+            : base((int)GameMsgType.MSG_C2S_GetUCVIPRewardDetail)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutInt(UCVIPlevel);
+
+            return true;
+        }
+    }
+}
