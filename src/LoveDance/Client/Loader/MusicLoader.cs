@@ -52,7 +52,7 @@ namespace LoveDance.Client.Loader
         /// </summary>
         private void DownLoadFinish(string strKey)
         {
-            string strResPath = GetMusicResPath(strKey);
+            string strResPath = strKey;
             m_ac = WWWDownLoader.GetAudioAsset(strResPath);
             WWWDownLoader.RemoveDownLoad(strResPath, DownLoadFinish);
 
