@@ -1,0 +1,16 @@
+namespace LoveDance.Client.Network.Friend
+{
+    /// <summary>
+    /// A friend with its state (what it is doing now; FriendInfo.m_State).
+    /// </summary>
+    public class FriendMsgOnlineInfo : FriendMsgInfo
+    {
+        public byte m_nState = 0;
+
+        public override void doDecode(NetReadBuffer DataIn)
+        {
+            base.doDecode(DataIn);
+            m_nState = DataIn.GetByte();
+        }
+    }
+}
