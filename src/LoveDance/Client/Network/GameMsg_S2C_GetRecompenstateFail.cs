@@ -1,0 +1,24 @@
+namespace LoveDance.Client.Network
+{
+    public class GameMsg_S2C_GetRecompenstateFail : GameMsgBase
+    {
+        public string m_strError = string.Empty;    // tips key
+
+        public GameMsg_S2C_GetRecompenstateFail()
+            : base((int)GameMsgType.MSG_S2C_GetRecompenstateFail)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetRecompenstateFail();
+        }
+    }
+}
