@@ -7,7 +7,8 @@ namespace LoveDance.Client.Network
     /// <summary>
     /// Makes the message of a frame's type, for NetworkMgr's receive thread to decode. The table is
     /// filled by the Register parts, one file per area so that their writers don't share a file:
-    /// GameMsgFactory.Login.cs, GameMsgFactory.Area1.cs ... Area4.cs. Each adds its server-to-client
+    /// GameMsgFactory.Login.cs, GameMsgFactory.Area1.cs ... Area4.cs, and one per later area
+    /// (Players, Social, Matches, Activities, PetsGroups, Weddings, Core). Each adds its server-to-client
     /// messages with Register(GameMsgType.MSG_S2C_Foo, GameMsg_S2C_Foo.CreateMsg).
     /// </summary>
     public static partial class GameMsgFactory
@@ -21,6 +22,13 @@ namespace LoveDance.Client.Network
             RegisterArea2();
             RegisterArea3();
             RegisterArea4();
+            RegisterPlayers();
+            RegisterSocial();
+            RegisterMatches();
+            RegisterActivities();
+            RegisterPetsGroups();
+            RegisterWeddings();
+            RegisterCore();
         }
 
         static partial void RegisterLogin();
@@ -28,6 +36,13 @@ namespace LoveDance.Client.Network
         static partial void RegisterArea2();
         static partial void RegisterArea3();
         static partial void RegisterArea4();
+        static partial void RegisterPlayers();
+        static partial void RegisterSocial();
+        static partial void RegisterMatches();
+        static partial void RegisterActivities();
+        static partial void RegisterPetsGroups();
+        static partial void RegisterWeddings();
+        static partial void RegisterCore();
 
         /// <summary>
         /// An id registered twice is a writer's slip and fails at start.
