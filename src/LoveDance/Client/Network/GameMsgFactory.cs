@@ -8,7 +8,7 @@ namespace LoveDance.Client.Network
     /// Makes the message of a frame's type, for NetworkMgr's receive thread to decode. The table is
     /// filled by the Register parts, one file per area so that their writers don't share a file:
     /// GameMsgFactory.Login.cs, GameMsgFactory.Area1.cs ... Area4.cs, and one per later area
-    /// (Players, Social, Matches, Activities, PetsGroups, Weddings, Core). Each adds its server-to-client
+    /// (Players, Social, Matches, Activities, PetsGroups, Weddings, Core, Rooms). Each adds its server-to-client
     /// messages with Register(GameMsgType.MSG_S2C_Foo, GameMsg_S2C_Foo.CreateMsg).
     /// </summary>
     public static partial class GameMsgFactory
@@ -29,6 +29,7 @@ namespace LoveDance.Client.Network
             RegisterPetsGroups();
             RegisterWeddings();
             RegisterCore();
+            RegisterRooms();
         }
 
         static partial void RegisterLogin();
@@ -43,6 +44,7 @@ namespace LoveDance.Client.Network
         static partial void RegisterPetsGroups();
         static partial void RegisterWeddings();
         static partial void RegisterCore();
+        static partial void RegisterRooms();
 
         /// <summary>
         /// An id registered twice is a writer's slip and fails at start.
