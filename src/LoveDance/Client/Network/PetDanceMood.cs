@@ -1,0 +1,8 @@
+namespace LoveDance.Client.Network
+{
+    public enum PetDanceMood
+    {
+        Happy,
+        Upset,
+    }
+}
