@@ -9,6 +9,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_SendDanceGroupInfoList, GameMsg_S2C_SendDanceGroupInfoList.CreateMsg);
             Register(GameMsgType.MSG_S2C_DanceGroupBeRefuseRefresh, GameMsg_S2C_DanceGroupBeRefuseRefresh.CreateMsg);
             Register(GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo, GameMsg_S2C_SendSimpleDanceGroupInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendMyDanceGroup, GameMsg_S2C_SendDanceGroupInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateMyDanceGroupInfo, GameMsg_S2C_UpdateDanceGroupBaseInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess, GameMsg_S2C_UpdateDanceGroupAnnounce.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess, GameMsg_S2C_UpdateDanceGroupProfile.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateDanceGroupMember, GameMsg_S2C_UpdateDanceGroupMember.CreateMsg);
         }
     }
 }

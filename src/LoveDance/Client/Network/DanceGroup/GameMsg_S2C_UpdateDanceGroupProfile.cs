@@ -1,0 +1,24 @@
+namespace LoveDance.Client.Network.DanceGroup
+{
+    public class GameMsg_S2C_UpdateDanceGroupProfile : GameMsgBase
+    {
+        public string m_NewProfile = string.Empty;
+
+        public GameMsg_S2C_UpdateDanceGroupProfile()
+            : base((int)GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_NewProfile = DataIn.GetPerfixString();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_UpdateDanceGroupProfile();
+        }
+    }
+}
