@@ -8,7 +8,6 @@ using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Logic.ChatLogic;
 
 public class Pet : MonoBehaviour
 {
@@ -296,7 +295,7 @@ public class Pet : MonoBehaviour
 	/// <param name="playerPet">Player pet.</param>
 	/// <param name="nBelongID">N belong I.</param>
 	/// <param name="dontDestroyOnLoad">If set to <c>true</c> dont destroy on load.</param>
-	public static Pet CreatePetLogic(PlayerPet playerPet, uint nBelongID, bool dontDestroyOnLoad)
+	public static Pet CreatePetLogic(PlayerPet playerPet, uint nBelongID, bool dontDestroyOnLoad = false)
 	{
 		if (playerPet == null)
 		{
@@ -525,15 +524,15 @@ public class Pet : MonoBehaviour
 		}
 	}
 
-	public IEnumerator CreatePetPhysics(bool bVisible, bool bTitled)
+	public IEnumerator CreatePetPhysics(bool bVisible = true, bool bTitled = false)
     {
 		// Builds the part map from static data. Every part shares the single material and texture
 		// pair of the pet image, and model names get ".clh" added.
-		PetImageInfo gtImageInfo = PetData.GetPetImageInfoByTypeID(this.PetAttr.TypeID);
+		PetImageInfo gtImageInfo = PetMgr.GetPetImageInfoByTypeID(this.PetAttr.TypeID);
 
 		if (gtImageInfo != null)
 		{
-			List<PetBodyPart> gtBodyPartList = PetData.GetPetBodyPartInfoByTypeID(this.PetAttr.TypeID, this.PetAttr.Qulity);
+			List<PetBodyPart> gtBodyPartList = PetMgr.GetPetBodyPartInfoByTypeID(this.PetAttr.TypeID, this.PetAttr.Qulity);
 			if (null == gtBodyPartList)
 			{
 				Debug.Log("Pet CreatePetModel, PetBodyPart is NULL , ID = " + this.PetAttr.TypeID + " ,Qlt = " + this.PetAttr.Qulity);

@@ -1145,7 +1145,7 @@ public class PetScene : NetMonoBehaviour
 
     public IEnumerator CreatePetModel(uint petID, string petName, ushort typeID, byte nCurQlt)
     {
-        PetImageInfo info = PetData.GetPetImageInfoByTypeID(typeID);
+        PetImageInfo info = LoveDance.Client.Data.StaticData.PetMgr.GetPetImageInfoByTypeID(typeID);
         if (null == info)
         {
             Debug.Log("PetScene CreatePetModel, PetImageInfo can not be null. typeID = " + typeID);

@@ -174,7 +174,7 @@ public class PetStageStyle : PetStyle
     /// that window are dropped, including their report. A non-dancer, or a pet with no sprite,
     /// still reports if needSync is set.
     /// </summary>
-    public void SetPetEmotion(PetDanceEmotion emotion, bool needSync, bool needInterval)
+    public void SetPetEmotion(PetDanceEmotion emotion, bool needSync = false, bool needInterval = false)
     {
         bool need_sync = needSync;
 

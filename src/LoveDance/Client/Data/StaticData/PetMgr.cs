@@ -11,7 +11,8 @@ namespace LoveDance.Client.Data.StaticData
     /// PetAttribute.txt (Attribute, Name), PetPotential.txt (ID, MaxQuality, MaxUpgrade),
     /// PetImage.txt (TypeID, Model, Bone, Material, Texture) and PetAnimation.txt (TypeID, Stand,
     /// Walk, Special, Standby1, Standby2, Standby3, CoupleBoy, CoupleGirl, CoupleBoyStandby,
-    /// CoupleGirlStandby, DanceNormal, DanceHappy, DanceUpset).
+    /// CoupleGirlStandby, DanceNormal, DanceHappy, DanceUpset) and PetBodyPart.txt (TypeID, Quality,
+    /// PartID, Model: one row per part of a pet type at a quality).
     /// </summary>
     public static class PetMgr
     {
@@ -22,6 +23,8 @@ namespace LoveDance.Client.Data.StaticData
         private static readonly Dictionary<int, PetPotentialInfo> s_Potentials = new Dictionary<int, PetPotentialInfo>();
         private static readonly Dictionary<uint, PetImageInfo> s_Images = new Dictionary<uint, PetImageInfo>();
         private static readonly Dictionary<uint, PetAnimationInfo> s_Animations = new Dictionary<uint, PetAnimationInfo>();
+
+        private static readonly Dictionary<uint, List<PetBodyPart>> s_BodyParts = new Dictionary<uint, List<PetBodyPart>>();
 
         private static byte s_TopQuality = 0;
         private static byte s_TopUpgrade = 0;
@@ -161,6 +164,37 @@ namespace LoveDance.Client.Data.StaticData
                     s_Animations.Add(info.m_nPetTypeID, info);
                 }
             }
+        }
+
+        public static void ParsePetBodyPartData(Stream stream)
+        {
+            s_BodyParts.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    uint key = file.ReadUInt("TypeID") * 256 + file.ReadByte("Quality");
+                    PetBodyPart part = new PetBodyPart();
+                    part.m_nBodyPartID = file.ReadInt("PartID");
+                    part.m_strBodyPartModelName = file.ReadString("Model");
+                    List<PetBodyPart> parts;
+                    if (!s_BodyParts.TryGetValue(key, out parts))
+                    {
+                        parts = new List<PetBodyPart>();
+                        s_BodyParts.Add(key, parts);
+                    }
+                    parts.Add(part);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The parts of a pet type at a quality; null when the table has none.
+        /// </summary>
+        public static List<PetBodyPart> GetPetBodyPartInfoByTypeID(uint typeID, byte quality)
+        {
+            List<PetBodyPart> parts;
+            return s_BodyParts.TryGetValue(typeID * 256 + quality, out parts) ? parts : null;
         }
 
         /// <summary>

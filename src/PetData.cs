@@ -1,0 +1,180 @@
+using System.Collections;
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Loader;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Pet;
+
+/// <summary>
+/// The pets of the roles in view (one equipped pet object per role) and the main player's pet
+/// data: the pet it carries and its pet grids.
+/// </summary>
+public static class PetData
+{
+	public static PetBaseInfo m_PetInfoCurrentCarry = null;
+	public static int m_nPetGridCount = 0;
+	public static int m_nPetGridMaxCount = 0;
+	public static int m_nMyPetCount = 0;
+
+	private static Dictionary<uint, Pet> s_PlayerPets = new Dictionary<uint, Pet>();
+
+	public static uint CurrentCarryPetID
+	{
+		get { return m_PetInfoCurrentCarry != null ? m_PetInfoCurrentCarry.m_nPetID : 0; }
+	}
+
+	/// <summary>
+	/// The "Pet" part of the role data: whether a pet is carried and its info, then the grid
+	/// count and the most grids there can be.
+	/// </summary>
+	public static void SerializePetCommonInfo(GameMsg_S2C_CreateRoleSuc msg)
+	{
+		NetReadBuffer buf = msg.GetPacketBuffer("Pet");
+		if (buf == null)
+		{
+			return;
+		}
+		m_PetInfoCurrentCarry = null;
+		if (buf.GetBool())
+		{
+			m_PetInfoCurrentCarry = new PetBaseInfo();
+			m_PetInfoCurrentCarry.doDecode(buf);
+		}
+		m_nPetGridCount = buf.GetUShort();
+		m_nPetGridMaxCount = buf.GetUShort();
+	}
+
+	public static Pet GetPlayerEquipedPet(uint roleID)
+	{
+		Pet pet;
+		if (s_PlayerPets.TryGetValue(roleID, out pet) && pet != null)
+		{
+			return pet;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Makes the pet object of a role (none for a null pet); a pet the role had is dropped from
+	/// the list, its owner destroys it.
+	/// </summary>
+	public static Pet CreatePlayerPetLogic(PlayerPet playerPet, uint roleID, string roleName)
+	{
+		if (playerPet == null)
+		{
+			return null;
+		}
+		Pet pet = Pet.CreatePetLogic(playerPet, roleID, true);
+		s_PlayerPets[roleID] = pet;
+		return pet;
+	}
+
+	/// <summary>
+	/// The main player's pet, from the pet it carries.
+	/// </summary>
+	public static Pet CreatePlayerPetLogic(uint roleID, string roleName)
+	{
+		if (m_PetInfoCurrentCarry == null)
+		{
+			return null;
+		}
+		return CreatePlayerPetLogic(PlayerPet.CopyFrom(m_PetInfoCurrentCarry), roleID, roleName);
+	}
+
+	public static IEnumerator CreatePlayerPetPhysics(uint roleID, GameLayer layer)
+	{
+		Pet pet = GetPlayerEquipedPet(roleID);
+		if (pet != null)
+		{
+			pet.SetCurrentLayer(layer);
+			IEnumerator itor = pet.CreatePetPhysics(true, true);
+			while (itor.MoveNext())
+			{
+				yield return null;
+			}
+		}
+	}
+
+	public static void RefashPlayerEquipedPetLayer(uint roleID, GameLayer layer)
+	{
+		Pet pet = GetPlayerEquipedPet(roleID);
+		if (pet != null)
+		{
+			pet.SetCurrentLayer(layer);
+			pet.RefreshPetLayer(layer);
+		}
+	}
+
+	/// <summary>
+	/// Destroys the role's pet if it is the pet petID.
+	/// </summary>
+	public static IEnumerator DestoryPlayerPet(uint roleID, uint petID)
+	{
+		Pet pet = GetPlayerEquipedPet(roleID);
+		if (pet != null && pet.PetAttr != null && pet.PetAttr.PetID == petID)
+		{
+			s_PlayerPets.Remove(roleID);
+			IEnumerator itor = pet.DestroyPet();
+			while (itor.MoveNext())
+			{
+				yield return null;
+			}
+		}
+	}
+
+	public static IEnumerator DestoryPlayerPets(uint roleID)
+	{
+		Pet pet = GetPlayerEquipedPet(roleID);
+		s_PlayerPets.Remove(roleID);
+		if (pet != null)
+		{
+			IEnumerator itor = pet.DestroyPet();
+			while (itor.MoveNext())
+			{
+				yield return null;
+			}
+		}
+	}
+
+	/// <summary>
+	/// What other players see of the carried pet changed (name, quality, upgrade, endurance).
+	/// </summary>
+	public static void UpdateCurPetInfo(PlayerPet playerPet)
+	{
+		if (m_PetInfoCurrentCarry != null && m_PetInfoCurrentCarry.m_nPetID == playerPet.m_nPetID)
+		{
+			m_PetInfoCurrentCarry.m_strPetNickname = playerPet.m_strPetName;
+			m_PetInfoCurrentCarry.m_nPetQuality = playerPet.m_nPetQlt;
+			m_PetInfoCurrentCarry.m_nPetUpgradeProgress = playerPet.m_nPetUpgrade;
+			m_PetInfoCurrentCarry.m_nPetCurEndurance = playerPet.m_nPetEndurance;
+		}
+	}
+
+	/// <summary>
+	/// Lets go of the emotion atlas the stage pets use.
+	/// </summary>
+	public static void ReleasePetStageEmotion()
+	{
+		UIAtlasLoader.ReleaseUIAtlas("pr_pet_bq");
+	}
+
+	/// <summary>
+	/// At logout: every pet object goes, with the main player's pet data.
+	/// </summary>
+	public static void ClearData()
+	{
+		foreach (Pet pet in s_PlayerPets.Values)
+		{
+			if (pet != null)
+			{
+				pet.DestroyPetSync();
+			}
+		}
+		s_PlayerPets.Clear();
+		m_PetInfoCurrentCarry = null;
+		m_nPetGridCount = 0;
+		m_nPetGridMaxCount = 0;
+		m_nMyPetCount = 0;
+	}
+}
