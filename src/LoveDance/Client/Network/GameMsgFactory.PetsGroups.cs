@@ -14,6 +14,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess, GameMsg_S2C_UpdateDanceGroupAnnounce.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess, GameMsg_S2C_UpdateDanceGroupProfile.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateDanceGroupMember, GameMsg_S2C_UpdateDanceGroupMember.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncCeremonyState, LoveDance.Client.Network.DanceGroupCeremony.GameMsg_S2C_SyncCeremonyState.CreateMsg);
         }
     }
 }
