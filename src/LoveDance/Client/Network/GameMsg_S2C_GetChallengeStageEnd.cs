@@ -1,10 +1,14 @@
+using LoveDance.Client.Network.DanceGroupChallenge;
+
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The handlers act on the message type alone; the body is empty.
+    /// A challenge stage ended; its result follows a bool that says whether there is one.
     /// </summary>
     public class GameMsg_S2C_GetChallengeStageEnd : GameMsgBase
     {
+        public ChallengeScoreInfo m_ScoreInfo = null;
+
         public GameMsg_S2C_GetChallengeStageEnd()
             : base((int)GameMsgType.MSG_S2C_GetChallengeStageEnd)
         {
@@ -12,6 +16,11 @@ namespace LoveDance.Client.Network
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            if (DataIn.GetBool())
+            {
+                m_ScoreInfo = new ChallengeScoreInfo();
+                m_ScoreInfo.doDecode(DataIn);
+            }
             return true;
         }
 
