@@ -1,0 +1,7 @@
+/// <summary>
+/// Which menu an option list shows.
+/// </summary>
+public enum OptionListType
+{
+	DanceGroupHallOption,
+}
