@@ -6,8 +6,6 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroupCeremony;
-using LoveDance.Client.Data.DanceGroup;
-using LoveDance.Client.UI.DanceGroup;
 using LoveDance.Client.Logic;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.DanceGroupCeremony;
-using LoveDance.Client.Data.DanceGroup;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic;

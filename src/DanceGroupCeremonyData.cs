@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LoveDance.Client.Network.Network;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Audio;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Network.DanceGroupCeremony;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.BackPack;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Tips;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Data.Wnd;
 using LoveDance.Client.Data.Chat;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;

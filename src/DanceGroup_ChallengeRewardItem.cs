@@ -1,9 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Event;
 using LoveDance.Client.Network;
-using LoveDance.Client.Osd;
-using LoveDance.Client.Network.Match;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DanceGroupChallenge;
 

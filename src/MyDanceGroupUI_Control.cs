@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using CommonStruct;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.GeneEffect;
@@ -14,10 +13,8 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroup;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Network.MailSystem;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Network.Item;
-using LoveDance.Client.Network.Attr;
 using LoveDance.Client.Network.DanceGroupCeremony;
 using LoveDance.Client.Network.DanceGroupChallenge;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Network;
-using LoveDance.Client.Config;
 using LoveDance.Client.Common;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Item;
@@ -15,7 +13,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Config.ResourcesPath;
 using LoveDance.Client.Data;
 
 /// <summary>

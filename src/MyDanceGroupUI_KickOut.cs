@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Network.DanceGroup;
-using LoveDance.Client.UI;
 
 /// <summary>
 /// Confirmation popup for removing one member; it holds that member only while open.

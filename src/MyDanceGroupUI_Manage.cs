@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Network;
-using LoveDance.Client.Config;
 using LoveDance.Client.Network.DanceGroup;
-using LoveDance.Client.UI;
 using LoveDance.Client.Logic.Tips;
 
 /// <summary>

@@ -3,7 +3,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.Chat;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.GuideArrow;
-using LoveDance.Client.Scene;
 using UnityEngine;
 
 /// <summary>

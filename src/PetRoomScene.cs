@@ -2,10 +2,8 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Pet;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Pet;
-using LoveDance.Client.Network.Role;
 using UnityEngine;
 
 public class PetRoomScene : MonoBehaviour

@@ -13,7 +13,6 @@ using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Network.Money;
 using LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LoveDance.Client.Logic.Instruction;
-using LoveDance.Client.Logic.UI;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Network.Pet;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PetAsset;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Data.StaticData;

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using LoveDance.Client.Network;
-using LoveDance.Client.Pets;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Config.Item;
-using LoveDance.Client.Config.Pet;
 using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.DataAnalysis;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Common;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Pet;
-using LoveDance.Client.Network.Message;
 using LoveDance.Client.Common;
 
 /// <summary>

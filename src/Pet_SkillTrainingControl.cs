@@ -5,7 +5,6 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Pet;
-using LoveDance.Client.Network.Message;
 using LoveDance.Client.Data.Tips;
 
 /// <summary>

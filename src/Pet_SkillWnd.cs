@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using LoveDance.Client.Network.Pet;
-using LoveDance.Client.Network.Message;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 

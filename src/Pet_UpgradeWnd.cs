@@ -1,17 +1,13 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Pet;
-using LoveDance.Client.Data.Role;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Item;
-using LoveDance.Client.Logic.Pet;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Tools.Spring;
 using System.Collections;
 using UnityEngine;
 

@@ -1,10 +1,7 @@
 using UnityEngine;
-using LoveDance.Client.Resource;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Wdsj;
 using LoveDance.Client.Network;
-using LoveDance.Client.Role;
 using LoveDance.Client.Logic;
 
 /// <summary>

@@ -7,7 +7,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
