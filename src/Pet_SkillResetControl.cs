@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
 
 /// <summary>
 /// Skill reset panel. It holds the IDs of the skills the player has locked. The server reply to a

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+
 namespace LoveDance.Client.Network.Pet
 {
     /// <summary>
     /// A pet of the role as the server sends it. m_nRecoveryTime is the seconds until its endurance
-    /// is back, counted down on the client.
+    /// is back, counted down on the client. Its skills close it: how many dance and fight skills it
+    /// may have, and those it has.
     /// </summary>
     public class PetBaseInfo
     {
@@ -23,6 +26,29 @@ namespace LoveDance.Client.Network.Pet
         public float m_nRecoveryTime = 0;
         public byte m_nSkillResetMoneyType = 0;
         public uint m_nSkillResetMoneyCount = 0;
+        public byte m_nDanceSkillCount = 0;
+        public byte m_nFightSkillCount = 0;
+        public List<PetSkillInfo> m_listDanceSkill = new List<PetSkillInfo>();
+        public List<PetSkillInfo> m_listFightSkill = new List<PetSkillInfo>();
+
+        /// <summary>
+        /// The dance then fight skills the pet has learned (active ones).
+        /// </summary>
+        public List<PetSkillInfo> GetAllLearnedSkillList()
+        {
+            List<PetSkillInfo> learned = m_listDanceSkill.FindAll(s => s.m_bSkillActived);
+            learned.AddRange(m_listFightSkill.FindAll(s => s.m_bSkillActived));
+            return learned;
+        }
+
+        /// <summary>
+        /// The dance or fight skill of that id; null when the pet has none.
+        /// </summary>
+        public PetSkillInfo GetSkillInfoByID(ushort skillID)
+        {
+            PetSkillInfo skill = m_listDanceSkill.Find(s => s.m_nSkillID == skillID);
+            return skill != null ? skill : m_listFightSkill.Find(s => s.m_nSkillID == skillID);
+        }
 
         public void doDecode(NetReadBuffer DataIn)
         {
@@ -43,6 +69,23 @@ namespace LoveDance.Client.Network.Pet
             m_nRecoveryTime = DataIn.GetUInt();
             m_nSkillResetMoneyType = DataIn.GetByte();
             m_nSkillResetMoneyCount = DataIn.GetUInt();
+            m_nDanceSkillCount = DataIn.GetByte();
+            m_nFightSkillCount = DataIn.GetByte();
+            m_listDanceSkill = DecodeSkills(DataIn);
+            m_listFightSkill = DecodeSkills(DataIn);
+        }
+
+        private static List<PetSkillInfo> DecodeSkills(NetReadBuffer DataIn)
+        {
+            List<PetSkillInfo> skills = new List<PetSkillInfo>();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                PetSkillInfo item = new PetSkillInfo();
+                item.doDecode(DataIn);
+                skills.Add(item);
+            }
+            return skills;
         }
     }
 }

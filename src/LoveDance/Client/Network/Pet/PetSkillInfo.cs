@@ -1,7 +1,8 @@
 namespace LoveDance.Client.Network.Pet
 {
     /// <summary>
-    /// A skill of a pet: whether it is active, its level, and the price of the next level.
+    /// A skill of a pet: whether it is active, its level, the price of the next level, what it does once active, and its name
+    /// and icon (sprite of an atlas).
     /// </summary>
     public class PetSkillInfo
     {
@@ -13,6 +14,10 @@ namespace LoveDance.Client.Network.Pet
         public uint m_nUpdateMoneyCount = 0;
         public string m_strCurDescription = string.Empty;
         public string m_strNextDescription = string.Empty;
+        public string m_strActiveDescription = string.Empty;
+        public string m_strSkillName = string.Empty;
+        public string m_strSkillAtlasName = string.Empty;
+        public string m_strSkillSpriteName = string.Empty;
 
         public void doDecode(NetReadBuffer DataIn)
         {
@@ -24,6 +29,10 @@ namespace LoveDance.Client.Network.Pet
             m_nUpdateMoneyCount = DataIn.GetUInt();
             m_strCurDescription = DataIn.GetPerfixString();
             m_strNextDescription = DataIn.GetPerfixString();
+            m_strActiveDescription = DataIn.GetPerfixString();
+            m_strSkillName = DataIn.GetPerfixString();
+            m_strSkillAtlasName = DataIn.GetPerfixString();
+            m_strSkillSpriteName = DataIn.GetPerfixString();
         }
     }
 }
