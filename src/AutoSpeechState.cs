@@ -3,6 +3,7 @@
 /// </summary>
 public enum AutoSpeechState
 {
+    Idle = 0,
     Speeching = 1,
     Pause,
 }

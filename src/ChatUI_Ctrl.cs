@@ -1437,7 +1437,7 @@ public class ChatUI_Ctrl : UIWnd
         // The handler acts only when the FSM reports "out" and "newbtn" equals 1.
         if (boolOut.Value && new_Btn.Value == 1)
         {
-            if (ChatData.CurrentState == ChatData.ChatState.Idle)
+            if (ChatData.CurrentState == AutoSpeechState.Idle)
             {
                 PlayerBase player = CommonLogicData.MainPlayer;
                 if (player != null && player.RoleAttr != null)

@@ -478,7 +478,7 @@ public class FriendUI_Ctrl : UIWnd
         GameMsg_C2S_FindPlayer gameMsg = new GameMsg_C2S_FindPlayer();
         // ID search sends only the numeric ID; name search also sends the four filter indices
         // picked via SetSearchItem.
-        if (FriendData.m_searchCurrentType == FindFriendType.Id)
+        if (FriendData.m_searchCurrentType == FindFriendType.ID)
         {
             uint userid = 0;
             // Input that is not a whole number in uint range, such as a name or a negative number,
