@@ -1,4 +1,5 @@
 using LoveDance.Client.Network.Friend;
+using LoveDance.Client.Network.Mall;
 
 namespace LoveDance.Client.Network
 {
@@ -7,6 +8,10 @@ namespace LoveDance.Client.Network
         static partial void RegisterSocial()
         {
             Register(GameMsgType.MSG_S2C_NearbyPlayers, GameMsg_S2C_NearbyPlayers.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, GameMsg_S2C_MallGoodsInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MALL_ALL_GOODS, GameMsg_S2C_AllMallGoodsInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MallSomeGoodsResult, GameMsg_S2C_MallSomeGoodsResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
         }
     }
 }
