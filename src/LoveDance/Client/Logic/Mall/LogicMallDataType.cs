@@ -41,5 +41,27 @@ namespace LoveDance.Client.Logic.Mall
 		Finished = 3,		//已经结束
 	}
 
+	/// <summary>
+	/// The state of the group buying (and of the limited edition sale).
+	/// </summary>
+	public enum GroupBuyingState
+	{
+		None = 0,
+		ComeSoon = 1,
+		OnSale = 2,
+		Finished = 3,
+	}
+
+	/// <summary>
+	/// What a special-mall purchase waits to be confirmed with.
+	/// </summary>
+	public class MallSpecialBuyInfo
+	{
+		public ushort m_Index = 0;
+		public uint m_ItemID = 0;
+		public uint m_Price = 0;
+		public byte m_Paytype = 0;
+	}
+
 	#endregion
 }
