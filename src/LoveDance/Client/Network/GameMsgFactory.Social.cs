@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Mall;
+using LoveDance.Client.Network.VIP;
 
 namespace LoveDance.Client.Network
 {
@@ -13,6 +14,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_MallSomeGoodsResult, GameMsg_S2C_MallSomeGoodsResult.CreateMsg);
             Register(GameMsgType.Msg_S2C_InfoCenterGetIDRes, LoveDance.Client.Network.MsgBox.GameMsg_S2C_InfoCenterGetIDRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GainUCVIPRewardSuc, GameMsg_S2C_GetUCVIPRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetUCVIPRewardStatueSuc, GameMsg_S2C_UCVIPStateSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetUCVIPRewardStatueFail, GameMsg_S2C_UCVIPStateFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetUCVIPRewardDetailSuc, GameMsg_S2C_GetUCVIPRewardDetailSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetUCVIPRewardDetailFail, GameMsg_S2C_GetUCVIPRewardDetailFail.CreateMsg);
         }
     }
 }
