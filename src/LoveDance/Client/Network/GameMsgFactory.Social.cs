@@ -14,6 +14,9 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_MallSomeGoodsResult, GameMsg_S2C_MallSomeGoodsResult.CreateMsg);
             Register(GameMsgType.Msg_S2C_InfoCenterGetIDRes, LoveDance.Client.Network.MsgBox.GameMsg_S2C_InfoCenterGetIDRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetMailBox, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailBox.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetMailInfo, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UnReadMail, LoveDance.Client.Network.Mail.GameMsg_S2C_UnReadMail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GainUCVIPRewardSuc, GameMsg_S2C_GetUCVIPRewardSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetUCVIPRewardStatueSuc, GameMsg_S2C_UCVIPStateSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetUCVIPRewardStatueFail, GameMsg_S2C_UCVIPStateFail.CreateMsg);
