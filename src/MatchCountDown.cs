@@ -1,0 +1,5 @@
+public enum MatchCountDown
+{
+	Ready = 0,
+	Go = 1,
+}
