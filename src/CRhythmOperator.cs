@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LD.Resource.Effect;
 
 /// <summary>
 /// Base judge for one note. Subclasses change the finger count, score table and flags through the

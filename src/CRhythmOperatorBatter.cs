@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LD.Resource.Effect;
 
 /// <summary>
 /// 打击游戏的操作过程{打地鼠}

@@ -1,6 +1,5 @@
 using LoveDance.Client.Common;
 using UnityEngine;
-using LD.Resource.Effect;
 
 public class CRhythmOperatorBevelBL : CRhythmOperator
 {

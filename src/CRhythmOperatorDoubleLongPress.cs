@@ -1,5 +1,4 @@
 using UnityEngine;
-using LD.Resource.Effect;
 
 /// <summary>
 /// Fever双长按的操作定义

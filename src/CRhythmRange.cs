@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LD.Resource.Effect;
 
 //节奏系统点的范围检查
 public class CRhythmRange

@@ -2,7 +2,6 @@ using UnityEngine;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Networks;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Friend;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 using LoveDance.Client.Common;
-using LoveDance.Client.Runtime.Player;
 
 /// <summary>
 /// Op made of a single ball. The element is assumed to be a TranditionalBall; other types fail the
