@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Common;
@@ -59,4 +60,63 @@ public class CRhythmOverInfo
     public int m_nScore = 0;
     public int m_nBonus = 0;
     public BeatResultRank m_ResultRank = BeatResultRank.Miss;
+}
+
+public class CRhythmRoundInfo
+{
+	public List<RhythmBallType> BallList = new List<RhythmBallType>();
+	/// <summary>
+	/// True when every slot is Empty (an End still closes a held ball, so its round counts).
+	/// </summary>
+	public bool m_bAllEmpty = true;
+}
+
+public class CRhythmShowTime
+{
+	/// <summary>
+	/// Rounds, 1-based.
+	/// </summary>
+	public int BeginTime;
+	public int EndTime;
+}
+
+public class CRhythmStageInfo : CMatchStageInfo
+{
+	private List<CRhythmRoundInfo> m_RoundInfoList = new List<CRhythmRoundInfo>();
+	private List<CRhythmShowTime> m_ShowTimeList = new List<CRhythmShowTime>();
+
+	public List<CRhythmRoundInfo> RoundInfoList
+	{
+		get { return m_RoundInfoList; }
+	}
+
+	public List<CRhythmShowTime> ShowTimeList
+	{
+		get { return m_ShowTimeList; }
+	}
+
+	protected override void ClearRounds()
+	{
+		m_RoundInfoList.Clear();
+		m_ShowTimeList.Clear();
+	}
+
+	protected override void AddShowTime(int beginRound, int endRound)
+	{
+		m_ShowTimeList.Add(new CRhythmShowTime() { BeginTime = beginRound, EndTime = endRound });
+	}
+
+	protected override void AddRound(int[] slots)
+	{
+		CRhythmRoundInfo round = new CRhythmRoundInfo();
+		foreach (int slot in slots)
+		{
+			round.BallList.Add((RhythmBallType)slot);
+			if ((RhythmBallType)slot != RhythmBallType.Empty)
+			{
+				round.m_bAllEmpty = false;
+			}
+		}
+		m_RoundInfoList.Add(round);
+	}
 }
