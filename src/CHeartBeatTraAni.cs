@@ -1,0 +1,6 @@
+/// <summary>
+/// The traditional-mode effects as the heart-beat mode shows them.
+/// </summary>
+public class CHeartBeatTraAni : CTranditionalAnimation
+{
+}
