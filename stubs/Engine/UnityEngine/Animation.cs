@@ -26,6 +26,7 @@ namespace UnityEngine
     {
         public float time { get; set; }
         public string functionName { get; set; }
+        public string stringParameter { get; set; }
     }
 
     public sealed class AnimationClip : Object
