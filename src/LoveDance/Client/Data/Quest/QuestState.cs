@@ -10,7 +10,15 @@ namespace LoveDance.Client.Data.Quest
         HaveRead = 2,
         Doing = 3,
         UnAward = 4,
-        HaveAward = 5
+        HaveAward = 5,
+
+        // The names the quest window and the guide use for the same states.
+        Qs_Accept = Doing,
+        Qs_End = UnAward,
+        Qs_HaveReward = HaveAward,
+        QS_FINISH = UnAward,
+        QS_REWARD = HaveAward,
+        Finish = HaveAward,
     }
 
     /// <summary>

@@ -1,8 +1,6 @@
-using LoveDance.Client.Data.ClothEffect;
 
 
 using LoveDance.Client.Logic.Role;
-using LoveDance.Client.Data.Chat;
 
 namespace LoveDance.Client.Data.Quest
 {
