@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using LoveDance.Client.Network.Item;
+
+namespace LoveDance.Client.Network.Activity
+{
+    /// <summary>
+    /// Buy-items-for-a-medal: its steps, by index.
+    /// </summary>
+    public class BuyItemGotMedalActivityInfo : CActivityCommonInfo
+    {
+        public List<BuyItemGotMedalRewardData> m_listReward = new List<BuyItemGotMedalRewardData>();
+
+        public override void doDecode(NetReadBuffer DataIn)
+        {
+            base.doDecode(DataIn);
+            if (this.CheckSelfActivityType())
+            {
+                m_listReward.Clear();
+                ushort length = DataIn.GetUShort();
+                for (int n = 0; n < length; n++)
+                {
+                    BuyItemGotMedalRewardData item = new BuyItemGotMedalRewardData();
+                    item.doDecode(DataIn);
+                    m_listReward.Add(item);
+                }
+            }
+        }
+
+        public override bool CheckSelfActivityType()
+        {
+            return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.MedalBuyPackage);
+        }
+    }
+}
