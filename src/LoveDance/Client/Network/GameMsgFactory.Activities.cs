@@ -1,4 +1,5 @@
 using LoveDance.Client.Network.Quest;
+using LoveDance.Client.Network.RedEnvelope;
 
 namespace LoveDance.Client.Network
 {
@@ -10,6 +11,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_AcceptQuestResult, GameMsg_S2C_AcceptQuestResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetQuestStateRes, GameMsg_S2C_GetQuestStateRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetQuestRewardResult, GameMsg_S2C_GetQuestRewardResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetRedEnvelopeListResult, GameMsg_S2C_GetRedEnvelopeListResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OpenRedEnvelopeResult, GameMsg_S2C_OpenRedEnvelopeResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateAnonymity, GameMsg_S2C_UpdateAnonymity.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, GameMsg_S2C_NewRedEnvelopeNotice.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, GameMsg_S2C_UpdateCanGetRedEnevlopeNum.CreateMsg);
         }
     }
 }
