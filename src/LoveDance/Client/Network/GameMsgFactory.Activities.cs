@@ -11,6 +11,9 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_AcceptQuestResult, GameMsg_S2C_AcceptQuestResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetQuestStateRes, GameMsg_S2C_GetQuestStateRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetQuestRewardResult, GameMsg_S2C_GetQuestRewardResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendFresherQuest, GameMsg_S2C_SendFresherQuest.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, GameMsg_S2C_GetFresherQuestRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UnRewardFresherQuest, GameMsg_S2C_UnRewardFresherQuest.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetRedEnvelopeListResult, GameMsg_S2C_GetRedEnvelopeListResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_OpenRedEnvelopeResult, GameMsg_S2C_OpenRedEnvelopeResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateAnonymity, GameMsg_S2C_UpdateAnonymity.CreateMsg);

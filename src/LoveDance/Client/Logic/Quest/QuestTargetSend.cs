@@ -15,15 +15,15 @@ namespace LoveDance.Client.Logic.Quest
         /// The item or thing the target counts.
         /// </summary>
         public uint m_nItem = 0;
-        public int m_nRequireCount = 0;
-        public int m_nCompleteCount = 0;
+        public uint m_nRequireCount = 0;
+        public uint m_nCompleteCount = 0;
 
         public void doDecode(NetReadBuffer DataIn)
         {
             m_ntype = DataIn.GetByte();
             m_nItem = DataIn.GetUInt();
-            m_nRequireCount = DataIn.GetInt();
-            m_nCompleteCount = DataIn.GetInt();
+            m_nRequireCount = DataIn.GetUInt();
+            m_nCompleteCount = DataIn.GetUInt();
         }
     }
 }
