@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Tips;

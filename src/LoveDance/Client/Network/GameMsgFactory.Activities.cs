@@ -1,3 +1,4 @@
+using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
 
@@ -19,6 +20,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_UpdateAnonymity, GameMsg_S2C_UpdateAnonymity.CreateMsg);
             Register(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, GameMsg_S2C_NewRedEnvelopeNotice.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, GameMsg_S2C_UpdateCanGetRedEnevlopeNum.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetActivenessDataRes, GameMsg_S2C_GetActivenessDataRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetActivenessRewardRes, GameMsg_S2C_GetActivenessRewardRes.CreateMsg);
         }
     }
 }
