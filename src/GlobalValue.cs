@@ -5,7 +5,7 @@ using UnityEngine;
 /// Values shared by the whole client: its build, the shared font and the prefabs of the
 /// overhead widgets (set by CommonUI).
 /// </summary>
-public static class GlobalValue
+public static partial class GlobalValue
 {
     /// <summary>
     /// The client version sent with every login.
@@ -21,7 +21,6 @@ public static class GlobalValue
     public static IntPtr s_DBitmapClazz = IntPtr.Zero;
 
     public static PlayerTitle s_PlayerTitle;
-    public static PetTitle s_PetTitle;
     public static ChatBubble s_ChatBubble;
     public static PetChatBubble s_PetChatBubble;
 

@@ -108,6 +108,30 @@ namespace UnityEngine
             get { return (Vector3[])m_Vertices.Clone(); }
             set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
         }
+
+        /// <summary>
+        /// The box around the vertices.
+        /// </summary>
+        public Bounds bounds
+        {
+            get
+            {
+                Bounds b = new Bounds();
+                if (m_Vertices.Length == 0)
+                {
+                    return b;
+                }
+                Vector3 min = m_Vertices[0], max = m_Vertices[0];
+                foreach (Vector3 v in m_Vertices)
+                {
+                    min = new Vector3(Math.Min(min.x, v.x), Math.Min(min.y, v.y), Math.Min(min.z, v.z));
+                    max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
+                }
+                b.center = (min + max) * 0.5f;
+                b.extents = (max - min) * 0.5f;
+                return b;
+            }
+        }
     }
 
     public sealed class MeshFilter : Component
@@ -128,6 +152,15 @@ namespace UnityEngine
                 }
                 return m_Mesh;
             }
+            set { m_Mesh = value; }
+        }
+
+        /// <summary>
+        /// The mesh as set, null when none (no blank one is made).
+        /// </summary>
+        public Mesh sharedMesh
+        {
+            get { return m_Mesh; }
             set { m_Mesh = value; }
         }
     }

@@ -1,0 +1,4 @@
+public static partial class GlobalValue
+{
+    public static PetTitle s_PetTitle;
+}
