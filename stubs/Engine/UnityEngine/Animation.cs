@@ -26,6 +26,7 @@ namespace UnityEngine
     {
         public float time { get; set; }
         public string functionName { get; set; }
+        public string stringParameter { get; set; }
     }
 
     public sealed class AnimationClip : Object
@@ -102,7 +103,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Animation : Behaviour
+    public sealed class Animation : Behaviour, System.Collections.IEnumerable
     {
         static readonly List<Animation> s_Playing = new List<Animation>();
 
@@ -199,6 +200,14 @@ namespace UnityEngine
                     RemoveClip(state.name);
                 }
             }
+        }
+
+        /// <summary>
+        /// Its states, as `foreach (AnimationState s in animation)` walks them.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return States.GetEnumerator();
         }
 
         public AnimationClip GetClip(string name)

@@ -149,6 +149,11 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new CChatDenyLoader().Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ChatDeny.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             itor = new ShareContentLoader().Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ShareConfig.txt");
             while (itor.MoveNext())
             {
