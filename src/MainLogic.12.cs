@@ -1,37 +1,24 @@
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Config;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Medal;
-using LoveDance.Client.Logic.NewbieGuide;
-using LoveDance.Client.Logic.Platform;
 using LoveDance.Client.Logic.RedEnvelope;
-using LoveDance.Client.Logic.SpecialMall;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Medal;
 using UnityEngine;
-using LoveDance.Client.Data.DataInfo;
-using LoveDance.Client.Data.Song;
-using LoveDance.Client.Logic.Demoing;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.System;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.LuckDraw;
 using LoveDance.Client.Network.LuckDraw;
-using LoveDance.Client.Network.ItemShop;
-using LoveDance.Client.Network.CounterCheat;
 using LoveDance.Client.Network.DanceGroupChallenge;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Logic.DanceGroupChallenge;
-using LoveDance.Client.Logic.KingUnion;
-using LoveDance.Client.Data.Common;
-using LoveDance.Client.Network.SpecialMall;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -1,9 +1,6 @@
 using LoveDance.Client;
 using LoveDance.Client.Network;
-using LoveDance.Common.ErrorCode;
-using LoveDance.Common.Packet.ZoneServer;
 using UnityEngine;
-using MsgProtocol.Flatbuffer;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -15,8 +15,6 @@ using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Logic.Quest;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.Charge;
-using LoveDance.Client.Logic.Achieve;
-using LoveDance.Client.Logic.Gift;
 using LoveDance.Client.Logic.LevelUpReward;
 
 
@@ -546,7 +544,7 @@ public partial class MainLogic : NetMonoBehaviour
 		{
 				LoveDance.Client.Network.Activity.GameMsg_S2C_InTimeOnlineReward m = (LoveDance.Client.Network.Activity.GameMsg_S2C_InTimeOnlineReward)msg;
 				
-				LoveDance.Client.Logic.Tips.RewardWndParam data = new LoveDance.Client.Logic.Tips.RewardWndParam ();
+				RewardWndParam data = new RewardWndParam ();
 				data.m_type = RewardWndType.HourlyBasis;
 				// The reward time is shown as two-digit hour and minute, for example 9 and 5
 				// become "09:05". This string also serves as the message box text.
@@ -554,7 +552,7 @@ public partial class MainLogic : NetMonoBehaviour
 				data.AddMoney (LoveDance.Client.Common.Money_Type.GoldCoin, (uint)m.m_nRewardMoney);
 				data.m_rewards = m.m_RewardItemList;
 				
-				LoveDance.Client.Logic.Tips.MsgBoxData.AddMsg (LoveDance.Client.Logic.Tips.MsgBoxInfoType.Message, LoveDance.Client.Common.UIFlag.UI_Reward, data, data.m_str);
+				MsgBoxData.AddMsg (MsgBoxInfoType.Message, LoveDance.Client.Common.UIFlag.UI_Reward, data, data.m_str);
 		}
 		#endregion
 		

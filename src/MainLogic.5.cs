@@ -1,17 +1,13 @@
-using Games.LevelSystem;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Player;
-using ServerCSVTable;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Vectrosity;
 using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Common.Resource;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.DanceGroup;
 using LoveDance.Client.Logic.Friend;
@@ -21,11 +17,7 @@ using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Logic.Amusement;
-using LoveDance.Client.Logic.Couple;
-using LoveDance.Client.Logic.Dance;
-using LoveDance.Client.Logic.DanceGroup.Ceremony;
 using LoveDance.Client.Logic.WeddingRoom;
-using DG.Tweening;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Message;
 using LoveDance.Client.Data.Message.ErrorMsg;
-using LoveDance.Client.Data.Medal;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
@@ -36,7 +34,6 @@ using LoveDance.Client.Logic.Rank;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroup;
 using LoveDance.Client.Network.Friend;
-using LoveDance.Client.Network.Lobby;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Music;
 using LoveDance.Client.Network.Player;
@@ -44,12 +41,8 @@ using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Network.Wedding;
-using Logic.Capacity;
-using LoveDance.Client.Logic.ConcertLantern;
 
 using LoveDance.Client.Network.Pet;
-using LoveDance.Client.Logic.Friend.FriendRecommend;
-using LoveDance.Client.Logic.Encounter;
 
 public partial class MainLogic : NetMonoBehaviour
 {

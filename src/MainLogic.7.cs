@@ -11,28 +11,21 @@ using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Logic.Friend;
-using ProtoBuf;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Quest;
 
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Room;
-using LoveDance.Client.Network.Common;
-using LoveDance.Client.Network.Account;
 using LoveDance.Client.Network.Login;
-using LoveDance.Client.Network.Download;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.VIP;
-using LoveDance.Client.Network.Skill;
 using LoveDance.Client.Network.Studio;
-using LoveDance.Client.Network.Popularity;
 using LoveDance.Client.Network.FriendGift;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Quest;
 
 using LoveDance.Client.Network.Activity;
-using LoveDance.Client.Network.Festival;
 using LoveDance.Client.Network.Medal;
 
 public partial class MainLogic : NetMonoBehaviour

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Friend;
-using LoveDance.Client.Logic.PuzzleGame;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.TimeEgg;
 using LoveDance.Client.Logic.VIP;
@@ -11,17 +10,9 @@ using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Common;
 using Object = UnityEngine.Object;
-using LoveDance.Client.Network.Redeem;
-using LoveDance.Client.Logic.Redeem;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Network.RedPoint;
 using LoveDance.Client.Network.Login;
-using LoveDance.Client.Network.Slots;
-using LoveDance.Client.Logic.Slots;
-using LoveDance.Client.Network.Sync;
-using LoveDance.Client.Network.Group;
-using LoveDance.Client.Event;
 using LoveDance.Client.Logic.Amusement;
 
 public partial class MainLogic : NetMonoBehaviour

@@ -6,10 +6,8 @@ using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.CoolDownData;
-using LoveDance.Client.Logic.DragonBoat;
 using LoveDance.Client.Logic.Experience;
 using LoveDance.Client.Logic.Friend;
-using LoveDance.Client.Logic.ItemBonus;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Logic.LuckDraw;
 using LoveDance.Client.Logic.Mall;
@@ -19,10 +17,8 @@ using LoveDance.Client.Logic.Share;
 using LoveDance.Client.Logic.TimeEgg;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Achievement;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Chat;
-using LoveDance.Client.Network.Entertainment;
 using LoveDance.Client.Network.Guide;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.LuckDraw;
@@ -31,13 +27,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using LoveDance.Client.Logic.Wedding;
-using LoveDance.Client.Logic.AppGift;
 using LoveDance.Client.Data.Chat;
-using LoveDance.Client.Logic.Marriage;
 using LoveDance.Client.Logic.Chat;
-using LoveDance.Client.Data.Entertainment;
-using LoveDance.Client.Logic.Newspaper;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -878,6 +878,7 @@ namespace LoveDance.Client.Network
         MSG_UploadChargeInfo = 10796,
         Msg_S2C_InfoCenterGetIDRes = 10797,
         MSG_C2S_CreateRole = 10798,
-        MSG_S2C_CreateRoleFail = 10799
+        MSG_S2C_CreateRoleFail = 10799,
+        MSG_S2C_ExperienceCardInfo = 10800
     }
 }
