@@ -358,6 +358,14 @@ public static partial class RoomData
         }
     }
 
+    public static void UpdateWholeRoomTeamInfo(List<RoleRoomTeamInfo> teamList)
+    {
+        for (int i = 0; i < teamList.Count; i++)
+        {
+            SetRoomPlayerTeamInfo(teamList[i].m_nRoleID, (RoomTeamColor)teamList[i].m_eRoomTeamColor);
+        }
+    }
+
     public static void ChangeMark(RoleRoomType type, int pos, int round, uint mark)
     {
         RoomPlayer player = GetPlayerInfoByPos(type, pos);
