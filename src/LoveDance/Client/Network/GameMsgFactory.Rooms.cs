@@ -1,3 +1,4 @@
+using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Room;
 
 namespace LoveDance.Client.Network
@@ -10,6 +11,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_ChangeRoomColor, GameMsg_S2C_ChangeRoomColor.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateRoleRoomTeamInfo, GameMsg_S2C_UpdateRoleRoomTeamInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateWholeRoomTeamInfo, GameMsg_S2C_UpdateWholeRoomTeamInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFriendContactInfoResult, GameMsg_S2C_GetFriendContactInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GiveVitToFriendResult, GameMsg_S2C_GiveVitToFriendResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetVitFromFrined, GameMsg_S2C_GetVitFromFrined.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, GameMsg_S2C_QuickFinishParcloseSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, GameMsg_S2C_GetVipBuyCrystalInfoResult.CreateMsg);
         }
     }
 }

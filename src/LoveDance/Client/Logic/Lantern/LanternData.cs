@@ -205,18 +205,22 @@ namespace LoveDance.Client.Logic.Lantern
         /// Friends who gave stamina wait in the accept list; every friend is in the send list, and
         /// m_SendIdCount counts those not given to yet.
         /// </summary>
-        public static void SetVitFriendList(List<LanternVitFriendInfo> friendList)
+        public static void SetLanternVitFriendInfo(GameMsg_S2C_GetFriendContactInfoResult msg)
         {
-            m_VitFriendList = friendList;
+            m_nDailyMaxGetVitNum = msg.m_nDailyMaxGetVitNum;
+            m_nGetVitNum = msg.m_nGetVitNum;
+            m_nOnceGetVitNum = msg.m_nOnceGetVitNum;
+            m_nGiveGetVitResetTime = msg.m_nGiveGetVitResetTime;
+            m_VitFriendList = msg.m_FriendList;
             m_AcceptIdList.Clear();
             m_SendIdList.Clear();
-            for (int i = 0; i < friendList.Count; i++)
+            for (int i = 0; i < m_VitFriendList.Count; i++)
             {
-                if (friendList[i].m_nGetVitNum > 0)
+                if (m_VitFriendList[i].m_nGetVitNum > 0)
                 {
-                    m_AcceptIdList.Add(friendList[i].m_nFriendRoleID);
+                    m_AcceptIdList.Add(m_VitFriendList[i].m_nFriendRoleID);
                 }
-                m_SendIdList.Add(friendList[i].m_nFriendRoleID);
+                m_SendIdList.Add(m_VitFriendList[i].m_nFriendRoleID);
             }
             CountSendIds();
         }
@@ -250,7 +254,7 @@ namespace LoveDance.Client.Logic.Lantern
         /// Accepted and refused friends both leave the accept list; each accepted one adds one
         /// gift's stamina to today's count.
         /// </summary>
-        public static void ChangeAcceptList(List<uint> acceptSucIdList, Dictionary<uint, string> acceptFailIdDic)
+        public static void ChangeAcceptList(List<uint> acceptSucIdList, Dictionary<uint, ushort> acceptFailIdDic)
         {
             for (int i = 0; i < acceptSucIdList.Count; i++)
             {
@@ -266,6 +270,22 @@ namespace LoveDance.Client.Logic.Lantern
             {
                 m_AcceptIdList.Remove(failId);
             }
+        }
+
+        public static void OnQuickFinishParcloseSuc(GameMsg_S2C_QuickFinishParcloseSuc msg)
+        {
+            m_CurCrystalCount = msg.m_CurCrystal;
+            LanternZoneStageBriefInfo info = GetStageBriefInfoByIndex(m_ChoosedStage);
+            if (info != null)
+            {
+                info.m_CurSweepCount = msg.m_CurSweepCount;
+            }
+        }
+
+        public static void SerializeVipBuyCrystalInfo(GameMsg_S2C_GetVipBuyCrystalInfoResult msg)
+        {
+            m_CrystalTradeVipMaxCount = msg.m_CrystalTradeVipMaxCount;
+            m_CrystalTradeVipCurCount = msg.m_CrystalTradeVipCurCount;
         }
 
         public static void ClearLanternStageEndData()

@@ -11,8 +11,8 @@ namespace LoveDance.Client.Network.Lantern
         public bool m_IsActived = false;
         public byte m_StarGained = 0;
         public bool m_HasStory = false;
-        public int m_CurSweepCount = 0;
-        public int m_MaxSweepCount = 0;
+        public uint m_CurSweepCount = 0;
+        public uint m_MaxSweepCount = 0;
         public float m_Pos_x = 0;
         public float m_Pos_y = 0;
 
@@ -23,8 +23,8 @@ namespace LoveDance.Client.Network.Lantern
             m_IsActived = DataIn.GetBool();
             m_StarGained = DataIn.GetByte();
             m_HasStory = DataIn.GetBool();
-            m_CurSweepCount = DataIn.GetInt();
-            m_MaxSweepCount = DataIn.GetInt();
+            m_CurSweepCount = DataIn.GetUInt();
+            m_MaxSweepCount = DataIn.GetUInt();
             m_Pos_x = DataIn.GetFloat();
             m_Pos_y = DataIn.GetFloat();
         }
