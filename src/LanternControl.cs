@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Client;
-using LoveDance.Client.Data.Lantern;
-using LoveDance.Client.Data.Tutorial;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.Tutorial;
-using LoveDance.Client.Logic.Shop;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network;

@@ -1,12 +1,9 @@
 using UnityEngine;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Account;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Logic.Lantern;
-using LoveDance.Client.Logic.Store.Item;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Store;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Item;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.IO;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;

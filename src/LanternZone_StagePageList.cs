@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.ErrorCode;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Lantern;

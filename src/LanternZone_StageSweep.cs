@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData.ItemData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Lantern;
