@@ -1,0 +1,13 @@
+using LoveDance.Client.Network.TimeEgg;
+
+namespace LoveDance.Client.Network
+{
+	public static partial class GameMsgFactory
+	{
+		static partial void RegisterWeddings()
+		{
+			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
+			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);
+		}
+	}
+}
