@@ -1,3 +1,4 @@
+using LoveDance.Client.Network.Divorce;
 using LoveDance.Client.Network.TimeEgg;
 
 namespace LoveDance.Client.Network
@@ -6,6 +7,7 @@ namespace LoveDance.Client.Network
 	{
 		static partial void RegisterWeddings()
 		{
+			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);
 		}
