@@ -109,6 +109,18 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>
+        /// Reads the screen into the texture: nothing is drawn here, so its pixels stay blank.
+        /// </summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            m_Image = null;
+        }
+
+        public void Apply()
+        {
+        }
+
         public void Compress(bool highQuality)
         {
             m_Format = m_Format == TextureFormat.RGB24 ? TextureFormat.DXT1 : TextureFormat.DXT5;

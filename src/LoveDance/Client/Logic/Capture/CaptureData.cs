@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using LoveDance.Client.Common;
+using UnityEngine;
+
+namespace LoveDance.Client.Logic.Capture
+{
+	/// <summary>
+	/// A capture kept as PNG bytes (m_Bytes) to be saved later. CaptureImage takes the screen at the
+	/// end of the frame: the start callback runs before (to hide what must not be in the shot), the
+	/// end callback after, with the capture.
+	/// </summary>
+	public class CaptureData : CaptureDataBase
+	{
+		public byte[] m_Bytes = null;
+
+		public void ReleaseImageAll()
+		{
+			ReleaseImage();
+			m_Bytes = null;
+		}
+
+		public static void CaptureImage(Callback<CaptureDataBase> startCallback, Callback<CaptureDataBase> endCallback, UIFlag nextShowUI)
+		{
+			MainCoroutine.mainCoroutine.StartCoroutine(Capture(startCallback, endCallback, nextShowUI));
+		}
+
+		static IEnumerator Capture(Callback<CaptureDataBase> startCallback, Callback<CaptureDataBase> endCallback, UIFlag nextShowUI)
+		{
+			CaptureData data = new CaptureData();
+			data.m_NextShowUI = nextShowUI;
+			if (startCallback != null)
+			{
+				startCallback(data);
+			}
+			yield return new WaitForEndOfFrame();
+
+			int width = Screen.width;
+			int height = Screen.height;
+			Texture2D texture = new Texture2D(width, height, TextureFormat.RGB24, false);
+			texture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
+			texture.Apply();
+			data.m_Texture = texture;
+			data.m_Orientation = width >= height ? TextureOrientation.LeftHorizontal : TextureOrientation.UpVertical;
+			data.m_FileName = "Photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
+			data.m_AbsoluteParentPath = Application.persistentDataPath + "/Photos/";
+
+			if (endCallback != null)
+			{
+				endCallback(data);
+			}
+		}
+	}
+}
