@@ -5,8 +5,6 @@ using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Vehicle;
-using LoveDance.Client.Data.Friend;
-using LoveDance.Client.Logic.Foster;
 
 
     /// <summary>

@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Divorce;
 using LoveDance.Client.Network.TimeEgg;
+using LoveDance.Client.Network.Vehicle;
 
 namespace LoveDance.Client.Network
 {
@@ -10,6 +11,7 @@ namespace LoveDance.Client.Network
 			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);
+			Register(GameMsgType.MSG_S2C_SyncPlayerVehicleState, GameMsg_S2C_SyncPlayerVehicleState.CreateMsg);
 		}
 	}
 }
