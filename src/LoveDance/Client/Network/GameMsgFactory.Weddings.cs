@@ -1,6 +1,10 @@
+using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Divorce;
+using LoveDance.Client.Network.Player;
+using LoveDance.Client.Network.Studio;
 using LoveDance.Client.Network.TimeEgg;
 using LoveDance.Client.Network.Vehicle;
+using LoveDance.Client.Network.Wedding;
 
 namespace LoveDance.Client.Network
 {
@@ -8,6 +12,14 @@ namespace LoveDance.Client.Network
 	{
 		static partial void RegisterWeddings()
 		{
+			Register(GameMsgType.MSG_S2C_ChangePlayerNameResult, GameMsg_S2C_ChangeRoleName.CreateMsg);
+			Register(GameMsgType.MSG_S2C_ChangeConstellationRes, GameMsg_S2C_ChangeConstellationRes.CreateMsg);
+			Register(GameMsgType.MSG_S2C_CreateStudioFail, GameMsg_S2C_CreateStudioFail.CreateMsg);
+			Register(GameMsgType.MSG_S2C_TryEnterMyStudioFail, GameMsg_S2C_TryEnterMyStudioFail.CreateMsg);
+			Register(GameMsgType.MSG_S2C_NotifyStudioSoonClose, GameMsg_S2C_NotifyStudioSoonClose.CreateMsg);
+			Register(GameMsgType.MSG_S2C_QuitStudioPlayer, GameMsg_S2C_QuitStudioPlayer.CreateMsg);
+			Register(GameMsgType.MSG_S2C_QuitWeddingPlayer, GameMsg_S2C_QuitWeddingPlayer.CreateMsg);
+			Register(GameMsgType.MSG_S2C_BlessingError, GameMsg_S2C_BlessingError.CreateMsg);
 			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);

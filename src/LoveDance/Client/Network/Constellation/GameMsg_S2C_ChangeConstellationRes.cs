@@ -1,0 +1,27 @@
+namespace LoveDance.Client.Network.Constellation
+{
+	/// <summary>
+	/// The answer to a change of constellation (m_nRes; 0: done).
+	/// </summary>
+	public class GameMsg_S2C_ChangeConstellationRes : GameMsgBase
+	{
+		public int m_nRes = 0;
+
+		public GameMsg_S2C_ChangeConstellationRes()
+			: base((int)GameMsgType.MSG_S2C_ChangeConstellationRes)
+		{
+		}
+
+		public override bool doDecode(NetReadBuffer DataIn)
+		{
+			m_nRes = DataIn.GetInt();
+
+			return true;
+		}
+
+		public static GameMsgBase CreateMsg()
+		{
+			return new GameMsg_S2C_ChangeConstellationRes();
+		}
+	}
+}
