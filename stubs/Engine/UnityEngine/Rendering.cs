@@ -108,12 +108,39 @@ namespace UnityEngine
             get { return (Vector3[])m_Vertices.Clone(); }
             set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
         }
+
+        /// <summary>
+        /// The box around the vertices.
+        /// </summary>
+        public Bounds bounds
+        {
+            get
+            {
+                if (m_Vertices.Length == 0)
+                {
+                    return new Bounds();
+                }
+                Vector3 min = m_Vertices[0], max = m_Vertices[0];
+                foreach (Vector3 v in m_Vertices)
+                {
+                    min = new Vector3(System.Math.Min(min.x, v.x), System.Math.Min(min.y, v.y), System.Math.Min(min.z, v.z));
+                    max = new Vector3(System.Math.Max(max.x, v.x), System.Math.Max(max.y, v.y), System.Math.Max(max.z, v.z));
+                }
+                return new Bounds { center = (min + max) * 0.5f, extents = (max - min) * 0.5f };
+            }
+        }
     }
 
     public sealed class MeshFilter : Component
     {
         [SerializeField]
         Mesh m_Mesh;
+
+        public Mesh sharedMesh
+        {
+            get { return m_Mesh; }
+            set { m_Mesh = value; }
+        }
 
         /// <summary>
         /// The filter's own mesh: a blank one is made when it has none.

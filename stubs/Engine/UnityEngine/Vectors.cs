@@ -567,6 +567,11 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 extents;
+
+        public Vector3 size
+        {
+            get { return extents * 2f; }
+        }
     }
 
     public static class Random

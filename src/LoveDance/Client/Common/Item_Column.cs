@@ -16,6 +16,10 @@ namespace LoveDance.Client.Common
         ItemPlayerColumn_DefaultCloth,
         ItemPlayerColumn_ClothTransform,
         ItemPlayerColumn_WeddingRing,
-        ItemColumn_MaxNumber
+        ItemColumn_MaxNumber,
+        ItemBagColumn_Cloth = ItemBagColumn_ClothCapsule,
+        ItemPlayerColumn_Normal = ItemBagColumn_Expandable,
+        ItemPlayerColumn_BadgeBox = ItemBagColumn_Badge,
+        ItemPlayerColumn_Equip = ItemPlayerColumn_ClothCapsule,
     }
 }

@@ -66,6 +66,20 @@ namespace LoveDance.Client.Data.Item
             return IsBadge() && m_anType[2] == (byte)ItemBadge_Type.ItemBadge_Type_WeddingRing;
         }
 
+        private bool IsExpandableOf(ItemExpandable_Type type)
+        {
+            return IsExpandable() && m_anType[1] == (byte)type;
+        }
+
+        public bool IsInitiativeExpandable() { return IsExpandableOf(ItemExpandable_Type.Initiative); }
+        public bool IsPacketExpandable() { return IsExpandableOf(ItemExpandable_Type.Packet); }
+        public bool IsBoxExpandable() { return IsExpandableOf(ItemExpandable_Type.Box); }
+        public bool IsDynamicBoxExpandable() { return IsExpandableOf(ItemExpandable_Type.DynamicBox); }
+        public bool IsPetEggExpandable() { return IsExpandableOf(ItemExpandable_Type.PetEgg); }
+        public bool IsPetItemExpandable() { return IsExpandableOf(ItemExpandable_Type.PetItem); }
+        public bool IsEffectSealExpandable() { return IsExpandableOf(ItemExpandable_Type.EffectSeal); }
+        public bool IsTransformExpandable() { return IsExpandableOf(ItemExpandable_Type.Transform); }
+
         /// <summary>
         /// The slot of a cloth (an ItemCloth_Type value).
         /// </summary>

@@ -1,0 +1,14 @@
+using LoveDance.Client.Common;
+
+public partial class PlayerBase
+{
+	partial void AddStyle(PlayerStyleType styleType, ref PlayerStyle style)
+	{
+		switch (styleType)
+		{
+			case PlayerStyleType.World:
+				style = gameObject.AddComponent<PlayerWorldStyle>();
+				break;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public partial class PlayerBase
+{
+	partial void CreateTitle()
+	{
+		if (m_RoleTitle == null && GlobalValue.s_PlayerTitle != null)
+		{
+			GameObject title = (GameObject)Object.Instantiate(GlobalValue.s_PlayerTitle.gameObject);
+			title.transform.parent = transform;
+			m_RoleTitle = title.GetComponent<PlayerTitle>();
+		}
+		if (m_ChatBubble == null && GlobalValue.s_ChatBubble != null)
+		{
+			GameObject bubble = (GameObject)Object.Instantiate(GlobalValue.s_ChatBubble.gameObject);
+			bubble.transform.parent = transform;
+			m_ChatBubble = bubble.GetComponent<ChatBubble>();
+		}
+	}
+}
