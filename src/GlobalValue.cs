@@ -22,7 +22,6 @@ public static partial class GlobalValue
 
     public static PlayerTitle s_PlayerTitle;
     public static ChatBubble s_ChatBubble;
-    public static PetChatBubble s_PetChatBubble;
 
     // format of the downloaded music
     public const string s_AudioExtensionType = ".ogg";
