@@ -220,7 +220,45 @@ namespace GameServer
                 bgm.PutUShort(role.BgmMusicIDs[i]);
             }
             msg.m_Buffers["BGM"] = bgm.ToArray();
+            msg.m_Buffers["Attribute"] = Attribute(role);
             return msg;
+        }
+
+        /// <summary>
+        /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: a new role, level 1, no money,
+        /// on line 1.
+        /// </summary>
+        private static byte[] Attribute(Role role)
+        {
+            NetWriteBuffer attr = new NetWriteBuffer();
+            attr.PutUInt(role.RoleID);
+            attr.PutPerfixString(role.Name);
+            attr.PutByte(role.Sex);
+            attr.PutByte(0);
+            attr.PutUShort(1);
+            for (int i = 0; i < 4; ++i)
+            {
+                attr.PutUInt(0);
+            }
+            attr.PutByte(0);
+            attr.PutBool(true);
+            attr.PutPerfixString(string.Empty);
+            attr.PutPerfixString(string.Empty);
+            attr.PutByte(0);
+            attr.PutUShort(0);
+            attr.PutUInt(0);
+            attr.PutInt(0);
+            attr.PutBool(false);
+            attr.PutBool(false);
+            attr.PutByte(0);
+            attr.PutBool(false);
+            attr.PutUInt(0);
+            attr.PutInt(1);
+            attr.PutPerfixString("1");
+            attr.PutBool(true);
+            attr.PutUInt(0);
+            attr.PutBool(false);
+            return attr.ToArray();
         }
     }
 }
