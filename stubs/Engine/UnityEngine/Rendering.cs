@@ -110,7 +110,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The box around the vertices (a point at the origin without any).
+        /// The box around the vertices (local units).
         /// </summary>
         public Bounds bounds
         {
@@ -154,7 +154,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The mesh as it is, null when the filter has none.
+        /// The mesh as set (null when none).
         /// </summary>
         public Mesh sharedMesh
         {
