@@ -21,6 +21,8 @@ public static class MyDanceGroupData
 	public static List<DanceGroupMember> m_DanceGroupMemberList = new List<DanceGroupMember>();
 	public static Dictionary<uint, ApplyMemberInfo> m_ApplyMemberMap = new Dictionary<uint, ApplyMemberInfo>();
 	public static List<DanceGroupRecordInfo> m_RecordList = new List<DanceGroupRecordInfo>();
+	public static DanceGroupActivityInfo m_activityInfo = new DanceGroupActivityInfo();
+	public static List<MyDanceGroupUI_Manage_ApplyItem> m_ManagerApplyItemList = new List<MyDanceGroupUI_Manage_ApplyItem>();
 
 	public static bool HasDanceGroup
 	{
@@ -158,6 +160,15 @@ public static class MyDanceGroupData
 		m_RecordList.Add(((GameMsg_S2C_DanceGroupAddRecordsNotify)msg).m_recordInfo);
 	}
 
+	public static void SerializeDanceGroupActivityInfo(GameMsgBase msg)
+	{
+		GameMsg_S2C_DanceGroupActivityStarGetInfoResult rsp = (GameMsg_S2C_DanceGroupActivityStarGetInfoResult)msg;
+		if (rsp.m_nErrorCode == 0)
+		{
+			m_activityInfo = rsp.m_ActivityInfo;
+		}
+	}
+
 	public static void RemoveGroupInfo()
 	{
 		m_MyGroupId = 0;
@@ -168,6 +179,7 @@ public static class MyDanceGroupData
 		m_DanceGroupMemberList.Clear();
 		m_ApplyMemberMap.Clear();
 		m_RecordList.Clear();
+		m_activityInfo = new DanceGroupActivityInfo();
 	}
 
 	public static void ClearDanceGroupCache()
