@@ -1,11 +1,14 @@
+using System.Collections.Generic;
+
 namespace LoveDance.Client.Network.Charge
 {
     /// <summary>
-    /// Read only by ReChargeCumulationData, which is still to be written: the body is empty until its
-    /// writer adds the fields it reads.
+    /// The names of the roles that recharged lately.
     /// </summary>
     public class GameMsg_S2C_GetLongActingRechargeBroadcast : GameMsgBase
     {
+        public List<string> m_listUsers = new List<string>();
+
         public GameMsg_S2C_GetLongActingRechargeBroadcast()
             : base((int)GameMsgType.MSG_S2C_GetLongActingRechargeBroadcast)
         {
@@ -13,6 +16,12 @@ namespace LoveDance.Client.Network.Charge
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                m_listUsers.Add(DataIn.GetPerfixString());
+            }
+
             return true;
         }
 

@@ -1,11 +1,15 @@
+using System.Collections.Generic;
+
 namespace LoveDance.Client.Network.Charge
 {
     /// <summary>
-    /// Read only by ReChargeCumulationData, which is still to be written: the body is empty until its
-    /// writer adds the fields it reads.
+    /// The player's cumulative recharge total and the activity's reward steps.
     /// </summary>
     public class GameMsg_S2C_GetLongActingRechargeInfo : GameMsgBase
     {
+        public int m_nTotalRecharge = 0;
+        public List<ChargeRewardInfo> m_listRewards = new List<ChargeRewardInfo>();
+
         public GameMsg_S2C_GetLongActingRechargeInfo()
             : base((int)GameMsgType.MSG_S2C_GetLongActingRechargeInfo)
         {
@@ -13,6 +17,15 @@ namespace LoveDance.Client.Network.Charge
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_nTotalRecharge = DataIn.GetInt();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                ChargeRewardInfo info = new ChargeRewardInfo();
+                info.doDecode(DataIn);
+                m_listRewards.Add(info);
+            }
+
             return true;
         }
 
