@@ -14,6 +14,10 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_MallSomeGoodsResult, GameMsg_S2C_MallSomeGoodsResult.CreateMsg);
             Register(GameMsgType.Msg_S2C_InfoCenterGetIDRes, LoveDance.Client.Network.MsgBox.GameMsg_S2C_InfoCenterGetIDRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ADDBLACKLISTSUCC, GameMsg_S2C_AddBlackListSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC, GameMsg_S2C_SendFriendApplySuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc, GameMsg_S2C_GetTempListPlayerOnlineInfoSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MALL_EnterMallRes, GameMsg_S2C_EnterMallRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_CAN_SHARE, GameMsg_S2C_CanSocialShareFirst.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetMailBox, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailBox.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetMailInfo, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailInfo.CreateMsg);
