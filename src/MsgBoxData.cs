@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.MsgBox;
 using UnityEngine;
 
@@ -112,6 +113,21 @@ public static class MsgBoxData
             InfoCenterKeyInfo key = new InfoCenterKeyInfo();
             key.doDecode(buffer);
             AddKey(key);
+        }
+    }
+
+    /// <summary>
+    /// A notice given up without an answer answers no: an open couple application is refused.
+    /// </summary>
+    public static void RequestMsgToServer(MsgBoxInfo info)
+    {
+        CoupleApplyResData apply = info.m_WndData as CoupleApplyResData;
+        if (info.m_UIFlag == UIFlag.UI_Couple_Accept && apply != null && !apply.m_IsResult)
+        {
+            GameMsg_C2S_RefuseCoupleApply refuse = new GameMsg_C2S_RefuseCoupleApply();
+            refuse.m_RoleId = apply.m_RoleId;
+            refuse.m_Reason = CoupleData.GetRefuseReason(1);
+            NetworkMgr.SendMsg(refuse);
         }
     }
 
