@@ -8,16 +8,12 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.UI;
-using LoveDance.Client.Data.MallItem;
 using LoveDance.Client.Data.Item;
 using HutongGames.PlayMaker;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic.Friend;
-using LoveDance.Client.Common.Enum;
 using LoveDance.Client.Data.GeneEffect;
-using LoveDance.Client.Logic.TimerEx;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Chat;
@@ -534,7 +530,7 @@ public class ChatUI_Ctrl : UIWnd
         {
             // The small horn channel needs item 32001. Without it, the purchase prompt opens with
             // that id and nothing is sent.
-            if (!ChatUI_Util.ItemExistChecking(32001))
+            if (ChatUI_Util.ItemExistChecking(32001) == 0)
             {
                 //温馨提示：您没有小喇叭道具，暂时不能发送小喇叭,现在去购买吗？
                 TipsBoxMgr.ShowYesNoTipsBox(
@@ -550,7 +546,7 @@ public class ChatUI_Ctrl : UIWnd
             ChatHornInfo hornInfo = EffectInfoMgr.GetChatHornInfoByType(m_HornTypeCtrl.CurrentType);
             if (hornInfo != null)
             {
-                if (!ChatUI_Util.ItemExistChecking(hornInfo.m_HornItemID))
+                if (ChatUI_Util.ItemExistChecking(hornInfo.m_HornItemID) == 0)
                 {
                     //温馨提示：您没有{0}，暂时不能发送大喇叭，现在去购买{1}吗？
                     CItemInfo hornItem = ItemDataMgr.GetByID(hornInfo.m_HornItemID);
@@ -568,7 +564,7 @@ public class ChatUI_Ctrl : UIWnd
             else
             {
                 //温馨提示：您没有大喇叭道具，暂时不能发送大喇叭，现在去购买吗？
-                if (!ChatUI_Util.ItemExistChecking(32002))
+                if (ChatUI_Util.ItemExistChecking(32002) == 0)
                 {
                     TipsBoxMgr.ShowYesNoTipsBox(
                         SystemTips.GetTipsContent("Chat_HasNoBigSpeaker"),
