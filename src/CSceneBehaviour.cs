@@ -62,4 +62,39 @@ public partial class CSceneBehaviour : MonoBehaviour
             }
         }
     }
+
+    private Transform m_FocusTarget;
+    private Quaternion m_HomeRotation;
+
+    /// <summary>
+    /// The scene camera keeps turned to the target (a dancer) until CameraNoFocus.
+    /// </summary>
+    public void CameraInFocus(Transform target)
+    {
+        if (m_FocusTarget == null)
+        {
+            m_HomeRotation = m_SceneCamera.transform.rotation;
+        }
+        m_FocusTarget = target;
+    }
+
+    /// <summary>
+    /// Releases the focus: the camera turns back as it was.
+    /// </summary>
+    public void CameraNoFocus()
+    {
+        if (m_FocusTarget != null)
+        {
+            m_FocusTarget = null;
+            m_SceneCamera.transform.rotation = m_HomeRotation;
+        }
+    }
+
+    void LateUpdate()
+    {
+        if (m_FocusTarget != null)
+        {
+            m_SceneCamera.transform.LookAt(m_FocusTarget);
+        }
+    }
 }
