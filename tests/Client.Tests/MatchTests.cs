@@ -1,0 +1,155 @@
+using System.Reflection;
+using System.Text;
+using LoveDance.Client.Common;
+using UnityEngine;
+using Xunit;
+
+public class MatchTests
+{
+	static CRhythmOverInfo Click(float offset)
+	{
+		EngineHost.Reset();
+		RhythmBall ball = new GameObject("Ball").AddComponent<RhythmBall>();
+		CRhythmOperatorClick op = new CRhythmOperatorClick(ball);
+		CRhythmOverInfo result = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		Touch touch = new Touch() { fingerId = 1, phase = TouchPhase.Began };
+		op.DoOperator(RhythmOperatorType.Down, touch, 1f, offset, ball);
+		return result;
+	}
+
+	[Fact]
+	public void ClickIsJudgedAtItsDownByTheOffset()
+	{
+		CRhythmOverInfo perfect = Click(10f);
+		Assert.Equal(BeatResultRank.Perfect, perfect.m_ResultRank);
+		Assert.Equal(500, perfect.m_nScore);
+		Assert.True(perfect.m_bKillBall);
+
+		CRhythmOverInfo bad = Click(-60f);
+		Assert.Equal(BeatResultRank.Bad, bad.m_ResultRank);
+		Assert.Equal(250, bad.m_nScore);
+	}
+
+	[Fact]
+	public void RhythmMissAreaIsInRangeButScoresMiss()
+	{
+		Assert.Equal(RhythmBallRange.Range, CRhythmRange.Instance.CheckBallInRange(90f));
+		Assert.Equal(BeatResultRank.Miss, CRhythmRange.Instance.CalcResultRank(90f));
+		Assert.Equal(RhythmBallRange.Right, CRhythmRange.Instance.CheckBallInRange(110f));
+		Assert.Equal(RhythmBallRange.Left, CRhythmRange.Instance.CheckBallInRange(-70f));
+	}
+
+	[Fact]
+	public void TraditionalRoundMarkGrowsWithThePerfectStreak()
+	{
+		TranditionalResult result = new TranditionalResult();
+		result.InitResult(130f);
+		result.AddRoundCheck(10f, 3);
+		Assert.Equal((int)BeatResultRank.Perfect, result.LatestRoundRank.Value);
+		Assert.Equal(1200, result.LatestRoundMark.Value);
+		result.AddRoundCheck(100f, 3);
+		Assert.Equal((int)BeatResultRank.Good, result.LatestRoundRank.Value);
+		Assert.Equal(400, result.LatestRoundMark.Value);
+		Assert.Equal(0, result.ContinuousPCount.Value);
+	}
+
+	[Fact]
+	public void RainbowComboRaisesTheBeatMarkAndAMissEndsIt()
+	{
+		CRainbowBeatResult result = new CRainbowBeatResult();
+		result.InitResult(13f);
+		Assert.False(result.InCheckRange(14f));
+		for (int i = 0; i < 4; i++)
+		{
+			result.AddBeatCheck(-1f);
+		}
+		Assert.Equal(100, result.LatestBeatMark.Value);
+		result.AddBeatCheck(2f);
+		Assert.Equal(5, result.ComboCount.Value);
+		Assert.Equal(110, result.LatestBeatMark.Value);
+		result.AddBeatCheck(10f);
+		Assert.Equal((int)BeatResultRank.Good, result.LatestBeatRank.Value);
+		Assert.Equal(55, result.LatestBeatMark.Value);
+		result.AddBeatMiss();
+		Assert.Equal(0, result.ComboCount.Value);
+		Assert.Equal(0, result.LatestBeatMark.Value);
+		Assert.Equal(565, result.LatestRoundMark.Value);
+		Assert.Equal(7, result.LatestRoundRank.Count);
+		result.StartNewRound();
+		Assert.Equal(0, result.LatestRoundMark.Value);
+		Assert.Empty(result.LatestRoundRank);
+	}
+
+	[Fact]
+	public void StageFileGivesTimesRoundsAndShowTime()
+	{
+		string text = "offset 10\nroundtime 2.5\ndancetime 8\nmatchtime 120\nkspeed 2\nshowtime 5 9\n"
+			+ "round 0 0 0 0\nround 1 0 0 9 # a held click\n";
+		CRhythmStageInfo stage = new CRhythmStageInfo();
+		stage.LoadStage(Encoding.UTF8.GetBytes(text));
+		Assert.Equal(10f, stage.mOffset);
+		Assert.Equal(2.5f, stage.RoundTime);
+		Assert.Equal(2f, stage.mKSpeed);
+		Assert.Equal(2, stage.RoundInfoList.Count);
+		Assert.True(stage.RoundInfoList[0].m_bAllEmpty);
+		Assert.False(stage.RoundInfoList[1].m_bAllEmpty);
+		Assert.Equal(RhythmBallType.End, stage.RoundInfoList[1].BallList[3]);
+		Assert.Equal(9, stage.ShowTimeList[0].EndTime);
+
+		AuditionStageInfo audition = new AuditionStageInfo();
+		audition.LoadStage(Encoding.UTF8.GetBytes("round 0 0\nround 1 -3\n"));
+		Assert.False(audition.RoundInfoMap.ContainsKey(1));
+		Assert.Equal(AuditionBallType.Left, audition.RoundInfoMap[2].BallList[1].m_BallType);
+		Assert.True(audition.RoundInfoMap[2].BallList[1].m_bIsReverse);
+	}
+
+	[Fact]
+	public void TaiguComboSoundsOnlyAtItsSteps()
+	{
+		Assert.Equal(ContinuousBeatBonus.Lv1, CTaiguMatch.CalcuTaiguComboStep(10));
+		Assert.Equal(ContinuousBeatBonus.None, CTaiguMatch.CalcuTaiguComboStep(11));
+		Assert.Equal(ContinuousBeatBonus.Lv5, CTaiguMatch.CalcuTaiguComboStep(200));
+	}
+
+	[Fact]
+	public void OsuSlideDirectionIsTheNearestOfEight()
+	{
+		Assert.Equal(OUS_DIRECTION.eOUS_DIRECTION_UP, COsuStageInfo.CalDirection(Vector2.zero, new Vector2(1f, 10f), false));
+		Assert.Equal(OUS_DIRECTION.eOUS_DIRECTION_LEFTUP, COsuStageInfo.CalDirection(Vector2.zero, new Vector2(-5f, 5f), false));
+		Assert.Equal(OUS_DIRECTION.eOUS_DIRECTION_DOWN, COsuStageInfo.CalDirection(Vector2.zero, new Vector2(0f, 5f), true));
+	}
+
+	class BeatOp : TranditionalOperator
+	{
+		public BeatResultRank Rank = BeatResultRank.None;
+		public bool Enabled;
+		public override void Enable() { Enabled = true; }
+		public override void Prepare() { }
+		public override void Finish(BeatResultRank rank) { Rank = rank; }
+		public override void OnElementPress(TranditionalElement e, bool bPress) { }
+	}
+
+	[Fact]
+	public void TraditionalDrumHitIsJudgedAgainstTheBeatTime()
+	{
+		EngineHost.Reset();
+		CTranditionalMatch match = new GameObject("Match").AddComponent<CTranditionalMatch>();
+		// the drum the prefab would give it
+		typeof(CTranditionalMatch).GetField("m_DrumBeat", BindingFlags.NonPublic | BindingFlags.Instance)
+			.SetValue(match, new GameObject("Drum").AddComponent<TranditionalDrumBeat>());
+
+		BeatOp hit = new BeatOp();
+		match.SetBeat(hit, 1f, 2);
+		Assert.True(hit.Enabled);
+		EngineHost.Run(0.9f);
+		match.gameObject.SendMessage("OnDrumBeat", null);
+		Assert.Equal(BeatResultRank.Cool, hit.Rank);
+
+		BeatOp late = new BeatOp();
+		match.SetBeat(late, 0.5f, 2);
+		EngineHost.Run(1f);
+		Assert.Equal(BeatResultRank.Miss, late.Rank);
+		Assert.Equal(0, match.Result.LatestRoundMark.Value);
+	}
+}
