@@ -293,7 +293,7 @@ public class AuditionMatch : CMatchBase
                         {
                             //判断该玩家的队伍获胜条件
                             RoomDanceMode danceMode = RoomData.DanceMode;
-                            if (danceMode == RoomDanceMode.Single)//1v1和1v3的结算
+                            if (danceMode == RoomDanceMode.SINGLE)//1v1和1v3的结算
                             {
                                 if (roomPlayer != null && roomPlayer.MarkInfo.Place == 1)
                                 {

@@ -295,7 +295,7 @@ public class CRhythmMatch : CMatchBase
                         {
                             switch (RoomData.DanceMode)
                             {
-                                case RoomDanceMode.Single:
+                                case RoomDanceMode.SINGLE:
                                     if (info != null && info.MarkInfo.Place == 1)
                                     {
                                         isWinner = true;

@@ -5,7 +5,7 @@ using LoveDance.Client.Common;
 /// </summary>
 public class ChallengeSwitchInfo : ISecondFlagToWorld
 {
-    public ChallengeSwitchInfo(UIFlag flag, object exData)
+    public ChallengeSwitchInfo(UIFlag flag, object exData = null)
     {
         NextUIFlag = flag;
         ExData = exData;

@@ -230,7 +230,7 @@ public class RainbowMatch : CMatchBase
 					else
 					{
 						var danceMode = RoomData.DanceMode;
-						if (danceMode == RoomDanceMode.Personal)
+						if (danceMode == RoomDanceMode.SINGLE)
 						{
 							if (playerInfo != null && playerInfo.MarkInfo.Place == 1)
 							{
