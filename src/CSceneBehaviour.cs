@@ -97,4 +97,16 @@ public partial class CSceneBehaviour : MonoBehaviour
             m_SceneCamera.transform.LookAt(m_FocusTarget);
         }
     }
+
+    /// <summary>
+    /// A fixed camera does not follow the stage's camera moves (its animation stops).
+    /// </summary>
+    public void CameraFixed(bool bFixed)
+    {
+        Animation cameraMoves = m_SceneCamera.GetComponent<Animation>();
+        if (cameraMoves != null)
+        {
+            cameraMoves.enabled = !bFixed;
+        }
+    }
 }

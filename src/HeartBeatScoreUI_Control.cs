@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.GameFunction;
 
 /// <summary>
 /// 心动计量成绩						

@@ -2,12 +2,9 @@ using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Logic.Network;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network.Room;
-using LoveDance.Client.Network.Dress;
-using LoveDance.Client.Logic.Dress;
 
 public class HeartBeatUI_Control : UIWnd
 {

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.Room;
-using LoveDance.Client.Network.Common;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Plot;
-using LoveDance.Client.Network.Token;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.VIP;
 

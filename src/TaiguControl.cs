@@ -1,10 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Base;
-using LoveDance.Client.Data.Base.Bean;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Network.NetBase;
-using LoveDance.Client.Network.NetDataManager;
 using LoveDance.Client.Network.SystemSetting;
 
 
