@@ -15,6 +15,11 @@ public partial class RoomPlayer
     public RoleRoomState RoleState = RoleRoomState.None;
     public RoomTeamColor TeamColor = RoomTeamColor.NONE;
     public byte m_HBTeam = 0;
+
+    public HeartBeatTeam HBTeam
+    {
+        get { return (HeartBeatTeam)m_HBTeam; }
+    }
     public bool IsHost = false;
     public bool IsVIP = false;
     public ushort VIPLevel = 0;

@@ -1,0 +1,20 @@
+/// <summary>
+/// What the match windows ask of the room.
+/// </summary>
+public static partial class RoomData
+{
+    /// <summary>
+    /// Shows or hides the cloth effects of the dancers on the stage.
+    /// </summary>
+    public static void ShowClothEffect(bool show)
+    {
+        for (int pos = 0; pos < 4; pos++)
+        {
+            PlayerBase player = GetRoomPlayerByPos(pos);
+            if (player != null)
+            {
+                player.ShowClothEffect(show);
+            }
+        }
+    }
+}
