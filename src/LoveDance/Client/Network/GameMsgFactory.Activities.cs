@@ -1,6 +1,7 @@
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
+using LoveDance.Client.Network.SignIn;
 
 namespace LoveDance.Client.Network
 {
@@ -22,6 +23,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, GameMsg_S2C_UpdateCanGetRedEnevlopeNum.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetActivenessDataRes, GameMsg_S2C_GetActivenessDataRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetActivenessRewardRes, GameMsg_S2C_GetActivenessRewardRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetCheckInInfoResult, GameMsg_S2C_GetCheckInInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CheckInSuc, GameMsg_S2C_CheckInSuc.CreateMsg);
         }
     }
 }
