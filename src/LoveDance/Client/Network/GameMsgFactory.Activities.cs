@@ -1,4 +1,5 @@
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckDraw;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
 using LoveDance.Client.Network.SignIn;
@@ -25,6 +26,10 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_GetActivenessRewardRes, GameMsg_S2C_GetActivenessRewardRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCheckInInfoResult, GameMsg_S2C_GetCheckInInfoResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_CheckInSuc, GameMsg_S2C_CheckInSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncLuckDrawRes, GameMsg_S2C_SyncLuckDrawRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncLuckExchangeRes, GameMsg_S2C_SyncLuckExchangeRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DoLuckDrawSuc, GameMsg_S2C_DoLuckDrawSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DoLuckDrawFail, GameMsg_S2C_DoLuckDrawFail.CreateMsg);
         }
     }
 }
