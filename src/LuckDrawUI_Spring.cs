@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Engine;
-using Engine.Utility;
 using LoveDance.Client.Logic.LuckDraw;
 
 public class LuckDrawUI_Spring : MonoBehaviour
