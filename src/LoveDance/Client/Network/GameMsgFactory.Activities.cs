@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.LuckDraw;
+using LoveDance.Client.Network.Puzzle;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
 using LoveDance.Client.Network.SignIn;
@@ -30,6 +31,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_SyncLuckExchangeRes, GameMsg_S2C_SyncLuckExchangeRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_DoLuckDrawSuc, GameMsg_S2C_DoLuckDrawSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_DoLuckDrawFail, GameMsg_S2C_DoLuckDrawFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetPuzzleInfoSuc, GameMsg_S2C_SyncPuzzleData.CreateMsg);
+            Register(GameMsgType.MSG_S2C_FillPuzzleSuc, GameMsg_S2C_FillPuzzleSuc.CreateMsg);
         }
     }
 }
