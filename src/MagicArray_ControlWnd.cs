@@ -1,11 +1,8 @@
 using UnityEngine;
-using Engine;
-using Engine.Utility;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.MagicArray;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Setting;
@@ -13,7 +10,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.SystemSetting;
 
 public class MagicArray_ControlWnd : UIWnd
 {

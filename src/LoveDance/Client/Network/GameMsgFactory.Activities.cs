@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.LuckDraw;
+using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Network.Puzzle;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
@@ -33,6 +34,10 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_DoLuckDrawFail, GameMsg_S2C_DoLuckDrawFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetPuzzleInfoSuc, GameMsg_S2C_SyncPuzzleData.CreateMsg);
             Register(GameMsgType.MSG_S2C_FillPuzzleSuc, GameMsg_S2C_FillPuzzleSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray, GameMsg_S2C_NoticeFreeCallMagicArray.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncMagicArrayConfig, GameMsg_S2C_SyncMagicArrayConfig.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, GameMsg_S2C_RequestCallMagicArrayRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestExchangeListRes, GameMsg_S2C_RequestExchangeListRes.CreateMsg);
         }
     }
 }
