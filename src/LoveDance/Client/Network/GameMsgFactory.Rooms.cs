@@ -1,0 +1,21 @@
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Room;
+
+namespace LoveDance.Client.Network
+{
+    public static partial class GameMsgFactory
+    {
+        static partial void RegisterRooms()
+        {
+            Register(GameMsgType.MSG_S2C_EndRoomSuc, GameMsg_S2C_EndRoomSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeRoomColor, GameMsg_S2C_ChangeRoomColor.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateRoleRoomTeamInfo, GameMsg_S2C_UpdateRoleRoomTeamInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateWholeRoomTeamInfo, GameMsg_S2C_UpdateWholeRoomTeamInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFriendContactInfoResult, GameMsg_S2C_GetFriendContactInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GiveVitToFriendResult, GameMsg_S2C_GiveVitToFriendResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetVitFromFrined, GameMsg_S2C_GetVitFromFrined.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, GameMsg_S2C_QuickFinishParcloseSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, GameMsg_S2C_GetVipBuyCrystalInfoResult.CreateMsg);
+        }
+    }
+}
