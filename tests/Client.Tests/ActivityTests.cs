@@ -1,0 +1,271 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.Item;
+using LoveDance.Client.Data.Quest;
+using LoveDance.Client.Logic.Activeness;
+using LoveDance.Client.Logic.Activity;
+using LoveDance.Client.Logic.LuckDraw;
+using LoveDance.Client.Logic.MagicArray;
+using LoveDance.Client.Logic.NewGuide;
+using LoveDance.Client.Logic.Puzzle;
+using LoveDance.Client.Logic.Quest;
+using LoveDance.Client.Logic.RedEnvelope;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckDraw;
+using LoveDance.Client.Network.MagicArray;
+using LoveDance.Client.Network.Puzzle;
+using LoveDance.Client.Network.Quest;
+using LoveDance.Client.Network.RedEnvelope;
+using Xunit;
+
+// Quests, activities, activeness, luck draw, magic arrays, puzzles and red envelopes: each message
+// is made by the client's factory from a body as the server writes it, then kept as its logic does.
+public class ActivityTests
+{
+    static T Decode<T>(GameMsgType type, NetWriteBuffer body) where T : GameMsgBase
+    {
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)type);
+        msg.doDecode(new NetReadBuffer(body.ToArray()));
+        return (T)msg;
+    }
+
+    static void PutNoRewards(NetWriteBuffer w)
+    {
+        w.PutUShort(0); w.PutUShort(0);
+    }
+
+    static void PutQuestDoc(NetWriteBuffer w, ushort id, eQuestTypeNew type, ushort levelMin, bool guide)
+    {
+        w.PutUShort(id); w.PutByte((byte)type); w.PutPerfixString("Quest" + id); w.PutPerfixString("Do it"); w.PutUShort(levelMin);
+        w.PutUShort(1); w.PutByte((byte)Quest_Reward_Type.Quest_VipReward_Money); w.PutInt(300);
+        w.PutUShort(2);
+        w.PutUInt(1001); w.PutUShort(1); w.PutInt(0); w.PutByte(1);
+        w.PutUInt(1002); w.PutUShort(1); w.PutInt(0); w.PutByte(2);
+        PutNoRewards(w);
+        w.PutBool(guide);
+        if (guide)
+        {
+            w.PutByte((byte)NewGuideStep.GuideMall); w.PutUShort(0); w.PutInt(0); w.PutPerfixString("");
+            w.PutBool(true); w.PutPerfixString("tip");
+            for (int i = 0; i < 4; i++) { w.PutPerfixString("npc"); }
+        }
+    }
+
+    [Fact]
+    public void QuestListIsSortedIntoKindsWithRewardsAndDrivesTheGuide()
+    {
+        QuestData.ClearQuestStaticBinData();
+        QuestData.ClearQuestCache();
+        NewGuideData.ClearNewGuideStep();
+        NetWriteBuffer table = new NetWriteBuffer();
+        table.PutUShort(3);
+        PutQuestDoc(table, 1, eQuestTypeNew.eQuestTypeNew_Grow, 0, true);
+        PutQuestDoc(table, 2, eQuestTypeNew.eQuestTypeNew_Daily, 0, false);
+        PutQuestDoc(table, 3, eQuestTypeNew.eQuestTypeNew_Daily, 30, false);
+        byte[] bytes = table.ToArray();
+        QuestData.RecvQuestData(bytes[..10], false);
+        Assert.Null(QuestData.GetLocalDataByID(1));
+        QuestData.RecvQuestData(bytes[10..], true);
+
+        NetWriteBuffer list = new NetWriteBuffer();
+        list.PutUShort(3);
+        foreach (ushort id in new ushort[] { 1, 2, 3 })
+        {
+            list.PutUShort(id); list.PutByte((byte)QuestState.Qs_Accept);
+            list.PutUShort(1); list.PutByte(0); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
+        }
+        QuestData.AddQuest(Decode<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList, list), 10);
+
+        // Quest 3 needs level 30, so a level 10 role does not get it.
+        Assert.Null(QuestData.GetQuestByID(3));
+        Assert.Equal(new List<ushort> { 1 }, QuestData.Get_KindList(QuestData.EKindType.MAIN));
+        Assert.Equal(new List<ushort> { 2 }, QuestData.Get_KindList(QuestData.EKindType.DAILY));
+        Assert.Equal(1, NewGuideData.m_GuideQuestID);
+        Assert.Equal(NewGuideStep.GuideMall, NewGuideData.m_CurrentGuideStep);
+
+        QuestData.SetQuestState(2, (byte)QuestState.Qs_End);
+        Assert.True(QuestData.HasMissionFinishInKind(QuestData.EKindType.DAILY));
+        Assert.False(QuestData.HasMissionFinishInKind(QuestData.EKindType.MAIN));
+
+        List<Quest_Reward_Type> types;
+        List<int> values;
+        Assert.True(QuestData.GetMissionRewardList_Numerical(2, false, out types, out values));
+        Assert.Equal(ItemNumerical_Type.Money, QuestData.GetItemTypeFromRewardType(types[0]));
+        List<CQuestItem> items;
+        Assert.True(QuestData.GetMissionRewardList_Item(2, false, false, out items));
+        Assert.Equal(1002u, Assert.Single(items).m_nItemID);
+
+        // Taking the guide quest's reward completes the guide step.
+        QuestData.SetQuestState(1, (byte)QuestState.Qs_HaveReward);
+        Assert.True(NewGuideData.m_GuideStepComplete);
+    }
+
+    [Fact]
+    public void FresherQuestProgressIsClampedToItsTarget()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutBool(true); w.PutPerfixString(""); w.PutUShort(7);
+        w.PutUShort(1);
+        w.PutUShort(7); w.PutByte(0); w.PutPerfixString("Day"); w.PutByte((byte)QuestState.Doing); w.PutPerfixString("");
+        w.PutByte(1); w.PutByte(0); w.PutUInt(0); w.PutUInt(5); w.PutUInt(1);
+        w.PutInt(0); w.PutInt(0);
+        w.PutUShort(1);
+        w.PutUShort(7); w.PutByte(1); w.PutPerfixString("Dance once");
+        for (int i = 0; i < 2; i++) { w.PutByte(0); w.PutUShort(0); w.PutInt(10); w.PutInt(0); w.PutUShort(0); }
+        FresherQuestData.AddQuest(Decode<GameMsg_S2C_SendFresherQuest>(GameMsgType.MSG_S2C_SendFresherQuest, w));
+
+        FresherQuestData.UpdateQuest(7, 9);
+        QuestItem quest = FresherQuestData.GetQuestByID(7);
+        Assert.Equal(5u, quest.m_listTarget[0].m_nCompleteCount);
+        Assert.Equal((byte)QuestState.UnAward, quest.m_nState);
+        Assert.Equal(1, FresherQuestData.GetUnAwardCount());
+        Assert.Equal(2, FresherQuestData.GetQuestRewards(quest).Count);
+    }
+
+    static void PutClosed(NetWriteBuffer w, int count)
+    {
+        for (int i = 0; i < count; i++) { w.PutByte(0); }
+    }
+
+    static void PutOpen(NetWriteBuffer w, byte type, int weight)
+    {
+        w.PutByte(type); w.PutBool(false); w.PutInt(weight); w.PutPerfixString(""); w.PutPerfixString("pic");
+    }
+
+    [Fact]
+    public void OpenActivitiesAreListedHeaviestFirst()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutBool(false);           // fresher gift closed
+        PutClosed(w, 1);            // charge
+        PutOpen(w, ActivityType.ItemReward, 1);
+        w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Swap"); w.PutPerfixString(""); w.PutUInt(5); w.PutInt(0); w.PutUShort(0);
+        PutClosed(w, 6);            // plain text, online time, proprietary, spend, mall share, studio share
+        PutOpen(w, ActivityType.MedalUseMoney, 9);
+        w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Medal"); w.PutPerfixString(""); w.PutInt(50);
+        w.PutUShort(1); w.PutByte(2); w.PutInt(40); w.PutUShort(0); w.PutBool(false);
+        PutClosed(w, 1);            // buy items for a medal
+        // Its registration is in GameMsgFactory.Area3, still out of the build.
+        GameMsg_S2C_GetAllActivitiesInfoSuc msg = new GameMsg_S2C_GetAllActivitiesInfoSuc();
+        msg.doDecode(new NetReadBuffer(w.ToArray()));
+        AllActivityData.SetAllActivities(msg);
+
+        Assert.Equal(new byte[] { ActivityType.MedalUseMoney, ActivityType.ItemReward },
+            AllActivityData.m_AllActList.ConvertAll(a => a.m_ActivityType).ToArray());
+        Assert.False(AllActivityData.m_OnLineTimeInfo.m_ActivityOpen);
+
+        AllActivityData.SetSpendForMedalRewardSuc(2);
+        Assert.True(AllActivityData.m_MedalSpendActivitiInfo.m_listReward[0].m_bHasReceived);
+    }
+
+    [Fact]
+    public void ActivenessAddsUpTasksAndMarksTakenBoxes()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(15);
+        w.PutUShort(2);
+        w.PutByte((byte)EActivenessCondition.CheckIn); w.PutUInt(10); w.PutUInt(1); w.PutUInt(1); w.PutPerfixString("");
+        w.PutByte((byte)EActivenessCondition.Quest); w.PutUInt(20); w.PutUInt(0); w.PutUInt(3); w.PutPerfixString("");
+        w.PutUShort(1);
+        w.PutUShort(1); w.PutUShort(10); w.PutBool(false); w.PutUShort(0); w.PutUInt(100); w.PutUInt(0);
+        ActivenessData.GetActivenessDataRes(Decode<GameMsg_S2C_GetActivenessDataRes>(GameMsgType.MSG_S2C_GetActivenessDataRes, w));
+        Assert.Equal(30u, ActivenessData.TotalActiveness);
+
+        NetWriteBuffer failed = new NetWriteBuffer();
+        failed.PutBool(false); failed.PutPerfixString("Activeness_NotEnough"); failed.PutUShort(1);
+        ActivenessData.GetActivenessRewardRes(Decode<GameMsg_S2C_GetActivenessRewardRes>(GameMsgType.MSG_S2C_GetActivenessRewardRes, failed));
+        Assert.False(ActivenessData.GetRewardByIndex(1).Recived);
+
+        NetWriteBuffer taken = new NetWriteBuffer();
+        taken.PutBool(true); taken.PutPerfixString(""); taken.PutUShort(1);
+        ActivenessData.GetActivenessRewardRes(Decode<GameMsg_S2C_GetActivenessRewardRes>(GameMsgType.MSG_S2C_GetActivenessRewardRes, taken));
+        Assert.True(ActivenessData.GetRewardByIndex(1).Recived);
+    }
+
+    [Fact]
+    public void OpenedRedEnvelopeMovesBehindTheUnopenedOnes()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutBool(false); w.PutBool(true);
+        w.PutUShort(2);
+        foreach (uint id in new uint[] { 5, 9 })
+        {
+            w.PutUInt(id); w.PutPerfixString("Ann"); w.PutBool(false); w.PutBool(false); w.PutUInt(0);
+        }
+        RedEnvelopeData data = RedEnvelopeData.RedEnvelopeDataInstance;
+        data.SerializeRedEnvelopeList(Decode<GameMsg_S2C_GetRedEnvelopeListResult>(GameMsgType.MSG_S2C_GetRedEnvelopeListResult, w));
+        Assert.Equal(9u, data.m_ListRedEnvelopeInfo[0].m_RedEnvelopeId);
+
+        NetWriteBuffer open = new NetWriteBuffer();
+        open.PutUInt(0); open.PutUInt(9); open.PutByte(1); open.PutInt(20); open.PutUInt(1000);
+        data.UpdateRedEnvelope(Decode<GameMsg_S2C_OpenRedEnvelopeResult>(GameMsgType.MSG_S2C_OpenRedEnvelopeResult, open));
+        Assert.Equal(5u, data.m_ListRedEnvelopeInfo[0].m_RedEnvelopeId);
+        Assert.True(data.m_ListRedEnvelopeInfo[1].m_HasReceived);
+        Assert.Equal(1, data.CanOpenNum);
+    }
+
+    [Fact]
+    public void LuckDrawKeepsTheWheelAndAWheelWithoutVersionClearsIt()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutByte(1); w.PutShort(3); w.PutUInt(7001); w.PutUShort(2); w.PutUInt(7002); w.PutUShort(0);
+        w.PutUShort(1);
+        w.PutByte((byte)ELuckDrawPrizeType.Money); w.PutByte((byte)ELuckDrawItemType.White); w.PutByte((byte)Money_Type.GoldCoin); w.PutUInt(500);
+        w.PutUInt(60); w.PutPerfixString("Spin"); w.PutBool(false); w.PutByte(0);
+        LuckDrawData.SerializeLuckDraw(Decode<GameMsg_S2C_SyncLuckDrawRes>(GameMsgType.MSG_S2C_SyncLuckDrawRes, w));
+        Assert.Single(LuckDrawData.GetByType(ELuckDrawItemType.White));
+        Assert.Equal(60f, LuckDrawData.m_LuckDrawResetTime);
+
+        NetWriteBuffer none = new NetWriteBuffer();
+        none.PutByte(0); none.PutShort(-1);
+        LuckDrawData.SerializeLuckDraw(Decode<GameMsg_S2C_SyncLuckDrawRes>(GameMsgType.MSG_S2C_SyncLuckDrawRes, none));
+        Assert.Equal(0u, LuckDrawData.m_CardId);
+        Assert.Empty(LuckDrawData.m_LuckDrawItemList);
+    }
+
+    [Fact]
+    public void WheelLightGoesRoundTheBorderOfTheGrid()
+    {
+        DrawGridData grid = new DrawGridData(4, 5);
+        int last = 0;
+        for (int i = 0; i < 14; i++) { last = grid.GetNextStep(); }
+        Assert.Equal(0, last);
+        Assert.Equal(1, grid.GetNextStep());
+    }
+
+    [Fact]
+    public void MagicArrayFreeCallWaitsForItsCountdown()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutByte(1); w.PutInt(10);
+        w.PutUShort(1);
+        w.PutUShort(4); w.PutByte(1); w.PutInt(10); w.PutInt(90); w.PutBool(false); w.PutUInt(0); w.PutUShort(0);
+        GameMsg_S2C_SyncMagicArrayConfig config = Decode<GameMsg_S2C_SyncMagicArrayConfig>(GameMsgType.MSG_S2C_SyncMagicArrayConfig, w);
+        MagicArrayData.SerializeMagicArrayConfig(config.m_nExchangeMoneyType, config.m_mExchangeMoneyCount, config.m_ListMagicArray);
+        Assert.True(MagicArrayData.HasFreeCallByIndex(4));
+
+        MagicArrayData.GetMagicArrayInfoByIndex(4).m_nFreeChanceCD = 2;
+        Assert.False(MagicArrayData.HasFreeCallByIndex(4));
+        MagicArrayData.UpdateCDTime(3);
+        Assert.True(MagicArrayData.HasFreeCallByIndex(4));
+    }
+
+    [Fact]
+    public void FillingAPuzzlePieceMarksIt()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutPerfixString("Help"); w.PutPerfixString("");
+        w.PutUShort(1);
+        w.PutInt(3); w.PutUShort(2); w.PutByte(0); w.PutByte(0);
+        for (int i = 0; i < 2; i++) { w.PutUInt(0); w.PutUShort(0); w.PutInt(0); }
+        w.PutInt(0);
+        PuzzleData.SerializePuzzleData(Decode<GameMsg_S2C_SyncPuzzleData>(GameMsgType.MSG_S2C_GetPuzzleInfoSuc, w));
+
+        NetWriteBuffer fill = new NetWriteBuffer();
+        fill.PutInt(3); fill.PutInt(1); fill.PutInt(0);
+        GameMsg_S2C_FillPuzzleSuc suc = Decode<GameMsg_S2C_FillPuzzleSuc>(GameMsgType.MSG_S2C_FillPuzzleSuc, fill);
+        PuzzleData.FillPuzzle(suc.m_PuzzleID, suc.m_PieceIndex, suc.m_CompleteTime);
+        Assert.Equal(new List<byte> { 0, (byte)PieceState.Fill }, PuzzleData.GetPuzzleInfoByID(3).m_PieceState);
+    }
+}
