@@ -4,7 +4,6 @@ using LoveDance.Client.Logic;
 using System.Collections.Generic;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.Play;
 using LoveDance.Client.Logic.Quest;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic.Tips;

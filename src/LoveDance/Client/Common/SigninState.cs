@@ -10,5 +10,8 @@ namespace LoveDance.Client.Common
         PartSign = 2, //已经签到过
         NotYet = 3, //尚未签到
         None = 9, //无
+
+        // The day that can be signed now (the window's name for NeedSign).
+        Sign = NeedSign,
     }
 }
