@@ -1,4 +1,5 @@
 using UnityEngine;
+using LoveDance.Client.Network;
 
 /// <summary>
 /// Rewards window; rebuilds the benefit list on show and after the listed network replies.
