@@ -1,6 +1,10 @@
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckDraw;
+using LoveDance.Client.Network.MagicArray;
+using LoveDance.Client.Network.Puzzle;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.RedEnvelope;
+using LoveDance.Client.Network.SignIn;
 
 namespace LoveDance.Client.Network
 {
@@ -22,6 +26,18 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, GameMsg_S2C_UpdateCanGetRedEnevlopeNum.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetActivenessDataRes, GameMsg_S2C_GetActivenessDataRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetActivenessRewardRes, GameMsg_S2C_GetActivenessRewardRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetCheckInInfoResult, GameMsg_S2C_GetCheckInInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CheckInSuc, GameMsg_S2C_CheckInSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncLuckDrawRes, GameMsg_S2C_SyncLuckDrawRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncLuckExchangeRes, GameMsg_S2C_SyncLuckExchangeRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DoLuckDrawSuc, GameMsg_S2C_DoLuckDrawSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DoLuckDrawFail, GameMsg_S2C_DoLuckDrawFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetPuzzleInfoSuc, GameMsg_S2C_SyncPuzzleData.CreateMsg);
+            Register(GameMsgType.MSG_S2C_FillPuzzleSuc, GameMsg_S2C_FillPuzzleSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray, GameMsg_S2C_NoticeFreeCallMagicArray.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SyncMagicArrayConfig, GameMsg_S2C_SyncMagicArrayConfig.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, GameMsg_S2C_RequestCallMagicArrayRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestExchangeListRes, GameMsg_S2C_RequestExchangeListRes.CreateMsg);
         }
     }
 }
