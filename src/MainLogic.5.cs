@@ -477,7 +477,7 @@ public partial class MainLogic : NetMonoBehaviour
         // stored room data, not from this message.
         MyWeddingRoomData.m_WeddingTimeRemain = 0;
         MyWeddingRoomData.m_nBlessValue = rMsg.m_BlessValue;
-        MainCoroutine.mainCoroutine.StartCoroutine(SwitchToWeddingInRoom((EWeddingRoomType)MyWeddingRoomData.m_WeddingType));
+        MainCoroutine.mainCoroutine.StartCoroutine(SwitchToWeddingInRoom(MyWeddingRoomData.m_WeddingType));
     }
 
     private void EnterWeddingRoom(GameMsgBase msg)

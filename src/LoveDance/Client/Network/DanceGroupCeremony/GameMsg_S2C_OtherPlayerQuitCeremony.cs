@@ -1,0 +1,29 @@
+using LoveDance.Client.Network;
+
+namespace LoveDance.Client.Network.DanceGroupCeremony
+{
+    /// <summary>
+    /// Another player left the ceremony room.
+    /// </summary>
+    public class GameMsg_S2C_OtherPlayerQuitCeremony : GameMsgBase
+    {
+        public uint m_nPlayerID = 0;
+
+        public GameMsg_S2C_OtherPlayerQuitCeremony()
+            : base((int)GameMsgType.MSG_S2C_OtherPlayerQuitCeremony)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nPlayerID = DataIn.GetUInt();
+
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_OtherPlayerQuitCeremony();
+        }
+    }
+}

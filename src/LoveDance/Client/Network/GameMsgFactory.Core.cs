@@ -1,0 +1,41 @@
+using LoveDance.Client.Network.Amusement;
+using LoveDance.Client.Network.DanceGroupCeremony;
+using LoveDance.Client.Network.Medal;
+using LoveDance.Client.Network.Room;
+using LoveDance.Client.Network.Studio;
+using LoveDance.Client.Network.Wedding;
+
+namespace LoveDance.Client.Network
+{
+    public static partial class GameMsgFactory
+    {
+        /// <summary>
+        /// The server-to-client messages MainLogic and the world handle that no area registers.
+        /// </summary>
+        static partial void RegisterCore()
+        {
+            Register(GameMsgType.MSG_S2C_ChangeAmusementRoomHostSuc, GameMsg_S2C_ChangeAmusementRoomHostSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeAmusementRoomInfoSuc, GameMsg_S2C_ChangeAmusementRoomInfoSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeRoleRoomStateSuc, GameMsg_S2C_ChangeRoleRoomStateSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeRoomInfoSuc, GameMsg_S2C_ChangeRoomInfoSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdSuc, GameMsg_S2C_ChangeWeddingRoomPwdSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, GameMsg_S2C_GetCumulativeSpendForMedalRewardFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_JoinRoomTeamSuc, GameMsg_S2C_JoinRoomTeamSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickWeddingPlayerSuc, GameMsg_S2C_KickWeddingPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NotifyChangeStudioState, GameMsg_S2C_NotifyChangeStudioState.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NotifyStudioPlayerState, GameMsg_S2C_NotifyStudioPlayerState.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OtherPlayerQuitCeremony, GameMsg_S2C_OtherPlayerQuitCeremony.CreateMsg);
+            Register(GameMsgType.MSG_S2C_PromoteRoomHostSuc, GameMsg_S2C_PromoteRoomOwnerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardFail, GameMsg_S2C_RequestBuyItemGotMedalRewardFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardSuc, GameMsg_S2C_RequestBuyItemGotMedalRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetWeddingPlayerType, GameMsg_S2C_NotifyChangeWeddingPlayerType.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetWeddingPlayerTypeSuc, GameMsg_S2C_SetWeddingPlayerTypeSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioChangeStateSuc, GameMsg_S2C_StudioChangeStateSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioCloseNotification, GameMsg_S2C_StudioClosedNotification.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StudioRenewSuc, GameMsg_S2C_StudioRenewSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, GameMsg_S2C_SwitchRoomTeamModeSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_WeddingRoomStateChanged, GameMsg_S2C_WeddingRoomStateChanged.CreateMsg);
+        }
+    }
+}
