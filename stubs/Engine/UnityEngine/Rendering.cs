@@ -110,26 +110,24 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The box around the vertices.
+        /// The box around the vertices (local units).
         /// </summary>
         public Bounds bounds
         {
             get
             {
-                Bounds b = new Bounds();
                 if (m_Vertices.Length == 0)
                 {
-                    return b;
+                    return new Bounds();
                 }
-                Vector3 min = m_Vertices[0], max = m_Vertices[0];
+                Vector3 min = m_Vertices[0];
+                Vector3 max = m_Vertices[0];
                 foreach (Vector3 v in m_Vertices)
                 {
-                    min = new Vector3(Math.Min(min.x, v.x), Math.Min(min.y, v.y), Math.Min(min.z, v.z));
-                    max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
+                    min = new Vector3(System.Math.Min(min.x, v.x), System.Math.Min(min.y, v.y), System.Math.Min(min.z, v.z));
+                    max = new Vector3(System.Math.Max(max.x, v.x), System.Math.Max(max.y, v.y), System.Math.Max(max.z, v.z));
                 }
-                b.center = (min + max) * 0.5f;
-                b.extents = (max - min) * 0.5f;
-                return b;
+                return new Bounds { center = (min + max) * 0.5f, extents = (max - min) * 0.5f };
             }
         }
     }
@@ -156,7 +154,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The mesh as set, null when none (no blank one is made).
+        /// The mesh as set (null when none).
         /// </summary>
         public Mesh sharedMesh
         {

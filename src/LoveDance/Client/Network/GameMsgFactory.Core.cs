@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.DanceGroupCeremony;
+using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Medal;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network.Studio;
@@ -19,12 +20,16 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_ChangeRoleRoomStateSuc, GameMsg_S2C_ChangeRoleRoomStateSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_ChangeRoomInfoSuc, GameMsg_S2C_ChangeRoomInfoSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdSuc, GameMsg_S2C_ChangeWeddingRoomPwdSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DelFriendNotifyOnline, GameMsg_S2C_HasBeenRemovedFriend.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DeleteFriend_Suc, GameMsg_S2C_RemoveFriendSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_EnterCeremonyRes, GameMsg_S2C_EnterCeremonyRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, GameMsg_S2C_GetCumulativeSpendForMedalRewardFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_JoinRoomTeamSuc, GameMsg_S2C_JoinRoomTeamSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_KickWeddingPlayerSuc, GameMsg_S2C_KickWeddingPlayerSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_NotifyChangeStudioState, GameMsg_S2C_NotifyChangeStudioState.CreateMsg);
             Register(GameMsgType.MSG_S2C_NotifyStudioPlayerState, GameMsg_S2C_NotifyStudioPlayerState.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OtherPlayerEnterCeremony, GameMsg_S2C_OtherPlayerEnterCeremony.CreateMsg);
             Register(GameMsgType.MSG_S2C_OtherPlayerQuitCeremony, GameMsg_S2C_OtherPlayerQuitCeremony.CreateMsg);
             Register(GameMsgType.MSG_S2C_PromoteRoomHostSuc, GameMsg_S2C_PromoteRoomOwnerSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardFail, GameMsg_S2C_RequestBuyItemGotMedalRewardFail.CreateMsg);
@@ -35,6 +40,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_StudioCloseNotification, GameMsg_S2C_StudioClosedNotification.CreateMsg);
             Register(GameMsgType.MSG_S2C_StudioRenewSuc, GameMsg_S2C_StudioRenewSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, GameMsg_S2C_SwitchRoomTeamModeSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline, GameMsg_S2C_UpdateFriendInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_WeddingRoomStateChanged, GameMsg_S2C_WeddingRoomStateChanged.CreateMsg);
         }
     }

@@ -1,0 +1,27 @@
+using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.Quest;
+using LoveDance.Client.Network.RedEnvelope;
+
+namespace LoveDance.Client.Network
+{
+    public static partial class GameMsgFactory
+    {
+        static partial void RegisterActivities()
+        {
+            Register(GameMsgType.MSG_S2C_GetQuestList, GameMsg_S2C_GetQuestList.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AcceptQuestResult, GameMsg_S2C_AcceptQuestResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetQuestStateRes, GameMsg_S2C_GetQuestStateRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetQuestRewardResult, GameMsg_S2C_GetQuestRewardResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendFresherQuest, GameMsg_S2C_SendFresherQuest.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, GameMsg_S2C_GetFresherQuestRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UnRewardFresherQuest, GameMsg_S2C_UnRewardFresherQuest.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetRedEnvelopeListResult, GameMsg_S2C_GetRedEnvelopeListResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OpenRedEnvelopeResult, GameMsg_S2C_OpenRedEnvelopeResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateAnonymity, GameMsg_S2C_UpdateAnonymity.CreateMsg);
+            Register(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, GameMsg_S2C_NewRedEnvelopeNotice.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, GameMsg_S2C_UpdateCanGetRedEnevlopeNum.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetActivenessDataRes, GameMsg_S2C_GetActivenessDataRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetActivenessRewardRes, GameMsg_S2C_GetActivenessRewardRes.CreateMsg);
+        }
+    }
+}
