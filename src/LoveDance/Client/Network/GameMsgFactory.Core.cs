@@ -1,9 +1,13 @@
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.DanceGroupCeremony;
+using LoveDance.Client.Network.Divorce;
+using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Medal;
+using LoveDance.Client.Network.RankingList;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network.Studio;
+using LoveDance.Client.Network.SwitchLine;
 using LoveDance.Client.Network.Wedding;
 
 namespace LoveDance.Client.Network
@@ -15,6 +19,7 @@ namespace LoveDance.Client.Network
         /// </summary>
         static partial void RegisterCore()
         {
+            Register(GameMsgType.MSG_S2C_ActivitySocialShare, GameMsg_S2C_ActivitySocialShare.CreateMsg);
             Register(GameMsgType.MSG_S2C_ChangeAmusementRoomHostSuc, GameMsg_S2C_ChangeAmusementRoomHostSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_ChangeAmusementRoomInfoSuc, GameMsg_S2C_ChangeAmusementRoomInfoSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_ChangeRoleRoomStateSuc, GameMsg_S2C_ChangeRoleRoomStateSuc.CreateMsg);
@@ -34,11 +39,17 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_PromoteRoomHostSuc, GameMsg_S2C_PromoteRoomOwnerSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardFail, GameMsg_S2C_RequestBuyItemGotMedalRewardFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardSuc, GameMsg_S2C_RequestBuyItemGotMedalRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestDivorceSuc, GameMsg_S2C_RequestDivorceSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestMainStageListRes, GameMsg_S2C_RequestMainStageListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestThemedStageListRes, GameMsg_S2C_RequestThemedStageListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendEncounterTakePhotoSuc, GameMsg_S2C_SendEncounterTakePhotoSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SetWeddingPlayerType, GameMsg_S2C_NotifyChangeWeddingPlayerType.CreateMsg);
             Register(GameMsgType.MSG_S2C_SetWeddingPlayerTypeSuc, GameMsg_S2C_SetWeddingPlayerTypeSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SocialShare, GameMsg_S2C_SocialShare.CreateMsg);
             Register(GameMsgType.MSG_S2C_StudioChangeStateSuc, GameMsg_S2C_StudioChangeStateSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_StudioCloseNotification, GameMsg_S2C_StudioClosedNotification.CreateMsg);
             Register(GameMsgType.MSG_S2C_StudioRenewSuc, GameMsg_S2C_StudioRenewSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SwitchLineRes, GameMsg_S2C_SwitchLineRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, GameMsg_S2C_SwitchRoomTeamModeSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline, GameMsg_S2C_UpdateFriendInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_WeddingRoomStateChanged, GameMsg_S2C_WeddingRoomStateChanged.CreateMsg);
