@@ -28,6 +28,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_DelFriendNotifyOnline, GameMsg_S2C_HasBeenRemovedFriend.CreateMsg);
             Register(GameMsgType.MSG_S2C_DeleteFriend_Suc, GameMsg_S2C_RemoveFriendSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_EnterCeremonyRes, GameMsg_S2C_EnterCeremonyRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GET_MEDALINFO, GameMsg_S2C_GetMedalInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, GameMsg_S2C_GetCumulativeSpendForMedalRewardFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_JoinRoomTeamSuc, GameMsg_S2C_JoinRoomTeamSuc.CreateMsg);
