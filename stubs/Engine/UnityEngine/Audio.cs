@@ -241,6 +241,18 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Stops where it is; Play goes on from there.
+        /// </summary>
+        public void Pause()
+        {
+            if (m_Playing)
+            {
+                m_StartPosition = time;
+                m_Playing = false;
+            }
+        }
+
+        /// <summary>
         /// A one-shot sound plays beside the clip and changes nothing of the source's state.
         /// </summary>
         public void PlayOneShot(AudioClip clip)
