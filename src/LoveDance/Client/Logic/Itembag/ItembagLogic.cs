@@ -17,10 +17,41 @@ namespace LoveDance.Client.Logic.Itembag
 
         public override void RegistNetMessage()
         {
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_RefreshItem, OnRefreshItem );
+            NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_BatchRefreshItem, OnBatchRefreshItem );
             NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_SyncBagConfig, OnSyncItemBagConfig );
             NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_AddStorageSuccess, OnAddStorageSuccess );
             NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_NoticeStorageItemUsed, OnNoticeStorageItemUsed );
             NetObserver.AddNetMsgProcessor( (int)GameMsgType.MSG_S2C_NoticeMergeToStorage, OnNoticeMergeToStorage );
+        }
+
+        /// <summary>
+        /// The main role's items take the new slots before the windows hear of them.
+        /// </summary>
+        private void OnRefreshItem(GameMsgBase msg)
+        {
+            GameMsg_S2C_RefreshItem result = msg as GameMsg_S2C_RefreshItem;
+            MainPlayerItem roleItem = CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem as MainPlayerItem : null;
+            if (result != null && roleItem != null)
+            {
+                foreach (CItemBase item in result.nDicItems.Values)
+                {
+                    roleItem.SetItem(item);
+                }
+            }
+        }
+
+        private void OnBatchRefreshItem(GameMsgBase msg)
+        {
+            GameMsg_S2C_BatchRefreshItem result = msg as GameMsg_S2C_BatchRefreshItem;
+            MainPlayerItem roleItem = CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem as MainPlayerItem : null;
+            if (result != null && roleItem != null)
+            {
+                for (int i = 0; i < result.m_ListRefreshItemInfo.Count; ++i)
+                {
+                    roleItem.SetItem(result.m_ListRefreshItemInfo[i].m_ItemBase);
+                }
+            }
         }
 
         private void OnSyncItemBagConfig(GameMsgBase msg)
