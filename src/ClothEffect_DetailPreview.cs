@@ -7,7 +7,6 @@ using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Data.Tips;
-using EffectFlow;
 using System.Collections.Generic;
 using LoveDance.Client.Logic.ClothEffect;
 using System;

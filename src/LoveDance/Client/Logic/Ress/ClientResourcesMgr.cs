@@ -144,6 +144,26 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffect.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectSeal.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSuitData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectSuit.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectColorData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectColor.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
             {

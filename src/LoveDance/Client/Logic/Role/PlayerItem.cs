@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Logic.ClothEffect;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 
@@ -16,6 +17,8 @@ namespace LoveDance.Client.Logic.Role
 
         protected Dictionary<Item_Column, List<CItemBase>> m_Columns = new Dictionary<Item_Column, List<CItemBase>>();
         protected int m_nBadgeGridNum = 0;
+        protected Dictionary<uint, ClothEffectHandbookProgress> m_HandbookProgress = new Dictionary<uint, ClothEffectHandbookProgress>();
+        protected Dictionary<uint, ClothEffectSevenColorProgress> m_ColorProgress = new Dictionary<uint, ClothEffectSevenColorProgress>();
 
         public int BadgeGridNum
         {
@@ -40,7 +43,8 @@ namespace LoveDance.Client.Logic.Role
         }
 
         /// <summary>
-        /// A ushort count of items, each as CItemBase.Decode reads it.
+        /// A ushort count of items, each as CItemBase.Decode reads it; then a ushort count of cloth
+        /// effect suits, each its id, handbook progress and the progress of the seven colours (ushorts).
         /// </summary>
         public void SerializeItem(NetReadBuffer DataIn)
         {
@@ -53,6 +57,35 @@ namespace LoveDance.Client.Logic.Role
             {
                 SetItem(CItemBase.Decode(DataIn));
             }
+            m_HandbookProgress.Clear();
+            m_ColorProgress.Clear();
+            ushort suitCount = DataIn.GetUShort();
+            for (int i = 0; i < suitCount; ++i)
+            {
+                uint suitId = DataIn.GetUInt();
+                m_HandbookProgress[suitId] = new ClothEffectHandbookProgress() { m_SuitID = suitId, m_CompleteProgress = DataIn.GetUShort() };
+                ClothEffectSevenColorProgress color = new ClothEffectSevenColorProgress() { m_SuitID = suitId };
+                for (int c = 0; c < ClothEffectSevenColorProgress.ColorCount; ++c)
+                {
+                    color.m_ColorProgress[c] = DataIn.GetUShort();
+                }
+                m_ColorProgress[suitId] = color;
+            }
+        }
+
+        /// <summary>
+        /// The role's handbook progress on the suit; 0 for a suit it has nothing of.
+        /// </summary>
+        public ClothEffectHandbookProgress GetClothEffectHandbookcProgress(uint suitId)
+        {
+            ClothEffectHandbookProgress progress;
+            return m_HandbookProgress.TryGetValue(suitId, out progress) ? progress : new ClothEffectHandbookProgress() { m_SuitID = suitId };
+        }
+
+        public ClothEffectSevenColorProgress GetClothEffectSevenColorProgress(uint suitId)
+        {
+            ClothEffectSevenColorProgress progress;
+            return m_ColorProgress.TryGetValue(suitId, out progress) ? progress : new ClothEffectSevenColorProgress() { m_SuitID = suitId };
         }
 
         /// <summary>

@@ -1,0 +1,8 @@
+namespace LoveDance.Client.Logic.ClothEffect
+{
+    public enum PickType
+    {
+        Cloth,
+        Seal,
+    }
+}
