@@ -1,0 +1,8 @@
+/// <summary>
+/// The page the handbook opens on.
+/// </summary>
+public enum HandbookUIType
+{
+	Cloth,
+	ClothEffect,
+}
