@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using LoveDance.Client.Logic.ClothEffect;
 using System;
 using LoveDance.Client.Logic;
-using LoveDance.Client.SurpriseBox;
 
 /// <summary>
 /// Previews one cloth-effect suit on a freshly created player in one colour, with a row of level

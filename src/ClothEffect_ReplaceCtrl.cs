@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.UI;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;

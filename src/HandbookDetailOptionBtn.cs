@@ -9,7 +9,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Logic.Logistics;
 
 /// <summary>
 /// Switches between two objects for a detail option; State records the last value set.

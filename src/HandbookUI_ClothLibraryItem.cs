@@ -1,14 +1,9 @@
 using UnityEngine;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Achievement;
 
-using LoveDance.Client.Data.Dance;
-using LoveDance.Client.Data.Operation;
-using LoveDance.Client.Data.Shop;
 using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Data.Handbook;
 using LoveDance.Client.Common;
 

@@ -9,8 +9,6 @@ using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Logic.Item;
-using LoveDance.Client.Logic.Logistics;
 
 /// <summary>
 /// One page of the grid, holding m_GoodsCount item slots; the cell index is the page number.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Data.Achieve;
 using LoveDance.Client.Loader;
 
 public class InfocardUI_AchieveItem : DragpanelItem

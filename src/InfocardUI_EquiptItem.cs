@@ -7,11 +7,9 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Message;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Util;
 
 /// <summary>
 /// One cell in the equipped-item list; it loads the item's icon, marks unavailable clothing and

@@ -7,9 +7,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Message;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Util;
 
 /// <summary>
 /// One cell in the wish list, with the same icon and availability rules as the equipped cell plus

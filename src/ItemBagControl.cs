@@ -4,7 +4,6 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.AmusementLogic;
 using LoveDance.Client.Logic.ClothEffect;
 using LoveDance.Client.Logic.CoolDownData;
 using LoveDance.Client.Logic.CoupleData;

@@ -6,7 +6,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Role;
-using LoveDance.Client.Data.Role;
 using LoveDance.Client.Data.Tips;
 
 /// <summary>

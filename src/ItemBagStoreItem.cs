@@ -3,8 +3,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.Scene;
-using LoveDance.Client.Logic.Account;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic;
 

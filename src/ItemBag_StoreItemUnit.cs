@@ -5,9 +5,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Logic.Role;
-using LoveDance.Client.Data.Role;
 
 /// <summary>
 /// An overlapped page cell holding m_ItemCount store slots. It asks the grid for its page's items

@@ -6,7 +6,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Other;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Setting;

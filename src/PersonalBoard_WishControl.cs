@@ -5,7 +5,6 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.WebModuleInterface;
 using UnityEngine;
 
 /// <summary>

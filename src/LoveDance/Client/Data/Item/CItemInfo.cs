@@ -17,9 +17,9 @@ namespace LoveDance.Client.Data.Item
         public string m_strIntro = string.Empty;
         public byte[] m_anType = new byte[3];
         /// <summary>
-        /// 0 either sex, else the Sex_Type value.
+        /// None: either sex.
         /// </summary>
-        public byte m_SexNeed = 0;
+        public Sex_Type m_SexNeed = Sex_Type.None;
         public bool m_bIsNew = false;
         public uint m_nClothEffect = 0;
         public int m_ClothColor = 0;

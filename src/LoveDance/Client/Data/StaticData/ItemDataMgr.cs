@@ -40,7 +40,7 @@ namespace LoveDance.Client.Data.StaticData
                     info.m_anType[0] = file.ReadByte("Class");
                     info.m_anType[1] = file.ReadByte("EquipType");
                     info.m_anType[2] = file.ReadByte("SubType");
-                    info.m_SexNeed = file.ReadByte("SexNeed");
+                    info.m_SexNeed = (Sex_Type)file.ReadByte("SexNeed");
                     info.m_bIsNew = file.ReadBool("IsNew");
                     info.m_nClothEffect = file.ReadUInt("ClothEffect");
                     info.m_ClothColor = file.ReadInt("ClothColor");
