@@ -20,6 +20,9 @@ namespace LoveDance.Client.Common
         ItemCloth_Type_Hip,
         ItemCloth_Type_Suit,
         ItemCloth_Type_Skin,
+        ItemCloth_Type_Socks,
+        ItemCloth_Type_Wrist,
+        ItemCloth_Type_Facial_Content,
         ItemCloth_Type_Max,
         ItemCloth_Type_Count = ItemCloth_Type_Max,
     }

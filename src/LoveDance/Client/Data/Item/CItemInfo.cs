@@ -80,6 +80,29 @@ namespace LoveDance.Client.Data.Item
         public bool IsEffectSealExpandable() { return IsExpandableOf(ItemExpandable_Type.EffectSeal); }
         public bool IsTransformExpandable() { return IsExpandableOf(ItemExpandable_Type.Transform); }
 
+        private bool IsClothOf(ItemCloth_Type clothType)
+        {
+            return IsCloth() && m_anType[2] == (byte)clothType;
+        }
+
+        public bool IsItemCloth_Type_Hair() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Hair); }
+        public bool IsItemCloth_Type_Face() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Face); }
+        public bool IsItemCloth_Type_Body() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Body); }
+        public bool IsItemCloth_Type_Gloves() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Gloves); }
+        public bool IsItemCloth_Type_Leg() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Leg); }
+        public bool IsItemCloth_Type_Feet() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Feet); }
+        public bool IsItemCloth_Type_Wing() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Wing); }
+        public bool IsItemCloth_Type_LeftHand() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_LeftHand); }
+        public bool IsItemCloth_Type_RightHand() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_RightHand); }
+        public bool IsItemCloth_Type_Shoulders() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Shoulders); }
+        public bool IsItemCloth_Type_Hip() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Hip); }
+        public bool IsItemCloth_Type_Suit() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Suit); }
+        public bool IsItemCloth_Type_Skin() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Skin); }
+        public bool IsItemCloth_Type_Socks() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Socks); }
+        public bool IsItemCloth_Type_Wrist() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Wrist); }
+        public bool IsItemCloth_Type_Facial_Content() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Facial_Content); }
+        public bool IsItemCapsule_Type_Cap() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Cap); }
+
         /// <summary>
         /// The slot of a cloth (an ItemCloth_Type value).
         /// </summary>

@@ -47,6 +47,10 @@ namespace LoveDance.Client.Logic.Tips
         {
             Messenger<string, CallBKWithData, object, CallBKWithData, object>.Broadcast("TIPBOX_SHOW_YRSNO_PARAM5", strTips, yesCallback, yesData, noCallback, noData, MessengerMode.REQUIRE_LISTENER);
         }
+        public static void ShowYesNoTipsBox(string strTips, CallBKWithData yesCallback, object yesData)
+        {
+            ShowYesNoTipsBox(strTips, yesCallback, yesData, null, null);
+        }
         public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKWithData yesCallback, object yesData, CallBKWithData noCallback, object noData)
         {
             Messenger<string, string, CallBKWithData, object, CallBKWithData, object>.Broadcast("TIPBOX_SHOW_YRSNO_PARAM6", strTips, strYes, yesCallback, yesData, noCallback, noData, MessengerMode.REQUIRE_LISTENER);
