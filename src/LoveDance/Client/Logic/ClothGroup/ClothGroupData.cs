@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LoveDance.Client.Network.Item;
 
 namespace LoveDance.Client.Logic.ClothGroup
 {

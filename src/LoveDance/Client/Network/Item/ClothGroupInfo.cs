@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using LoveDance.Client.Network;
+using LoveDance.Client.Logic.ClothGroup;
 
-namespace LoveDance.Client.Logic.ClothGroup
+namespace LoveDance.Client.Network.Item
 {
     /// <summary>
     /// A saved outfit: its id, name, the VIP level it needs (0: none) and its clothes.
