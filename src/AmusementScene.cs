@@ -50,7 +50,7 @@ public class AmusementScene : MonoBehaviour
     {
         // Each event component is added lazily on first use and reused for later events of the
         // same kind.
-        switch (param.EventID)
+        switch ((AmusementEvent)param.EventID)
         {
             case AmusementEvent.MerryGoRound:
                 if (m_MerryGoRound == null)

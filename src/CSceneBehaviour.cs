@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Logic;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +16,12 @@ public partial class CSceneBehaviour : MonoBehaviour
     private PlayMakerFSM m_WorldSceneFSM;
     [SerializeField]
     private GameObject[] m_SceneObjects;
+    [SerializeField]
+    private CSceneCamera m_CameraControl;
+    [SerializeField]
+    private StandPlayerPosition[] m_StandPlayerPosition;
+
+    private Dictionary<int, SceneItem> m_SceneItemMap = null;
 
     private static CSceneBehaviour s_Current = null;
 
@@ -28,6 +36,43 @@ public partial class CSceneBehaviour : MonoBehaviour
     public PlayMakerFSM WorldSceneFSM
     {
         get { return m_WorldSceneFSM; }
+    }
+
+    public CSceneCamera CameraControl
+    {
+        get { return m_CameraControl; }
+    }
+
+    /// <summary>
+    /// The scene's sets of places for roles (0: the entry points).
+    /// </summary>
+    public StandPlayerPosition[] StandPlayerPosition
+    {
+        get { return m_StandPlayerPosition; }
+    }
+
+    /// <summary>
+    /// The devices of the scene by their index, gathered the first time they are asked for.
+    /// </summary>
+    public Dictionary<int, SceneItem> GetSceneItemMap()
+    {
+        if (m_SceneItemMap == null)
+        {
+            m_SceneItemMap = new Dictionary<int, SceneItem>();
+            SceneItem[] items = (SceneItem[])FindObjectsOfType(typeof(SceneItem));
+            for (int i = 0; i < items.Length; ++i)
+            {
+                m_SceneItemMap[items[i].ItemIndex] = items[i];
+            }
+        }
+        return m_SceneItemMap;
+    }
+
+    public SceneItem GetSceneObjByIndex(int itemIndex)
+    {
+        SceneItem item = null;
+        GetSceneItemMap().TryGetValue(itemIndex, out item);
+        return item;
     }
 
     protected virtual void Awake()
