@@ -1,11 +1,11 @@
-namespace LoveDance.Client.Network.Constellation
+namespace LoveDance.Client.Network.Player
 {
 	/// <summary>
-	/// The answer to a change of constellation (m_nRes; 0: done).
+	/// The answer to a change of constellation (m_nRes, an ENChangeConstellationResult).
 	/// </summary>
 	public class GameMsg_S2C_ChangeConstellationRes : GameMsgBase
 	{
-		public int m_nRes = 0;
+		public byte m_nRes = 0;
 
 		public GameMsg_S2C_ChangeConstellationRes()
 			: base((int)GameMsgType.MSG_S2C_ChangeConstellationRes)
@@ -14,7 +14,7 @@ namespace LoveDance.Client.Network.Constellation
 
 		public override bool doDecode(NetReadBuffer DataIn)
 		{
-			m_nRes = DataIn.GetInt();
+			m_nRes = DataIn.GetByte();
 
 			return true;
 		}
