@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Sound;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Data.Friend;
 
 /// <summary>
 /// Places studio players and pets at the scene's stand points, sizes avatars by sex, and cycles the
