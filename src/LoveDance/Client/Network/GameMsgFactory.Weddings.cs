@@ -1,5 +1,6 @@
 using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Divorce;
+using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Network.Studio;
 using LoveDance.Client.Network.TimeEgg;
@@ -20,6 +21,7 @@ namespace LoveDance.Client.Network
 			Register(GameMsgType.MSG_S2C_QuitStudioPlayer, GameMsg_S2C_QuitStudioPlayer.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QuitWeddingPlayer, GameMsg_S2C_QuitWeddingPlayer.CreateMsg);
 			Register(GameMsgType.MSG_S2C_BlessingError, GameMsg_S2C_BlessingError.CreateMsg);
+			Register(GameMsgType.MSG_S2C_GetEncounterReward, GameMsg_S2C_GetEncounterReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);
