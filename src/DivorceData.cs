@@ -9,9 +9,6 @@ using LoveDance.Client.Network.Divorce;
 using LoveDance.Client.Network.Gene;
 using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Couple;
-using LoveDance.Client.Logic.Player;
-using LoveDance.Form.Client.UIComponent;
 using LoveDance.Client.Data;
 
 /// <summary>

@@ -22,6 +22,8 @@ namespace LoveDance.Client.Network
 			Register(GameMsgType.MSG_S2C_QuitWeddingPlayer, GameMsg_S2C_QuitWeddingPlayer.CreateMsg);
 			Register(GameMsgType.MSG_S2C_BlessingError, GameMsg_S2C_BlessingError.CreateMsg);
 			Register(GameMsgType.MSG_S2C_GetEncounterReward, GameMsg_S2C_GetEncounterReward.CreateMsg);
+			Register(GameMsgType.MSG_S2C_EnterWeddingPlayer, GameMsg_S2C_EnterWeddingPlayer.CreateMsg);
+			Register(GameMsgType.MSG_S2C_EnterDivorceAnimationSuc, GameMsg_S2C_EnterDivorceAnimationSuc.CreateMsg);
 			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_SyncRoleTimeEggInfo, GameMsg_S2C_SyncRoleTimeEggInfo.CreateMsg);
