@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Common;
-using Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;

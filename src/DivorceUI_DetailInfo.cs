@@ -1,6 +1,4 @@
 using System;
-using Common;
-using Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
