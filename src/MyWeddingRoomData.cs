@@ -157,8 +157,8 @@ public class MyWeddingRoomData
     {
         WeddingRoomPlayer minister = new WeddingRoomPlayer();
         // UI显示用
-        minister.m_PlayerType = (byte)EWeddingRoomPlayerType.Minister;
-        minister.m_RoleSex = (byte)EGender.Male;
+        minister.m_PlayerType = (byte)WeddingPlayerType.Minister;
+        minister.m_RoleSex = (byte)Sex_Type.Male;
         // 人物模型和骨骼用
         minister.m_RoleName = LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("Wedding_MinisterName");     
         m_GuestList.Add(minister);
@@ -478,7 +478,7 @@ public class MyWeddingRoomData
             WeddingRoomPlayer tempGuest = MyWeddingRoomData.m_GuestList[i];
             if(tempGuest != null)
             {
-                SetWeddingPlayerType(tempGuest.m_RoleId, (byte)EWeddingRoomPlayerType.Common);
+                SetWeddingPlayerType(tempGuest.m_RoleId, (byte)WeddingPlayerType.Guest);
             }
             else
             {
@@ -649,9 +649,9 @@ public class MyWeddingRoomData
             player.transform.localScale = Vector3.one;
             // Groom, bride and minister lose hand, shoulder, wing and hip parts, gene effects and
             // vehicle, one after another.
-            if (guest.m_PlayerType == (byte)EWeddingRoomPlayerType.Groom ||
-                guest.m_PlayerType == (byte)EWeddingRoomPlayerType.Bride ||
-                guest.m_PlayerType == (byte)EWeddingRoomPlayerType.Minister)
+            if (guest.m_PlayerType == (byte)WeddingPlayerType.Groom ||
+                guest.m_PlayerType == (byte)WeddingPlayerType.Bride ||
+                guest.m_PlayerType == (byte)WeddingPlayerType.Minister)
             {
                 itor = player.UnloadBodyPartAsync(ItemCloth_Type.ItemCloth_Type_LeftHand, true, false);
                 while (itor.MoveNext())

@@ -5,7 +5,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data;
-using LoveDance.Client.Sound;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
 using System.Collections.Generic;
@@ -75,7 +74,7 @@ public class WeddingInScene : MonoBehaviour
             {
                 bHasBestMan = true;
             }
-            else if (wPlayer.m_PlayerType == (int)WeddingPlayerType.ChiefBridesmaid)
+            else if (wPlayer.m_PlayerType == (int)WeddingPlayerType.BridesMaid)
             {
                 bHasBridesMaid = true;
             }
@@ -107,11 +106,11 @@ public class WeddingInScene : MonoBehaviour
                 {
                     standTran = m_Scene.StandAudiencePlayer[0];
                 }
-                else if (player.m_PlayerType == (int)WeddingPlayerType.ChiefBridesmaid)
+                else if (player.m_PlayerType == (int)WeddingPlayerType.BridesMaid)
                 {
                     standTran = m_Scene.StandAudiencePlayer[1];
                 }
-                else if (player.m_PlayerType == (int)WeddingPlayerType.Audience)
+                else if (player.m_PlayerType == (int)WeddingPlayerType.Guest)
                 {
                     // The order of these checks matters. With both roles present, audience guests
                     // start at slot 2. With only a bridesmaid, the first guest takes slot 0 and
