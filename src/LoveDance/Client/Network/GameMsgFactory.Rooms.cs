@@ -16,6 +16,12 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_GetVitFromFrined, GameMsg_S2C_GetVitFromFrined.CreateMsg);
             Register(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, GameMsg_S2C_QuickFinishParcloseSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, GameMsg_S2C_GetVipBuyCrystalInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestLanternStoryRes, GameMsg_S2C_RequestLanternStoryRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestLanternStoryFail, GameMsg_S2C_RequestLanternStoryFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeRoleRoomTypeSuc, GameMsg_S2C_ChangeRoleRoomTypeSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeRoomPosStateSuc, GameMsg_S2C_ChangeRoomPosStateSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_QuitLiveRoomSuc, GameMsg_S2C_QuitLiveRoomSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SetDefaultClothStateRes, GameMsg_S2C_SetDefaultClothStateRes.CreateMsg);
         }
     }
 }
