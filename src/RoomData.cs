@@ -49,6 +49,14 @@ public static partial class RoomData
     public static bool HasQuit = false;
     private static RoomQuitType s_QuitType = RoomQuitType.None;
 
+    // 直播房间
+    public static List<uint> MaleDefaultCloth = new List<uint>();
+    public static List<uint> FemaleDefaultCloth = new List<uint>();
+    public static int MyAuditionScore = 0;
+    public static uint AuditionScoreRefreshTime = 0;
+    public static int AuditionTotalScore = 0;
+    public static int AuditionPerScore = 0;
+
     public static RoomPlayer Me = null;
     public static List<RoomPlayerData> DancerList = new List<RoomPlayerData>();
     public static List<RoomPlayerData> AudienceList = new List<RoomPlayerData>();
@@ -520,6 +528,55 @@ public static partial class RoomData
                 player.HotValue = hotList[i].m_nHotValue;
             }
         }
+    }
+
+    public static void RefreshVIPInfo(uint roleID, bool isVIP, ushort vipLevel)
+    {
+        RoomPlayerData data = GetDataByID(roleID);
+        if (data != null)
+        {
+            data.mRoomPlayer.IsVIP = isVIP;
+            data.mRoomPlayer.VIPLevel = vipLevel;
+        }
+    }
+
+    /// <summary>
+    /// The judge who hosts the live room is its main judge.
+    /// </summary>
+    public static bool IsMainOperator(uint roleID)
+    {
+        RoomPlayer player = GetPlayerInfoByID(RoleRoomType.Operator, roleID);
+        return player != null && player.IsHost;
+    }
+
+    public static bool HasMainOperator()
+    {
+        for (int i = 0; i < OperatorList.Count; i++)
+        {
+            if (OperatorList[i].mRoomPlayer.IsHost)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static void UpdateDefaultCloth(List<uint> maleCloth, List<uint> femaleCloth)
+    {
+        MaleDefaultCloth = maleCloth;
+        FemaleDefaultCloth = femaleCloth;
+    }
+
+    public static void UpdateMyAuditionScore(int score, uint refreshTime)
+    {
+        MyAuditionScore = score;
+        AuditionScoreRefreshTime = refreshTime;
+    }
+
+    public static void SyncAuditionScore(int totalScore, int perScore)
+    {
+        AuditionTotalScore = totalScore;
+        AuditionPerScore = perScore;
     }
 
     public static void UpdateVoteState(bool openVote)

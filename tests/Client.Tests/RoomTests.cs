@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Lantern;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Room;
+using Xunit;
+
+// The room as the client keeps it (RoomData) while the server's room replies come in, and the
+// lantern data the lantern replies fill.
+public class RoomTests
+{
+    static RoomPlayer Seat(uint roleID, RoleRoomType type, int pos, bool host)
+    {
+        RoomPlayer player = new RoomPlayer();
+        player.RoleID = roleID;
+        player.RoleType = type;
+        player.RolePos = pos;
+        player.IsHost = host;
+        player.RoleState = host ? RoleRoomState.Ready : RoleRoomState.Wait;
+        RoomData.AddPlayer(player, null);
+        return player;
+    }
+
+    static T Decode<T>(GameMsgType type, NetWriteBuffer body) where T : GameMsgBase
+    {
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)type);
+        msg.doDecode(new NetReadBuffer(body.ToArray()));
+        return (T)msg;
+    }
+
+    static void NewRoom()
+    {
+        RoomData.DestroyRoom();
+        CommonLogicData.MainPlayerID = 7;
+    }
+
+    [Fact]
+    public void MovingToTheAudienceFreesTheDancerSeat()
+    {
+        NewRoom();
+        Seat(1, RoleRoomType.Dancer, 0, true);
+        RoomPlayer me = Seat(7, RoleRoomType.Dancer, 2, false);
+        Assert.Same(me, RoomData.Me);
+
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutByte((byte)RoleRoomType.Dancer); w.PutByte(2);
+        w.PutByte((byte)RoleRoomType.Audience); w.PutByte(1);
+        w.PutByte((byte)RoleRoomState.Wait); w.PutByte((byte)RoomTeamColor.NONE);
+        GameMsg_S2C_ChangeRoleRoomTypeSuc msg = Decode<GameMsg_S2C_ChangeRoleRoomTypeSuc>(GameMsgType.MSG_S2C_ChangeRoleRoomTypeSuc, w);
+        RoomData.ChangeType((RoleRoomType)msg.m_nSrcRoleRoomType, msg.m_nSrcRoleRoomPos, (RoleRoomType)msg.m_nDesRoleRoomType, msg.m_nDesRoleRoomPos, (RoleRoomState)msg.m_nRoleRoomState, (RoomTeamColor)msg.m_nRoleTeamColor);
+
+        Assert.Null(RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 2));
+        Assert.Same(me, RoomData.GetPlayerInfoByPos(RoleRoomType.Audience, 1));
+        Assert.Equal(RoleRoomType.Audience, RoomData.SelfRoomType);
+        Assert.Equal(1, RoomData.DancerCount());
+    }
+
+    [Fact]
+    public void TheNewHostLearnsThePasswordAndTheOldOneLosesTheCrown()
+    {
+        NewRoom();
+        RoomPlayer host = Seat(1, RoleRoomType.Dancer, 0, true);
+        Seat(7, RoleRoomType.Audience, 3, false);
+
+        RoomData.ReassignHost(RoleRoomType.Audience, 3, RoleRoomState.Ready, "1234");
+        RoomData.DismissOldHost(RoleRoomType.Dancer, 0, RoleRoomState.Wait);
+
+        Assert.True(RoomData.IsHost);
+        Assert.True(RoomData.Me.IsHost);
+        Assert.Equal("1234", RoomData.RoomPwd);
+        Assert.False(host.IsHost);
+        Assert.Equal(RoleRoomState.Wait, host.RoleState);
+    }
+
+    [Fact]
+    public void EndOfSongGivesMarksAndTheTeamWithMoreWins()
+    {
+        NewRoom();
+        RoomPlayer red = Seat(1, RoleRoomType.Dancer, 0, true);
+        RoomPlayer blue = Seat(7, RoleRoomType.Dancer, 1, false);
+        RoomData.SetDanceMode(RoomDanceMode.TEAM);
+        RoomData.UpdateWholeRoomTeamInfo(new List<RoleRoomTeamInfo>
+        {
+            new RoleRoomTeamInfo { m_nRoleID = 1, m_eRoomTeamColor = (byte)RoomTeamColor.RED },
+            new RoleRoomTeamInfo { m_nRoleID = 7, m_eRoomTeamColor = (byte)RoomTeamColor.BLUE },
+        });
+        RoomData.ChangeMark(RoleRoomType.Dancer, 1, 1, 300);
+        RoomData.ChangeMark(RoleRoomType.Dancer, 1, 1, 500);
+        RoomData.ChangeMark(RoleRoomType.Dancer, 1, 2, 100);
+        Assert.Equal(600u, blue.MarkInfo.Mark);
+
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(2); w.PutByte(2); w.PutByte(1);                             // places
+        w.PutUShort(2); w.PutByte((byte)RoomDanceGrade.B); w.PutByte((byte)RoomDanceGrade.S);
+        w.PutUShort(2); w.PutUInt(400); w.PutUInt(650);                         // marks
+        w.PutUShort(2); w.PutUInt(10); w.PutUInt(20);                           // experience
+        for (int i = 0; i < 6; i++)
+        {
+            w.PutUShort(2); w.PutUShort((ushort)i); w.PutUShort((ushort)(i + 1));
+        }
+        w.PutUShort(3); w.PutUInt(0); w.PutUInt(400); w.PutUInt(650);           // team marks
+        w.PutUShort(0);
+        GameMsg_S2C_EndRoomSuc end = Decode<GameMsg_S2C_EndRoomSuc>(GameMsgType.MSG_S2C_EndRoomSuc, w);
+        RoomData.SyncMark(RoleRoomType.Dancer, end.m_szDancerPlace, end.m_szDancerGrade, end.m_szDancerMark, end.m_szDancerExp, end.m_szDancerPerfect, end.m_szDancerCool, end.m_szDancerGood, end.m_szDancerBad, end.m_szDancerMiss, end.m_szDancerSpecial);
+        RoomData.SyncTeamMark(end.m_szDanceTeamMark);
+
+        Assert.Equal(1, blue.MarkInfo.Place);
+        Assert.Equal(RoomDanceGrade.S, blue.MarkInfo.Grade);
+        Assert.Equal(650u, blue.MarkInfo.Mark);
+        Assert.Equal((ushort)6, blue.MarkInfo.Special);
+        Assert.True(RoomData.IsWinnerTeam(blue));
+        Assert.False(RoomData.IsWinnerTeam(red));
+
+        RoomData.ResetRoom();
+        Assert.Equal(0u, blue.MarkInfo.Mark);
+        Assert.Equal(RoleRoomState.Wait, blue.RoleState);
+    }
+
+    [Fact]
+    public void HeartBeatWinnerIsTheTeamWithTheHighestTeamMark()
+    {
+        NewRoom();
+        RoomData.SyncHeartBeatMark(new List<HeartBeatMarkInfo>
+        {
+            new HeartBeatMarkInfo { m_HeartBeatTeam = 1, m_HeartBeatTeamMark = 900 },
+            new HeartBeatMarkInfo { m_HeartBeatTeam = 2, m_HeartBeatTeamMark = 700 },
+        });
+        RoomData.SetHeartBeatMark(new HeartBeatMarkInfo { m_HeartBeatTeam = 2, m_HeartBeatTeamMark = 1000 });
+
+        Assert.True(RoomData.IsHeartBeatWinner(2));
+        Assert.False(RoomData.IsHeartBeatWinner(1));
+        Assert.False(RoomData.IsHeartBeatWinner(3));
+        Assert.Equal(2, RoomData.GetHeartBeatMarkList().Count);
+    }
+
+    [Fact]
+    public void SentOutDuringAMatchTheQuitTipSaysWhy()
+    {
+        NewRoom();
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRoom_Quit_3\tThe host sent you out of the room.\n")));
+        RoomData.SetQuit(RoomQuitType.HostKick);
+
+        Assert.True(RoomData.HasQuit);
+        Assert.Equal("The host sent you out of the room.", RoomData.QuitTips());
+        RoomData.DestroyRoom();
+        Assert.False(RoomData.HasQuit);
+    }
+
+    [Fact]
+    public void StaminaFromFriendsWaitsUntilAcceptedOrRefused()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutInt(10); w.PutInt(2); w.PutInt(1); w.PutInt(86400);
+        w.PutUShort(3);
+        w.PutUInt(11); w.PutPerfixString("ann"); w.PutInt(1); w.PutInt(0);
+        w.PutUInt(12); w.PutPerfixString("bob"); w.PutInt(1); w.PutInt(1);
+        w.PutUInt(13); w.PutPerfixString("cid"); w.PutInt(0); w.PutInt(0);
+        LanternData.SetLanternVitFriendInfo(Decode<GameMsg_S2C_GetFriendContactInfoResult>(GameMsgType.MSG_S2C_GetFriendContactInfoResult, w));
+
+        Assert.Equal(2, LanternData.AlertCount);
+        Assert.Equal(3, LanternData.m_SendIdList.Count);
+        Assert.Equal(2, LanternData.m_SendIdCount);
+
+        LanternData.ChangeSendList(new List<uint> { 11 });
+        Assert.Equal(1, LanternData.m_SendIdCount);
+
+        LanternData.ChangeAcceptList(new List<uint> { 11 }, new Dictionary<uint, ushort> { { 12, 1 } });
+        Assert.Equal(0, LanternData.AlertCount);
+        Assert.Equal(3, LanternData.m_nGetVitNum);
+    }
+
+    [Fact]
+    public void ZoneStagesArePagedAndFoundByPage()
+    {
+        LanternInstanceZoneInfo zone = new LanternInstanceZoneInfo();
+        for (byte i = 1; i <= 5; i++)
+        {
+            zone.m_StageList.Add(new LanternZoneStageBriefInfo { m_StageIndex = i });
+        }
+        LanternData.m_CurZoneInfo = zone;
+
+        List<LanternZoneStagePageInfo> pages = LanternData.GetLanternStagePageList(2);
+
+        Assert.Equal(3, pages.Count);
+        Assert.Single(pages[2].m_PageStageList);
+        Assert.Equal(1, LanternData.GetCurZoneStagePageByIndex(4));
+        Assert.True(LanternData.CheckLanternStageByIndex(5));
+        Assert.False(LanternData.CheckLanternStageByIndex(6));
+        LanternData.ClearLanternData();
+    }
+}
