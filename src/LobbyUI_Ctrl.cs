@@ -3,7 +3,6 @@ using System.Collections;
 
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Data.Player;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
