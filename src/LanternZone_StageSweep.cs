@@ -45,7 +45,7 @@ public class LanternZone_StageSweep : MonoBehaviour
 		m_LblSweepTicket.text = SystemTips.GetTipsContent("LanternZone_SweepTicketCount", new string[] { string.Empty, ticketCount.ToString() });
 
 		LanternZoneStageBriefInfo briefInfo = LanternData.GetStageBriefInfoByIndex(LanternData.m_ChoosedStage);
-		LanternZoneStageCompleteInfo curStageInfo = LanternData.m_CurStageInfo;
+		LanternStageInfo curStageInfo = LanternData.m_CurStageInfo;
 		if (curStageInfo != null && briefInfo != null)
 		{
 			string cost = curStageInfo.m_CrystalNeed.ToString();

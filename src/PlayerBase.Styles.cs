@@ -9,6 +9,9 @@ public partial class PlayerBase
 			case PlayerStyleType.World:
 				style = gameObject.AddComponent<PlayerWorldStyle>();
 				break;
+			case PlayerStyleType.Room:
+				style = gameObject.AddComponent<PlayerRoomStyle>();
+				break;
 		}
 	}
 }

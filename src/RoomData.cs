@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Room;
 
 /// <summary>
@@ -237,6 +236,53 @@ public static partial class RoomData
             }
         }
         return data;
+    }
+
+    static List<PlayerBase> GetLogicPlayers()
+    {
+        List<PlayerBase> players = new List<PlayerBase>();
+        List<RoomPlayerData>[] lists = { DancerList, AudienceList, OperatorList };
+        for (int n = 0; n < lists.Length; n++)
+        {
+            for (int i = 0; i < lists[n].Count; i++)
+            {
+                if (lists[n][i].mPlayer != null)
+                {
+                    players.Add(lists[n][i].mPlayer);
+                }
+            }
+        }
+        return players;
+    }
+
+    public static void ShowClothEffect(bool bShow)
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].ShowClothEffect(bShow);
+        }
+    }
+
+    public static void HidePlayerChatBubble()
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].HideChatBubble();
+        }
+    }
+
+    /// <summary>
+    /// Shows or hides the room's players, as the match hides them until its stage places them.
+    /// </summary>
+    public static void ResetNewPlayer(bool bShow)
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].IsToShow = bShow;
+        }
     }
 
     public static void ChangeInfo(string roomName, string roomPwd, bool hasPwd)
@@ -603,9 +649,17 @@ public static partial class RoomData
         s_QuitType = quitType;
     }
 
+    /// <summary>
+    /// The tips key of why the player was sent out, as the way back to the world shows it; empty
+    /// when it left by itself.
+    /// </summary>
     public static string QuitTips()
     {
-        return SystemTips.GetTipsContent("Room_Quit_" + (int)s_QuitType);
+        if (s_QuitType == RoomQuitType.None || s_QuitType == RoomQuitType.Active)
+        {
+            return string.Empty;
+        }
+        return "RoomKick_" + s_QuitType;
     }
 
     /// <summary>

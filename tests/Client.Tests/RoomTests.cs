@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network;
@@ -142,11 +139,12 @@ public class RoomTests
     public void SentOutDuringAMatchTheQuitTipSaysWhy()
     {
         NewRoom();
-        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRoom_Quit_3\tThe host sent you out of the room.\n")));
         RoomData.SetQuit(RoomQuitType.HostKick);
 
         Assert.True(RoomData.HasQuit);
-        Assert.Equal("The host sent you out of the room.", RoomData.QuitTips());
+        Assert.Equal("RoomKick_HostKick", RoomData.QuitTips());
+        RoomData.SetQuit(RoomQuitType.Active);
+        Assert.Equal(string.Empty, RoomData.QuitTips());
         RoomData.DestroyRoom();
         Assert.False(RoomData.HasQuit);
     }

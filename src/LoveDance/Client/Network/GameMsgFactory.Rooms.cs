@@ -22,6 +22,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_ChangeRoomPosStateSuc, GameMsg_S2C_ChangeRoomPosStateSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_QuitLiveRoomSuc, GameMsg_S2C_QuitLiveRoomSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SetDefaultClothStateRes, GameMsg_S2C_SetDefaultClothStateRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_LiveRoomEnterPlayer, GameMsg_S2C_LiveRoomEnterPlayer.CreateMsg);
+            Register(GameMsgType.MSG_S2C_UpdateLiveRoomDancerSuc, GameMsg_S2C_UpdateLiveRoomDancerSuc.CreateMsg);
         }
     }
 }
