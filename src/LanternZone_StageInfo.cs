@@ -1,4 +1,5 @@
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.Model;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Lantern;

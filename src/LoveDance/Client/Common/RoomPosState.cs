@@ -6,6 +6,7 @@ namespace LoveDance.Client.Common
     public enum  RoomPosState
     {
         Open =0,
+        Empty = Open,   // an open seat, as the host toggles it against Close
         Close =1
     }
 }

@@ -144,6 +144,11 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new StaticDataLoader(ModelDataMgr.ParseModelData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Model.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
             {
