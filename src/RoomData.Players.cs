@@ -21,6 +21,7 @@ public static partial class RoomData
         player.RoleID = msgPlayer.m_nRoleID;
         player.RoleName = msgPlayer.m_strRoleName;
         player.IsBoy = msgPlayer.m_nSex == 1;
+        player.RoleSex = msgPlayer.m_nSex;
         player.RoleType = (RoleRoomType)msgPlayer.m_nRoleType;
         player.RolePos = msgPlayer.m_nRolePos;
         player.RoleState = (RoleRoomState)msgPlayer.m_nRoleState;

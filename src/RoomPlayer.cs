@@ -10,6 +10,7 @@ public partial class RoomPlayer
     public uint RoleID = 0;
     public string RoleName = string.Empty;
     public bool IsBoy = false;
+    public byte RoleSex = 0;
     public RoleRoomType RoleType = RoleRoomType.None;
     public int RolePos = 0;
     public RoleRoomState RoleState = RoleRoomState.None;
