@@ -6,6 +6,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.GuideArrow;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
