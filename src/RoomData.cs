@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Room;
 
 /// <summary>
@@ -48,6 +47,14 @@ public static partial class RoomData
     public static bool IsCreatingRoom = false;
     public static bool HasQuit = false;
     private static RoomQuitType s_QuitType = RoomQuitType.None;
+
+    // 直播房间
+    public static List<uint> MaleDefaultCloth = new List<uint>();
+    public static List<uint> FemaleDefaultCloth = new List<uint>();
+    public static int MyAuditionScore = 0;
+    public static uint AuditionScoreRefreshTime = 0;
+    public static int AuditionTotalScore = 0;
+    public static int AuditionPerScore = 0;
 
     public static RoomPlayer Me = null;
     public static List<RoomPlayerData> DancerList = new List<RoomPlayerData>();
@@ -229,6 +236,53 @@ public static partial class RoomData
             }
         }
         return data;
+    }
+
+    static List<PlayerBase> GetLogicPlayers()
+    {
+        List<PlayerBase> players = new List<PlayerBase>();
+        List<RoomPlayerData>[] lists = { DancerList, AudienceList, OperatorList };
+        for (int n = 0; n < lists.Length; n++)
+        {
+            for (int i = 0; i < lists[n].Count; i++)
+            {
+                if (lists[n][i].mPlayer != null)
+                {
+                    players.Add(lists[n][i].mPlayer);
+                }
+            }
+        }
+        return players;
+    }
+
+    public static void ShowClothEffect(bool bShow)
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].ShowClothEffect(bShow);
+        }
+    }
+
+    public static void HidePlayerChatBubble()
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].HideChatBubble();
+        }
+    }
+
+    /// <summary>
+    /// Shows or hides the room's players, as the match hides them until its stage places them.
+    /// </summary>
+    public static void ResetNewPlayer(bool bShow)
+    {
+        List<PlayerBase> players = GetLogicPlayers();
+        for (int i = 0; i < players.Count; i++)
+        {
+            players[i].IsToShow = bShow;
+        }
     }
 
     public static void ChangeInfo(string roomName, string roomPwd, bool hasPwd)
@@ -522,6 +576,55 @@ public static partial class RoomData
         }
     }
 
+    public static void RefreshVIPInfo(uint roleID, bool isVIP, ushort vipLevel)
+    {
+        RoomPlayerData data = GetDataByID(roleID);
+        if (data != null)
+        {
+            data.mRoomPlayer.IsVIP = isVIP;
+            data.mRoomPlayer.VIPLevel = vipLevel;
+        }
+    }
+
+    /// <summary>
+    /// The judge who hosts the live room is its main judge.
+    /// </summary>
+    public static bool IsMainOperator(uint roleID)
+    {
+        RoomPlayer player = GetPlayerInfoByID(RoleRoomType.Operator, roleID);
+        return player != null && player.IsHost;
+    }
+
+    public static bool HasMainOperator()
+    {
+        for (int i = 0; i < OperatorList.Count; i++)
+        {
+            if (OperatorList[i].mRoomPlayer.IsHost)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static void UpdateDefaultCloth(List<uint> maleCloth, List<uint> femaleCloth)
+    {
+        MaleDefaultCloth = maleCloth;
+        FemaleDefaultCloth = femaleCloth;
+    }
+
+    public static void UpdateMyAuditionScore(int score, uint refreshTime)
+    {
+        MyAuditionScore = score;
+        AuditionScoreRefreshTime = refreshTime;
+    }
+
+    public static void SyncAuditionScore(int totalScore, int perScore)
+    {
+        AuditionTotalScore = totalScore;
+        AuditionPerScore = perScore;
+    }
+
     public static void UpdateVoteState(bool openVote)
     {
         OpenVote = openVote;
@@ -546,9 +649,17 @@ public static partial class RoomData
         s_QuitType = quitType;
     }
 
+    /// <summary>
+    /// The tips key of why the player was sent out, as the way back to the world shows it; empty
+    /// when it left by itself.
+    /// </summary>
     public static string QuitTips()
     {
-        return SystemTips.GetTipsContent("Room_Quit_" + (int)s_QuitType);
+        if (s_QuitType == RoomQuitType.None || s_QuitType == RoomQuitType.Active)
+        {
+            return string.Empty;
+        }
+        return "RoomKick_" + s_QuitType;
     }
 
     /// <summary>
