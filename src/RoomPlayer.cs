@@ -10,11 +10,17 @@ public partial class RoomPlayer
     public uint RoleID = 0;
     public string RoleName = string.Empty;
     public bool IsBoy = false;
+    public byte RoleSex = 0;
     public RoleRoomType RoleType = RoleRoomType.None;
     public int RolePos = 0;
     public RoleRoomState RoleState = RoleRoomState.None;
     public RoomTeamColor TeamColor = RoomTeamColor.NONE;
     public byte m_HBTeam = 0;
+
+    public HeartBeatTeam HBTeam
+    {
+        get { return (HeartBeatTeam)m_HBTeam; }
+    }
     public bool IsHost = false;
     public bool IsVIP = false;
     public ushort VIPLevel = 0;
