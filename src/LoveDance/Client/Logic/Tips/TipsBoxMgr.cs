@@ -35,7 +35,7 @@ namespace LoveDance.Client.Logic.Tips
         {
             Messenger<string, CallBKNoData, CallBKNoData>.Broadcast("TIPBOX_SHOW_YRSNO_PARAM3", strTips, yesCallback, noCallback, MessengerMode.REQUIRE_LISTENER);
         }
-        public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback)
+        public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback = null)
         {
             Messenger<string, string, CallBKNoData, CallBKNoData>.Broadcast("TIPBOX_SHOW_YRSNO_PARAM4", strTips, strYes, yesCallback, noCallback, MessengerMode.REQUIRE_LISTENER);
         }
