@@ -2,6 +2,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroup;
+using LoveDance.Client.Network.Pet;
 using UnityEngine;
 using Xunit;
 
@@ -111,5 +112,31 @@ public class PetDanceGroupTests
         EngineHost.Run(1f);
         Assert.False(motor.IsMoving);
         Assert.Equal(1, arrived);
+    }
+
+    static void PutSkill(NetWriteBuffer w, ushort id, bool active)
+    {
+        w.PutUShort(id); w.PutBool(active); w.PutUShort(1); w.PutUShort(5); w.PutByte(1); w.PutUInt(100);
+        for (int i = 0; i < 6; i++) w.PutPerfixString("s" + id);
+    }
+
+    // A pet's learned skills are its active ones, dance skills first; the reset screen lists them.
+    [Fact]
+    public void LearnedSkillsAreTheActiveOnesDanceFirst()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUInt(5); w.PutUShort(3); w.PutPerfixString("Cat"); w.PutPerfixString("Kitty");
+        for (int i = 0; i < 4; i++) w.PutByte(1);
+        w.PutUShort(1); w.PutUShort(10); w.PutUInt(0); w.PutUInt(10); w.PutUShort(5); w.PutUShort(10);
+        w.PutUInt(0); w.PutByte(1); w.PutUInt(20);
+        w.PutByte(2); w.PutByte(1);
+        w.PutUShort(2); PutSkill(w, 101, false); PutSkill(w, 102, true);
+        w.PutUShort(1); PutSkill(w, 201, true);
+        PetBaseInfo pet = new PetBaseInfo();
+        pet.doDecode(new NetReadBuffer(w.ToArray()));
+
+        Assert.Equal(new ushort[] { 102, 201 }, pet.GetAllLearnedSkillList().ConvertAll(s => s.m_nSkillID).ToArray());
+        Assert.Equal("s201", pet.GetSkillInfoByID(201).m_strSkillName);
+        Assert.Null(pet.GetSkillInfoByID(300));
     }
 }
