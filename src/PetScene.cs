@@ -807,13 +807,13 @@ public class PetScene : NetMonoBehaviour
     {
         // The max level is checked first; a level with no upgrade entry shows the same max-level
         // message.
-        if (m_nIncubatorLevel == PetData.IncubatorMaxLevel)
+        if (m_nIncubatorLevel == LoveDance.Client.Data.StaticData.PetMgr.IncubatorMaxLevel)
         {
             TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Pet_HatchLevelUpMaxError"), null);
             return;
         }
 
-        PetIncubatorLevelInfo info = PetData.GetPetIncubatorLevelInfoByLevel(m_nIncubatorLevel);
+        PetIncubatorLevelInfo info = LoveDance.Client.Data.StaticData.PetMgr.GetPetIncubatorLevelInfoByLevel(m_nIncubatorLevel);
 
         if (null == info)
         {
@@ -933,7 +933,7 @@ public class PetScene : NetMonoBehaviour
         m_nLastTime = res.m_nLastTime;
         m_nIncubatorLevel = res.m_nIncubatorLevel;
         SetHatchLevelModel(res.m_nIncubatorLevel);
-        SetHatchLevelUpBtnState(m_nIncubatorLevel != PetData.IncubatorMaxLevel);
+        SetHatchLevelUpBtnState(m_nIncubatorLevel != LoveDance.Client.Data.StaticData.PetMgr.IncubatorMaxLevel);
         IsIncubating = res.m_isIncubating;
         #endregion
 
@@ -942,7 +942,7 @@ public class PetScene : NetMonoBehaviour
         if (m_isIncubating)
         {
             SetHatchShellOpenOrClose(false);
-            m_curEggInfo = PetData.GetEggInfo(res.m_nEggTypeID);
+            m_curEggInfo = LoveDance.Client.Data.StaticData.PetMgr.GetEggInfo(res.m_nEggTypeID);
             if (null != m_curEggInfo)
             {
                 itor = CreateEggModel(m_curEggInfo.m_strEggModelName);
@@ -1116,7 +1116,7 @@ public class PetScene : NetMonoBehaviour
 
         if (null != eggItem)
         {
-            m_curEggInfo = PetData.GetEggInfo(eggItem.ItemInfo.m_nType);
+            m_curEggInfo = LoveDance.Client.Data.StaticData.PetMgr.GetEggInfo(eggItem.ItemInfo.m_nType);
 
             if (null != m_curEggInfo)
             {
@@ -1424,7 +1424,7 @@ public class PetScene : NetMonoBehaviour
             // relies on the server raising it by exactly one.
             m_nIncubatorLevel++;
             SetHatchLevelModel(m_nIncubatorLevel);
-            SetHatchLevelUpBtnState(m_nIncubatorLevel != PetData.IncubatorMaxLevel);
+            SetHatchLevelUpBtnState(m_nIncubatorLevel != LoveDance.Client.Data.StaticData.PetMgr.IncubatorMaxLevel);
         }
     }
     #endregion

@@ -19,6 +19,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_UnlockDanceGroupTuanhuiResult, GameMsg_S2C_UnlockDanceGroupTuanhuiResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult, GameMsg_S2C_RequestEnterDanceGroupResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestUnlockPetGridRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestUnlockPetGridRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_Pet_EnterIncubationRoomRes, LoveDance.Client.Network.Pet.GameMsg_S2C_PetEnterIncubationRoomRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_SyncCeremonyState, LoveDance.Client.Network.DanceGroupCeremony.GameMsg_S2C_SyncCeremonyState.CreateMsg);
         }
     }

@@ -12,7 +12,9 @@ namespace LoveDance.Client.Data.StaticData
     /// PetImage.txt (TypeID, Model, Bone, Material, Texture) and PetAnimation.txt (TypeID, Stand,
     /// Walk, Special, Standby1, Standby2, Standby3, CoupleBoy, CoupleGirl, CoupleBoyStandby,
     /// CoupleGirlStandby, DanceNormal, DanceHappy, DanceUpset) and PetBodyPart.txt (TypeID, Quality,
-    /// PartID, Model: one row per part of a pet type at a quality).
+    /// PartID, Model: one row per part of a pet type at a quality), PetEgg.txt (EggType, Model,
+    /// NeedLevel, HatchTime, HatchMoneyType, HatchMoney, SpeedupMoneyType, SpeedupMoney) and
+    /// PetIncubator.txt (Level, MoneyType, Pay: the price of the next level).
     /// </summary>
     public static class PetMgr
     {
@@ -25,6 +27,10 @@ namespace LoveDance.Client.Data.StaticData
         private static readonly Dictionary<uint, PetAnimationInfo> s_Animations = new Dictionary<uint, PetAnimationInfo>();
 
         private static readonly Dictionary<uint, List<PetBodyPart>> s_BodyParts = new Dictionary<uint, List<PetBodyPart>>();
+
+        private static readonly Dictionary<uint, PetEggBaseInfo> s_Eggs = new Dictionary<uint, PetEggBaseInfo>();
+        private static readonly Dictionary<ushort, PetIncubatorLevelInfo> s_IncubatorLevels = new Dictionary<ushort, PetIncubatorLevelInfo>();
+        private static ushort s_IncubatorMaxLevel = 0;
 
         private static byte s_TopQuality = 0;
         private static byte s_TopUpgrade = 0;
@@ -186,6 +192,68 @@ namespace LoveDance.Client.Data.StaticData
                     parts.Add(part);
                 }
             }
+        }
+
+        public static void ParsePetEggData(Stream stream)
+        {
+            s_Eggs.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    PetEggBaseInfo info = new PetEggBaseInfo();
+                    info.m_nEggTypeID = file.ReadUInt("EggType");
+                    info.m_strEggModelName = file.ReadString("Model");
+                    info.m_nNeedIncubationLevel = (ushort)file.ReadInt("NeedLevel");
+                    info.m_nHatchTime = file.ReadUInt("HatchTime");
+                    info.m_nHatchMoneyType = file.ReadByte("HatchMoneyType");
+                    info.m_nHatchMoneyCount = file.ReadUInt("HatchMoney");
+                    info.m_nSpeedupMoneyType = file.ReadByte("SpeedupMoneyType");
+                    info.m_nSpeedupMoneyCount = file.ReadUInt("SpeedupMoney");
+                    s_Eggs[info.m_nEggTypeID] = info;
+                }
+            }
+        }
+
+        public static void ParsePetIncubatorData(Stream stream)
+        {
+            s_IncubatorLevels.Clear();
+            s_IncubatorMaxLevel = 0;
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    PetIncubatorLevelInfo info = new PetIncubatorLevelInfo();
+                    info.m_nLevel = (ushort)file.ReadInt("Level");
+                    info.m_nMoneyType = file.ReadByte("MoneyType");
+                    info.m_nPayValue = file.ReadUInt("Pay");
+                    s_IncubatorLevels[info.m_nLevel] = info;
+                    if (info.m_nLevel > s_IncubatorMaxLevel)
+                    {
+                        s_IncubatorMaxLevel = info.m_nLevel;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The highest level of the incubator table.
+        /// </summary>
+        public static ushort IncubatorMaxLevel
+        {
+            get { return s_IncubatorMaxLevel; }
+        }
+
+        public static PetEggBaseInfo GetEggInfo(uint eggType)
+        {
+            PetEggBaseInfo info;
+            return s_Eggs.TryGetValue(eggType, out info) ? info : null;
+        }
+
+        public static PetIncubatorLevelInfo GetPetIncubatorLevelInfoByLevel(ushort level)
+        {
+            PetIncubatorLevelInfo info;
+            return s_IncubatorLevels.TryGetValue(level, out info) ? info : null;
         }
 
         /// <summary>
