@@ -19,6 +19,7 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Network.RedEnvelope;
 using LoveDance.Client.Logic.RedEnvelope;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class ChatUI_Ctrl : UIWnd
 {

@@ -8,6 +8,7 @@ using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Common.Messengers;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// Shows a captured photo, saves it as PNG and offers sharing; the button panel fades out after 6

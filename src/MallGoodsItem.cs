@@ -10,6 +10,7 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.SystemSetting;
 using UnityEngine;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// One shop card: shows a MallGood's icon, name, price with currency, discount, effect badge and
