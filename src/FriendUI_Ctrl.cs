@@ -12,7 +12,6 @@ using LoveDance.Client.Common.Messengers;
 using HutongGames.PlayMaker;
 using System.Collections;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Common.Game;
 
 public class FriendUI_Ctrl : UIWnd
 {

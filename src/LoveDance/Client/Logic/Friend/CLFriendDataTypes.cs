@@ -82,6 +82,10 @@ namespace LoveDance.Client.Logic.Friend
 		ChatContent = 4, //聊天内容界面
 		FindPlayer = 5,	//查找界面
 		NearPlayerList = 6,		//附近列表
+		/// <summary>
+		/// As a relation the server gives (FriendInfo.m_bRelationType): the role has black-listed the player.
+		/// </summary>
+		MSG_RELATION_BLOCKED_BY = 7,
 	}
 
 	/// <summary>

@@ -14,6 +14,7 @@ namespace LoveDance.Client.Network.Friend
         public ushort m_nVIPLevel = 0;
         public byte m_bRelationType = 0;
         public byte m_State = 0;
+        public bool IsOnLine = false;
 
         public FriendInfo()
         {
@@ -40,6 +41,7 @@ namespace LoveDance.Client.Network.Friend
             if (onlineInfo != null)
             {
                 m_State = onlineInfo.m_nState;
+                IsOnLine = onlineInfo.m_bIsOnline;
             }
         }
 
