@@ -14,6 +14,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_MallSomeGoodsResult, GameMsg_S2C_MallSomeGoodsResult.CreateMsg);
             Register(GameMsgType.Msg_S2C_InfoCenterGetIDRes, LoveDance.Client.Network.MsgBox.GameMsg_S2C_InfoCenterGetIDRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_MallMallBeAskedFor, GameMsg_S2C_MallMallBeAskedFor.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MALL_DESIRERESULT, GameMsg_S2C_MallDesireResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_ADDBLACKLISTSUCC, GameMsg_S2C_AddBlackListSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC, GameMsg_S2C_SendFriendApplySuc.CreateMsg);

@@ -25,6 +25,7 @@ namespace LoveDance.Client.Logic.Mall
 		SortType_Price_UP = 1,
 		SortType_Price_Down = 2,
 		SortType_End,
+		SortType_Count = SortType_End,
 	};
 
 	/// <summary>
