@@ -4,7 +4,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.VIP;
-using LoveDance.Client.Network.Role;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Logic.Tips;
