@@ -25,7 +25,9 @@ public class CartControl : UIWnd
 		MyWish,
 		InfoCard,
 		Chat,
-		ItemBag
+		ItemBag,
+		ITEM,
+		VIP
 	}
 
 	[SerializeField]

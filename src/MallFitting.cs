@@ -4,6 +4,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Mall;
+using LoveDance.Client.Network.Item;
 
 /// <summary>
 /// The mall goods tried on the mall's model (a player): clothes by slot, one badge (or ring) slot
@@ -48,6 +49,23 @@ public class MallFitting
 	{
 		uint fitting;
 		return m_FittingCloths.TryGetValue(clothType, out fitting) && fitting == itemType;
+	}
+
+	/// <summary>
+	/// Whether the item is tried on (as a cloth, badge or vehicle).
+	/// </summary>
+	public bool IsCurrentFittingEquip(CItemInfo item)
+	{
+		return GetCurFittingList().Contains(item.m_nType);
+	}
+
+	/// <summary>
+	/// Whether the player tried on wears that item in that slot itself.
+	/// </summary>
+	public bool CurrentPlayerHasCurrentEquip(ItemCloth_Type clothType, uint itemType)
+	{
+		CEquipItem equip = m_Player != null && m_Player.RoleItem != null ? m_Player.RoleItem.GetCurrentEquip(clothType) : null;
+		return equip != null && equip.ItemInfo != null && equip.ItemInfo.m_nType == itemType;
 	}
 
 	/// <summary>

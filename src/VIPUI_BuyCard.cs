@@ -12,7 +12,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Data.StaticData.RCLogic;
 using LoveDance.Client.Common;
 
 /// <summary>

@@ -44,7 +44,7 @@ namespace LoveDance.Client.Loader
         /// <summary>
         /// The callback is handed to ReleaseAsset, whereas the other loaders here pass null.
         /// </summary>
-        public static void ReleaseTexture(string textureName, Callback<string> callBack)
+        public static void ReleaseTexture(string textureName, Callback<string> callBack = null)
         { 
              iconLoader.ReleaseTextureAsset(textureName,callBack);
         }
