@@ -1,0 +1,19 @@
+namespace LoveDance.Client.Network.Friend
+{
+    /// <summary>
+    /// A player recommended as a friend.
+    /// </summary>
+    public class PlayerInfo
+    {
+        public uint m_nRoleID = 0;
+        public string m_strName = string.Empty;
+        public byte m_nSex = 0;
+
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            m_strName = DataIn.GetPerfixString();
+            m_nSex = DataIn.GetByte();
+        }
+    }
+}
