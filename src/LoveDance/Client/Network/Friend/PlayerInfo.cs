@@ -9,11 +9,5 @@ namespace LoveDance.Client.Network.Friend
         public string m_strName = string.Empty;
         public byte m_nSex = 0;
 
-        public void doDecode(NetReadBuffer DataIn)
-        {
-            m_nRoleID = DataIn.GetUInt();
-            m_strName = DataIn.GetPerfixString();
-            m_nSex = DataIn.GetByte();
-        }
     }
 }
