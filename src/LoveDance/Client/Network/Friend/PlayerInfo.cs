@@ -8,6 +8,5 @@ namespace LoveDance.Client.Network.Friend
         public uint m_nRoleID = 0;
         public string m_strName = string.Empty;
         public byte m_nSex = 0;
-
     }
 }
