@@ -27,7 +27,19 @@ public class CartControl : UIWnd
 		Chat,
 		ItemBag,
 		ITEM,
-		VIP
+		VIP,
+		Item,
+		Other,
+		Bill,
+		QuickOrder,
+		SearchView,
+		CT_Mall,
+		CT_AD,
+		CART_WISH,
+		PackageType,
+		ReSignCard,
+		TimeEgg,
+		ChatBubbleCart
 	}
 
 	[SerializeField]
