@@ -203,6 +203,29 @@ public class SocialTests
     }
 
     [Fact]
+    public void TheCartKeepsItsOwnCopyOfGoodsTheMallSells()
+    {
+        MallGoodsData.Load(Receive<GameMsg_S2C_MallGoodsInfo>(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, w =>
+        {
+            w.PutByte((byte)MallGoodType.MALL_DEFAULT);
+            w.PutUShort(1);
+            PutGood(w, 10001, (byte)GoodsType.JACKET, MallGood.PayType.Pay_RMB, 100, 0, 0);
+        }).aGoodMap);
+        MallCartData.Clear();
+        MallCartData.Add(10001);
+        MallCartData.Add(77777);
+        Assert.Equal(1, MallCartData.Count);
+
+        MallCartData.Data[10001].m_nIndexInMap = 2;
+        Assert.Equal(200u, MallCartData.Data[10001].ShowPrice);
+        Assert.Equal(100u, MallGoodsData.GetMallGoods(10001).ShowPrice);
+
+        GoodsBill bill = new GoodsBill();
+        bill.Add(MallCartData.Data[10001]);
+        Assert.Equal(2, MallUtil.TransGoodToPeddle(bill.m_ListGoods[0]).m_nIndexInMap);
+    }
+
+    [Fact]
     public void VipInfoAndPrivilegesLoadByLevel()
     {
         NetWriteBuffer w = new NetWriteBuffer();
