@@ -1,3 +1,5 @@
+using LoveDance.Client.Common;
+
 /// <summary>
 /// What the match windows ask of the room.
 /// </summary>
@@ -16,5 +18,13 @@ public static partial class RoomData
                 player.ShowClothEffect(show);
             }
         }
+    }
+
+    /// <summary>
+    /// The team's mark of the song ended (SyncTeamMark).
+    /// </summary>
+    public static uint GetTeamMark(RoomTeamColor team)
+    {
+        return s_TeamMark[(int)team];
     }
 }
