@@ -1,6 +1,8 @@
 using System.Reflection;
 using System.Text;
 using LoveDance.Client.Common;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Music;
 using UnityEngine;
 using Xunit;
 
@@ -151,5 +153,26 @@ public class MatchTests
 		EngineHost.Run(1f);
 		Assert.Equal(BeatResultRank.Miss, late.Rank);
 		Assert.Equal(0, match.Result.LatestRoundMark.Value);
+	}
+
+	[Fact]
+	public void MusicBoardLoadsTheSongsByID()
+	{
+		NetWriteBuffer board = new NetWriteBuffer();
+		board.PutUShort(2);
+		foreach (ushort id in new ushort[] { 7, 12 })
+		{
+			board.PutUShort(id);
+			board.PutPerfixString("Song" + id);
+			board.PutPerfixString("music_" + id);
+			board.PutPerfixString("MusicIcon");
+			board.PutPerfixString("icon_" + id);
+		}
+		CMusicInfoManager.MusicDataMgr.LoadBoard(new NetReadBuffer(board.ToArray()));
+		Assert.Equal("music_12", CMusicInfoManager.MusicDataMgr.GetMusicByID(12).m_strFileName);
+		Assert.Equal("icon_7", CMusicInfoManager.MusicDataMgr.GetMusicByID(7).m_strIcon);
+		Assert.Null(CMusicInfoManager.MusicDataMgr.GetMusicByID(8));
+		CMusicInfoManager.MusicDataMgr.DestoryBoard();
+		Assert.Null(CMusicInfoManager.MusicDataMgr.GetMusicByID(7));
 	}
 }
