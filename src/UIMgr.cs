@@ -11,7 +11,7 @@ using UnityEngine;
 /// show activates it and calls OnShowWnd, each hide calls OnHideWnd and deactivates it; the window
 /// is kept for the next show until DestoryAllUI destroys every window (OnDestroyWnd).
 /// </summary>
-public static class UIMgr
+public static partial class UIMgr
 {
     /// <summary>
     /// The windows created and not destroyed, showing or hidden.
