@@ -111,7 +111,7 @@ public class MatchResultUI_Control : UIWnd
             int rankCount = 0;
             switch (RoomData.DanceMode)
             {
-                case RoomDanceMode.NORMAL:
+                case RoomDanceMode.SINGLE:
                     // rankInfo is only read here, so this branch needs a non-null
                     // List<RoomPlayer>. A different ExData type makes the cast yield null.
                     int infoCount = rankInfo.Count;
