@@ -175,4 +175,24 @@ public class MatchTests
 		CMusicInfoManager.MusicDataMgr.DestoryBoard();
 		Assert.Null(CMusicInfoManager.MusicDataMgr.GetMusicByID(7));
 	}
+
+	[Fact]
+	public void StageDancerFollowsTheMatchMessages()
+	{
+		EngineHost.Reset();
+		PlayerBase player = new GameObject("Dancer").AddComponent<PlayerBase>();
+		player.CurrentStyle = PlayerStyleType.Stage;
+		PlayerStageStyle style = player.GetComponent<PlayerStageStyle>();
+		TimeLineElement queue = new TimeLineElement();
+		queue.pushParam(1.5f);
+		player.gameObject.SendMessage("OnQueueState", queue);
+		player.gameObject.SendMessage("OnStartDance");
+		Assert.True(style.IsDancing);
+		player.gameObject.SendMessage("OnRankAction", BeatResultRank.Miss);
+		player.gameObject.SendMessage("OnBonusEffect", ContinuousBeatBonus.Lv2);
+		Assert.Equal(BeatResultRank.Miss, style.LastRank);
+		player.gameObject.SendMessage("OnEndAction", true);
+		Assert.False(style.IsDancing);
+		Assert.Equal(ContinuousBeatBonus.None, style.Bonus);
+	}
 }
