@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Quest;
+using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Activeness;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.LuckDraw;
@@ -50,6 +53,7 @@ public class ActivityTests
             w.PutBool(true); w.PutPerfixString("tip");
             for (int i = 0; i < 4; i++) { w.PutPerfixString("npc"); }
         }
+        w.PutUShort(1); w.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); w.PutUInt(0); w.PutUInt(5);
     }
 
     [Fact]
@@ -73,7 +77,7 @@ public class ActivityTests
         foreach (ushort id in new ushort[] { 1, 2, 3 })
         {
             list.PutUShort(id); list.PutByte((byte)QuestState.Qs_Accept);
-            list.PutUShort(1); list.PutByte(0); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
+            list.PutUShort(1); list.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
         }
         QuestData.AddQuest(Decode<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList, list), 10);
 
@@ -95,6 +99,10 @@ public class ActivityTests
         List<CQuestItem> items;
         Assert.True(QuestData.GetMissionRewardList_Item(2, false, false, out items));
         Assert.Equal(1002u, Assert.Single(items).m_nItemID);
+
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nQuest_Complete_Quest_Complete_MatchMusicEnd\tDance {2} songs\n")));
+        Assert.Equal("Dance 5 songs(2/5)", Mission_Util.GetCompleteString(
+            QuestData.GetLocalDataByID(2).GetComplete(Quest_Complete_Type.Quest_Complete_MatchMusicEnd), QuestData.GetQuestByID(2)));
 
         // Taking the guide quest's reward completes the guide step.
         QuestData.SetQuestState(1, (byte)QuestState.Qs_HaveReward);

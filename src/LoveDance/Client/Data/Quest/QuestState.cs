@@ -79,6 +79,11 @@ namespace LoveDance.Client.Data.Quest
         Music_Complete_MissMax /*! Miss>*/,
         Music_Complete_Model /*! 模型 */,
         Music_Complete_MusicMax,
+
+        /// <summary>
+        /// The bound of every kind, common and music, for loops over them.
+        /// </summary>
+        Quest_Complete_MAX = Music_Complete_MusicMax,
     }
 
     /// <summary>

@@ -55,10 +55,26 @@ namespace LoveDance.Client.Logic.Quest
         /// Null when the quest drives no guide step.
         /// </summary>
         public CQuestDocGuide Guide = null;
+        public List<IQuestComplete> Completes = new List<IQuestComplete>();
 
         /// <summary>
-        /// Id, type, name, description, minimum level, the common and the lucky rewards, then a
-        /// bool and the guide record when there is one.
+        /// The condition of that kind; null when the quest has none.
+        /// </summary>
+        public IQuestComplete GetComplete(Quest_Complete_Type eType)
+        {
+            for (int i = 0; i < Completes.Count; i++)
+            {
+                if (Completes[i].m_Type == eType)
+                {
+                    return Completes[i];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Id, type, name, description, minimum level, the common and the lucky rewards, a bool and
+        /// the guide record when there is one, then the conditions.
         /// </summary>
         public void doDecode(NetReadBuffer DataIn)
         {
@@ -73,6 +89,13 @@ namespace LoveDance.Client.Logic.Quest
             {
                 Guide = new CQuestDocGuide();
                 Guide.doDecode(DataIn);
+            }
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                IQuestComplete complete = new IQuestComplete();
+                complete.doDecode(DataIn);
+                Completes.Add(complete);
             }
         }
     }
