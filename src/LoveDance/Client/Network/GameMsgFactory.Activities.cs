@@ -38,6 +38,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_SyncMagicArrayConfig, GameMsg_S2C_SyncMagicArrayConfig.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, GameMsg_S2C_RequestCallMagicArrayRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestExchangeListRes, GameMsg_S2C_RequestExchangeListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ExperienceCardInfo, GameMsg_S2C_ExperienceCardInfo.CreateMsg);
         }
     }
 }
