@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -5,6 +6,10 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Quest;
 using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Loader;
+using LoveDance.Client.Logic.Signin;
+using LoveDance.Client.Network.SignIn;
+using UnityEngine;
 using LoveDance.Client.Logic.Activeness;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.LuckDraw;
@@ -275,5 +280,36 @@ public class ActivityTests
         GameMsg_S2C_FillPuzzleSuc suc = Decode<GameMsg_S2C_FillPuzzleSuc>(GameMsgType.MSG_S2C_FillPuzzleSuc, fill);
         PuzzleData.FillPuzzle(suc.m_PuzzleID, suc.m_PieceIndex, suc.m_CompleteTime);
         Assert.Equal(new List<byte> { 0, (byte)PieceState.Fill }, PuzzleData.GetPuzzleInfoByID(3).m_PieceState);
+    }
+}
+
+public class WelfareWindowTests
+{
+    [Fact]
+    public void WelfareListsTheSignInBoardWithItsMarkWhileADayWaits()
+    {
+        EngineHost.Reset();
+        UIMgr.DestoryAllUI();
+        UICoroutine.InitUICoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        ActivenessData.ClearActivenessAllCache();
+        SigninParam day = new SigninParam();
+        day.m_nDayId = 1;
+        day.m_SigninState = SigninState.NeedSign;
+        SigninData.SerializeSigninData(new List<SigninParam> { day }, 30, 0, System.DateTime.Now, string.Empty);
+
+        IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Welfare);
+        while (show.MoveNext())
+        {
+            EngineHost.Step();
+        }
+        EngineHost.Step();
+
+        Welfare_Control wnd = (Welfare_Control)UIMgr.GetUIWnd(UIFlag.UI_Welfare);
+        WelfareItem[] items = wnd.GetComponentsInChildren<WelfareItem>();
+        WelfareItem entry = Assert.Single(items, i => i.gameObject.activeSelf);
+        Assert.Equal("Welfare_Checkin", entry.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(entry.transform.Find("m_TipMark").gameObject.activeSelf);
     }
 }
