@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client;
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.Package;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;

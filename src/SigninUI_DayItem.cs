@@ -7,6 +7,7 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 
 /// <summary>
