@@ -3,6 +3,7 @@ using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.Tips;

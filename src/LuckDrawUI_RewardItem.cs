@@ -5,7 +5,6 @@ using LoveDance.Client.Network.SystemSetting;
 using System.Collections;
 using UnityEngine;
 using LoveDance.Client.Logic.LuckDraw;
-using LoveDance.Client.Data.Hardware;
 using LoveDance.Client.Data.StaticData;
 
 /// <summary>

@@ -6,6 +6,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Logic.Quest;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Quest;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 using System.Collections.Generic;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Tips;
