@@ -283,28 +283,49 @@ public class ActivityTests
     }
 }
 
-public class WelfareWindowTests
+public class ActivityWindowTests
 {
-    [Fact]
-    public void WelfareListsTheSignInBoardWithItsMarkWhileADayWaits()
+    static void ShowWindow(UIFlag flag, object data)
     {
         EngineHost.Reset();
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
         string dir = Application.dataPath + "/UI/";
         UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
-        ActivenessData.ClearActivenessAllCache();
-        SigninParam day = new SigninParam();
-        day.m_nDayId = 1;
-        day.m_SigninState = SigninState.NeedSign;
-        SigninData.SerializeSigninData(new List<SigninParam> { day }, 30, 0, System.DateTime.Now, string.Empty);
-
-        IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Welfare);
+        IEnumerator show = UIMgr.ShowUIAsync(flag, data);
         while (show.MoveNext())
         {
             EngineHost.Step();
         }
         EngineHost.Step();
+    }
+
+    [Fact]
+    public void RewardWindowTellsWhichRewardItWasAndShowsACellPerReward()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nLuckDraw_Title\tLucky draw\n")));
+        RewardWndParam param = new RewardWndParam();
+        param.m_type = RewardWndType.LuckDraw;
+        param.m_rewards.Add(new RewardItemElem() { m_nItemID = 1001, m_nCount = 1 });
+        param.AddMoney(Money_Type.GoldCoin, 500);
+        param.AddMoney(Money_Type.MB, 0);
+        ShowWindow(UIFlag.UI_Reward, param);
+
+        RewardUI_Control wnd = (RewardUI_Control)UIMgr.GetUIWnd(UIFlag.UI_Reward);
+        Assert.Equal("Lucky draw", wnd.transform.Find("m_Title").GetComponent<UILabel>().text);
+        // the item and the gold; a zero amount gets no cell
+        Assert.Equal(2, System.Array.FindAll(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(), g => g.gameObject.activeSelf).Length);
+    }
+
+    [Fact]
+    public void WelfareListsTheSignInBoardWithItsMarkWhileADayWaits()
+    {
+        ActivenessData.ClearActivenessAllCache();
+        SigninParam day = new SigninParam();
+        day.m_nDayId = 1;
+        day.m_SigninState = SigninState.NeedSign;
+        SigninData.SerializeSigninData(new List<SigninParam> { day }, 30, 0, System.DateTime.Now, string.Empty);
+        ShowWindow(UIFlag.UI_Welfare, null);
 
         Welfare_Control wnd = (Welfare_Control)UIMgr.GetUIWnd(UIFlag.UI_Welfare);
         WelfareItem[] items = wnd.GetComponentsInChildren<WelfareItem>();
