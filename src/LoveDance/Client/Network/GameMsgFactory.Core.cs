@@ -3,6 +3,7 @@ using LoveDance.Client.Network.DanceGroupCeremony;
 using LoveDance.Client.Network.Divorce;
 using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Friend;
+using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Medal;
 using LoveDance.Client.Network.RankingList;
 using LoveDance.Client.Network.Room;
@@ -31,8 +32,10 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_GET_MEDALINFO, GameMsg_S2C_GetMedalInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, GameMsg_S2C_GetCumulativeSpendForMedalRewardFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetLanternBaseInfoResult, GameMsg_S2C_GetLanternBaseInfoResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_JoinRoomTeamSuc, GameMsg_S2C_JoinRoomTeamSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_KickWeddingPlayerSuc, GameMsg_S2C_KickWeddingPlayerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_LanternStageEnd, GameMsg_S2C_LanternStageEnd.CreateMsg);
             Register(GameMsgType.MSG_S2C_NotifyChangeStudioState, GameMsg_S2C_NotifyChangeStudioState.CreateMsg);
             Register(GameMsgType.MSG_S2C_NotifyStudioPlayerState, GameMsg_S2C_NotifyStudioPlayerState.CreateMsg);
             Register(GameMsgType.MSG_S2C_OtherPlayerEnterCeremony, GameMsg_S2C_OtherPlayerEnterCeremony.CreateMsg);
