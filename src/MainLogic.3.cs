@@ -14,7 +14,6 @@ using LoveDance.Client.Logic.Quest;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.UserGuide;
-using LoveDance.Client.Module.Role;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Item;

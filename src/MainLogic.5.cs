@@ -17,7 +17,6 @@ using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Logic.Amusement;
-using LoveDance.Client.Logic.WeddingRoom;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Message.ErrorMsg;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;

@@ -13,7 +13,6 @@ using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Logic.Friend;
-using LoveDance.Client.Logic.WeddingRoom;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Network.Charge;
