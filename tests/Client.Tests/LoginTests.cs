@@ -1,0 +1,92 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using LoveDance.Client.Data.Chat;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Medal;
+using LoveDance.Client.Logic.Ress;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.RankingList;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+    static void Run(IEnumerator itor)
+    {
+        while (itor.MoveNext())
+        {
+            EngineHost.Step();
+        }
+    }
+
+    [Fact]
+    public void LoginTablesLoadFromRes()
+    {
+        EngineHost.Reset();
+        Run(ClientResourcesMgr.LoadUIResource());
+        Assert.True(ClientResourcesMgr.AlreadyInitRequiredRes);
+        Assert.Equal("Please enter a name for your role.", SystemTips.GetTipsContent("CreateRole_EmptyNick"));
+        Assert.NotEqual(string.Empty, LoadingTipsMgr.GetRandomTip());
+    }
+
+    [Fact]
+    public void DeniedChatWordsAreMasked()
+    {
+        CChatDenyMgr.ParseChatDeny(new MemoryStream(Encoding.UTF8.GetBytes("Word\nbad\n")));
+        Assert.Equal("a *** day, ******", CChatDenyMgr.FilterChatDeny("a bad day, badbad"));
+        Assert.Equal("fine", CChatDenyMgr.FilterChatDeny("fine"));
+    }
+
+    [Fact]
+    public void HintBubblePointsFromTheNodeWithItsText()
+    {
+        EngineHost.Reset();
+        ClientResourcesMgr.InitGameLoader();
+        GameObject node = new GameObject("Node");
+        DynamicPrefabMgr.Instance.BubbleTips.Attach(node.transform, Vector3.zero, BubblePos.BR, "Tap here");
+        Assert.True(EngineHost.RunUntil(() => GameObject.Find("BubbleTips") != null, 2f));
+
+        Transform bubble = GameObject.Find("BubbleTips").transform;
+        Transform tips = node.transform.Find("m_BubbleTips");
+        Assert.True(tips.gameObject.activeSelf);
+        Assert.Equal("Tap here", bubble.Find("m_BubbleText").GetComponent<UILabel>().text);
+        Assert.Equal(new Vector3(70, -90, 0), bubble.Find("m_BubbleEnd").localPosition);
+
+        DynamicPrefabMgr.Instance.BubbleTips.Detach();
+        Assert.Same(bubble, tips.parent);
+        Assert.False(tips.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MedalTipsShowWhileACompletedMedalIsNotTaken()
+    {
+        MedalData.ClearAllMedalData();
+        MedalData.AddMedalInfo(new MedalInfo { m_nMedalId = 3 });
+        Assert.Equal(new List<int> { 5 }, MedalData.CheckEmptyIDs(new List<int> { 3, 5, 5 }));
+
+        MedalData.SetCompleteMedalIDList(new List<int> { 3, 5 });
+        Assert.True(MedalData.IsShowTips);
+        MedalData.DeleteCompleteMedalID(3);
+        Assert.True(MedalData.IsShowTips);
+        MedalData.DeleteCompleteMedalID(5);
+        Assert.False(MedalData.IsShowTips);
+    }
+
+    [Fact]
+    public void LanternZoneListReplyIsMadeByTheFactoryAndReadsItsLists()
+    {
+        NetWriteBuffer body = new NetWriteBuffer();
+        body.PutUShort(1);
+        body.PutPerfixString("main_1");
+        body.PutUShort(0);
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)GameMsgType.MSG_S2C_RequestMainStageListRes);
+        msg.doDecode(new NetReadBuffer(body.ToArray()));
+
+        GameMsg_S2C_RequestMainStageListRes reply = Assert.IsType<GameMsg_S2C_RequestMainStageListRes>(msg);
+        Assert.Equal(new List<string> { "main_1" }, reply.m_MainPicNameList);
+        Assert.Empty(reply.m_MainStageList);
+    }
+}
