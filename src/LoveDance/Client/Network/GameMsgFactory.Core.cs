@@ -31,6 +31,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_DelFriendNotifyOnline, GameMsg_S2C_HasBeenRemovedFriend.CreateMsg);
             Register(GameMsgType.MSG_S2C_DeleteFriend_Suc, GameMsg_S2C_RemoveFriendSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_EnterCeremonyRes, GameMsg_S2C_EnterCeremonyRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_EnterStudioPlayer, GameMsg_S2C_EnterStudioPlayer.CreateMsg);
             Register(GameMsgType.MSG_S2C_GET_MEDALINFO, GameMsg_S2C_GetMedalInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, GameMsg_S2C_GetCumulativeSpendForMedalRewardFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc.CreateMsg);
@@ -51,6 +52,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_RequestChangeCarryPetRes, GameMsg_S2C_RequestChangeCarryPetRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestChangePetNameRes, GameMsg_S2C_RequestChangePetNameRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestDivorceSuc, GameMsg_S2C_RequestDivorceSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestEncounterMatchSuc, GameMsg_S2C_RequestEncounterMatchSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestMainStageListRes, GameMsg_S2C_RequestMainStageListRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestThemedStageListRes, GameMsg_S2C_RequestThemedStageListRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestUnloadCarryPetRes, GameMsg_S2C_RequestUnloadCarryPetRes.CreateMsg);
