@@ -23,7 +23,7 @@ public class GameExitControl : MonoBehaviour
 
     static GameExitControl m_Instance = null;
 
-    public static void ShowYesNoBox(string strTip, GameExitControl.GameExitCB yesCallback, GameExitControl.GameExitCB noCallback)
+    public static void ShowYesNoBox(string strTip, GameExitControl.GameExitCB yesCallback, GameExitControl.GameExitCB noCallback = null)
     {
         if (m_Instance != null)
         {

@@ -44,7 +44,7 @@ public partial class MainLogic : NetMonoBehaviour
     void OnSkipStageSuc(GameMsgBase msg)
     {
         GameMsg_S2C_SkipStageSuc realMsg = (GameMsg_S2C_SkipStageSuc)msg;
-        LanternData.m_StarCount = realMsg.m_AllStar;
+        LanternData.m_StarCount = (uint)realMsg.m_AllStar;
         LanternData.m_NewActivedStage = realMsg.m_NewActivedStage;
         // The star count is applied to the stage the player chose, not one named in the message,
         // so m_ChoosedStage must still point at the skipped stage.
@@ -268,7 +268,7 @@ public partial class MainLogic : NetMonoBehaviour
         foreach (var item in setting.m_data.m_SomePlayerSetting)
         {
             byte setType = item.Key;
-            int state = item.Value;
+            byte state = item.Value;
             if (PlayerSetting.m_SomePlayerSetting.ContainsKey(setType))
             {
                 PlayerSetting.m_SomePlayerSetting[setType] = state;

@@ -43,7 +43,7 @@ public partial class MainLogic : NetMonoBehaviour
             // The first template slot is left null; the group name goes in the second slot.
             string[] _params = new string[] { null, MyDanceGroupData.m_MyGroupInfo.m_strGroupName };
             string tips = SystemTips.GetTipsContent("DanceGroup_EnterGroup", _params);
-            this.AddChatHint(ChatChannel.System, tips);
+            AddChatHint(ChatChannel.System, tips);
         }
 
         // A direct cast, so a MainPlayer that is not a NewPlayer throws here instead of reaching
@@ -87,7 +87,7 @@ public partial class MainLogic : NetMonoBehaviour
             MyDanceGroupData.RemoveGroupInfo();
 
             string tipsHint = SystemTips.GetTipsContent("DanceGroup_QuitAlready");
-            this.AddChatHint(ChatChannel.System, tipsHint);
+            AddChatHint(ChatChannel.System, tipsHint);
         }
     }
 
@@ -99,7 +99,7 @@ public partial class MainLogic : NetMonoBehaviour
     {
         string[] _params = new string[] { null, MyDanceGroupData.m_MyGroupInfo.m_strGroupName };
         string tips = SystemTips.GetTipsContent("DanceGroup_BeKickOut", _params);
-        this.AddChatHint(ChatChannel.System, tips);
+        AddChatHint(ChatChannel.System, tips);
         MyDanceGroupData.RemoveGroupInfo();
     }
 
@@ -108,7 +108,7 @@ public partial class MainLogic : NetMonoBehaviour
         MyDanceGroupData.RemoveGroupInfo();
 
         string tips = SystemTips.GetTipsContent("DanceGroup_BeDismissed");
-        this.AddChatHint(ChatChannel.System, tips);
+        AddChatHint(ChatChannel.System, tips);
     }
 
     private void UpdateMyDanceGroupInfo(GameMsgBase msg)
@@ -142,7 +142,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 string[] _params = new string[] { null, MyDanceGroupData.GetMemberNameById(rMsg.m_MemberInfo.m_nRoleId) };
                 string commentStr = SystemTips.GetTipsContent("DanceGroup_MemberEnter", _params);
-                this.AddChatHint(ChatChannel.DanceGroup, commentStr);
+                AddChatHint(ChatChannel.DanceGroup, commentStr);
             }
         }
     }
@@ -166,7 +166,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             string[] _params = new string[] { null, MyDanceGroupData.GetMemberNameById(rMsg.m_nRoleID) };
             string commentStr = SystemTips.GetTipsContent("DanceGroup_MemberQuit", _params);
-            this.AddChatHint(ChatChannel.DanceGroup, commentStr);
+            AddChatHint(ChatChannel.DanceGroup, commentStr);
         }
         MyDanceGroupData.RemoveMemberInfo(rMsg.m_nRoleID);
     }

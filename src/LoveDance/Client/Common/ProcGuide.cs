@@ -22,5 +22,6 @@ namespace LoveDance.Client.Common
         World_ToPressBoard, //回到大厅提示排行榜界面
         World_ToPressQuest, //回到大厅提示茧的位置
         World_ToCompleteQuest, //回到大厅提示完成任务
+        COUNT,
     }
 }

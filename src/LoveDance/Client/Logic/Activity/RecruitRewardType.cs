@@ -7,5 +7,6 @@ namespace LoveDance.Client.Logic.Activity
 	{
 		Acclumulate = 0, //累积奖励
 		Cycle = 1, //循环奖励
+		Recruit_Accumulate = Acclumulate,
 	}
 }
