@@ -30,6 +30,14 @@ public class PlayerAttr
     public uint Money { get; set; }
     public uint Pt { get; set; }
     public uint PtBind { get; set; }
+    /// <summary>
+    /// The diamonds the role ever got (GameMsg_S2C_RefreshPt).
+    /// </summary>
+    public uint PtTotal { get; set; }
+    /// <summary>
+    /// The role's change (small money), as GameMsg_S2C_RefreshChange gives it.
+    /// </summary>
+    public int Change { get; set; }
     public int Constellation { get; set; }
     public bool IsCanChangeXingzuo { get; set; }
     public string Birthday { get; set; }
