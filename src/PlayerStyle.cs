@@ -122,6 +122,15 @@ public class PlayerStyle : MonoBehaviour
     }
 
     /// <summary>
+    /// Rebuilds the move clips after the role's move type (walk, fly) changed; the styles add the
+    /// clips of the current PlayerMoveType.
+    /// </summary>
+    public void ChangeMoveAnimation()
+    {
+        RefreshVIPAnimation();
+    }
+
+    /// <summary>
     /// A transformed role idles with the clip of its transform.
     /// </summary>
     public bool IsNeedTransIdleAni()
