@@ -1,17 +1,13 @@
-using Games.LevelSystem;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Player;
-using ServerCSVTable;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Vectrosity;
 using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Common.Resource;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.DanceGroup;
 using LoveDance.Client.Logic.Friend;
@@ -21,11 +17,7 @@ using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Logic.Amusement;
-using LoveDance.Client.Logic.Couple;
-using LoveDance.Client.Logic.Dance;
-using LoveDance.Client.Logic.DanceGroup.Ceremony;
 using LoveDance.Client.Logic.WeddingRoom;
-using DG.Tweening;
 
 public partial class MainLogic : NetMonoBehaviour
 {
@@ -485,7 +477,7 @@ public partial class MainLogic : NetMonoBehaviour
         // stored room data, not from this message.
         MyWeddingRoomData.m_WeddingTimeRemain = 0;
         MyWeddingRoomData.m_nBlessValue = rMsg.m_BlessValue;
-        MainCoroutine.mainCoroutine.StartCoroutine(SwitchToWeddingInRoom((EWeddingRoomType)MyWeddingRoomData.m_WeddingType));
+        MainCoroutine.mainCoroutine.StartCoroutine(SwitchToWeddingInRoom(MyWeddingRoomData.m_WeddingType));
     }
 
     private void EnterWeddingRoom(GameMsgBase msg)

@@ -13,7 +13,6 @@ using LoveDance.Client.Network.Pet;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Pet;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Network.Money;
 using LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
@@ -1145,7 +1144,7 @@ public class PetScene : NetMonoBehaviour
 
     public IEnumerator CreatePetModel(uint petID, string petName, ushort typeID, byte nCurQlt)
     {
-        PetImageInfo info = PetData.GetPetImageInfoByTypeID(typeID);
+        PetImageInfo info = LoveDance.Client.Data.StaticData.PetMgr.GetPetImageInfoByTypeID(typeID);
         if (null == info)
         {
             Debug.Log("PetScene CreatePetModel, PetImageInfo can not be null. typeID = " + typeID);

@@ -110,7 +110,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The box around the vertices.
+        /// The box around the vertices (local units).
         /// </summary>
         public Bounds bounds
         {
@@ -120,7 +120,8 @@ namespace UnityEngine
                 {
                     return new Bounds();
                 }
-                Vector3 min = m_Vertices[0], max = m_Vertices[0];
+                Vector3 min = m_Vertices[0];
+                Vector3 max = m_Vertices[0];
                 foreach (Vector3 v in m_Vertices)
                 {
                     min = new Vector3(System.Math.Min(min.x, v.x), System.Math.Min(min.y, v.y), System.Math.Min(min.z, v.z));
@@ -136,12 +137,6 @@ namespace UnityEngine
         [SerializeField]
         Mesh m_Mesh;
 
-        public Mesh sharedMesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-
         /// <summary>
         /// The filter's own mesh: a blank one is made when it has none.
         /// </summary>
@@ -155,6 +150,15 @@ namespace UnityEngine
                 }
                 return m_Mesh;
             }
+            set { m_Mesh = value; }
+        }
+
+        /// <summary>
+        /// The mesh as set (null when none).
+        /// </summary>
+        public Mesh sharedMesh
+        {
+            get { return m_Mesh; }
             set { m_Mesh = value; }
         }
     }
