@@ -34,10 +34,7 @@ namespace LoveDance.Client.Logic.Itembag
             MainPlayerItem roleItem = CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem as MainPlayerItem : null;
             if (result != null && roleItem != null)
             {
-                foreach (CItemBase item in result.nDicItems.Values)
-                {
-                    roleItem.SetItem(item);
-                }
+                roleItem.OnRefreshItem(result);
             }
         }
 
@@ -47,10 +44,7 @@ namespace LoveDance.Client.Logic.Itembag
             MainPlayerItem roleItem = CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem as MainPlayerItem : null;
             if (result != null && roleItem != null)
             {
-                for (int i = 0; i < result.m_ListRefreshItemInfo.Count; ++i)
-                {
-                    roleItem.SetItem(result.m_ListRefreshItemInfo[i].m_ItemBase);
-                }
+                roleItem.OnBatchRefreshItem(result);
             }
         }
 

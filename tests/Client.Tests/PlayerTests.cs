@@ -1,0 +1,164 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.ClothEffect;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Logic.ClothEffect;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Item;
+using UnityEngine;
+using Xunit;
+
+// The role's items as the server's packets and refreshes give them, the body built from them, and
+// the cloth effect tables.
+public class PlayerTests
+{
+    const string Items =
+        "ID\tName\tAtlas\tClass\tEquipType\tSubType\n" +
+        "10001\tPlain Top\ttop_plain\t1\t1\t2\n" +
+        "10002\tStar Top\ttop_star\t1\t1\t2\n" +
+        "10012\tStar Suit\tsuit_star\t1\t1\t12\n" +
+        "30001\tExp Card\t\t2\t0\t0\n" +
+        "40101\tStar Seal\t\t2\t7\t0\n";
+
+    static void PutItem(NetWriteBuffer w, Item_Column column, ushort index, uint type, ushort count, uint effect)
+    {
+        w.PutUShort((ushort)column);
+        w.PutUShort(index);
+        w.PutUInt(type);
+        w.PutUShort(count);
+        w.PutInt(0);
+        if (type == 10001 || type == 10002 || type == 10012)
+        {
+            w.PutUInt(effect);
+        }
+    }
+
+    // A default top, the star top worn with effect 101, the suit in the bag, two stacks of cards, a seal.
+    static MainPlayerItem Bag()
+    {
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(Items)));
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(6);
+        PutItem(w, Item_Column.ItemPlayerColumn_DefaultCloth, 2, 10001, 1, 0);
+        PutItem(w, Item_Column.ItemPlayerColumn_ClothCapsule, 2, 10002, 1, 101);
+        PutItem(w, Item_Column.ItemBagColumn_ClothCapsule, 0, 10012, 1, 0);
+        PutItem(w, Item_Column.ItemBagColumn_Expandable, 0, 30001, 3, 0);
+        PutItem(w, Item_Column.ItemBagColumn_Expandable, 1, 30001, 2, 0);
+        PutItem(w, Item_Column.ItemBagColumn_Expandable, 2, 40101, 1, 0);
+        w.PutUShort(0);
+        MainPlayerItem bag = new MainPlayerItem();
+        bag.InitItemList(2);
+        bag.SerializeItem(new NetReadBuffer(w.ToArray()));
+        return bag;
+    }
+
+    static T Decode<T>(GameMsgType type, NetWriteBuffer body) where T : GameMsgBase
+    {
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)type);
+        Assert.True(msg.doDecode(new NetReadBuffer(body.ToArray())));
+        return (T)msg;
+    }
+
+    static void Run(IEnumerator itor)
+    {
+        while (itor.MoveNext())
+        {
+        }
+    }
+
+    [Fact]
+    public void RefreshesReplaceSlotsAndABareSlotShowsTheDefaultCloth()
+    {
+        MainPlayerItem bag = Bag();
+        Assert.Equal(10002u, bag.GetRelatedEquip(ItemCloth_Type.ItemCloth_Type_Body).ItemInfo.m_nType);
+        Assert.Equal(101u, bag.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Body).m_EffectId);
+        Assert.Equal(5, bag.GetAllItemTotalCount(30001));
+        Assert.Equal(2, bag.GetItemList(Item_Column.ItemPlayerColumn_Badge).Count);
+
+        // the star top is taken off: its slot is emptied
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort((ushort)Item_Column.ItemPlayerColumn_ClothCapsule);
+        w.PutUInt(10002);
+        w.PutUShort(1);
+        PutItem(w, Item_Column.ItemPlayerColumn_ClothCapsule, 2, 0, 0, 0);
+        bag.OnRefreshItem(Decode<GameMsg_S2C_RefreshItem>(GameMsgType.MSG_S2C_RefreshItem, w));
+        Assert.Null(bag.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Body));
+        Assert.Equal(10001u, bag.GetRelatedEquip(ItemCloth_Type.ItemCloth_Type_Body).ItemInfo.m_nType);
+
+        // a card stack is used up and the top goes to the bag
+        w = new NetWriteBuffer();
+        w.PutUShort(2);
+        PutItem(w, Item_Column.ItemBagColumn_Expandable, 0, 0, 0, 0);
+        PutItem(w, Item_Column.ItemBagColumn_ClothCapsule, 1, 10002, 1, 101);
+        bag.OnBatchRefreshItem(Decode<GameMsg_S2C_BatchRefreshItem>(GameMsgType.MSG_S2C_BatchRefreshItem, w));
+        Assert.Equal(2, bag.GetAllItemTotalCount(30001));
+        Assert.Equal((ushort)Item_Column.ItemBagColumn_ClothCapsule, bag.GetItemColumn(10002));
+        Assert.Equal((ushort)1, bag.GetItemSlot(10002));
+    }
+
+    [Fact]
+    public void TheBodyWearsTheItemsAndASuitTakesOffTheTop()
+    {
+        EngineHost.Reset();
+        MainPlayerItem bag = Bag();
+        NewPlayer player = new GameObject("Role").AddComponent<NewPlayer>();
+        player.RoleAttr = new PlayerAttr();
+        player.RoleItem = bag;
+        Run(player.CreatePhysics(true));
+        Assert.True(player.BodyCreated);
+        Assert.Equal(10002u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
+        Assert.True(player.HasClothEffect(ItemCloth_Type.ItemCloth_Type_Body));
+
+        CEquipItem suit = (CEquipItem)bag.GetItemByType(10012);
+        List<ItemCloth_Type> excludes = new List<ItemCloth_Type> { ItemCloth_Type.ItemCloth_Type_Body, ItemCloth_Type.ItemCloth_Type_Leg };
+        Run(player.LoadBodyPartAsync(10012, ItemCloth_Type.ItemCloth_Type_Suit, "suit_star.clh", excludes, false));
+        Assert.Equal(10012u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
+        Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
+        Assert.NotNull(player.RoleBody.transform.Find("suit_star.clh"));
+
+        Run(player.RevertBodyAsync(false));
+        Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
+        Assert.Equal(10002u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
+    }
+
+    [Fact]
+    public void SealsGiveTheEffectOfTheClothSlotAndSeedsKeepWhatFits()
+    {
+        MainPlayerItem bag = Bag();
+        ClothEffectStaticDataMgr mgr = EffectInfoMgr.m_ClothEffectStaticDataMgr;
+        mgr.ParseClothEffectData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "EffectID\tLevel\tClothType\tSuitID\tRelatedItem\tNextEffect\tCostMoneyType\tCostMoney\tCostItems\tDiscountMoney\tDiscountItems\n" +
+            "101\t1\t2\t1\t10002\t102\t1\t500\t30001:2\t250\t30001:1\n" +
+            "102\t2\t2\t1\t10002\t0\t0\t0\t\t0\t\n" +
+            "121\t1\t12\t1\t10012\t0\t0\t0\t\t0\t\n")));
+        mgr.ParseClothEffectSealData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ItemType\tLevel\tSuitID\tClothType\tEffects\n40101\t1\t1\t1\t2:101|12:121\n")));
+        mgr.ParseClothEffectSuitData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "SuitID\tName\tDesc\tIcon\tPreviewTex\n1\tStarlight\t\t\t\n")));
+
+        ClothEffectSealInfo seal = mgr.GetClothEffectSealInfo(40101);
+        Assert.Equal(121u, seal.GetEffectId(ItemCloth_Type.ItemCloth_Type_Suit));
+        Assert.Equal(0u, seal.GetEffectId(ItemCloth_Type.ItemCloth_Type_Hair));
+        Assert.Equal(102u, mgr.GetNextLevelEffect(101).m_EffectID);
+        ClothEffectLevelUpInfo levelUp = mgr.GetLevelUpInfo(101);
+        Assert.Equal(500u, levelUp.m_LevelUpCostInfo.m_LevelCostMoneyNum);
+        Assert.Equal(1, levelUp.m_DiscountsLevelUpCostInfo.m_ListLevelCostItem[0].m_nCount);
+        Assert.Null(mgr.GetLevelUpInfo(102));
+        Assert.Equal(new ushort[] { 1, 2 }, new List<ushort>(mgr.GetSuitMgr(1).DicClothEffectInfo.Keys).ToArray());
+
+        // the worn top has effect 101 already: the seal offers it nothing new, the suit a new one
+        Assert.Empty(new ClothEfffectReplaceSealSeed(bag, ItemCloth_Type.ItemCloth_Type_Body, 101).GetSealList());
+        Assert.Single(new ClothEfffectReplaceSealSeed(bag, ItemCloth_Type.ItemCloth_Type_Suit, 0).GetSealList());
+        List<CItemBase> levelUps = new ClothEffectLevelUpSeed(bag).GetClothList();
+        Assert.Single(levelUps);
+        Assert.Equal(10002u, levelUps[0].ItemInfo.m_nType);
+
+        List<ClothEffect_GroupUIInfo> groups = ClothEffectData.ParseClothEffectInfo(new List<uint> { 101, 121, 999 });
+        Assert.Single(groups);
+        Assert.Equal("Starlight", groups[0].m_SuitInfo.m_strName);
+        Assert.Equal(2, groups[0].m_ListEffect.Count);
+    }
+}
