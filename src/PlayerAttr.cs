@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Network;
 using UnityEngine;
 
@@ -123,6 +124,14 @@ public class PlayerAttr
     public bool HasAskedExperienceCard()
     {
         return m_bAskedExperienceCard;
+    }
+
+    /// <summary>
+    /// The experience the level needs to reach the next one.
+    /// </summary>
+    public uint GetTotalExpByLev(ushort level)
+    {
+        return RoleLevelMgr.GetLevelExp(level);
     }
 
     /// <summary>

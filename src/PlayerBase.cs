@@ -217,6 +217,19 @@ public partial class PlayerBase : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The main role's body, then the given scene style.
+	/// </summary>
+	public IEnumerator CreateMainPlayerPhysics(PlayerStyleType styleType)
+	{
+		IEnumerator itor = CreatePhysics(true, PhysicsType.Player);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		CurrentStyle = styleType;
+	}
+
+	/// <summary>
 	/// Builds the body with the given part resources (a studio's outfit) instead of the items.
 	/// </summary>
 	public IEnumerator CreatePhysics(bool bVisible, Dictionary<ItemCloth_Type, string> cloths)
