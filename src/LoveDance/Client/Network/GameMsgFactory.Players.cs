@@ -15,6 +15,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_AddStorageSuccess, GameMsg_S2C_AddStorageSuccess.CreateMsg);
             Register(GameMsgType.MSG_S2C_NoticeStorageItemUsed, GameMsg_S2C_NoticeStorageItemUsed.CreateMsg);
             Register(GameMsgType.MSG_S2C_NoticeMergeToStorage, GameMsg_S2C_NoticeMergeToStorage.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OptionSettingSuc, LoveDance.Client.Network.Player.GameMSG_S2C_OptionSettingSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_OptionSettingFail, LoveDance.Client.Network.Player.GameMSG_S2C_OptionSettingFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, LoveDance.Client.Network.Handbook.GameMsg_S2C_RequestHandbookCostumeInfo.CreateMsg);
         }
     }
