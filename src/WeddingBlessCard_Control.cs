@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using LoveDance.Client.UI;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Wedding;
