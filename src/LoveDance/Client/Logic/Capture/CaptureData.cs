@@ -20,6 +20,22 @@ namespace LoveDance.Client.Logic.Capture
 			m_Bytes = null;
 		}
 
+		/// <summary>
+		/// Reads the given part of the screen into m_Texture and names the file it is saved as.
+		/// </summary>
+		protected void TakeScreen(Rect rect)
+		{
+			int width = Mathf.Max(1, (int)rect.width);
+			int height = Mathf.Max(1, (int)rect.height);
+			Texture2D texture = new Texture2D(width, height, TextureFormat.RGB24, false);
+			texture.ReadPixels(rect, 0, 0);
+			texture.Apply();
+			m_Texture = texture;
+			m_Orientation = Screen.width >= Screen.height ? TextureOrientation.LeftHorizontal : TextureOrientation.UpVertical;
+			m_FileName = "Photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
+			m_AbsoluteParentPath = Application.persistentDataPath + "/Photos/";
+		}
+
 		public static void CaptureImage(Callback<CaptureDataBase> startCallback, Callback<CaptureDataBase> endCallback, UIFlag nextShowUI)
 		{
 			MainCoroutine.mainCoroutine.StartCoroutine(Capture(startCallback, endCallback, nextShowUI));
@@ -35,15 +51,7 @@ namespace LoveDance.Client.Logic.Capture
 			}
 			yield return new WaitForEndOfFrame();
 
-			int width = Screen.width;
-			int height = Screen.height;
-			Texture2D texture = new Texture2D(width, height, TextureFormat.RGB24, false);
-			texture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
-			texture.Apply();
-			data.m_Texture = texture;
-			data.m_Orientation = width >= height ? TextureOrientation.LeftHorizontal : TextureOrientation.UpVertical;
-			data.m_FileName = "Photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
-			data.m_AbsoluteParentPath = Application.persistentDataPath + "/Photos/";
+			data.TakeScreen(new Rect(0, 0, Screen.width, Screen.height));
 
 			if (endCallback != null)
 			{
