@@ -8,6 +8,7 @@ namespace LoveDance.Client.Common
         None = 0,
         Wait,   //等待
         NoReady = Wait, // a dancer taking back its ready waits again
+        Prepare = Wait, // the live room's name of the same
         Equip,    //组装
         Ready,     //准备
         ToStart,    //开始
