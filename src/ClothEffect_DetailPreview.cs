@@ -7,12 +7,10 @@ using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Data.Tips;
-using EffectFlow;
 using System.Collections.Generic;
 using LoveDance.Client.Logic.ClothEffect;
 using System;
 using LoveDance.Client.Logic;
-using LoveDance.Client.SurpriseBox;
 
 /// <summary>
 /// Previews one cloth-effect suit on a freshly created player in one colour, with a row of level
