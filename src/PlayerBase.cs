@@ -539,17 +539,6 @@ public partial class PlayerBase : MonoBehaviour
 		ChangeClothEffect();
 	}
 
-	/// <summary>
-	/// Shows or hides the cloth effects worn, keeping them.
-	/// </summary>
-	public void ShowClothEffect(bool bShow)
-	{
-		foreach (GameObject effect in m_ClothEffects.Values)
-		{
-			effect.SetActive(bShow);
-		}
-	}
-
 	public void ChangeClothEffect()
 	{
 		for (ItemCloth_Type cloth = ItemCloth_Type.ItemCloth_Type_Hair; cloth < ItemCloth_Type.ItemCloth_Type_Max; ++cloth)

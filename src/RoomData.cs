@@ -255,15 +255,6 @@ public static partial class RoomData
         return players;
     }
 
-    public static void ShowClothEffect(bool bShow)
-    {
-        List<PlayerBase> players = GetLogicPlayers();
-        for (int i = 0; i < players.Count; i++)
-        {
-            players[i].ShowClothEffect(bShow);
-        }
-    }
-
     public static void HidePlayerChatBubble()
     {
         List<PlayerBase> players = GetLogicPlayers();
