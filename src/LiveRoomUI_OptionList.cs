@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The menu on a player of the live room: judges may show its votes or send it off (a dancer
-/// back to the audience, a spectator out); anyone may view its card.
+/// back to the audience, a spectator out).
 /// </summary>
 public class LiveRoomUI_OptionList : MonoBehaviour
 {
@@ -36,15 +36,6 @@ public class LiveRoomUI_OptionList : MonoBehaviour
     {
         m_Player = null;
         gameObject.SetActive(false);
-    }
-
-    private void OnClickCardBtn()
-    {
-        if (m_Player != null)
-        {
-            MainLogic.RequestViewInfocard(m_Player.RoleID);
-        }
-        OnHideObject();
     }
 
     private void OnClickVoteBtn()

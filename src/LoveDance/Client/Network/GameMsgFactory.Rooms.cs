@@ -24,6 +24,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_SetDefaultClothStateRes, GameMsg_S2C_SetDefaultClothStateRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_LiveRoomEnterPlayer, GameMsg_S2C_LiveRoomEnterPlayer.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateLiveRoomDancerSuc, GameMsg_S2C_UpdateLiveRoomDancerSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_ChangeMusicInfoFail, GameMsg_S2C_ChangeMusicInfoFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_KickPlayerFail, GameMsg_S2C_KickPlayerFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_StartRoomFail, GameMsg_S2C_StartRoomFail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CloseLiveRoomSuc, GameMsg_S2C_CloseLiveRoomSuc.CreateMsg);
+            Register(GameMsgType.MSG_S2C_CreatingRoomFail, GameMsg_S2C_CreateRoomFail.CreateMsg);
         }
     }
 }
