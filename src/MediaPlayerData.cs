@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Music;
 using LoveDance.Client.Logic;
 
 /// <summary>
