@@ -68,7 +68,7 @@ public static partial class RoomData
     private static List<HeartBeatMarkInfo> s_HeartBeatMark = new List<HeartBeatMarkInfo>();
 
     /// <summary>
-    /// Set where the song's name and speed are looked up from the music table.
+    /// Set where the chosen song's name is looked up on the music board.
     /// </summary>
     static partial void RefreshSongInfo();
 

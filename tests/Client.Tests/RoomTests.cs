@@ -4,6 +4,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Music;
 using LoveDance.Client.Network.Room;
 using Xunit;
 
@@ -190,5 +191,47 @@ public class RoomTests
         Assert.True(LanternData.CheckLanternStageByIndex(5));
         Assert.False(LanternData.CheckLanternStageByIndex(6));
         LanternData.ClearLanternData();
+    }
+    static void LoadMusicBoard(params string[] names)
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort((ushort)names.Length);
+        for (int i = 0; i < names.Length; i++)
+        {
+            w.PutUShort((ushort)(i + 1)); w.PutPerfixString(names[i]);
+            w.PutPerfixString("file" + i); w.PutPerfixString("atlas"); w.PutPerfixString("icon");
+        }
+        CMusicInfoManager.MusicDataMgr.LoadBoard(new NetReadBuffer(w.ToArray()));
+    }
+
+    [Fact]
+    public void TheHostsSongChangeShowsTheSongsNameFromTheBoard()
+    {
+        NewRoom();
+        LoadMusicBoard("Canon", "Rondo");
+
+        RoomData.ChangeChoosedMusic(3, 2, SongMode.Taiko, SongLevel.Hard);
+
+        Assert.Equal("Rondo", RoomData.ChoosedSongName);
+        Assert.Equal(SongMode.Taiko, RoomData.ChoosedSongMode);
+        RoomData.ChangeChoosedMusic(3, 9, SongMode.Taiko, SongLevel.Hard);
+        Assert.Equal(string.Empty, RoomData.ChoosedSongName);
+    }
+
+    [Fact]
+    public void ThePlaylistWrapsBothWays()
+    {
+        LoadMusicBoard("Canon", "Rondo", "Waltz");
+        MediaPlayerData.DestroyMediaData();
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(3); w.PutUShort(1); w.PutUShort(7); w.PutUShort(3);
+        MediaPlayerData.SerializeMedia(new NetReadBuffer(w.ToArray()));
+
+        string first = MediaPlayerData.Next().m_strMusicName;
+        Assert.Equal("Waltz", MediaPlayerData.Next().m_strMusicName);
+        Assert.Equal(first, MediaPlayerData.Next().m_strMusicName);
+        Assert.Equal("Waltz", MediaPlayerData.Previous().m_strMusicName);
+        MediaPlayerData.DestroyMediaData();
+        Assert.Null(MediaPlayerData.Next());
     }
 }
