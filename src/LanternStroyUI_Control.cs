@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Data.Lantern;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Lantern;

@@ -169,6 +169,11 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new StaticDataLoader(LanternMgr.ParseLanternNpcData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "LanternNpc.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
             {
