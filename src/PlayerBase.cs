@@ -527,6 +527,17 @@ public partial class PlayerBase : MonoBehaviour
 		DetachClothEffect(clothType);
 	}
 
+	/// <summary>
+	/// Shows or hides the cloth effects worn (the in-match effect setting), keeping them.
+	/// </summary>
+	public void ShowClothEffect(bool show)
+	{
+		foreach (GameObject effect in m_ClothEffects.Values)
+		{
+			effect.SetActive(show);
+		}
+	}
+
 	public bool HasClothEffect(ItemCloth_Type clothType)
 	{
 		return m_ClothEffects.ContainsKey(clothType);

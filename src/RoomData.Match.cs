@@ -6,6 +6,21 @@ using LoveDance.Client.Common;
 public static partial class RoomData
 {
     /// <summary>
+    /// Shows or hides the cloth effects of the dancers on the stage.
+    /// </summary>
+    public static void ShowClothEffect(bool show)
+    {
+        for (int pos = 0; pos < 4; pos++)
+        {
+            PlayerBase player = GetRoomPlayerByPos(pos);
+            if (player != null)
+            {
+                player.ShowClothEffect(show);
+            }
+        }
+    }
+
+    /// <summary>
     /// The team's mark of the song ended (SyncTeamMark).
     /// </summary>
     public static uint GetTeamMark(RoomTeamColor team)
