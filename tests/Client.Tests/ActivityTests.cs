@@ -1,7 +1,15 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Quest;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Loader;
+using LoveDance.Client.Logic.Signin;
+using LoveDance.Client.Network.SignIn;
+using UnityEngine;
 using LoveDance.Client.Logic.Activeness;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.LuckDraw;
@@ -50,6 +58,7 @@ public class ActivityTests
             w.PutBool(true); w.PutPerfixString("tip");
             for (int i = 0; i < 4; i++) { w.PutPerfixString("npc"); }
         }
+        w.PutUShort(1); w.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); w.PutUInt(0); w.PutUInt(5);
     }
 
     [Fact]
@@ -73,7 +82,7 @@ public class ActivityTests
         foreach (ushort id in new ushort[] { 1, 2, 3 })
         {
             list.PutUShort(id); list.PutByte((byte)QuestState.Qs_Accept);
-            list.PutUShort(1); list.PutByte(0); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
+            list.PutUShort(1); list.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
         }
         QuestData.AddQuest(Decode<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList, list), 10);
 
@@ -95,6 +104,10 @@ public class ActivityTests
         List<CQuestItem> items;
         Assert.True(QuestData.GetMissionRewardList_Item(2, false, false, out items));
         Assert.Equal(1002u, Assert.Single(items).m_nItemID);
+
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nQuest_Complete_Quest_Complete_MatchMusicEnd\tDance {2} songs\n")));
+        Assert.Equal("Dance 5 songs(2/5)", Mission_Util.GetCompleteString(
+            QuestData.GetLocalDataByID(2).GetComplete(Quest_Complete_Type.Quest_Complete_MatchMusicEnd), QuestData.GetQuestByID(2)));
 
         // Taking the guide quest's reward completes the guide step.
         QuestData.SetQuestState(1, (byte)QuestState.Qs_HaveReward);
@@ -267,5 +280,57 @@ public class ActivityTests
         GameMsg_S2C_FillPuzzleSuc suc = Decode<GameMsg_S2C_FillPuzzleSuc>(GameMsgType.MSG_S2C_FillPuzzleSuc, fill);
         PuzzleData.FillPuzzle(suc.m_PuzzleID, suc.m_PieceIndex, suc.m_CompleteTime);
         Assert.Equal(new List<byte> { 0, (byte)PieceState.Fill }, PuzzleData.GetPuzzleInfoByID(3).m_PieceState);
+    }
+}
+
+public class ActivityWindowTests
+{
+    static void ShowWindow(UIFlag flag, object data)
+    {
+        EngineHost.Reset();
+        UIMgr.DestoryAllUI();
+        UICoroutine.InitUICoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        IEnumerator show = UIMgr.ShowUIAsync(flag, data);
+        while (show.MoveNext())
+        {
+            EngineHost.Step();
+        }
+        EngineHost.Step();
+    }
+
+    [Fact]
+    public void RewardWindowTellsWhichRewardItWasAndShowsACellPerReward()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nLuckDraw_Title\tLucky draw\n")));
+        RewardWndParam param = new RewardWndParam();
+        param.m_type = RewardWndType.LuckDraw;
+        param.m_rewards.Add(new RewardItemElem() { m_nItemID = 1001, m_nCount = 1 });
+        param.AddMoney(Money_Type.GoldCoin, 500);
+        param.AddMoney(Money_Type.MB, 0);
+        ShowWindow(UIFlag.UI_Reward, param);
+
+        RewardUI_Control wnd = (RewardUI_Control)UIMgr.GetUIWnd(UIFlag.UI_Reward);
+        Assert.Equal("Lucky draw", wnd.transform.Find("m_Title").GetComponent<UILabel>().text);
+        // the item and the gold; a zero amount gets no cell
+        Assert.Equal(2, System.Array.FindAll(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(), g => g.gameObject.activeSelf).Length);
+    }
+
+    [Fact]
+    public void WelfareListsTheSignInBoardWithItsMarkWhileADayWaits()
+    {
+        ActivenessData.ClearActivenessAllCache();
+        SigninParam day = new SigninParam();
+        day.m_nDayId = 1;
+        day.m_SigninState = SigninState.NeedSign;
+        SigninData.SerializeSigninData(new List<SigninParam> { day }, 30, 0, System.DateTime.Now, string.Empty);
+        ShowWindow(UIFlag.UI_Welfare, null);
+
+        Welfare_Control wnd = (Welfare_Control)UIMgr.GetUIWnd(UIFlag.UI_Welfare);
+        WelfareItem[] items = wnd.GetComponentsInChildren<WelfareItem>();
+        WelfareItem entry = Assert.Single(items, i => i.gameObject.activeSelf);
+        Assert.Equal("Welfare_Checkin", entry.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(entry.transform.Find("m_TipMark").gameObject.activeSelf);
     }
 }
