@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Charge;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Logic.Friend;
@@ -286,6 +287,39 @@ public class SocialTests
         UCVIPData.getInstance().RefreshVIPItem(taken.mLevel, UCVIPRewardStatus.HaveReward);
         Assert.Equal(UCVIPRewardStatus.HaveReward, UCVIPData.getInstance().GetUCVIPInfo(1).mStatus);
         Assert.Null(UCVIPData.getInstance().GetUCVIPInfo(3));
+    }
+
+    [Fact]
+    public void UcVipWindowShowsARowPerLevelWithItsClaimState()
+    {
+        EngineHost.Reset();
+        UIMgr.DestoryAllUI();
+        UICoroutine.InitUICoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        UCVIPData.getInstance().Serialize(Receive<GameMsg_S2C_UCVIPStateSuc>(GameMsgType.MSG_S2C_GetUCVIPRewardStatueSuc, w =>
+        {
+            w.PutUShort(2);
+            w.PutInt(2);
+            w.PutByte((byte)UCVIPRewardStatus.HaveReward);
+            w.PutInt(1);
+            w.PutByte((byte)UCVIPRewardStatus.CanReward);
+        }).ucvipMsgs);
+        UCVIPData.getInstance().UCVIPLevel = 2;
+
+        System.Collections.IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_UCVIPReward, null);
+        while (show.MoveNext())
+        {
+            EngineHost.Step();
+        }
+        EngineHost.Step();
+
+        Transform grid = UIMgr.GetUIWnd(UIFlag.UI_UCVIPReward).transform.Find("Grid");
+        List<UCVIPRewardItem> rows = new List<UCVIPRewardItem>(grid.GetComponentsInChildren<UCVIPRewardItem>());
+        Assert.Equal(new int[] { 1, 2 }, rows.ConvertAll(r => r.Level).ToArray());
+        Assert.True(rows[0].transform.Find("btn_getReward").gameObject.activeSelf);
+        Assert.True(rows[1].transform.Find("mHaveReward").gameObject.activeSelf);
+        Assert.False(rows[1].transform.Find("btn_getReward").gameObject.activeSelf);
     }
 
     [Fact]
