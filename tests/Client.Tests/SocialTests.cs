@@ -323,6 +323,30 @@ public class SocialTests
     }
 
     [Fact]
+    public void MessageBoxButtonCountsTheUnreadNotices()
+    {
+        EngineHost.Reset();
+        MainCoroutine.InitMainCoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        MsgBoxData.ClearMsgBoxCache();
+        GameObject dock = new GameObject("Dock");
+        MsgBoxUI_BoxCtrl.AttachMsgBox(dock.transform);
+        EngineHost.RunUntil(() => dock.transform.childCount > 0, 2f);
+        Transform button = dock.transform.GetChild(0);
+        Assert.Equal("0", button.Find("m_LabelCount").GetComponent<UILabel>().text);
+
+        ChatWndParam whisper = new ChatWndParam();
+        MsgBoxData.AddMsg(MsgBoxInfoType.Function, UIFlag.UI_Chat, whisper, "Lily");
+        MsgBoxData.AddMsg(MsgBoxInfoType.Message, UIFlag.UI_Friend_Accept, null, "Tom");
+        Assert.Equal("2", button.Find("m_LabelCount").GetComponent<UILabel>().text);
+        Assert.True(button.Find("m_NewMark").gameObject.activeSelf);
+
+        MsgBoxData.DelMsg(MsgBoxData.GetMsgBoxList().Find(m => m.m_WndData == whisper));
+        Assert.Equal("1", button.Find("m_LabelCount").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void MailBoxReplyFillsTheMailCacheNewestFirst()
     {
         GameMsg_S2C_GetMailBox box = Receive<GameMsg_S2C_GetMailBox>(GameMsgType.MSG_S2C_GetMailBox, w =>
