@@ -176,7 +176,8 @@ public class RhythmAnimation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The touch of the current NGUI event goes to the lead ball's operator.
+	/// The touch of the current NGUI event goes to the lead ball's operator (the touch of the
+	/// track is one finger, id 0).
 	/// </summary>
 	void DoOperator(RhythmOperatorType opType, TouchPhase phase)
 	{
@@ -185,11 +186,17 @@ public class RhythmAnimation : MonoBehaviour
 			return;
 		}
 		BallEntry lead = m_Balls.Peek();
+		float offset = CheckOffset(lead.Ball);
+		// A ball still short of the judge window takes no touch yet.
+		if (opType == RhythmOperatorType.Down && CRhythmRange.Instance.CheckBallInRange(offset) == RhythmBallRange.Right)
+		{
+			return;
+		}
 		Touch touch = new Touch();
 		touch.fingerId = 0;
 		touch.position = UICamera.currentTouch.pos;
 		touch.phase = phase;
-		lead.Operator.DoOperator(opType, touch, m_Match.CurrentTime, CheckOffset(lead.Ball), lead.Ball);
+		lead.Operator.DoOperator(opType, touch, m_Match.CurrentTime, offset, lead.Ball);
 	}
 
 	/// <summary>
