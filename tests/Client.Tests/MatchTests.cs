@@ -195,4 +195,59 @@ public class MatchTests
 		Assert.False(style.IsDancing);
 		Assert.Equal(ContinuousBeatBonus.None, style.Bonus);
 	}
+
+	static CRhythmOverInfo Down(CRhythmOperator op, RhythmBall ball, float offset)
+	{
+		CRhythmOverInfo result = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.DoOperator(RhythmOperatorType.Down, new Touch() { fingerId = 1, phase = TouchPhase.Began }, 0f, offset, ball);
+		return result;
+	}
+
+	[Fact]
+	public void LongPressIsGradedAtDownThenByTheLengthHeld()
+	{
+		EngineHost.Reset();
+		GameObject track = new GameObject("Track");
+		RhythmBall ball = new GameObject("Ball").AddComponent<RhythmBall>();
+		ball.transform.parent = track.transform;
+		CRhythmOperatorLongPress op = new CRhythmOperatorLongPress(ball);
+		op.SetBallWidth(200f);
+		CRhythmOverInfo down = Down(op, ball, 5f);
+		Assert.Equal(BeatResultRank.Perfect, down.m_ResultRank);
+		Assert.False(down.m_bKillBall);
+
+		CRhythmOverInfo held = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { held = info; };
+		track.transform.localPosition = new Vector3(-180f, 0f, 0f);
+		op.CheckBallMiss(-150f);
+		Assert.Null(held);
+		op.CheckBallMiss(-200f);
+		Assert.Equal(BeatResultRank.Cool, held.m_ResultRank);
+		Assert.True(held.m_bKillBall);
+	}
+
+	[Fact]
+	public void BatterIsGradedByTheTapsOverItsSlots()
+	{
+		EngineHost.Reset();
+		RhythmBall ball = new GameObject("Ball").AddComponent<RhythmBall>();
+		ball.BallCount = 10;
+		CRhythmOperatorBatter op = new CRhythmOperatorBatter(ball);
+		op.SetBallWidth(100f);
+		for (int i = 0; i < 7; i++)
+		{
+			Assert.Null(Down(op, ball, 0f));
+		}
+		CRhythmOverInfo result = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.CheckBallMiss(-100f);
+		Assert.Equal(BeatResultRank.Perfect, result.m_ResultRank);
+		Assert.Equal(800, result.m_nScore);
+
+		Down(op, ball, 0f);
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.CheckBallMiss(-100f);
+		Assert.Equal(BeatResultRank.Miss, result.m_ResultRank);
+	}
 }
