@@ -12,7 +12,7 @@ using UnityEngine;
 /// and sound), by m_functionName with the element as parameter. The clock is the match time in
 /// seconds from the start of the music, put back on the music's time at each adjust point.
 /// </summary>
-public abstract class CMatchBase : NetMonoBehaviour
+public abstract partial class CMatchBase : NetMonoBehaviour
 {
 	[SerializeField]
 	private AudioSource m_Music;
@@ -260,18 +260,6 @@ public abstract class CMatchBase : NetMonoBehaviour
 	protected void ShowSettleDown(bool show)
 	{
 		m_SettleDown.SetActive(show);
-	}
-
-	/// <summary>
-	/// The room went away during the match: back to the lobby with the reason.
-	/// </summary>
-	protected void BackToLobby()
-	{
-		BackToWorldData data = new BackToWorldData();
-		data.m_strTips = RoomData.QuitTips();
-		UIFlag lobby = RoomData.RoomType == CreateRoomType.Normal ? UIFlag.UI_Lobby : UIFlag.UI_LiveLobby;
-		RoomData.DestroyRoom();
-		MainCoroutine.mainCoroutine.StartCoroutine(MainLogic.BackToWorld(lobby, data));
 	}
 
 	/// <summary>

@@ -250,4 +250,53 @@ public class MatchTests
 		op.CheckBallMiss(-100f);
 		Assert.Equal(BeatResultRank.Miss, result.m_ResultRank);
 	}
+
+	class StageMatch : CMatchBase
+	{
+		CRhythmStageInfo m_Stage = new CRhythmStageInfo();
+		public override CMatchStageInfo StageInfo { get { return m_Stage; } }
+		public override void SetShowResultDelayTime(float delayTime) { }
+		void OnMatchPrepare(bool isDancer)
+		{
+			AddMatchEnd(m_Stage.mMatchTime);
+			AddCountDown(m_Stage.mOffset - 0.3f, MatchCountDown.Go);
+			AddStartDance(m_Stage.mDanceTime);
+		}
+	}
+
+	class MatchListener : MonoBehaviour
+	{
+		public string Heard = "";
+		void OnMatchBegin() { Heard += "begin "; }
+		void OnStartDance(TimeLineElement tle) { Heard += "dance "; }
+		void OnStartCountDown(TimeLineElement tle) { Heard += (MatchCountDown)(int)tle.GetParamByIndex(0) + " "; }
+		void OnMatchEnd(TimeLineElement tle) { Heard += "end"; }
+	}
+
+	[Fact]
+	public void MatchTimelineSendsItsEventsInTimeOrderFromTheStart()
+	{
+		EngineHost.Reset();
+		GameObject go = new GameObject("Match");
+		StageMatch match = go.AddComponent<StageMatch>();
+		foreach (string field in new string[] { "m_Music", "m_SettleDown" })
+		{
+			FieldInfo f = typeof(CMatchBase).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+			f.SetValue(match, field == "m_Music" ? (object)go.AddComponent<AudioSource>() : new GameObject("SettleDown"));
+		}
+		MatchListener listener = new GameObject("Track").AddComponent<MatchListener>();
+		listener.transform.parent = go.transform;
+
+		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\ndancetime 0.5\nmatchtime 2\n"), null, true);
+		EngineHost.Run(1f);
+		Assert.Equal("", listener.Heard);
+		Assert.False(match.IsStart);
+
+		match.BeginMatch();
+		EngineHost.Run(0.7f);
+		Assert.Equal("begin dance ", listener.Heard);
+		EngineHost.Run(1.5f);
+		Assert.Equal("begin dance Go end", listener.Heard);
+		Assert.True(match.CurrentTime >= 2f);
+	}
 }
