@@ -6,7 +6,8 @@ using LoveDance.Client.Common;
 /// within 3/13 of the range Perfect, 7/13 Cool, 11/13 Good, the range Bad. A beat's mark is the
 /// rank's share of BeatBaseMark (Miss 0, Bad 30 %, Good 50 %, Cool 70 %, Perfect 100 %) raised by
 /// the combo bonus (CalcuPerfectBonus level: 10, 25, 50, 75, 100 %). Every hit but a miss adds to
-/// the combo; a miss ends it. A round's mark is the sum of its beats.
+/// the combo; a miss ends it. A round's mark is the sum of its beats; the beat mark reported is the
+/// round's mark as of the beat, as the dancer's marks keep one mark a round.
 /// </summary>
 public class CRainbowBeatResult
 {
@@ -112,9 +113,9 @@ public class CRainbowBeatResult
 		}
 		int mark = BeatBaseMark * s_BasePercent[(int)rank - 1] / 100;
 		int bonus = s_BonusPercent[(int)CommonFunc.CalcuPerfectBonus(mComboCount.Value)];
-		mLatestBeatMark.Value = mark + mark * bonus / 100;
+		mLatestRoundMark.Value += mark + mark * bonus / 100;
+		mLatestBeatMark.Value = mLatestRoundMark.Value;
 		mLatestBeatRank.Value = (int)rank;
-		mLatestRoundMark.Value += mLatestBeatMark.Value;
 		WrappedInt beatRank = new WrappedInt();
 		beatRank.Value = (int)rank;
 		mLatestRoundRank.Add(beatRank);
@@ -123,6 +124,7 @@ public class CRainbowBeatResult
 	public void StartNewRound()
 	{
 		mLatestRoundMark.Value = 0;
+		mLatestBeatMark.Value = 0;
 		mLatestRoundRank = new List<WrappedInt>();
 	}
 }

@@ -215,14 +215,13 @@ public class RhythmAnimation : MonoBehaviour
 			m_Sound.OnBallHit(lead.Ball.BallType, false);
 		}
 		int level = (int)CRhythmMatch.CalcComboBonus_RhythmMode(m_ComboCount.Value);
-		WrappedInt beatMark = new WrappedInt();
-		beatMark.Value = info.m_nScore + info.m_nBonus * level;
-		m_RoundMark.Value += beatMark.Value;
+		m_RoundMark.Value += info.m_nScore + info.m_nBonus * level;
 		WrappedInt rank = new WrappedInt();
 		rank.Value = (int)info.m_ResultRank;
 		m_RoundRank.Add(rank);
 
-		m_Match.HandleBeatMark(m_RoundIndex, beatMark, m_ComboCount);
+		// The dancer's marks keep one mark a round, so the round's mark so far goes with each beat.
+		m_Match.HandleBeatMark(m_RoundIndex, m_RoundMark, m_ComboCount);
 		m_Sound.OnBeatResult(info.m_ResultRank, lead.Ball.BallType);
 		m_Sound.OnBeatCombo(m_ComboCount.Value);
 		m_Combo.ComboCount = m_ComboCount.Value;

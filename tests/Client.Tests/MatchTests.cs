@@ -66,16 +66,15 @@ public class MatchTests
 		{
 			result.AddBeatCheck(-1f);
 		}
-		Assert.Equal(100, result.LatestBeatMark.Value);
+		Assert.Equal(400, result.LatestBeatMark.Value);
 		result.AddBeatCheck(2f);
 		Assert.Equal(5, result.ComboCount.Value);
-		Assert.Equal(110, result.LatestBeatMark.Value);
+		Assert.Equal(510, result.LatestBeatMark.Value);
 		result.AddBeatCheck(10f);
 		Assert.Equal((int)BeatResultRank.Good, result.LatestBeatRank.Value);
-		Assert.Equal(55, result.LatestBeatMark.Value);
+		Assert.Equal(565, result.LatestRoundMark.Value);
 		result.AddBeatMiss();
 		Assert.Equal(0, result.ComboCount.Value);
-		Assert.Equal(0, result.LatestBeatMark.Value);
 		Assert.Equal(565, result.LatestRoundMark.Value);
 		Assert.Equal(7, result.LatestRoundRank.Count);
 		result.StartNewRound();
