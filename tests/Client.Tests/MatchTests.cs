@@ -298,4 +298,41 @@ public class MatchTests
 		Assert.Equal("begin dance Go end", listener.Heard);
 		Assert.True(match.CurrentTime >= 2f);
 	}
+
+	[Fact]
+	public void MarkBoardTellsTheTopAndTheLastDancer()
+	{
+		EngineHost.Reset();
+		RoomData.DestroyRoom();
+		for (int pos = 0; pos < 3; pos++)
+		{
+			RoomData.AddPlayer(new RoomPlayer() { RoleID = (uint)(100 + pos), RoleType = RoleRoomType.Dancer, RolePos = pos, RoleName = "D" + pos }, null);
+		}
+		CMatchMarkBoard board = new GameObject("Board").AddComponent<CMatchMarkBoard>();
+		foreach (string field in new string[] { "m_Items", "m_NameLabels", "m_MarkLabels" })
+		{
+			FieldInfo f = typeof(CMatchMarkBoard).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+			System.Array items = System.Array.CreateInstance(f.FieldType.GetElementType(), 4);
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject go = new GameObject(field + i);
+				items.SetValue(field == "m_Items" ? (object)go : go.AddComponent<UILabel>(), i);
+			}
+			f.SetValue(board, items);
+		}
+		board.InitBoard();
+		Assert.True(board.IsTopMark(0));
+		Assert.False(board.IsLastMark(0));
+		Assert.False(board.IsTopMark(3));
+
+		RoomData.ChangeMark(RoleRoomType.Dancer, 1, 1, 500);
+		RoomData.ChangeMark(RoleRoomType.Dancer, 2, 1, 500);
+		board.RefreshMark(1);
+		board.RefreshMark(2);
+		Assert.True(board.IsTopMark(1));
+		Assert.True(board.IsTopMark(2));
+		Assert.True(board.IsLastMark(0));
+		Assert.False(board.IsTopMark(0));
+		RoomData.DestroyRoom();
+	}
 }
