@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Network;
 using UnityEngine;
 
@@ -30,6 +31,14 @@ public class PlayerAttr
     public uint Money { get; set; }
     public uint Pt { get; set; }
     public uint PtBind { get; set; }
+    /// <summary>
+    /// The diamonds the role ever got (GameMsg_S2C_RefreshPt).
+    /// </summary>
+    public uint PtTotal { get; set; }
+    /// <summary>
+    /// The role's change (small money), as GameMsg_S2C_RefreshChange gives it.
+    /// </summary>
+    public int Change { get; set; }
     public int Constellation { get; set; }
     public bool IsCanChangeXingzuo { get; set; }
     public string Birthday { get; set; }
@@ -123,6 +132,14 @@ public class PlayerAttr
     public bool HasAskedExperienceCard()
     {
         return m_bAskedExperienceCard;
+    }
+
+    /// <summary>
+    /// The experience the level needs to reach the next one.
+    /// </summary>
+    public uint GetTotalExpByLev(ushort level)
+    {
+        return RoleLevelMgr.GetLevelExp(level);
     }
 
     /// <summary>
