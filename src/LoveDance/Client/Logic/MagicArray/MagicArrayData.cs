@@ -45,6 +45,16 @@ namespace LoveDance.Client.Logic.MagicArray
             CheckFreeCallIndex();
         }
 
+        /// <summary>
+        /// Every magic array, by index.
+        /// </summary>
+        public static List<MagicArrayInfo> GetMagicArrayList()
+        {
+            List<MagicArrayInfo> list = new List<MagicArrayInfo>(m_DicMagicArray.Values);
+            list.Sort(delegate(MagicArrayInfo a, MagicArrayInfo b) { return a.m_nIndex.CompareTo(b.m_nIndex); });
+            return list;
+        }
+
         public static MagicArrayInfo GetMagicArrayInfoByIndex(ushort index)
         {
             MagicArrayInfo castInfo = null;
