@@ -154,7 +154,7 @@ public class ActivityTests
         PutClosed(w, 1);            // charge
         PutOpen(w, ActivityType.ItemReward, 1);
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Swap"); w.PutPerfixString(""); w.PutUInt(5); w.PutInt(0); w.PutUShort(0);
-        PutClosed(w, 6);            // plain text, online time, proprietary, spend, mall share, studio share
+        PutClosed(w, 7);            // plain text, hourly online, online time, proprietary, spend, mall share, studio share
         PutOpen(w, ActivityType.MedalUseMoney, 9);
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Medal"); w.PutPerfixString(""); w.PutInt(50);
         w.PutUShort(1); w.PutByte(2); w.PutInt(40); w.PutUShort(0); w.PutBool(false);

@@ -15,6 +15,7 @@ namespace LoveDance.Client.Network
         public ChargeRewardActivityInfo m_ChargeRewardInfo = new ChargeRewardActivityInfo();
         public ItemRewardActivityInfo m_ItemRewardInfo = new ItemRewardActivityInfo();
         public PlainTextActivityInfo m_PlainTextInfo = new PlainTextActivityInfo();
+        public HourlyOnlineActivityInfo m_HourlyOnlineInfo = new HourlyOnlineActivityInfo();
         public OnLineTimeRewardInfo m_OnLineTimeInfo = new OnLineTimeRewardInfo();
         public ProprietaryActivityInfo m_ProprietaryInfo = new ProprietaryActivityInfo();
         public SpendRewardActivityInfo m_SpendRewardInfo = new SpendRewardActivityInfo();
@@ -37,6 +38,7 @@ namespace LoveDance.Client.Network
             m_ChargeRewardInfo.doDecode(DataIn);
             m_ItemRewardInfo.doDecode(DataIn);
             m_PlainTextInfo.doDecode(DataIn);
+            m_HourlyOnlineInfo.doDecode(DataIn);
             m_OnLineTimeInfo.doDecode(DataIn);
             m_ProprietaryInfo.doDecode(DataIn);
             m_SpendRewardInfo.doDecode(DataIn);

@@ -16,6 +16,7 @@ namespace LoveDance.Client.Logic.Activity
         public static ChargeRewardActivityInfo m_ChargeRewardInfo = new ChargeRewardActivityInfo();
         public static ItemRewardActivityInfo m_ItemRewardInfo = new ItemRewardActivityInfo();
         public static PlainTextActivityInfo m_PlainTextInfo = new PlainTextActivityInfo();
+        public static HourlyOnlineActivityInfo m_HourlyOnlineInfo = new HourlyOnlineActivityInfo();
         public static OnLineTimeRewardInfo m_OnLineTimeInfo = new OnLineTimeRewardInfo();
         public static ProprietaryActivityInfo m_ProprietaryInfo = new ProprietaryActivityInfo();
         public static SpendRewardActivityInfo m_SpendRewardInfo = new SpendRewardActivityInfo();
@@ -30,6 +31,7 @@ namespace LoveDance.Client.Logic.Activity
             m_ChargeRewardInfo = msg.m_ChargeRewardInfo;
             m_ItemRewardInfo = msg.m_ItemRewardInfo;
             m_PlainTextInfo = msg.m_PlainTextInfo;
+            m_HourlyOnlineInfo = msg.m_HourlyOnlineInfo;
             m_OnLineTimeInfo = msg.m_OnLineTimeInfo;
             m_ProprietaryInfo = msg.m_ProprietaryInfo;
             m_SpendRewardInfo = msg.m_SpendRewardInfo;
@@ -40,7 +42,7 @@ namespace LoveDance.Client.Logic.Activity
 
             m_AllActList.Clear();
             CActivityCommonInfo[] all = new CActivityCommonInfo[] { m_ChargeRewardInfo, m_ItemRewardInfo, m_PlainTextInfo,
-                m_OnLineTimeInfo, m_ProprietaryInfo, m_SpendRewardInfo, m_MallShareActivitiInfo, m_StudioShareActivitiInfo,
+                m_HourlyOnlineInfo, m_OnLineTimeInfo, m_ProprietaryInfo, m_SpendRewardInfo, m_MallShareActivitiInfo, m_StudioShareActivitiInfo,
                 m_MedalSpendActivitiInfo, m_MedalBuyItemActivitiInfo };
             for (int i = 0; i < all.Length; i++)
             {
