@@ -16,20 +16,31 @@ public class Mission_KindGroup : MonoBehaviour
 
     private DragpanelItemCache<Mission_KindNode> m_Cache = null;
 
+    /// <summary>
+    /// The window may be shown (and ask for its tabs) before its Start made them; there are none then.
+    /// </summary>
+    private DragpanelItemCache<Mission_KindNode> Cache
+    {
+        get
+        {
+            if (m_Cache == null)
+            {
+                m_Cache = new DragpanelItemCache<Mission_KindNode>(m_KindPrefab, m_Grid, m_DragPanel);
+            }
+            return m_Cache;
+        }
+    }
+
     public void InitKindGroup()
     {
-        if (m_Cache == null)
-        {
-            m_Cache = new DragpanelItemCache<Mission_KindNode>(m_KindPrefab, m_Grid, m_DragPanel);
-        }
-        m_Cache.ResetCache();
+        Cache.ResetCache();
     }
 
     public void CreateKinds(List<QuestData.EKindType> listType, List<string> listName)
     {
         for (int i = 0; i < listType.Count; i++)
         {
-            Mission_KindNode node = m_Cache.OccupyItem();
+            Mission_KindNode node = Cache.OccupyItem();
             if (node != null)
             {
                 node.SetKind(listType[i], listName[i]);
@@ -40,14 +51,11 @@ public class Mission_KindGroup : MonoBehaviour
 
     public Mission_KindNode GetKindNode(QuestData.EKindType kindType)
     {
-        if (m_Cache != null)
+        foreach (Mission_KindNode node in Cache.ItemList)
         {
-            foreach (Mission_KindNode node in m_Cache.ItemList)
+            if (node.KindType == kindType)
             {
-                if (node.KindType == kindType)
-                {
-                    return node;
-                }
+                return node;
             }
         }
         return null;
@@ -58,7 +66,7 @@ public class Mission_KindGroup : MonoBehaviour
     /// </summary>
     public void TurnLight(QuestData.EKindType kindType, bool isLight)
     {
-        foreach (Mission_KindNode node in m_Cache.ItemList)
+        foreach (Mission_KindNode node in Cache.ItemList)
         {
             node.SetLight(isLight && node.KindType == kindType);
         }

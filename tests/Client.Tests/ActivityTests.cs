@@ -7,6 +7,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Quest;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Signin;
 using LoveDance.Client.Network.SignIn;
 using UnityEngine;
@@ -61,8 +62,7 @@ public class ActivityTests
         w.PutUShort(1); w.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); w.PutUInt(0); w.PutUInt(5);
     }
 
-    [Fact]
-    public void QuestListIsSortedIntoKindsWithRewardsAndDrivesTheGuide()
+    public static void LoadQuests()
     {
         QuestData.ClearQuestStaticBinData();
         QuestData.ClearQuestCache();
@@ -85,6 +85,12 @@ public class ActivityTests
             list.PutUShort(1); list.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
         }
         QuestData.AddQuest(Decode<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList, list), 10);
+    }
+
+    [Fact]
+    public void QuestListIsSortedIntoKindsWithRewardsAndDrivesTheGuide()
+    {
+        LoadQuests();
 
         // Quest 3 needs level 30, so a level 10 role does not get it.
         Assert.Null(QuestData.GetQuestByID(3));
@@ -285,11 +291,19 @@ public class ActivityTests
 
 public class ActivityWindowTests
 {
-    static void ShowWindow(UIFlag flag, object data)
+    static void Reset()
     {
         EngineHost.Reset();
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
+    }
+
+    static void ShowWindow(UIFlag flag, object data, bool fresh = true)
+    {
+        if (fresh)
+        {
+            Reset();
+        }
         string dir = Application.dataPath + "/UI/";
         UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
         IEnumerator show = UIMgr.ShowUIAsync(flag, data);
@@ -315,6 +329,36 @@ public class ActivityWindowTests
         Assert.Equal("Lucky draw", wnd.transform.Find("m_Title").GetComponent<UILabel>().text);
         // the item and the gold; a zero amount gets no cell
         Assert.Equal(2, System.Array.FindAll(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(), g => g.gameObject.activeSelf).Length);
+    }
+
+    [Fact]
+    public void QuestWindowOpensTheFirstKindWithQuestsOnItsFirstQuest()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nQuest_Complete_Quest_Complete_MatchMusicEnd\tDance {2} songs\nQuest_CompleteEnd\t;\nQuest_CompleteEndAll\t.\n")));
+        ActivityTests.LoadQuests();
+        NewGuideData.ClearNewGuideStep();
+        QuestData.SetQuestState(2, (byte)QuestState.Qs_End);
+        Reset();
+        PlayerBase player = new GameObject("MainPlayer").AddComponent<PlayerBase>();
+        player.RoleAttr = new PlayerAttr();
+        CommonLogicData.MainPlayer = player;
+        ShowWindow(UIFlag.UI_Quest, null, false);
+        // shown again once its Start made the tabs
+        UIMgr.HideUI(UIFlag.UI_Quest);
+        ShowWindow(UIFlag.UI_Quest, null, false);
+
+        Mission_Ctrl wnd = (Mission_Ctrl)UIMgr.GetUIWnd(UIFlag.UI_Quest);
+        Mission_ItemNode quest = Assert.Single(wnd.GetComponentsInChildren<Mission_ItemNode>(), n => n.gameObject.activeSelf);
+        Assert.Equal(1, quest.MissionID);
+        Transform data = wnd.transform.Find("Data");
+        Assert.Equal("Quest1", data.Find("m_Name").GetComponent<UILabel>().text);
+        Assert.Equal("Dance 5 songs(2/5).", data.Find("m_Condition").GetComponent<UILabel>().text);
+        // quest 1 is being done: its reward can't be taken yet, while the daily tab marks quest 2's
+        Assert.False(data.Find("m_BtnGetReward").GetComponent<UIButton>().isEnabled);
+        Mission_KindNode daily = System.Array.Find(wnd.GetComponentsInChildren<Mission_KindNode>(), k => k.gameObject.activeSelf && k.KindType == QuestData.EKindType.DAILY);
+        Assert.True(daily.transform.Find("m_FinishMark").gameObject.activeSelf);
+        CommonLogicData.MainPlayer = null;
+        UIMgr.DestoryAllUI();
     }
 
     [Fact]
