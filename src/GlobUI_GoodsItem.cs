@@ -281,6 +281,14 @@ public class GlobUI_GoodsItem : DragpanelItem
     }
 
     /// <summary>
+    /// An item with its default duration.
+    /// </summary>
+    public void InitGlobItem(uint itemId, ushort itemCount)
+    {
+        InitGlobItem(itemId, itemCount, 0);
+    }
+
+    /// <summary>
     /// validTime is in seconds. 0 means the item's default duration, -1 means permanent, and any
     /// other negative value gives an empty string. Stackable items show itemCount with a unit
     /// instead.
