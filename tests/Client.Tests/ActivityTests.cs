@@ -362,6 +362,33 @@ public class ActivityWindowTests
     }
 
     [Fact]
+    public void QueuedRewardWindowsShowOneAfterTheOtherOldestFirst()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nLuckDraw_Title\tLucky draw\nReward_FirstRecharge\tFirst recharge\n")));
+        Reset();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        ShowRewardsManage.RegistUI(UIFlag.UI_Reward, FunctionType.VIP, new RewardWndParam() { m_type = RewardWndType.LuckDraw }, false, default(MsgBoxInfoType), string.Empty);
+        ShowRewardsManage.RegistUI(UIFlag.UI_Reward, FunctionType.VIP, new RewardWndParam() { m_type = RewardWndType.FirstRecharge }, false, default(MsgBoxInfoType), string.Empty);
+
+        System.Func<string> shownTitle = delegate()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                EngineHost.Step();
+                ShowRewardsManage.ShowUI(0f);
+            }
+            return UIMgr.GetUIWnd(UIFlag.UI_Reward).transform.Find("m_Title").GetComponent<UILabel>().text;
+        };
+        Assert.Equal("Lucky draw", shownTitle());
+        // the next waits while the window shows
+        Assert.Equal("Lucky draw", shownTitle());
+        UIMgr.HideUI(UIFlag.UI_Reward);
+        Assert.Equal("First recharge", shownTitle());
+        UIMgr.DestoryAllUI();
+    }
+
+    [Fact]
     public void WelfareListsTheSignInBoardWithItsMarkWhileADayWaits()
     {
         ActivenessData.ClearActivenessAllCache();
