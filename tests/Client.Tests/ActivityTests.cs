@@ -142,6 +142,28 @@ public class ActivityTests
         Assert.Equal(2, FresherQuestData.GetQuestRewards(quest).Count);
     }
 
+    [Fact]
+    public void SigningTheDayMarksItSigned()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(2);
+        foreach (SigninState state in new SigninState[] { SigninState.PartSign, SigninState.NeedSign })
+        {
+            w.PutUInt(state == SigninState.PartSign ? 1u : 2u); w.PutByte((byte)state); w.PutUInt(0); w.PutUInt(100); w.PutUInt(0);
+            w.PutUInt(0); w.PutUShort(0); w.PutInt(0);
+        }
+        w.PutUInt(30); w.PutUInt(1); w.PutUInt(0); w.PutPerfixString("Sign in every day");
+        GameMsg_S2C_GetCheckInInfoResult board = Decode<GameMsg_S2C_GetCheckInInfoResult>(GameMsgType.MSG_S2C_GetCheckInInfoResult, w);
+        SigninData.SerializeSigninData(board.m_SigninParamList, board.m_nDays, board.m_nAlreadySigned, CommonFunc.GetDateTimeByUnsignedInt32From1970(board.m_nCurTime), board.m_strHelpText);
+        Assert.True(SigninData.NeedToSign());
+
+        NetWriteBuffer suc = new NetWriteBuffer();
+        suc.PutUInt(2);
+        SigninData.SetSigned(Decode<GameMsg_S2C_CheckInSuc>(GameMsgType.MSG_S2C_CheckInSuc, suc).m_nDayId);
+        Assert.Equal(SigninState.PartSign, SigninData.m_SigninParamList[1].m_SigninState);
+        Assert.False(SigninData.NeedToSign());
+    }
+
     static void PutClosed(NetWriteBuffer w, int count)
     {
         for (int i = 0; i < count; i++) { w.PutByte(0); }
