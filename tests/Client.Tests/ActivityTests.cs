@@ -187,10 +187,7 @@ public class ActivityTests
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Medal"); w.PutPerfixString(""); w.PutInt(50);
         w.PutUShort(1); w.PutByte(2); w.PutInt(40); w.PutUShort(0); w.PutBool(false);
         PutClosed(w, 1);            // buy items for a medal
-        // Its registration is in GameMsgFactory.Area3, still out of the build.
-        GameMsg_S2C_GetAllActivitiesInfoSuc msg = new GameMsg_S2C_GetAllActivitiesInfoSuc();
-        msg.doDecode(new NetReadBuffer(w.ToArray()));
-        AllActivityData.SetAllActivities(msg);
+        AllActivityData.SetAllActivities(Decode<GameMsg_S2C_GetAllActivitiesInfoSuc>(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, w));
 
         Assert.Equal(new byte[] { ActivityType.MedalUseMoney, ActivityType.ItemReward },
             AllActivityData.m_AllActList.ConvertAll(a => a.m_ActivityType).ToArray());
