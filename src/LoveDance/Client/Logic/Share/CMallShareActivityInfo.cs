@@ -35,18 +35,4 @@ namespace LoveDance.Client.Logic.Share
             return (m_ActivityType == m_SelfType);
         }
     }
-
-    public class CMallShareActivity
-    {
-        public string m_strTitle = string.Empty;
-        public string m_strContent = string.Empty;
-        public string m_strActionName = string.Empty;
-
-        public void doDecode(NetReadBuffer DataIn)
-        {
-            m_strTitle = DataIn.GetPerfixString();
-            m_strContent = DataIn.GetPerfixString();
-            m_strActionName = DataIn.GetPerfixString();
-        }
-    }
 }

@@ -1,0 +1,7 @@
+namespace LoveDance.Client.Logic.MagicArray
+{
+    public enum MagicArrayErrorType : byte
+    {
+        EnErrType_None = 0,
+    }
+}
