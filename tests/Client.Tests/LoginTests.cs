@@ -90,3 +90,30 @@ public class LoginTests
         Assert.Empty(reply.m_MainStageList);
     }
 }
+
+public class GameExitTests
+{
+    [Fact]
+    public void ExitBoxAsksAndCallsTheAnswerPressed()
+    {
+        EngineHost.Reset();
+        GameObject extra = (GameObject)Object.Instantiate(Resources.Load("UI/UIExtra", typeof(GameObject)));
+        EngineHost.Step();
+        Transform box = extra.transform.Find("GameExit/Box");
+        Assert.False(box.gameObject.activeSelf);
+
+        string answer = null;
+        GameExitControl.ShowYesNoBox("Quit the game?", delegate { answer = "yes"; });
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal("Quit the game?", box.Find("Tips").GetComponent<UILabel>().text);
+        Assert.False(box.Find("YesBtns").gameObject.activeSelf);
+
+        UICamera.Click(box.Find("YesNoBtns/BtnNo").gameObject);
+        Assert.Null(answer);
+        Assert.False(box.gameObject.activeSelf);
+
+        GameExitControl.ShowYesBox("The connection to the server was lost.", delegate { answer = "ok"; });
+        UICamera.Click(box.Find("YesBtns/BtnSure").gameObject);
+        Assert.Equal("ok", answer);
+    }
+}
