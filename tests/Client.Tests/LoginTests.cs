@@ -2,8 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using LoveDance.Client.Common;
 using LoveDance.Client.Data.Chat;
 using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Medal;
 using LoveDance.Client.Logic.Ress;
@@ -115,5 +117,44 @@ public class GameExitTests
         GameExitControl.ShowYesBox("The connection to the server was lost.", delegate { answer = "ok"; });
         UICamera.Click(box.Find("YesBtns/BtnSure").gameObject);
         Assert.Equal("ok", answer);
+    }
+}
+
+public class DownloadTabTests
+{
+    [Fact]
+    public void OnlyTheNewPackageOffersTheDownload()
+    {
+        EngineHost.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "downloadtabtests") + "/";
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(dir + "DownloadTab.view", "view\n. : UIDownload_Ctrl\n");
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        IEnumerator itor = UIWndLoader.LoadUIWnd("DownloadTab");
+        while (itor.MoveNext())
+        {
+            EngineHost.Step();
+        }
+        GameObject tab = (GameObject)Object.Instantiate(UIWndLoader.GetUIWnd("DownloadTab"));
+        GameObject button = tab.transform.Find("m_DownLoadButton").gameObject;
+        GameObject label = tab.transform.Find("m_DownLoadLabel").gameObject;
+
+        Package_Type old = CommonValue.s_PackageType;
+        try
+        {
+            CommonValue.s_PackageType = Package_Type.New;
+            tab.GetComponent<UIDownload_Ctrl>().ShowDownload(true);
+            Assert.True(button.activeSelf);
+            Assert.False(label.activeSelf);
+
+            CommonValue.s_PackageType = Package_Type.All;
+            tab.GetComponent<UIDownload_Ctrl>().ShowDownload(true);
+            Assert.False(button.activeSelf);
+            Assert.True(label.activeSelf);
+        }
+        finally
+        {
+            CommonValue.s_PackageType = old;
+        }
     }
 }
