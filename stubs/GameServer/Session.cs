@@ -178,6 +178,7 @@ namespace GameServer
             else
             {
                 Send(EnterWorld(account));
+                SendWorldData();
             }
         }
 
@@ -195,6 +196,7 @@ namespace GameServer
             }
             Log.Write(m_strPeer + ": role " + role.Name + " (" + role.RoleID + ") created for " + m_Account.Name);
             Send(EnterWorld(m_Account));
+            SendWorldData();
         }
 
         private void OnLogout()
@@ -202,6 +204,17 @@ namespace GameServer
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
             m_Account = null;
             m_Client.Close();
+        }
+
+        /// <summary>
+        /// What the client waits for before the role enters the world: its black list, the mall's
+        /// goods and its dance group.
+        /// </summary>
+        private void SendWorldData()
+        {
+            Send(new GameMsg_S2C_BlackList());
+            Send(new GameMsg_S2C_AllMallGoodsInfo());
+            Send(new GameMsg_S2C_DanceGroupInfo());
         }
 
         /// <summary>
