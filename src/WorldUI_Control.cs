@@ -650,8 +650,8 @@ public class WorldUI_Control : UIWnd
             // always match.
             for (int i = 0; i < PuzzleData.m_PuzzleList.Count; i++)
             {
-                uint normalCount = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_NormalItem.m_nItemID);
-                uint specialCount = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nItemID);
+                uint normalCount = (uint)CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_NormalItem.m_nItemID);
+                uint specialCount = (uint)CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nItemID);
                 if (PuzzleData.m_PuzzleList[i].m_CompleteTime <= 0)
                 {
                     if (normalCount >= PuzzleData.m_PuzzleList[i].m_NormalItem.m_nCount ||
@@ -1385,7 +1385,7 @@ public class WorldUI_Control : UIWnd
             SigninParam sgnParm = SigninData.m_SigninParamList[i];
             if (sgnParm != null)
             {
-                if (sgnParm.m_SigninState == (byte)eSiginState.enum_ReSigninData)
+                if (sgnParm.m_SigninState == (SigninState)eSiginState.enum_ReSigninData)
                 {
                     count++;
                 }
