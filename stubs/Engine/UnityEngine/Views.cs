@@ -8,6 +8,8 @@
 //   PATH.field = VALUE         sets a field (any access level) of the first component of the object at PATH
 //                              that declares or inherits a field of that name.
 //   PATH inactive              the object starts inactive.
+//   PATH.field[i].sub = VALUE  sets sub of element i of an array field of [Serializable] objects (the array
+//                              grows to hold it; elements are made new).
 //
 // PATH: `.` is the root; `A/B` (or `./A/B`) is child B of the root's child A. The root's field is written
 // `.field` (or `..field`). Object names may hold spaces but no `.`, `:`, `=` or `/`. Objects are created in
@@ -184,14 +186,20 @@ namespace UnityEngine
             int eq = text.IndexOf('=');
             string left = text.Substring(0, eq).Trim();
             string value = text.Substring(eq + 1).Trim();
-            int dot = left.LastIndexOf('.');
+            if (left.StartsWith("./"))
+            {
+                left = left.Substring(2);
+            }
+            // The object's path ends at the first '.' (names hold none): `.f` and `..f` are the root's.
+            int dot = left.StartsWith("..") ? 1 : left.IndexOf('.');
             if (dot < 0)
             {
                 Error(view, line, "no field in '" + left + "'");
                 return;
             }
             string path = Normalize(left.Substring(0, dot));
-            string fieldName = left.Substring(dot + 1);
+            string[] chain = left.Substring(dot + 1).Split('.');
+            string fieldName = FieldName(chain[0]);
             GameObject go;
             if (!objects.TryGetValue(path, out go))
             {
@@ -214,13 +222,33 @@ namespace UnityEngine
                 Error(view, line, "no component of " + (path.Length == 0 ? "." : path) + " has a field " + fieldName);
                 return;
             }
+            object target = owner;
+            try
+            {
+                // `f[i].g` sets g of element i of the array f of [Serializable] objects (grown as needed).
+                for (int n = 1; n < chain.Length; n++)
+                {
+                    target = Element(field, target, chain[n - 1]);
+                    field = FindField(target.GetType(), chain[n]);
+                    if (field == null)
+                    {
+                        Error(view, line, target.GetType().Name + " has no field " + chain[n]);
+                        return;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Error(view, line, left + ": " + e.Message);
+                return;
+            }
             Type type = field.FieldType;
             Type element = ElementType(type);
             try
             {
                 if (element == null)
                 {
-                    field.SetValue(owner, Convert(objects, value, type));
+                    field.SetValue(target, Convert(objects, value, type));
                     return;
                 }
                 List<string> items = SplitList(value);
@@ -237,12 +265,45 @@ namespace UnityEngine
                         list.Add(item);
                     }
                 }
-                field.SetValue(owner, list);
+                field.SetValue(target, list);
             }
             catch (Exception e)
             {
                 Error(view, line, fieldName + ": " + e.Message);
             }
+        }
+
+        static string FieldName(string segment)
+        {
+            int bracket = segment.IndexOf('[');
+            return bracket < 0 ? segment : segment.Substring(0, bracket);
+        }
+
+        /// <summary>
+        /// The element segment names (`f[i]`) of the array field of target, made (and the array grown) when missing.
+        /// </summary>
+        static object Element(FieldInfo field, object target, string segment)
+        {
+            int bracket = segment.IndexOf('[');
+            if (bracket < 0 || !field.FieldType.IsArray)
+            {
+                throw new FormatException(segment + " is no element of an array");
+            }
+            int index = int.Parse(segment.Substring(bracket + 1, segment.Length - bracket - 2), CultureInfo.InvariantCulture);
+            Type element = field.FieldType.GetElementType();
+            Array array = (Array)field.GetValue(target) ?? Array.CreateInstance(element, 0);
+            if (array.Length <= index)
+            {
+                Array grown = Array.CreateInstance(element, index + 1);
+                Array.Copy(array, grown, array.Length);
+                array = grown;
+                field.SetValue(target, array);
+            }
+            if (array.GetValue(index) == null)
+            {
+                array.SetValue(Activator.CreateInstance(element), index);
+            }
+            return array.GetValue(index);
         }
 
         static FieldInfo FindField(Type type, string name)
