@@ -1,9 +1,36 @@
+using System.Collections.Generic;
 using LoveDance.Client.Network.Lantern;
 
 namespace LoveDance.Client.Logic.Lantern
 {
     public static partial class LanternData
     {
+        // 好友邀请、魔法星奖励
+        public static int m_nFriendInviteCount = 0;
+        public static List<uint> m_ListInvalidFriendID = new List<uint>();
+        public static List<byte> m_GotStarRewardList = new List<byte>();
+
+        /// <summary>
+        /// The invitations the player has left today and the friends that may not be invited
+        /// (already invited).
+        /// </summary>
+        public static void RefreshFriendInviteInfo(int inviteCount, List<uint> invalidFriendIDs)
+        {
+            m_nFriendInviteCount = inviteCount;
+            m_ListInvalidFriendID = invalidFriendIDs;
+        }
+
+        /// <summary>
+        /// The star reward rewardIndex was taken.
+        /// </summary>
+        public static void GetLanternStarRewardByIndex(byte rewardIndex)
+        {
+            if (!m_GotStarRewardList.Contains(rewardIndex))
+            {
+                m_GotStarRewardList.Add(rewardIndex);
+            }
+        }
+
         /// <summary>
         /// The player's lantern state on entering the lantern world.
         /// </summary>
