@@ -42,7 +42,7 @@ public class PlayerManager
         return newPlayer;
     }
 
-    public static PlayerBase CreateLogic(BriefAttr briefAttr, bool bVisible, NetReadBuffer itemBuf, NetReadBuffer geneBuf)
+    public static PlayerBase CreateLogic(BriefAttr briefAttr, bool bVisible = true, NetReadBuffer itemBuf = null, NetReadBuffer geneBuf = null)
     {
         // This overload always keeps the created player across scene loads.
         return PlayerManager.CreateLogic(briefAttr, bVisible, itemBuf, geneBuf, true);

@@ -31,7 +31,7 @@ public class StaticDataTests
         Assert.False(shirt.IsBadge());
         Assert.Equal((int)ItemCloth_Type.ItemCloth_Type_Body, shirt.GetClothPos());
         Assert.True(ItemDataMgr.GetByID(20001).IsWeddingRing());
-        Assert.Equal(50, ItemDataMgr.GetByID(30001).m_aGeneMap[(ushort)1]);
+        Assert.Equal(50, ((GeneInfo)ItemDataMgr.GetByID(30001).m_aGeneMap[(ushort)1]).m_nParam1);
 
         Assert.Null(ItemDataMgr.GetByID(12345));
         Assert.Equal(4, ItemDataMgr.Count);

@@ -28,7 +28,7 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public int m_nMatune = 0;
         /// <summary>
-        /// Gene id to gene value the item gives.
+        /// Gene id to the GeneInfo the item gives.
         /// </summary>
         public Hashtable m_aGeneMap = new Hashtable();
 
