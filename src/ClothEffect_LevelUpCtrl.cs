@@ -15,6 +15,7 @@ using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Common.Messengers;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemListener
 {

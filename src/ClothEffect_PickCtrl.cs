@@ -5,6 +5,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic.ClothEffect;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Network.Item;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// Picker panel that lets the player choose one garment or seal; it reports the choice to the

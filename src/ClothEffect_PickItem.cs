@@ -8,6 +8,7 @@ using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.ClothEffect;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// One cell of the pick grid: icon, name, selection tick, effect level and color badges, and the

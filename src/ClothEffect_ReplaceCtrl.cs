@@ -14,6 +14,7 @@ using LoveDance.Client.Network.Item;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Logic.NewGuide;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// Cloth effect replace control.

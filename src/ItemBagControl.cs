@@ -19,6 +19,7 @@ using LoveDance.Client.Network.SystemSetting;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class ItemBagControl : UIWnd, IUISearchHandler
 {

@@ -5,6 +5,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// One storage slot. It shows an item, an empty padding slot, or the "add" cell, and during

@@ -8,6 +8,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Network.SystemSetting;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// Window for browsing, upgrading and swapping outfit effects; the main panel is hidden while a
