@@ -1,20 +1,15 @@
+using LoveDance.Client.Common;
+
 /// <summary>
 /// What the match windows ask of the room.
 /// </summary>
 public static partial class RoomData
 {
     /// <summary>
-    /// Shows or hides the cloth effects of the dancers on the stage.
+    /// The team's mark of the song ended (SyncTeamMark).
     /// </summary>
-    public static void ShowClothEffect(bool show)
+    public static uint GetTeamMark(RoomTeamColor team)
     {
-        for (int pos = 0; pos < 4; pos++)
-        {
-            PlayerBase player = GetRoomPlayerByPos(pos);
-            if (player != null)
-            {
-                player.ShowClothEffect(show);
-            }
-        }
+        return s_TeamMark[(int)team];
     }
 }
