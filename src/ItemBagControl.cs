@@ -6,7 +6,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ClothEffect;
 using LoveDance.Client.Logic.CoolDownData;
-using LoveDance.Client.Logic.CoupleData;
 using LoveDance.Client.Logic.Itembag;
 using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Logic.Role;
