@@ -140,7 +140,7 @@ public class PhotoCaptureControl : NetMonoBehaviour
         s_PhotoCapture.m_ButtonCBParam = buttonCBParam;
         AttachPhotoCapture(parentNode, hideUI, startCB, finishCB, shareUIFlag);
     }
-    public static void AttachPhotoCapture(Transform parentNode, bool hideUI, StartPhotoCallback startCB, FinishPhotoCallback finishCB, ShareUIFlag shareUIFlag= ShareUIFlag.None)
+    public static void AttachPhotoCapture(Transform parentNode, bool hideUI = false, StartPhotoCallback startCB = null, FinishPhotoCallback finishCB = null, ShareUIFlag shareUIFlag= ShareUIFlag.None)
     {
         s_PhotoCapture.m_ShareUIFlag = shareUIFlag;
 
