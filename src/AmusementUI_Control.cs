@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Data.User;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;

@@ -4,7 +4,6 @@ using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.WND;
 using UnityEngine;
 
 /// <summary>

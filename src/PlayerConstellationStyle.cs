@@ -1,9 +1,6 @@
 using UnityEngine;
-using LoveDance.Client.Resource;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Wdsj;
-using LoveDance.Client.Role;
 using LoveDance.Client.Logic;
 
 /// <summary>

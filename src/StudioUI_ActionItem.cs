@@ -1,4 +1,3 @@
-using Game.Script.Studio;
 using UnityEngine;
 
 public class StudioUI_ActionItem : MonoBehaviour

@@ -1,7 +1,6 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Share;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Studio;
 using LoveDance.Client.Data.Tips;

@@ -8,12 +8,7 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Logic.TimeEgg;
-using LoveDance.Client.Data.TaskDailyData;
-using LoveDance.Client.Data.Role;
-using LoveDance.Client.Network.Package.ClientData;
-using LoveDance.Client.Network.Package;
 using LoveDance.Client.Logic.ClothEffect;
-using LoveDance.Client.Tag;
 
 /// <summary>
 /// One cart slot. It shows a chosen gift, its duration options and its price after the time-egg

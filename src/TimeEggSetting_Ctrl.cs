@@ -10,7 +10,6 @@ using LoveDance.Client.Logic.TimeEgg;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Mall;
-using LoveDance.Client.Network.MutiPlayerChannel;
 using LoveDance.Client.Network.SystemSetting;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,31 +1,17 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Config;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Amusement;
 using LoveDance.Client.Data.Couple;
-using LoveDance.Client.Data.Extended.Item;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Party;
 using LoveDance.Client.Data.Quest;
-using LoveDance.Client.Data.Training;
-using LoveDance.Client.Data.UserInfo;
-using LoveDance.Client.Input;
-using LoveDance.Client.Logic.Couple;
-using LoveDance.Client.Logic.FriendSystem;
-using LoveDance.Client.Logic.RanKing;
 using LoveDance.Client.Logic.TimeEgg;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.TimeEgg;
-using LoveDance.Client.NetWork.Party;
-using LoveDance.Client.Plot;
-using LoveDance.Client.Tasks;
-using LoveDance.Client.UIFramework;
-using LoveDance.Client.UIFramework.Core.View;
 
 /// <summary>
 /// Window listing time egg rewards and the eggs available, either for the current room or for the

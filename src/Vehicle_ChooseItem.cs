@@ -3,21 +3,14 @@ using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.Vehicle;
-using LoveDance.Client.Network.Emotion;
-using LoveDance.Client.Network.Effect;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Emotion;
-using LoveDance.Client.Data.Effect;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Emotion;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Item;
-using LoveDance.Client.Logic.PickUp;
 
 /// <summary>
 /// One vehicle slot on a page. It shows the goods icon, a block sprite when the vehicle is not

@@ -4,7 +4,6 @@ using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.Vehicle;
-using LoveDance.Client.Network.Bubble;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.StaticData;
