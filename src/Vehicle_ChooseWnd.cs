@@ -6,6 +6,7 @@ using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Data.Tips;
