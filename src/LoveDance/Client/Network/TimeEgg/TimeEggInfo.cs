@@ -39,7 +39,7 @@ namespace LoveDance.Client.Network.TimeEgg
 			{
 				m_EndTime = 0;
 			}
-			if ((int)m_EndTime != lastSecond && OnFinish != null)
+			if (((int)m_EndTime != lastSecond || m_EndTime <= 0) && OnFinish != null)
 			{
 				OnFinish(m_EndTime);
 			}
