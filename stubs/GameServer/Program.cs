@@ -29,6 +29,9 @@ namespace GameServer
                 port = ServerSetting.GameServerPort;
             }
 
+            new PhotoServer(ServerSetting.DownloadPort).Start();
+            Log.Write("photos on 127.0.0.1:" + ServerSetting.DownloadPort);
+
             World world = new World();
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
