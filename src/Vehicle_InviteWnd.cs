@@ -131,7 +131,7 @@ public class Vehicle_InviteWnd : UIWnd
 		{
 			sceneList = AmusementData.m_PlayerList;
 		}
-		else if(m_SceneID == SceneMove.Wedding)
+		else if(m_SceneID == SceneMove.WeddingOut)
 		{
 			sceneList = MyWeddingRoomData.m_WeddingPlayer;
 		}
