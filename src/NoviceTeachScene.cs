@@ -58,7 +58,7 @@ public class NoviceTeachScene : MonoBehaviour
         itor = LoadStyleTexture();
         while (itor.MoveNext()) { yield return null; }
 
-        LoveDance.Client.Network.Player.PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
         if (gtMainPlayer != null)
         {
             // The main player is hidden while the tutorial runs; OnDestroy shows it again.
@@ -102,7 +102,7 @@ public class NoviceTeachScene : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        LoveDance.Client.Network.Player.PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
         if (gtMainPlayer != null)
         {
             gtMainPlayer.IsToShow = true;
@@ -111,7 +111,7 @@ public class NoviceTeachScene : MonoBehaviour
 
     private void SetSex(PlayMakerFSM fsm)
     {
-        LoveDance.Client.Network.Player.PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
         if (fsm != null && gtMainPlayer != null)
         {
             fsm.FsmVariables.GetFsmBool("isBoy").Value = gtMainPlayer.RoleAttr.IsBoy;
@@ -123,7 +123,7 @@ public class NoviceTeachScene : MonoBehaviour
     /// </summary>
     private void SetNoviceTeachTitles(PlayMakerFSM fsm)
     {
-        LoveDance.Client.Network.Player.PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
         if (fsm != null && gtMainPlayer != null)
         {
             // The font is set before the texts are written so they draw with the game font.
@@ -190,7 +190,7 @@ public class NoviceTeachScene : MonoBehaviour
         IEnumerator itor = null;
         NoviceUITexture[] arrayStyle = m_TeachSceneBehaviour.ArrayStyle;
         string texName = string.Empty;
-        LoveDance.Client.Network.Player.PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        PlayerBase gtMainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
         // If the main player is null, texName stays at its last value (empty at first) and that
         // name is loaded anyway.
         for (int i = 0; i < arrayStyle.Length; i++)
