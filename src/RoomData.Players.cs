@@ -10,11 +10,18 @@ using UnityEngine;
 
 /// <summary>
 /// The room's players as the server sends them: each gets a room player and a logic player (the
-/// main player's own for the player itself) with its pet; their bodies are made when the room
+/// main player's own for the player itself) with its pet (RoomData.Pets.cs); their bodies are made when the room
 /// scene is, and destroyed when they leave.
 /// </summary>
 public static partial class RoomData
 {
+    /// <summary>
+    /// Set where the pets of the room's players are made, built and destroyed with them.
+    /// </summary>
+    static partial void CreatePlayerPet(RoomMsgPlayer msgPlayer);
+    static partial void CreatePetPhysics(uint roleID, List<IEnumerator> createList);
+    static partial void DestroyPlayerPet(uint roleID);
+
     static RoomPlayer CreateRoomPlayer(RoomMsgPlayer msgPlayer)
     {
         RoomPlayer player = new RoomPlayer();
@@ -34,15 +41,10 @@ public static partial class RoomData
 
     static PlayerBase CreateLogicPlayer(RoomMsgPlayer msgPlayer)
     {
-        if (CommonLogicData.IsMainPlayer(msgPlayer.m_nRoleID))
+        PlayerBase player = CommonLogicData.IsMainPlayer(msgPlayer.m_nRoleID) ? CommonLogicData.MainPlayer : PlayerManager.CreateLogic(msgPlayer.GetBriefAttr(), true, msgPlayer.m_ItemPacket, msgPlayer.m_GenePacket);
+        if (player != null)
         {
-            PetData.RefashPlayerEquipedPetLayer(msgPlayer.m_nRoleID, GameLayer.Player);
-            return CommonLogicData.MainPlayer;
-        }
-        PlayerBase player = PlayerManager.CreateLogic(msgPlayer.GetBriefAttr(), true, msgPlayer.m_ItemPacket, msgPlayer.m_GenePacket);
-        if (player != null && msgPlayer.m_PlayerPet != null)
-        {
-            PetData.CreatePlayerPetLogic(msgPlayer.m_PlayerPet, msgPlayer.m_nRoleID, msgPlayer.m_strRoleName);
+            CreatePlayerPet(msgPlayer);
         }
         return player;
     }
@@ -146,10 +148,14 @@ public static partial class RoomData
         {
             yield return null;
         }
-        itor = PetData.CreatePlayerPetPhysics(player.RoleAttr.RoleID, GameLayer.Player);
-        while (itor.MoveNext())
+        List<IEnumerator> petList = new List<IEnumerator>();
+        CreatePetPhysics(player.RoleAttr.RoleID, petList);
+        for (int i = 0; i < petList.Count; i++)
         {
-            yield return null;
+            while (petList[i].MoveNext())
+            {
+                yield return null;
+            }
         }
         RoomScene roomScene = CSceneBehaviour.Current != null ? CSceneBehaviour.Current.GetComponent<RoomScene>() : null;
         if (roomScene != null)
@@ -170,7 +176,7 @@ public static partial class RoomData
             if (!CommonLogicData.IsMainPlayer(players[i].RoleAttr.RoleID) && players[i] != CommonLogicData.NpcPlayer)
             {
                 createList.Add(players[i].CreatePhysics(true, PhysicsType.Player));
-                createList.Add(PetData.CreatePlayerPetPhysics(players[i].RoleAttr.RoleID, GameLayer.Player));
+                CreatePetPhysics(players[i].RoleAttr.RoleID, createList);
             }
         }
         while (createList.Count != 0)
@@ -243,23 +249,6 @@ public static partial class RoomData
         SelfRoomType = isOperator ? RoleRoomType.Operator : selfRoomType;
     }
 
-    public static void UpdatePlayerPet(uint roleID, PlayerStyleType styleType)
-    {
-        Pet pet = PetData.GetPlayerEquipedPet(roleID);
-        if (pet == null)
-        {
-            return;
-        }
-        PetData.RefashPlayerEquipedPetLayer(roleID, GameLayer.Player);
-        PlayerBase player = GetRoomPlayerByID(roleID);
-        if (player != null)
-        {
-            pet.SetPetPosition(player.transform.position + CommonDef.PET_POSITION_OFFSET);
-            pet.transform.rotation = player.transform.rotation;
-            pet.CurrentStyle = styleType;
-        }
-    }
-
     static IEnumerator DestroyPlayerAsync(PlayerBase player)
     {
         uint roleID = player.RoleAttr.RoleID;
@@ -268,11 +257,7 @@ public static partial class RoomData
         {
             yield return null;
         }
-        itor = PetData.DestoryPlayerPets(roleID);
-        while (itor.MoveNext())
-        {
-            yield return null;
-        }
+        DestroyPlayerPet(roleID);
     }
 
     static partial void DestroyRoomPlayers()

@@ -6,6 +6,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Music;
 using LoveDance.Client.Network.Room;
+using UnityEngine;
 using Xunit;
 
 // The room as the client keeps it (RoomData) while the server's room replies come in, and the
@@ -33,6 +34,7 @@ public class RoomTests
 
     static void NewRoom()
     {
+        MainCoroutine.InitMainCoroutine();
         RoomData.DestroyRoom();
         CommonLogicData.MainPlayerID = 7;
     }
@@ -233,5 +235,50 @@ public class RoomTests
         Assert.Equal("Waltz", MediaPlayerData.Previous().m_strMusicName);
         MediaPlayerData.DestroyMediaData();
         Assert.Null(MediaPlayerData.Next());
+    }
+    static void PutRoomPlayer(NetWriteBuffer w, uint roleID, string name, RoleRoomType type, byte pos, bool host)
+    {
+        w.PutUInt(roleID); w.PutPerfixString(name); w.PutByte(1); w.PutByte(0);
+        w.PutByte((byte)type); w.PutByte(pos); w.PutByte((byte)(host ? RoleRoomState.Ready : RoleRoomState.Wait));
+        w.PutByte((byte)RoomTeamColor.NONE); w.PutBool(host); w.PutBool(false); w.PutUShort(0);
+        w.PutUShort(4); w.PutUShort(0); w.PutUShort(0);                         // no items, no suits
+        w.PutUShort(2); w.PutUShort(0);                                         // no genes
+        w.PutBool(false);                                                       // no pet
+    }
+
+    [Fact]
+    public void MakingARoomSeatsEveryoneTheServerNamesAndOthersComeAndGo()
+    {
+        NewRoom();
+        LoadMusicBoard("Canon");
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUInt(42); w.PutPerfixString("Party"); w.PutBool(true); w.PutPerfixString("pw");
+        w.PutByte((byte)CreateRoomType.Normal); w.PutByte(2); w.PutBool(true);
+        w.PutByte(5); w.PutUShort(1); w.PutByte((byte)SongMode.Tradition); w.PutByte((byte)SongLevel.Easy);
+        w.PutUShort(2);
+        PutRoomPlayer(w, 7, "me", RoleRoomType.Dancer, 0, true);
+        PutRoomPlayer(w, 8, "ann", RoleRoomType.Dancer, 3, false);
+        w.PutUShort(1);
+        PutRoomPlayer(w, 9, "bob", RoleRoomType.Audience, 1, false);
+        GameMsg_S2C_CreateRoomSuc made = Decode<GameMsg_S2C_CreateRoomSuc>(GameMsgType.MSG_S2C_CreateRoomSuc, w);
+        RoomData.Serialize(made.m_RoomInfo);
+
+        Assert.Equal(42u, RoomData.RoomID);
+        Assert.True(RoomData.IsHost && RoomData.HasPwd);
+        Assert.Equal("Canon", RoomData.ChoosedSongName);
+        Assert.Equal(7u, RoomData.Me.RoleID);
+        Assert.Equal("ann", RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 3).RoleName);
+        Assert.Equal("bob", RoomData.GetRoomPlayerByID(9).RoleAttr.RoleName);
+        Assert.Equal(1, RoomData.AudienceCount());
+
+        w = new NetWriteBuffer();
+        PutRoomPlayer(w, 10, "cid", RoleRoomType.Dancer, 1, false);
+        RoomData.EnterPlayer(Decode<GameMsg_S2C_EnterPlayer>(GameMsgType.MSG_S2C_EnterPlayer, w).m_PlayerInfo);
+        RoomData.QuitPlayer(RoleRoomType.Dancer, 3);
+
+        Assert.Equal("cid", RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1).RoleName);
+        Assert.Null(RoomData.GetPlayerInfoByID(RoleRoomType.Dancer, 8));
+        Assert.Equal(2, RoomData.DancerCount());
+        RoomData.DestroyRoom();
     }
 }
