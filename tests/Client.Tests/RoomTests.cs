@@ -281,4 +281,38 @@ public class RoomTests
         Assert.Equal(2, RoomData.DancerCount());
         RoomData.DestroyRoom();
     }
+    [Fact]
+    public void ASweepSpendsCrystalsAndCountsOnTheChosenStage()
+    {
+        LanternInstanceZoneInfo zone = new LanternInstanceZoneInfo();
+        zone.m_StageList.Add(new LanternZoneStageBriefInfo { m_StageIndex = 4, m_MaxSweepCount = 5 });
+        LanternData.m_CurZoneInfo = zone;
+        LanternData.m_ChoosedStage = 4;
+        LanternData.m_CurCrystalCount = 30;
+
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutInt(24); w.PutUInt(2); w.PutUShort(0);
+        w.PutUShort(1); w.PutByte(3); w.PutUInt(2);                             // two of piece 3
+        w.PutInt(100);
+        GameMsg_S2C_QuickFinishParcloseSuc swept = Decode<GameMsg_S2C_QuickFinishParcloseSuc>(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, w);
+        LanternData.OnQuickFinishParcloseSuc(swept);
+
+        Assert.Equal(24, LanternData.m_CurCrystalCount);
+        Assert.Equal(2u, LanternData.GetStageBriefInfoByIndex(4).m_CurSweepCount);
+        Assert.Equal(3, swept.m_PieceRewardList[0].m_PieceIndex);
+        LanternData.ClearLanternData();
+    }
+
+    [Fact]
+    public void VipCrystalTradesLeftNeverGoBelowZero()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutInt(3); w.PutInt(1);
+        LanternData.SerializeVipBuyCrystalInfo(Decode<GameMsg_S2C_GetVipBuyCrystalInfoResult>(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, w));
+        Assert.Equal(2, LanternData.RemainVipTradeCount);
+
+        LanternData.m_CrystalTradeVipCurCount = 5;
+        Assert.Equal(0, LanternData.RemainVipTradeCount);
+        LanternData.ClearLanternCrystalInfo();
+    }
 }
