@@ -369,6 +369,16 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
+        public static float Min(float a, float b)
+        {
+            return a < b ? a : b;
+        }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
+
         public static float Max(float a, float b)
         {
             return a > b ? a : b;
