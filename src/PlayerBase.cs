@@ -528,7 +528,7 @@ public partial class PlayerBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows or hides the cloth effects worn (the in-match effect setting).
+	/// Shows or hides the cloth effects worn (the in-match effect setting), keeping them.
 	/// </summary>
 	public void ShowClothEffect(bool show)
 	{

@@ -255,20 +255,6 @@ public static partial class RoomData
         return players;
     }
 
-    /// <summary>
-    /// Shows or hides the cloth effects of the dancers on the stage.
-    /// </summary>
-    public static void ShowClothEffect(bool bShow)
-    {
-        for (int i = 0; i < DancerList.Count; i++)
-        {
-            if (DancerList[i].mPlayer != null)
-            {
-                DancerList[i].mPlayer.ShowClothEffect(bShow);
-            }
-        }
-    }
-
     public static void HidePlayerChatBubble()
     {
         List<PlayerBase> players = GetLogicPlayers();
