@@ -17,6 +17,14 @@ public static class PetData
 	public static int m_nPetGridMaxCount = 0;
 	public static int m_nMyPetCount = 0;
 
+	/// <summary>
+	/// The rules of pet skills, as the skill screen shows them.
+	/// </summary>
+	public static string m_strPetSkillRule
+	{
+		get { return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("Pet_SkillRule"); }
+	}
+
 	private static Dictionary<uint, Pet> s_PlayerPets = new Dictionary<uint, Pet>();
 
 	public static uint CurrentCarryPetID

@@ -33,6 +33,14 @@ public class PetEggGlobItem : MonoBehaviour
 		get { return m_CurItemBase; }
 	}
 
+	/// <summary>
+	/// The hook shows on the egg chosen for hatching.
+	/// </summary>
+	public void EnableHook(bool enable)
+	{
+		m_HookObj.SetActive(enable);
+	}
+
 	public IEnumerator InitEggItem(CItemBase item)
 	{
 		m_CurItemBase = item;

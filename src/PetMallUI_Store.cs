@@ -1,4 +1,5 @@
 using UnityEngine;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Common;
 

@@ -37,6 +37,12 @@ namespace LoveDance.Client.Logic.Tips
             }
         }
 
+        public void HideWnd()
+        {
+            m_CallBack = null;
+            gameObject.SetActive(false);
+        }
+
         void OnIconLoaded(string iconName)
         {
             m_TextureIcon.mainTexture = IconLoader.GetTexture(iconName);
