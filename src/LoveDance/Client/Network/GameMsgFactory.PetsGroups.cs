@@ -20,6 +20,9 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult, GameMsg_S2C_RequestEnterDanceGroupResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestUnlockPetGridRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestUnlockPetGridRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_Pet_EnterIncubationRoomRes, LoveDance.Client.Network.Pet.GameMsg_S2C_PetEnterIncubationRoomRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestFeedingRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestFeedingRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestImproveQualityRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestImproveQualityRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestUpgradeRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestUpgradeRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_SyncCeremonyState, LoveDance.Client.Network.DanceGroupCeremony.GameMsg_S2C_SyncCeremonyState.CreateMsg);
         }
     }
