@@ -38,6 +38,18 @@ public class StaticDataTests
     }
 
     [Fact]
+    public void ItemsTheServerSendsAreAddedToTheTable()
+    {
+        LoadItems();
+        string rows = "ID\tName\n10001\tOther Shirt\n10077\tNew Hat\n";
+        new LoveDance.Client.Logic.Ress.CItemInfoDataLoader().AddDataFromBuffer(Encoding.UTF8.GetBytes(rows));
+
+        Assert.Equal("New Hat", ItemDataMgr.GetByID(10077).m_strName);
+        Assert.Equal("White Shirt", ItemDataMgr.GetByID(10001).m_strName);
+        Assert.Equal(5, ItemDataMgr.Count);
+    }
+
+    [Fact]
     public void NumericalItemsAreFoundByTheirNumericalType()
     {
         LoadItems();

@@ -27,6 +27,14 @@ namespace LoveDance.Client.Data.StaticData
         public static void ParseItemData(Stream stream)
         {
             s_Items.Clear();
+            AddItemData(stream);
+        }
+
+        /// <summary>
+        /// Adds the rows to the table; a row whose id the table holds is skipped.
+        /// </summary>
+        public static void AddItemData(Stream stream)
+        {
             using (XQFileStream file = new XQFileStream(stream))
             {
                 while (file.ReadRow())
