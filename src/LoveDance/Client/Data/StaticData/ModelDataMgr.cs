@@ -6,7 +6,8 @@ using UnityEngine;
 namespace LoveDance.Client.Data.StaticData
 {
     /// <summary>
-    /// The song mode table, res/Data/Model.txt, columns: ModelID (a SongMode), ModelName, ChooseMusicIcon.
+    /// The song mode table, res/Data/Model.txt, columns: ModelID (a SongMode), ModelName, ChooseMusicIcon,
+    /// ChooseMusicAtlas (the atlas holding the icon as a sprite; empty when none).
     /// </summary>
     public static class ModelDataMgr
     {
@@ -23,6 +24,7 @@ namespace LoveDance.Client.Data.StaticData
                     info.m_nModelID = file.ReadByte("ModelID");
                     info.m_strModelName = file.ReadString("ModelName");
                     info.m_strChooseMusicIcon = file.ReadString("ChooseMusicIcon");
+                    info.m_strChooseMusicAtlas = file.ReadString("ChooseMusicAtlas");
                     if (info.m_nModelID == 0)
                     {
                         Debug.LogError("ModelDataMgr: bad mode id in row " + file.RowNumber);
