@@ -5,6 +5,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.Item;
 
 /// <summary>
 /// Item exchange: a stage per count of the activity's item ("ItemReward_Stage"), takeable while the
