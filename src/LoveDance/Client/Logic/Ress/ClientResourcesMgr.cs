@@ -179,6 +179,11 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new StaticDataLoader(AchieveInfoMgr.ParseAchieveData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Achieve.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
             {
