@@ -5,6 +5,7 @@ using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.ClothEffect;
 using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ClothEffect;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
@@ -97,6 +98,83 @@ public class PlayerTests
         Assert.Equal(2, bag.GetAllItemTotalCount(30001));
         Assert.Equal((ushort)Item_Column.ItemBagColumn_ClothCapsule, bag.GetItemColumn(10002));
         Assert.Equal((ushort)1, bag.GetItemSlot(10002));
+    }
+
+    static NetWriteBuffer Attribute(uint roleID, string name, byte badgeGrids)
+    {
+        NetWriteBuffer a = new NetWriteBuffer();
+        a.PutUInt(roleID);
+        a.PutPerfixString(name);
+        a.PutByte(2);
+        a.PutByte(1);
+        a.PutUShort(3);
+        a.PutUInt(120);
+        a.PutUInt(900);
+        a.PutUInt(50);
+        a.PutUInt(20);
+        a.PutByte(4);
+        a.PutBool(true);
+        a.PutPerfixString("20000101");
+        a.PutPerfixString("hi");
+        a.PutByte(badgeGrids);
+        a.PutUShort(0);
+        a.PutUInt(0);
+        a.PutInt(0);
+        a.PutBool(true);
+        a.PutBool(false);
+        a.PutByte(1);
+        a.PutBool(false);
+        a.PutUInt(0);
+        a.PutInt(1);
+        a.PutPerfixString("Line 1");
+        a.PutBool(true);
+        a.PutUInt(1);
+        a.PutBool(false);
+        return a;
+    }
+
+    [Fact]
+    public void TheRoleEntersTheWorldWithItsAttributesItemsAndGenes()
+    {
+        EngineHost.Reset();
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(Items)));
+        NetWriteBuffer items = new NetWriteBuffer();
+        items.PutUShort(1);
+        PutItem(items, Item_Column.ItemPlayerColumn_ClothCapsule, 2, 10002, 1, 0);
+        items.PutUShort(1);
+        items.PutUInt(1);
+        items.PutUShort(40);
+        for (int i = 0; i < 7; ++i)
+        {
+            items.PutUShort((ushort)(i * 10));
+        }
+        NetWriteBuffer genes = new NetWriteBuffer();
+        genes.PutUShort(1);
+        genes.PutUShort(8);
+        genes.PutInt(3);
+
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutPerfixString("alice_1");
+        w.PutUShort(3);
+        foreach (KeyValuePair<string, NetWriteBuffer> buffer in new Dictionary<string, NetWriteBuffer> { { "Attribute", Attribute(42, "Alice", 3) }, { "Item", items }, { "Gene", genes } })
+        {
+            w.PutPerfixString(buffer.Key);
+            w.PutUShort((ushort)buffer.Value.Length);
+            w.PutBytes(buffer.Value.ToArray());
+        }
+        PlayerBase player = PlayerManager.CreateMainPlayerLogic(Decode<GameMsg_S2C_CreateRoleSuc>(GameMsgType.MSG_S2C_CreateRoleSuc, w));
+
+        Assert.Same(player, CommonLogicData.MainPlayer);
+        Assert.Equal(42u, CommonLogicData.MainPlayerID);
+        Assert.False(player.RoleAttr.IsBoy);
+        Assert.Equal("Line 1", player.RoleAttr.CurLineName);
+        Assert.True(player.RoleAttr.HasFinishItemBagGuide());
+        Assert.Equal(3, player.RoleItem.GetItemList(Item_Column.ItemPlayerColumn_Badge).Count);
+        Assert.Equal(10002u, player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Body).ItemInfo.m_nType);
+        Assert.Equal(40u, player.RoleItem.GetClothEffectHandbookcProgress(1).m_CompleteProgress);
+        Assert.Equal(60, player.RoleItem.GetClothEffectSevenColorProgress(1).m_ColorProgress[6]);
+        Assert.Equal(0u, player.RoleItem.GetClothEffectHandbookcProgress(9).m_CompleteProgress);
+        Assert.Equal(3, player.RoleGene.AllGene[8].nParam1);
     }
 
     [Fact]
