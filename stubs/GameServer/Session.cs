@@ -221,7 +221,30 @@ namespace GameServer
             }
             msg.m_Buffers["BGM"] = bgm.ToArray();
             msg.m_Buffers["Attribute"] = Attribute(role);
+            msg.m_Buffers["Item"] = Items(role);
+            msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             return msg;
+        }
+
+        /// <summary>
+        /// The role's items as PlayerItem.SerializeItem reads them (all clothes, so each carries its
+        /// effect), then no cloth effect suit progress.
+        /// </summary>
+        private static byte[] Items(Role role)
+        {
+            NetWriteBuffer items = new NetWriteBuffer();
+            items.PutUShort((ushort)role.Items.Count);
+            foreach (RoleItem item in role.Items)
+            {
+                items.PutUShort(item.Column);
+                items.PutUShort(item.Index);
+                items.PutUInt(item.Type);
+                items.PutUShort(item.Count);
+                items.PutInt(0);
+                items.PutUInt(item.EffectId);
+            }
+            items.PutUShort(0);
+            return items.ToArray();
         }
 
         /// <summary>

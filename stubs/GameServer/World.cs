@@ -9,6 +9,19 @@ namespace GameServer
         public string Name;
         public byte Sex;
         public readonly List<ushort> BgmMusicIDs = new List<ushort>();
+        public readonly List<RoleItem> Items = new List<RoleItem>();
+    }
+
+    /// <summary>
+    /// An item in a slot of a role's column (the client's Item_Column), with its cloth effect.
+    /// </summary>
+    public class RoleItem
+    {
+        public ushort Column;
+        public ushort Index;
+        public uint Type;
+        public ushort Count;
+        public uint EffectId;
     }
 
     public class Account
@@ -115,6 +128,14 @@ namespace GameServer
                 role.RoleID = m_nNextRoleID++;
                 role.Name = name;
                 role.Sex = sex;
+                // The default clothes of ItemData.txt (hair, top, trousers, shoes), kept and worn.
+                uint[] cloths = sex == 1 ? new uint[] { 10001, 10201, 10401, 10601 } : new uint[] { 20001, 20201, 20401, 20601 };
+                ushort[] slots = { 0, 2, 4, 6 };
+                for (int i = 0; i < cloths.Length; ++i)
+                {
+                    role.Items.Add(new RoleItem { Column = (ushort)LoveDance.Client.Common.Item_Column.ItemPlayerColumn_DefaultCloth, Index = slots[i], Type = cloths[i], Count = 1 });
+                    role.Items.Add(new RoleItem { Column = (ushort)LoveDance.Client.Common.Item_Column.ItemPlayerColumn_ClothCapsule, Index = slots[i], Type = cloths[i], Count = 1 });
+                }
                 m_Roles.Add(name, role);
                 account.Role = role;
                 return null;
