@@ -56,16 +56,7 @@ public class ItemBagFitting
     public IEnumerator TryOnCloth(CEquipItem equip)
     {
         ItemCloth_Type clothType = (ItemCloth_Type)equip.GetClothPos();
-        List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
-        if (clothType == ItemCloth_Type.ItemCloth_Type_Suit)
-        {
-            excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
-            excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
-        }
-        else if (clothType == ItemCloth_Type.ItemCloth_Type_Body || clothType == ItemCloth_Type.ItemCloth_Type_Leg)
-        {
-            excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
-        }
+        List<ItemCloth_Type> excludes = equip.ItemInfo.ExcludeItems;
         for (int i = 0; i < excludes.Count; ++i)
         {
             m_FittingCloths[excludes[i]] = null;

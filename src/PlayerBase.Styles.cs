@@ -12,6 +12,9 @@ public partial class PlayerBase
 			case PlayerStyleType.Room:
 				style = gameObject.AddComponent<PlayerRoomStyle>();
 				break;
+			case PlayerStyleType.Guide:
+				style = gameObject.AddComponent<PlayerGuideStyle>();
+				break;
 			case PlayerStyleType.Stage:
 				style = gameObject.AddComponent<PlayerStageStyle>();
 				break;

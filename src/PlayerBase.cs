@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Role;
 using UnityEngine;
 
@@ -40,6 +41,7 @@ public partial class PlayerBase : MonoBehaviour
 	private GameObject m_Vehicle = null;
 	private uint m_nVehicleID = 0;
 	private GameObject m_VIPEnterRoomEffect = null;
+	private GameObject m_StageFootEffect = null;
 
 	private Camera m_UIRoleCamera = null;
 	private Camera m_UIFaceCamera = null;
@@ -607,6 +609,29 @@ public partial class PlayerBase : MonoBehaviour
 		if (m_Vehicle != null)
 		{
 			m_Vehicle.SetActive(bShow);
+		}
+	}
+
+	/// <summary>
+	/// The default foot effect (EffectLoader.DefaultFootEffect, loaded before) under the body while
+	/// it dances on a stage.
+	/// </summary>
+	public void AttachDefaultEffectForStage()
+	{
+		if (m_StageFootEffect == null && m_RoleBody != null && EffectLoader.DefaultFootEffect != null)
+		{
+			m_StageFootEffect = (GameObject)Object.Instantiate(EffectLoader.DefaultFootEffect);
+			m_StageFootEffect.transform.parent = m_RoleBody.transform;
+			m_StageFootEffect.transform.localPosition = Vector3.zero;
+		}
+	}
+
+	public void DettachDefaultEffectForStage()
+	{
+		if (m_StageFootEffect != null)
+		{
+			Object.Destroy(m_StageFootEffect);
+			m_StageFootEffect = null;
 		}
 	}
 

@@ -191,8 +191,7 @@ public class PlayerTests
         Assert.True(player.HasClothEffect(ItemCloth_Type.ItemCloth_Type_Body));
 
         CEquipItem suit = (CEquipItem)bag.GetItemByType(10012);
-        List<ItemCloth_Type> excludes = new List<ItemCloth_Type> { ItemCloth_Type.ItemCloth_Type_Body, ItemCloth_Type.ItemCloth_Type_Leg };
-        Run(player.LoadBodyPartAsync(10012, ItemCloth_Type.ItemCloth_Type_Suit, "suit_star.clh", excludes, false));
+        Run(player.LoadBodyPartAsync(10012, ItemCloth_Type.ItemCloth_Type_Suit, "suit_star.clh", suit.ItemInfo.ExcludeItems, false));
         Assert.Equal(10012u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
         Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
         Assert.NotNull(player.RoleBody.transform.Find("suit_star.clh"));

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Data.Item
@@ -102,6 +103,27 @@ namespace LoveDance.Client.Data.Item
         public bool IsItemCloth_Type_Wrist() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Wrist); }
         public bool IsItemCloth_Type_Facial_Content() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Facial_Content); }
         public bool IsItemCapsule_Type_Cap() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Cap); }
+
+        /// <summary>
+        /// The slots a cloth takes off when put on: a suit the top and trousers, these the suit.
+        /// </summary>
+        public List<ItemCloth_Type> ExcludeItems
+        {
+            get
+            {
+                List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
+                if (IsItemCloth_Type_Suit())
+                {
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
+                }
+                else if (IsItemCloth_Type_Body() || IsItemCloth_Type_Leg())
+                {
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
+                }
+                return excludes;
+            }
+        }
 
         /// <summary>
         /// The slot of a cloth (an ItemCloth_Type value).
