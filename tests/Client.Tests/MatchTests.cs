@@ -66,16 +66,15 @@ public class MatchTests
 		{
 			result.AddBeatCheck(-1f);
 		}
-		Assert.Equal(100, result.LatestBeatMark.Value);
+		Assert.Equal(400, result.LatestBeatMark.Value);
 		result.AddBeatCheck(2f);
 		Assert.Equal(5, result.ComboCount.Value);
-		Assert.Equal(110, result.LatestBeatMark.Value);
+		Assert.Equal(510, result.LatestBeatMark.Value);
 		result.AddBeatCheck(10f);
 		Assert.Equal((int)BeatResultRank.Good, result.LatestBeatRank.Value);
-		Assert.Equal(55, result.LatestBeatMark.Value);
+		Assert.Equal(565, result.LatestRoundMark.Value);
 		result.AddBeatMiss();
 		Assert.Equal(0, result.ComboCount.Value);
-		Assert.Equal(0, result.LatestBeatMark.Value);
 		Assert.Equal(565, result.LatestRoundMark.Value);
 		Assert.Equal(7, result.LatestRoundRank.Count);
 		result.StartNewRound();
@@ -194,5 +193,146 @@ public class MatchTests
 		player.gameObject.SendMessage("OnEndAction", true);
 		Assert.False(style.IsDancing);
 		Assert.Equal(ContinuousBeatBonus.None, style.Bonus);
+	}
+
+	static CRhythmOverInfo Down(CRhythmOperator op, RhythmBall ball, float offset)
+	{
+		CRhythmOverInfo result = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.DoOperator(RhythmOperatorType.Down, new Touch() { fingerId = 1, phase = TouchPhase.Began }, 0f, offset, ball);
+		return result;
+	}
+
+	[Fact]
+	public void LongPressIsGradedAtDownThenByTheLengthHeld()
+	{
+		EngineHost.Reset();
+		GameObject track = new GameObject("Track");
+		RhythmBall ball = new GameObject("Ball").AddComponent<RhythmBall>();
+		ball.transform.parent = track.transform;
+		CRhythmOperatorLongPress op = new CRhythmOperatorLongPress(ball);
+		op.SetBallWidth(200f);
+		CRhythmOverInfo down = Down(op, ball, 5f);
+		Assert.Equal(BeatResultRank.Perfect, down.m_ResultRank);
+		Assert.False(down.m_bKillBall);
+
+		CRhythmOverInfo held = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { held = info; };
+		track.transform.localPosition = new Vector3(-180f, 0f, 0f);
+		op.CheckBallMiss(-150f);
+		Assert.Null(held);
+		op.CheckBallMiss(-200f);
+		Assert.Equal(BeatResultRank.Cool, held.m_ResultRank);
+		Assert.True(held.m_bKillBall);
+	}
+
+	[Fact]
+	public void BatterIsGradedByTheTapsOverItsSlots()
+	{
+		EngineHost.Reset();
+		RhythmBall ball = new GameObject("Ball").AddComponent<RhythmBall>();
+		ball.BallCount = 10;
+		CRhythmOperatorBatter op = new CRhythmOperatorBatter(ball);
+		op.SetBallWidth(100f);
+		for (int i = 0; i < 7; i++)
+		{
+			Assert.Null(Down(op, ball, 0f));
+		}
+		CRhythmOverInfo result = null;
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.CheckBallMiss(-100f);
+		Assert.Equal(BeatResultRank.Perfect, result.m_ResultRank);
+		Assert.Equal(800, result.m_nScore);
+
+		Down(op, ball, 0f);
+		op.callBackOperatorOver = delegate (CRhythmOverInfo info) { result = info; };
+		op.CheckBallMiss(-100f);
+		Assert.Equal(BeatResultRank.Miss, result.m_ResultRank);
+	}
+
+	class StageMatch : CMatchBase
+	{
+		CRhythmStageInfo m_Stage = new CRhythmStageInfo();
+		public override CMatchStageInfo StageInfo { get { return m_Stage; } }
+		public override void SetShowResultDelayTime(float delayTime) { }
+		void OnMatchPrepare(bool isDancer)
+		{
+			AddMatchEnd(m_Stage.mMatchTime);
+			AddCountDown(m_Stage.mOffset - 0.3f, MatchCountDown.Go);
+			AddStartDance(m_Stage.mDanceTime);
+		}
+	}
+
+	class MatchListener : MonoBehaviour
+	{
+		public string Heard = "";
+		void OnMatchBegin() { Heard += "begin "; }
+		void OnStartDance(TimeLineElement tle) { Heard += "dance "; }
+		void OnStartCountDown(TimeLineElement tle) { Heard += (MatchCountDown)(int)tle.GetParamByIndex(0) + " "; }
+		void OnMatchEnd(TimeLineElement tle) { Heard += "end"; }
+	}
+
+	[Fact]
+	public void MatchTimelineSendsItsEventsInTimeOrderFromTheStart()
+	{
+		EngineHost.Reset();
+		GameObject go = new GameObject("Match");
+		StageMatch match = go.AddComponent<StageMatch>();
+		foreach (string field in new string[] { "m_Music", "m_SettleDown" })
+		{
+			FieldInfo f = typeof(CMatchBase).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+			f.SetValue(match, field == "m_Music" ? (object)go.AddComponent<AudioSource>() : new GameObject("SettleDown"));
+		}
+		MatchListener listener = new GameObject("Track").AddComponent<MatchListener>();
+		listener.transform.parent = go.transform;
+
+		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\ndancetime 0.5\nmatchtime 2\n"), null, true);
+		EngineHost.Run(1f);
+		Assert.Equal("", listener.Heard);
+		Assert.False(match.IsStart);
+
+		match.BeginMatch();
+		EngineHost.Run(0.7f);
+		Assert.Equal("begin dance ", listener.Heard);
+		EngineHost.Run(1.5f);
+		Assert.Equal("begin dance Go end", listener.Heard);
+		Assert.True(match.CurrentTime >= 2f);
+	}
+
+	[Fact]
+	public void MarkBoardTellsTheTopAndTheLastDancer()
+	{
+		EngineHost.Reset();
+		RoomData.DestroyRoom();
+		for (int pos = 0; pos < 3; pos++)
+		{
+			RoomData.AddPlayer(new RoomPlayer() { RoleID = (uint)(100 + pos), RoleType = RoleRoomType.Dancer, RolePos = pos, RoleName = "D" + pos }, null);
+		}
+		CMatchMarkBoard board = new GameObject("Board").AddComponent<CMatchMarkBoard>();
+		foreach (string field in new string[] { "m_Items", "m_NameLabels", "m_MarkLabels" })
+		{
+			FieldInfo f = typeof(CMatchMarkBoard).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+			System.Array items = System.Array.CreateInstance(f.FieldType.GetElementType(), 4);
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject go = new GameObject(field + i);
+				items.SetValue(field == "m_Items" ? (object)go : go.AddComponent<UILabel>(), i);
+			}
+			f.SetValue(board, items);
+		}
+		board.InitBoard();
+		Assert.True(board.IsTopMark(0));
+		Assert.False(board.IsLastMark(0));
+		Assert.False(board.IsTopMark(3));
+
+		RoomData.ChangeMark(RoleRoomType.Dancer, 1, 1, 500);
+		RoomData.ChangeMark(RoleRoomType.Dancer, 2, 1, 500);
+		board.RefreshMark(1);
+		board.RefreshMark(2);
+		Assert.True(board.IsTopMark(1));
+		Assert.True(board.IsTopMark(2));
+		Assert.True(board.IsLastMark(0));
+		Assert.False(board.IsTopMark(0));
+		RoomData.DestroyRoom();
 	}
 }

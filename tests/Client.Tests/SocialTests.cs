@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Charge;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Logic.Friend;
@@ -203,6 +204,29 @@ public class SocialTests
     }
 
     [Fact]
+    public void TheCartKeepsItsOwnCopyOfGoodsTheMallSells()
+    {
+        MallGoodsData.Load(Receive<GameMsg_S2C_MallGoodsInfo>(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, w =>
+        {
+            w.PutByte((byte)MallGoodType.MALL_DEFAULT);
+            w.PutUShort(1);
+            PutGood(w, 10001, (byte)GoodsType.JACKET, MallGood.PayType.Pay_RMB, 100, 0, 0);
+        }).aGoodMap);
+        MallCartData.Clear();
+        MallCartData.Add(10001);
+        MallCartData.Add(77777);
+        Assert.Equal(1, MallCartData.Count);
+
+        MallCartData.Data[10001].m_nIndexInMap = 2;
+        Assert.Equal(200u, MallCartData.Data[10001].ShowPrice);
+        Assert.Equal(100u, MallGoodsData.GetMallGoods(10001).ShowPrice);
+
+        GoodsBill bill = new GoodsBill();
+        bill.Add(MallCartData.Data[10001]);
+        Assert.Equal(2, MallUtil.TransGoodToPeddle(bill.m_ListGoods[0]).m_nIndexInMap);
+    }
+
+    [Fact]
     public void VipInfoAndPrivilegesLoadByLevel()
     {
         NetWriteBuffer w = new NetWriteBuffer();
@@ -263,6 +287,63 @@ public class SocialTests
         UCVIPData.getInstance().RefreshVIPItem(taken.mLevel, UCVIPRewardStatus.HaveReward);
         Assert.Equal(UCVIPRewardStatus.HaveReward, UCVIPData.getInstance().GetUCVIPInfo(1).mStatus);
         Assert.Null(UCVIPData.getInstance().GetUCVIPInfo(3));
+    }
+
+    [Fact]
+    public void UcVipWindowShowsARowPerLevelWithItsClaimState()
+    {
+        EngineHost.Reset();
+        UIMgr.DestoryAllUI();
+        UICoroutine.InitUICoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        UCVIPData.getInstance().Serialize(Receive<GameMsg_S2C_UCVIPStateSuc>(GameMsgType.MSG_S2C_GetUCVIPRewardStatueSuc, w =>
+        {
+            w.PutUShort(2);
+            w.PutInt(2);
+            w.PutByte((byte)UCVIPRewardStatus.HaveReward);
+            w.PutInt(1);
+            w.PutByte((byte)UCVIPRewardStatus.CanReward);
+        }).ucvipMsgs);
+        UCVIPData.getInstance().UCVIPLevel = 2;
+
+        System.Collections.IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_UCVIPReward, null);
+        while (show.MoveNext())
+        {
+            EngineHost.Step();
+        }
+        EngineHost.Step();
+
+        Transform grid = UIMgr.GetUIWnd(UIFlag.UI_UCVIPReward).transform.Find("Grid");
+        List<UCVIPRewardItem> rows = new List<UCVIPRewardItem>(grid.GetComponentsInChildren<UCVIPRewardItem>());
+        Assert.Equal(new int[] { 1, 2 }, rows.ConvertAll(r => r.Level).ToArray());
+        Assert.True(rows[0].transform.Find("btn_getReward").gameObject.activeSelf);
+        Assert.True(rows[1].transform.Find("mHaveReward").gameObject.activeSelf);
+        Assert.False(rows[1].transform.Find("btn_getReward").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MessageBoxButtonCountsTheUnreadNotices()
+    {
+        EngineHost.Reset();
+        MainCoroutine.InitMainCoroutine();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        MsgBoxData.ClearMsgBoxCache();
+        GameObject dock = new GameObject("Dock");
+        MsgBoxUI_BoxCtrl.AttachMsgBox(dock.transform);
+        EngineHost.RunUntil(() => dock.transform.childCount > 0, 2f);
+        Transform button = dock.transform.GetChild(0);
+        Assert.Equal("0", button.Find("m_LabelCount").GetComponent<UILabel>().text);
+
+        ChatWndParam whisper = new ChatWndParam();
+        MsgBoxData.AddMsg(MsgBoxInfoType.Function, UIFlag.UI_Chat, whisper, "Lily");
+        MsgBoxData.AddMsg(MsgBoxInfoType.Message, UIFlag.UI_Friend_Accept, null, "Tom");
+        Assert.Equal("2", button.Find("m_LabelCount").GetComponent<UILabel>().text);
+        Assert.True(button.Find("m_NewMark").gameObject.activeSelf);
+
+        MsgBoxData.DelMsg(MsgBoxData.GetMsgBoxList().Find(m => m.m_WndData == whisper));
+        Assert.Equal("1", button.Find("m_LabelCount").GetComponent<UILabel>().text);
     }
 
     [Fact]
