@@ -126,6 +126,14 @@ public class ItemBagFitting
     }
 
     /// <summary>
+    /// After the worn outfit changed (a cloth group was chosen), the fitting starts again from it.
+    /// </summary>
+    public IEnumerator RefreshCloth()
+    {
+        return RevertFitting(true);
+    }
+
+    /// <summary>
     /// Back to what the role wears, on the body too.
     /// </summary>
     public IEnumerator RevertFitting(bool bRefreshLayer)
