@@ -4,9 +4,12 @@ using System.IO;
 using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.ClothEffect;
+using LoveDance.Client.Data.Handbook;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ClothEffect;
+using LoveDance.Client.Logic.Handbook;
+using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 using UnityEngine;
@@ -237,5 +240,43 @@ public class PlayerTests
         Assert.Single(groups);
         Assert.Equal("Starlight", groups[0].m_SuitInfo.m_strName);
         Assert.Equal(2, groups[0].m_ListEffect.Count);
+    }
+
+    static GameMsg_S2C_RequestHandbookCostumeInfo CostumePage(uint id, int likes, bool end)
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(1);
+        w.PutUInt(id);
+        w.PutInt(likes);
+        w.PutInt(0);
+        w.PutInt(1);
+        w.PutBool(end);
+        return Decode<GameMsg_S2C_RequestHandbookCostumeInfo>(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, w);
+    }
+
+    [Fact]
+    public void TheHandbookListsTheSexsCostumesOfATypeByLikes()
+    {
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tName\tClass\tEquipType\tSubType\tSexNeed\n" +
+            "10001\tShort Hair\t1\t1\t0\t1\n10201\tWhite Tee\t1\t1\t2\t1\n20201\tPink Blouse\t1\t1\t2\t2\n30201\tHoodie\t1\t1\t2\t0\n")));
+        HandbookInfoMgr.ParseHandbookData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tItemType\tEffectLevel\tTags\tGetWay\tRecommended\n" +
+            "10001\t10001\t1\t\t\t\n10201\t10201\t1\t\t\t\n20201\t20201\t1\t\t\t\n30201\t30201\t2\t\t\t\n")));
+        HandbookData.DestroyData();
+        HandbookData.Serialize(CostumePage(30201, 5, false));
+        Assert.False(HandbookData.HasGetHandbookInfo);
+        HandbookData.Serialize(CostumePage(10201, 2, true));
+        Assert.True(HandbookData.HasGetHandbookInfo);
+
+        HandbookSeed boyTops = new HandbookSeed(EffectLevel.All, HandbookClothTypeFilter.Coat, HandbookSortType.Like, true);
+        List<CHandbookInfo> list = boyTops.GetHandbookInfoList();
+        Assert.Equal(new uint[] { 30201, 10201 }, list.ConvertAll(info => info.ID).ToArray());
+
+        HandbookData.ChangeHandbookLikeAmount(10201, 4);
+        HandbookData.ChangeHandbookDislikeAmount(10201, -3);
+        Assert.Equal(0, HandbookData.GetDislikeAmount(10201));
+        Assert.Equal(10201u, boyTops.GetHandbookInfoList()[0].ID);
+        Assert.Single(new HandbookSeed(EffectLevel.Lv2, HandbookClothTypeFilter.All, HandbookSortType.NewFront, false).GetHandbookInfoList());
     }
 }
