@@ -28,6 +28,9 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Login, () => new GameMsg_C2S_Login(), (s, m) => s.OnLogin((GameMsg_C2S_Login)m));
             Add(GameMsgType.MSG_C2S_CreateRole, () => new GameMsg_C2S_CreateRole(), (s, m) => s.OnCreateRole((GameMsg_C2S_CreateRole)m));
             Add(GameMsgType.MSG_C2S_PlayerLogout, () => new GameMsg_C2S_PlayerLogout(), (s, m) => s.OnLogout());
+            Add(GameMsgType.MSG_C2S_OptionSetting, () => new GameMSG_C2S_OptionSetting(), (s, m) => s.OnOptionSetting((GameMSG_C2S_OptionSetting)m));
+            Add(GameMsgType.MSG_C2S_RequestHandbookCostumeInfo, () => new GameMsg_C2S_RequestHandbookCostumeInfo(), (s, m) => s.OnRequestHandbookCostumeInfo());
+            Add(GameMsgType.MSG_C2S_RequestSetCostumeState, () => new GameMsg_C2S_RequestSetCostumeState(), (s, m) => s.OnSetCostumeState((GameMsg_C2S_RequestSetCostumeState)m));
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -197,6 +200,39 @@ namespace GameServer
             Log.Write(m_strPeer + ": role " + role.Name + " (" + role.RoleID + ") created for " + m_Account.Name);
             Send(EnterWorld(m_Account));
             SendWorldData();
+        }
+
+        /// <summary>
+        /// The role keeps the setting and the client is told the state now kept.
+        /// </summary>
+        private void OnOptionSetting(GameMSG_C2S_OptionSetting request)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            m_Account.Role.Options[request.m_nOption] = request.m_bState;
+            GameMSG_S2C_OptionSettingSuc reply = new GameMSG_S2C_OptionSettingSuc();
+            reply.m_nOption = request.m_nOption;
+            reply.m_bState = m_Account.Role.Options[request.m_nOption];
+            Send(reply);
+        }
+
+        private void OnRequestHandbookCostumeInfo()
+        {
+            GameMsg_S2C_RequestHandbookCostumeInfo reply = new GameMsg_S2C_RequestHandbookCostumeInfo();
+            reply.m_Counts.AddRange(m_World.GetHandbookCounts());
+            Send(reply);
+        }
+
+        /// <summary>
+        /// Answers 1 when kept, 2 for an unknown kind of state.
+        /// </summary>
+        private void OnSetCostumeState(GameMsg_C2S_RequestSetCostumeState request)
+        {
+            GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
+            reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            Send(reply);
         }
 
         private void OnLogout()

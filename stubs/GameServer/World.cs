@@ -10,6 +10,10 @@ namespace GameServer
         public byte Sex;
         public readonly List<ushort> BgmMusicIDs = new List<ushort>();
         public readonly List<RoleItem> Items = new List<RoleItem>();
+        /// <summary>
+        /// Game setting (GameSettingType) to state, 1 on.
+        /// </summary>
+        public readonly Dictionary<byte, byte> Options = new Dictionary<byte, byte>();
     }
 
     /// <summary>
@@ -37,6 +41,11 @@ namespace GameServer
     /// </summary>
     public class World
     {
+        /// <summary>
+        /// Handbook costume id to its like, dislike and collect counts (all players).
+        /// </summary>
+        private readonly Dictionary<uint, int[]> m_HandbookCounts = new Dictionary<uint, int[]>();
+
         public const string AccountExists = "Login_AccountExists";
         public const string AccountNotExist = "Login_AccountNotExist";
         public const string WrongPassword = "Login_WrongPwd";
@@ -139,6 +148,43 @@ namespace GameServer
                 m_Roles.Add(name, role);
                 account.Role = role;
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// A role sets (or takes back) its like (1), dislike (2) or collect (3) of a costume; a count
+        /// doesn't go below 0. False for another kind.
+        /// </summary>
+        public bool SetCostumeState(uint handbookId, byte type, bool state)
+        {
+            if (type < 1 || type > 3)
+            {
+                return false;
+            }
+            lock (m_Lock)
+            {
+                int[] counts;
+                if (!m_HandbookCounts.TryGetValue(handbookId, out counts))
+                {
+                    counts = new int[4];
+                    counts[0] = (int)handbookId;
+                    m_HandbookCounts.Add(handbookId, counts);
+                }
+                counts[type] = System.Math.Max(0, counts[type] + (state ? 1 : -1));
+                return true;
+            }
+        }
+
+        public List<int[]> GetHandbookCounts()
+        {
+            lock (m_Lock)
+            {
+                List<int[]> list = new List<int[]>();
+                foreach (int[] counts in m_HandbookCounts.Values)
+                {
+                    list.Add((int[])counts.Clone());
+                }
+                return list;
             }
         }
     }

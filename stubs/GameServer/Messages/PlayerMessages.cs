@@ -1,0 +1,125 @@
+// Stand-in of the game server: its side of the role's own messages (game settings, handbook). Requests
+// are decoded as the client's doEncode writes them, replies encoded as the client's doDecode reads them.
+using System.Collections.Generic;
+using LoveDance.Client.Network;
+
+namespace GameServer
+{
+    public class GameMSG_C2S_OptionSetting : GameMsgBase
+    {
+        public byte m_nOption;
+        public byte m_bState;
+
+        public GameMSG_C2S_OptionSetting()
+            : base((int)GameMsgType.MSG_C2S_OptionSetting)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nOption = DataIn.GetByte();
+            m_bState = DataIn.GetByte();
+            return true;
+        }
+    }
+
+    public class GameMSG_S2C_OptionSettingSuc : GameMsgBase
+    {
+        public byte m_nOption;
+        public byte m_bState;
+
+        public GameMSG_S2C_OptionSettingSuc()
+            : base((int)GameMsgType.MSG_S2C_OptionSettingSuc)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutByte(m_nOption);
+            DataOut.PutByte(m_bState);
+            return true;
+        }
+    }
+
+    public class GameMsg_C2S_RequestHandbookCostumeInfo : GameMsgBase
+    {
+        public GameMsg_C2S_RequestHandbookCostumeInfo()
+            : base((int)GameMsgType.MSG_C2S_RequestHandbookCostumeInfo)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The costumes' like, dislike and collect counts, in one last page.
+    /// </summary>
+    public class GameMsg_S2C_RequestHandbookCostumeInfo : GameMsgBase
+    {
+        public readonly List<int[]> m_Counts = new List<int[]>();
+
+        public GameMsg_S2C_RequestHandbookCostumeInfo()
+            : base((int)GameMsgType.MSG_S2C_RequestHandbookCostumeInfo)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_Counts.Count);
+            foreach (int[] counts in m_Counts)
+            {
+                DataOut.PutUInt((uint)counts[0]);
+                DataOut.PutInt(counts[1]);
+                DataOut.PutInt(counts[2]);
+                DataOut.PutInt(counts[3]);
+            }
+            DataOut.PutBool(true);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// mType 1 like, 2 dislike, 3 collect; mState sets it or takes it back.
+    /// </summary>
+    public class GameMsg_C2S_RequestSetCostumeState : GameMsgBase
+    {
+        public uint mHandbookId;
+        public byte mType;
+        public bool mState;
+
+        public GameMsg_C2S_RequestSetCostumeState()
+            : base((int)GameMsgType.MSG_C2S_RequestSetCostumeState)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            mHandbookId = DataIn.GetUInt();
+            mType = DataIn.GetByte();
+            mState = DataIn.GetBool();
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// mErrorCode 1 is success.
+    /// </summary>
+    public class GameMsg_S2C_RequestSetCostumeState : GameMsgBase
+    {
+        public byte mErrorCode;
+
+        public GameMsg_S2C_RequestSetCostumeState()
+            : base((int)GameMsgType.MSG_S2C_RequestSetCostumeState)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutByte(mErrorCode);
+            return true;
+        }
+    }
+}
