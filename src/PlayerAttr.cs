@@ -57,7 +57,6 @@ public class PlayerAttr
     public int CurLineID { get; set; }
     public string CurLineName { get; set; }
     public bool EnableAudition { get; set; }
-    public string DanceGroupName { get; set; }
     public Vector3 RolePosition { get; set; }
     public float RoleOrient { get; set; }
 
@@ -72,7 +71,6 @@ public class PlayerAttr
         Birthday = string.Empty;
         Signature = string.Empty;
         CurLineName = string.Empty;
-        DanceGroupName = string.Empty;
     }
 
     /// <summary>
@@ -118,7 +116,6 @@ public class PlayerAttr
         RoleName = briefAttr.m_strRoleName;
         IsBoy = briefAttr.m_bIsBoy;
         SkinColor = briefAttr.m_nSkinColor;
-        DanceGroupName = briefAttr.m_strDanceGroup;
         IsVIP = briefAttr.m_bIsVIP;
         VIPLevel = briefAttr.m_nVIPLevel;
         TransformID = briefAttr.m_nTransformId;

@@ -26,7 +26,6 @@ public partial class PlayerBase : MonoBehaviour
 
 	private PlayerStyleType m_CurStyle = PlayerStyleType.None;
 	private PlayerMoveType m_PlayerMoveType = PlayerMoveType.Walk;
-	private PhysicsType m_PhysicsType = PhysicsType.Player;
 	private bool m_bToShow = false;
 	private bool m_bBodyCreated = false;
 	private bool m_bUseLightProb = true;
@@ -39,7 +38,6 @@ public partial class PlayerBase : MonoBehaviour
 	private Dictionary<ushort, GameObject> m_EffectParts = new Dictionary<ushort, GameObject>();
 	private Dictionary<ItemCloth_Type, GameObject> m_ClothEffects = new Dictionary<ItemCloth_Type, GameObject>();
 	private GameObject m_Vehicle = null;
-	private uint m_nVehicleID = 0;
 	private GameObject m_VIPEnterRoomEffect = null;
 	private GameObject m_StageFootEffect = null;
 
@@ -179,12 +177,12 @@ public partial class PlayerBase : MonoBehaviour
 
 	/// <summary>
 	/// Builds the body with what the role wears (its default clothes where a slot is bare), then
-	/// its gene effects, title and chat bubble; an NPC (npcId its table id) gets no title.
+	/// its gene effects, title and chat bubble; an NPC's body is named after its kind and table id
+	/// (npcId), and it gets no title.
 	/// </summary>
 	public IEnumerator CreatePhysics(bool bVisible, PhysicsType physicsType = PhysicsType.Player, byte npcId = 0)
 	{
-		m_PhysicsType = physicsType;
-		IEnumerator itor = CreateBody(bVisible);
+		IEnumerator itor = CreateBody(bVisible, physicsType == PhysicsType.Player ? "Body" : physicsType + "_" + npcId);
 		while (itor.MoveNext())
 		{
 			yield return null;
@@ -236,7 +234,7 @@ public partial class PlayerBase : MonoBehaviour
 	/// </summary>
 	public IEnumerator CreatePhysics(bool bVisible, Dictionary<ItemCloth_Type, string> cloths)
 	{
-		IEnumerator itor = CreateBody(bVisible);
+		IEnumerator itor = CreateBody(bVisible, "Body");
 		while (itor.MoveNext())
 		{
 			yield return null;
@@ -249,11 +247,11 @@ public partial class PlayerBase : MonoBehaviour
 		FinishBody();
 	}
 
-	private IEnumerator CreateBody(bool bVisible)
+	private IEnumerator CreateBody(bool bVisible, string bodyName)
 	{
 		if (m_RoleBody == null)
 		{
-			m_RoleBody = new GameObject("Body");
+			m_RoleBody = new GameObject(bodyName);
 			m_RoleBody.transform.parent = transform;
 			m_RoleBody.transform.localPosition = Vector3.zero;
 			m_RoleBone = m_RoleBody.AddComponent<PlayerBone>();
@@ -577,7 +575,6 @@ public partial class PlayerBase : MonoBehaviour
 		{
 			Object.Destroy(m_Vehicle);
 		}
-		m_nVehicleID = vehicleId;
 		m_Vehicle = null;
 		if (vehicleId != 0 && m_RoleBody != null)
 		{

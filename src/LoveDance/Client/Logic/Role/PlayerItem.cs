@@ -13,17 +13,9 @@ namespace LoveDance.Client.Logic.Role
     /// </summary>
     public class PlayerItem
     {
-        public const int MaxBadgeGrid = 5;
-
         protected Dictionary<Item_Column, List<CItemBase>> m_Columns = new Dictionary<Item_Column, List<CItemBase>>();
-        protected int m_nBadgeGridNum = 0;
         protected Dictionary<uint, ClothEffectHandbookProgress> m_HandbookProgress = new Dictionary<uint, ClothEffectHandbookProgress>();
         protected Dictionary<uint, ClothEffectSevenColorProgress> m_ColorProgress = new Dictionary<uint, ClothEffectSevenColorProgress>();
-
-        public int BadgeGridNum
-        {
-            get { return m_nBadgeGridNum; }
-        }
 
         /// <summary>
         /// Empties every column; the badge column gets the open badge slots.
@@ -31,7 +23,6 @@ namespace LoveDance.Client.Logic.Role
         public void InitItemList(int badgeGridNum)
         {
             m_Columns.Clear();
-            m_nBadgeGridNum = badgeGridNum;
             for (Item_Column c = Item_Column.ItemBagColumn_ClothCapsule; c < Item_Column.ItemColumn_MaxNumber; ++c)
             {
                 m_Columns[c] = new List<CItemBase>();
