@@ -28,6 +28,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Login, () => new GameMsg_C2S_Login(), (s, m) => s.OnLogin((GameMsg_C2S_Login)m));
             Add(GameMsgType.MSG_C2S_CreateRole, () => new GameMsg_C2S_CreateRole(), (s, m) => s.OnCreateRole((GameMsg_C2S_CreateRole)m));
             Add(GameMsgType.MSG_C2S_PlayerLogout, () => new GameMsg_C2S_PlayerLogout(), (s, m) => s.OnLogout());
+            Add(GameMsgType.MSG_C2S_ChangeEquip, () => new GameMsg_C2S_ChangeEquip(), (s, m) => s.OnChangeEquip((GameMsg_C2S_ChangeEquip)m));
             Add(GameMsgType.MSG_C2S_OptionSetting, () => new GameMSG_C2S_OptionSetting(), (s, m) => s.OnOptionSetting((GameMSG_C2S_OptionSetting)m));
             Add(GameMsgType.MSG_C2S_RequestHandbookCostumeInfo, () => new GameMsg_C2S_RequestHandbookCostumeInfo(), (s, m) => s.OnRequestHandbookCostumeInfo());
             Add(GameMsgType.MSG_C2S_RequestSetCostumeState, () => new GameMsg_C2S_RequestSetCostumeState(), (s, m) => s.OnSetCostumeState((GameMsg_C2S_RequestSetCostumeState)m));
@@ -218,6 +219,20 @@ namespace GameServer
             Send(reply);
         }
 
+        /// <summary>
+        /// The outfit saved in the item bag: the slots it changed come back as one batch refresh.
+        /// </summary>
+        private void OnChangeEquip(GameMsg_C2S_ChangeEquip request)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            GameMsg_S2C_BatchRefreshItem reply = new GameMsg_S2C_BatchRefreshItem();
+            reply.m_Items.AddRange(m_World.ChangeEquip(m_Account.Role, request.itemList));
+            Send(reply);
+        }
+
         private void OnRequestHandbookCostumeInfo()
         {
             GameMsg_S2C_RequestHandbookCostumeInfo reply = new GameMsg_S2C_RequestHandbookCostumeInfo();
@@ -276,8 +291,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's items as PlayerItem.SerializeItem reads them (all clothes, so each carries its
-        /// effect), then no cloth effect suit progress.
+        /// The role's items as PlayerItem.SerializeItem reads them, then no cloth effect suit progress.
         /// </summary>
         private static byte[] Items(Role role)
         {
@@ -285,12 +299,7 @@ namespace GameServer
             items.PutUShort((ushort)role.Items.Count);
             foreach (RoleItem item in role.Items)
             {
-                items.PutUShort(item.Column);
-                items.PutUShort(item.Index);
-                items.PutUInt(item.Type);
-                items.PutUShort(item.Count);
-                items.PutInt(0);
-                items.PutUInt(item.EffectId);
+                item.Encode(items);
             }
             items.PutUShort(0);
             return items.ToArray();

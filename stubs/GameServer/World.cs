@@ -1,5 +1,6 @@
 // Stand-in of the game server: what it keeps in memory (accounts and their roles).
 using System.Collections.Generic;
+using LoveDance.Client.Common;
 
 namespace GameServer
 {
@@ -26,6 +27,23 @@ namespace GameServer
         public uint Type;
         public ushort Count;
         public uint EffectId;
+        public bool IsEquip;
+
+        /// <summary>
+        /// As the client's CItemBase.Decode reads it: an equipment (not an empty slot) adds its effect.
+        /// </summary>
+        public void Encode(LoveDance.Client.Network.NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(Column);
+            DataOut.PutUShort(Index);
+            DataOut.PutUInt(Type);
+            DataOut.PutUShort(Count);
+            DataOut.PutInt(0);
+            if (IsEquip && Type != 0)
+            {
+                DataOut.PutUInt(EffectId);
+            }
+        }
     }
 
     public class Account
@@ -137,14 +155,16 @@ namespace GameServer
                 role.RoleID = m_nNextRoleID++;
                 role.Name = name;
                 role.Sex = sex;
-                // The default clothes of ItemData.txt (hair, top, trousers, shoes), kept and worn.
+                // The default clothes of ItemData.txt (hair, top, trousers, shoes), shown where nothing is
+                // worn; in the bag a Starlight top and a Starlight seal.
                 uint[] cloths = sex == 1 ? new uint[] { 10001, 10201, 10401, 10601 } : new uint[] { 20001, 20201, 20401, 20601 };
                 ushort[] slots = { 0, 2, 4, 6 };
                 for (int i = 0; i < cloths.Length; ++i)
                 {
-                    role.Items.Add(new RoleItem { Column = (ushort)LoveDance.Client.Common.Item_Column.ItemPlayerColumn_DefaultCloth, Index = slots[i], Type = cloths[i], Count = 1 });
-                    role.Items.Add(new RoleItem { Column = (ushort)LoveDance.Client.Common.Item_Column.ItemPlayerColumn_ClothCapsule, Index = slots[i], Type = cloths[i], Count = 1 });
+                    role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemPlayerColumn_DefaultCloth, Index = slots[i], Type = cloths[i], Count = 1, IsEquip = true });
                 }
+                role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_ClothCapsule, Index = 0, Type = sex == 1 ? 10202u : 20202u, Count = 1, IsEquip = true, EffectId = 101 });
+                role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_Expandable, Index = 0, Type = 40101, Count = 1 });
                 m_Roles.Add(name, role);
                 account.Role = role;
                 return null;
@@ -187,5 +207,63 @@ namespace GameServer
                 return list;
             }
         }
-    }
+    
+        /// <summary>
+        /// Row n is cloth slot n: the bag slot (column, index) of the cloth to wear there, the worn
+        /// column with the slot to take it off, or -1 to keep it. A cloth put on swaps places with the
+        /// one worn; one taken off goes to the first free bag slot. Returns the slots changed.
+        /// </summary>
+        public List<RoleItem> ChangeEquip(Role role, short[,] rows)
+        {
+            List<RoleItem> changed = new List<RoleItem>();
+            lock (m_Lock)
+            {
+                ushort worn = (ushort)Item_Column.ItemPlayerColumn_ClothCapsule;
+                ushort bag = (ushort)Item_Column.ItemBagColumn_ClothCapsule;
+                for (int slot = 0; slot < rows.GetLength(0); ++slot)
+                {
+                    if (rows[slot, 0] < 0)
+                    {
+                        continue;
+                    }
+                    RoleItem wearing = role.Items.Find(item => item.Column == worn && item.Index == slot);
+                    if (rows[slot, 0] == worn && rows[slot, 1] == slot)
+                    {
+                        if (wearing != null)
+                        {
+                            ushort free = 0;
+                            while (role.Items.Exists(item => item.Column == bag && item.Index == free))
+                            {
+                                ++free;
+                            }
+                            changed.Add(new RoleItem { Column = worn, Index = (ushort)slot });
+                            wearing.Column = bag;
+                            wearing.Index = free;
+                            changed.Add(wearing);
+                        }
+                        continue;
+                    }
+                    RoleItem cloth = role.Items.Find(item => item.Column == (ushort)rows[slot, 0] && item.Index == (ushort)rows[slot, 1]);
+                    if (cloth == null || !cloth.IsEquip)
+                    {
+                        continue;
+                    }
+                    if (wearing != null)
+                    {
+                        wearing.Column = cloth.Column;
+                        wearing.Index = cloth.Index;
+                        changed.Add(wearing);
+                    }
+                    else
+                    {
+                        changed.Add(new RoleItem { Column = cloth.Column, Index = cloth.Index });
+                    }
+                    cloth.Column = worn;
+                    cloth.Index = (ushort)slot;
+                    changed.Add(cloth);
+                }
+            }
+            return changed;
+        }
+}
 }

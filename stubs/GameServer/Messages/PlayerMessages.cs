@@ -122,4 +122,50 @@ namespace GameServer
             return true;
         }
     }
+
+    public class GameMsg_C2S_ChangeEquip : GameMsgBase
+    {
+        public short[,] itemList;
+
+        public GameMsg_C2S_ChangeEquip()
+            : base((int)GameMsgType.MSG_C2S_ChangeEquip)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            ushort rows = DataIn.GetUShort();
+            itemList = new short[rows, 2];
+            for (int n = 0; n < rows; n++)
+            {
+                itemList[n, 0] = DataIn.GetShort();
+                itemList[n, 1] = DataIn.GetShort();
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Slots of the role's columns that changed, each as the client's CItemBase.Decode reads it (an
+    /// emptied slot has type 0).
+    /// </summary>
+    public class GameMsg_S2C_BatchRefreshItem : GameMsgBase
+    {
+        public readonly List<RoleItem> m_Items = new List<RoleItem>();
+
+        public GameMsg_S2C_BatchRefreshItem()
+            : base((int)GameMsgType.MSG_S2C_BatchRefreshItem)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort((ushort)m_Items.Count);
+            foreach (RoleItem item in m_Items)
+            {
+                item.Encode(DataOut);
+            }
+            return true;
+        }
+    }
 }
