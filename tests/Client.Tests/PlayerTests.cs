@@ -202,6 +202,14 @@ public class PlayerTests
         Run(player.RevertBodyAsync(false));
         Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
         Assert.Equal(10002u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
+
+        // one scene style at a time
+        player.CurrentStyle = PlayerStyleType.World;
+        Assert.IsType<PlayerWorldStyle>(player.RoleStyle);
+        player.CurrentStyle = PlayerStyleType.Room;
+        EngineHost.Step();
+        Assert.IsType<PlayerRoomStyle>(player.RoleStyle);
+        Assert.Single(player.GetComponents<PlayerStyle>());
     }
 
     [Fact]
