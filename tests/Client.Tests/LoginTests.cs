@@ -158,3 +158,21 @@ public class DownloadTabTests
         }
     }
 }
+
+public class ToastTests
+{
+    [Fact]
+    public void ToastShowsItsTextAndCallsBackWhenDone()
+    {
+        EngineHost.Reset();
+        GlobalValue.s_UIFont = new GameObject("Font").AddComponent<UIFont>();
+        ClientResourcesMgr.InitGameLoader();
+        bool finished = false;
+        DynamicPrefabMgr.Instance.ToastTips.ShowToast("Saved.", 0.5f, delegate { finished = true; });
+        Assert.True(EngineHost.RunUntil(() => GameObject.Find("ToastTips") != null, 2f));
+
+        Transform toast = GameObject.Find("ToastTips").transform;
+        Assert.Equal("Saved.", toast.Find("m_LblTips").GetComponent<UILabel>().text);
+        Assert.True(EngineHost.RunUntil(() => finished, 5f));
+    }
+}
