@@ -296,7 +296,7 @@ public class MyWeddingRoomData
                             {
                                 if (tempPlayer.MovementMotor != null)
                                 {
-                                    tempPlayer.MovementMotor.SetFollowTarget(tempOwnerPlayer.transform, 0.0f, 0.0f);
+                                    tempPlayer.MovementMotor.SetFollowTarget(tempOwnerPlayer.transform, 0.0f, 0.0f, null);
                                 }
                             }
                             PlayerMoveController tempCrtl = tempPlayer.gameObject.GetComponent<PlayerMoveController>();

@@ -10,6 +10,7 @@ public class PlayerStyle : MonoBehaviour
 {
     private PlayerBase m_OwnerPlayer;
     private Animation m_OwnerAni;
+    private string m_PassengerSeat = string.Empty;
 
     public PlayerBase OwnerPlayer
     {
@@ -170,6 +171,56 @@ public class PlayerStyle : MonoBehaviour
         {
             m_OwnerAni.CrossFade(seat);
         }
+    }
+
+    /// <summary>
+    /// Seats the role as a passenger of ownerID's vehicle at vehiclePos once the seat's clip is
+    /// loaded ("VehicleSeat_" + vehicle + "_" + seat).
+    /// </summary>
+    public System.Collections.IEnumerator AddVehicleAnimationWithInfo(uint ownerID, int vehiclePos, LoveDance.Client.Data.Vehicle.VehicleInfo info)
+    {
+        System.Collections.IEnumerator itor = AnimationLoader.LoadSingleAnimation(PassengerSeat(info.m_nVehicleID, vehiclePos));
+        while (itor.MoveNext())
+        {
+            yield return null;
+        }
+        ChangeOtherVehicleAnimation(info.m_nVehicleID, vehiclePos, ownerID);
+    }
+
+    /// <summary>
+    /// Plays the passenger seat's clip of another role's vehicle; vehicle 0: off it, back to standing.
+    /// </summary>
+    public void ChangeOtherVehicleAnimation(uint vehicleID, int vehiclePos, uint ownerID)
+    {
+        if (m_OwnerAni == null)
+        {
+            return;
+        }
+        if (!string.IsNullOrEmpty(m_PassengerSeat))
+        {
+            m_OwnerAni.Stop(m_PassengerSeat);
+            DestroyClip(m_OwnerAni, m_PassengerSeat);
+            m_PassengerSeat = string.Empty;
+        }
+        if (vehicleID == 0)
+        {
+            PlayMoveAnimation(AniMoveState.Stand);
+            return;
+        }
+        string seat = PassengerSeat(vehicleID, vehiclePos);
+        if (AnimationLoader.GetAnimationClip(seat) != null)
+        {
+            m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(seat), seat);
+            m_OwnerAni[seat].wrapMode = WrapMode.Loop;
+            m_OwnerAni[seat].layer = 5;
+            m_OwnerAni.CrossFade(seat);
+            m_PassengerSeat = seat;
+        }
+    }
+
+    private static string PassengerSeat(uint vehicleID, int vehiclePos)
+    {
+        return "VehicleSeat_" + vehicleID + "_" + vehiclePos;
     }
 
     /// <summary>
