@@ -7,6 +7,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Quest;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Signin;
 using LoveDance.Client.Network.SignIn;
 using UnityEngine;
@@ -61,8 +62,7 @@ public class ActivityTests
         w.PutUShort(1); w.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); w.PutUInt(0); w.PutUInt(5);
     }
 
-    [Fact]
-    public void QuestListIsSortedIntoKindsWithRewardsAndDrivesTheGuide()
+    public static void LoadQuests()
     {
         QuestData.ClearQuestStaticBinData();
         QuestData.ClearQuestCache();
@@ -85,6 +85,12 @@ public class ActivityTests
             list.PutUShort(1); list.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); list.PutUInt(0); list.PutUInt(5); list.PutUInt(2);
         }
         QuestData.AddQuest(Decode<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList, list), 10);
+    }
+
+    [Fact]
+    public void QuestListIsSortedIntoKindsWithRewardsAndDrivesTheGuide()
+    {
+        LoadQuests();
 
         // Quest 3 needs level 30, so a level 10 role does not get it.
         Assert.Null(QuestData.GetQuestByID(3));
@@ -136,6 +142,28 @@ public class ActivityTests
         Assert.Equal(2, FresherQuestData.GetQuestRewards(quest).Count);
     }
 
+    [Fact]
+    public void SigningTheDayMarksItSigned()
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(2);
+        foreach (SigninState state in new SigninState[] { SigninState.PartSign, SigninState.NeedSign })
+        {
+            w.PutUInt(state == SigninState.PartSign ? 1u : 2u); w.PutByte((byte)state); w.PutUInt(0); w.PutUInt(100); w.PutUInt(0);
+            w.PutUInt(0); w.PutUShort(0); w.PutInt(0);
+        }
+        w.PutUInt(30); w.PutUInt(1); w.PutUInt(0); w.PutPerfixString("Sign in every day");
+        GameMsg_S2C_GetCheckInInfoResult board = Decode<GameMsg_S2C_GetCheckInInfoResult>(GameMsgType.MSG_S2C_GetCheckInInfoResult, w);
+        SigninData.SerializeSigninData(board.m_SigninParamList, board.m_nDays, board.m_nAlreadySigned, CommonFunc.GetDateTimeByUnsignedInt32From1970(board.m_nCurTime), board.m_strHelpText);
+        Assert.True(SigninData.NeedToSign());
+
+        NetWriteBuffer suc = new NetWriteBuffer();
+        suc.PutUInt(2);
+        SigninData.SetSigned(Decode<GameMsg_S2C_CheckInSuc>(GameMsgType.MSG_S2C_CheckInSuc, suc).m_nDayId);
+        Assert.Equal(SigninState.PartSign, SigninData.m_SigninParamList[1].m_SigninState);
+        Assert.False(SigninData.NeedToSign());
+    }
+
     static void PutClosed(NetWriteBuffer w, int count)
     {
         for (int i = 0; i < count; i++) { w.PutByte(0); }
@@ -154,15 +182,12 @@ public class ActivityTests
         PutClosed(w, 1);            // charge
         PutOpen(w, ActivityType.ItemReward, 1);
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Swap"); w.PutPerfixString(""); w.PutUInt(5); w.PutInt(0); w.PutUShort(0);
-        PutClosed(w, 6);            // plain text, online time, proprietary, spend, mall share, studio share
+        PutClosed(w, 7);            // plain text, hourly online, online time, proprietary, spend, mall share, studio share
         PutOpen(w, ActivityType.MedalUseMoney, 9);
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Medal"); w.PutPerfixString(""); w.PutInt(50);
         w.PutUShort(1); w.PutByte(2); w.PutInt(40); w.PutUShort(0); w.PutBool(false);
         PutClosed(w, 1);            // buy items for a medal
-        // Its registration is in GameMsgFactory.Area3, still out of the build.
-        GameMsg_S2C_GetAllActivitiesInfoSuc msg = new GameMsg_S2C_GetAllActivitiesInfoSuc();
-        msg.doDecode(new NetReadBuffer(w.ToArray()));
-        AllActivityData.SetAllActivities(msg);
+        AllActivityData.SetAllActivities(Decode<GameMsg_S2C_GetAllActivitiesInfoSuc>(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, w));
 
         Assert.Equal(new byte[] { ActivityType.MedalUseMoney, ActivityType.ItemReward },
             AllActivityData.m_AllActList.ConvertAll(a => a.m_ActivityType).ToArray());
@@ -285,11 +310,19 @@ public class ActivityTests
 
 public class ActivityWindowTests
 {
-    static void ShowWindow(UIFlag flag, object data)
+    static void Reset()
     {
         EngineHost.Reset();
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
+    }
+
+    static void ShowWindow(UIFlag flag, object data, bool fresh = true)
+    {
+        if (fresh)
+        {
+            Reset();
+        }
         string dir = Application.dataPath + "/UI/";
         UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
         IEnumerator show = UIMgr.ShowUIAsync(flag, data);
@@ -315,6 +348,63 @@ public class ActivityWindowTests
         Assert.Equal("Lucky draw", wnd.transform.Find("m_Title").GetComponent<UILabel>().text);
         // the item and the gold; a zero amount gets no cell
         Assert.Equal(2, System.Array.FindAll(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(), g => g.gameObject.activeSelf).Length);
+    }
+
+    [Fact]
+    public void QuestWindowOpensTheFirstKindWithQuestsOnItsFirstQuest()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nQuest_Complete_Quest_Complete_MatchMusicEnd\tDance {2} songs\nQuest_CompleteEnd\t;\nQuest_CompleteEndAll\t.\n")));
+        ActivityTests.LoadQuests();
+        NewGuideData.ClearNewGuideStep();
+        QuestData.SetQuestState(2, (byte)QuestState.Qs_End);
+        Reset();
+        PlayerBase player = new GameObject("MainPlayer").AddComponent<PlayerBase>();
+        player.RoleAttr = new PlayerAttr();
+        CommonLogicData.MainPlayer = player;
+        ShowWindow(UIFlag.UI_Quest, null, false);
+        // shown again once its Start made the tabs
+        UIMgr.HideUI(UIFlag.UI_Quest);
+        ShowWindow(UIFlag.UI_Quest, null, false);
+
+        Mission_Ctrl wnd = (Mission_Ctrl)UIMgr.GetUIWnd(UIFlag.UI_Quest);
+        Mission_ItemNode quest = Assert.Single(wnd.GetComponentsInChildren<Mission_ItemNode>(), n => n.gameObject.activeSelf);
+        Assert.Equal(1, quest.MissionID);
+        Transform data = wnd.transform.Find("Data");
+        Assert.Equal("Quest1", data.Find("m_Name").GetComponent<UILabel>().text);
+        Assert.Equal("Dance 5 songs(2/5).", data.Find("m_Condition").GetComponent<UILabel>().text);
+        // quest 1 is being done: its reward can't be taken yet, while the daily tab marks quest 2's
+        Assert.False(data.Find("m_BtnGetReward").GetComponent<UIButton>().isEnabled);
+        Mission_KindNode daily = System.Array.Find(wnd.GetComponentsInChildren<Mission_KindNode>(), k => k.gameObject.activeSelf && k.KindType == QuestData.EKindType.DAILY);
+        Assert.True(daily.transform.Find("m_FinishMark").gameObject.activeSelf);
+        CommonLogicData.MainPlayer = null;
+        UIMgr.DestoryAllUI();
+    }
+
+    [Fact]
+    public void QueuedRewardWindowsShowOneAfterTheOtherOldestFirst()
+    {
+        SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nLuckDraw_Title\tLucky draw\nReward_FirstRecharge\tFirst recharge\n")));
+        Reset();
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        ShowRewardsManage.RegistUI(UIFlag.UI_Reward, FunctionType.VIP, new RewardWndParam() { m_type = RewardWndType.LuckDraw }, false, default(MsgBoxInfoType), string.Empty);
+        ShowRewardsManage.RegistUI(UIFlag.UI_Reward, FunctionType.VIP, new RewardWndParam() { m_type = RewardWndType.FirstRecharge }, false, default(MsgBoxInfoType), string.Empty);
+
+        System.Func<string> shownTitle = delegate()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                EngineHost.Step();
+                ShowRewardsManage.ShowUI(0f);
+            }
+            return UIMgr.GetUIWnd(UIFlag.UI_Reward).transform.Find("m_Title").GetComponent<UILabel>().text;
+        };
+        Assert.Equal("Lucky draw", shownTitle());
+        // the next waits while the window shows
+        Assert.Equal("Lucky draw", shownTitle());
+        UIMgr.HideUI(UIFlag.UI_Reward);
+        Assert.Equal("First recharge", shownTitle());
+        UIMgr.DestoryAllUI();
     }
 
     [Fact]
