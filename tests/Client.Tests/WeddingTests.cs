@@ -140,6 +140,32 @@ public class WeddingTests
         Directory.Delete(dir, true);
     }
 
+    [Fact]
+    public void PhotoGoesUpToThePhotoServerAndComesBackDown()
+    {
+        EngineHost.Reset();
+        int port = 17391;
+        new GameServer.PhotoServer(port).Start();
+        string dir = Path.Combine(Path.GetTempPath(), "weddings_photos_" + System.Guid.NewGuid().ToString("N")) + "/";
+        PhotoLoader.InitPhotoLoader(dir, "file://" + dir);
+        byte[] photo = new Texture2D(8, 6, TextureFormat.RGB24, false).EncodeToPNG();
+
+        PhotoLoader up = new PhotoLoader();
+        Drain(up.UplaodPhoto(77, PhotoType.Big, XQMD5.GetByteMd5String(photo), photo, "127.0.0.1", port, "1"));
+        Assert.Equal(100f, up.m_Progress);
+
+        PhotoLoader down = new PhotoLoader();
+        Drain(down.DownloadPhoto(77, PhotoType.Big, string.Empty, "127.0.0.1", port, "1"));
+        Assert.Equal(100f, down.m_Progress);
+        Assert.Equal(photo, File.ReadAllBytes(dir + "77_1.lwp"));
+
+        // a role without a photo on the server: the stale local one is deleted
+        File.WriteAllBytes(dir + "78_1.lwp", photo);
+        Drain(down.DownloadPhoto(78, PhotoType.Big, string.Empty, "127.0.0.1", port, "1"));
+        Assert.False(PhotoLoader.JudgeHasTextureLocal(78, PhotoType.Big));
+        Directory.Delete(dir, true);
+    }
+
     static void Drain(IEnumerator itor)
     {
         while (itor.MoveNext())
