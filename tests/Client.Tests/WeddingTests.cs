@@ -236,4 +236,27 @@ public class WeddingTests
         Assert.Same(swing.GetComponent<SceneItem>(), CSceneBehaviour.Current.GetSceneObjByIndex(0));
         Assert.Null(CSceneBehaviour.Current.GetSceneObjByIndex(4));
     }
+
+    [Fact]
+    public void DeviceStateWithoutAnimationEndsAtOnce()
+    {
+        EngineHost.Reset();
+        GameObject level = new GameObject("Level");
+        level.AddComponent<CSceneBehaviour>();
+        level.AddComponent<SceneBehaviourHandler>();
+        SceneItem device = new GameObject("Device").AddComponent<SceneItem>();
+        GameObject role = new GameObject("Role");
+        PlayerBase player = role.AddComponent<PlayerBase>();
+        role.AddComponent<PlayerAmusementStyle>();
+
+        object finished = null;
+        SceneBehaviourParam param = new SceneBehaviourParam();
+        param.m_Player = player;
+        param.m_SceneItem = device;
+        param.m_ActionState = AmuseActionState.Create;
+        param.m_OnFinish = delegate (object data) { finished = data; };
+        param.m_FinishData = "egg";
+        level.SendMessage("DoState", param);
+        Assert.Equal("egg", finished);
+    }
 }
