@@ -1031,7 +1031,7 @@ public class AmusementData
     /// <param name="state"></param>
     /// <param name="finish"></param>
     public static void DoActionChangeState(uint roleID, int itemIndex, byte relationType, float duration,
-                                          AmuseActionState state, SceneBehaviourParam.OnFinished finish, object finishData)
+                                          AmuseActionState state, SceneBehaviourParam.OnFinished finish, object finishData = null)
     {
         AmusementPlayer tempAmusePlayer = GetAmusementGuestById(roleID);
         if (tempAmusePlayer != null)
