@@ -151,7 +151,7 @@ public class Vehicle_InviteWnd : UIWnd
 				inviteInfo.m_nRoleID = player.RoleAttr.RoleID;
 				inviteInfo.m_strRoleName = player.RoleAttr.RoleName;
 				inviteInfo.m_nLev = player.RoleAttr.Level;
-				inviteInfo.m_nSex = player.RoleAttr.IsBoy ? (byte)RoleSex.Male : (byte)RoleSex.Female;
+				inviteInfo.m_nSex = player.RoleAttr.IsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
 
 				inviteList.Add(inviteInfo);
 			}
