@@ -75,7 +75,7 @@ public class TimeEggSettingGift_Ctrl : MonoBehaviour
                 {
                     // Only recommended gifts are filtered by sex, and SEX_NULL suits either. The
                     // wish list is shown unfiltered.
-                    if (mg.m_ItemInfo.m_SexNeed == Sex_Type.SEX_NULL || mg.m_ItemInfo.m_SexNeed == sex)
+                    if (mg.m_ItemInfo.m_SexNeed == Sex_Type.None || mg.m_ItemInfo.m_SexNeed == sex)
                     {
                         recommendList.Add(mg);
                     }

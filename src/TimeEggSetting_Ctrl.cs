@@ -347,7 +347,7 @@ public class TimeEggSetting_Ctrl : UIWnd
         for (int i = 0; i < needItemList.Count; i++)
         {
             RewardItemElem reward = needItemList[i];
-            uint nItemCount = player.RoleItem.GetAllItemTotalCount(reward.m_nItemID);
+            uint nItemCount = (uint)player.RoleItem.GetAllItemTotalCount(reward.m_nItemID);
             if (nItemCount < reward.m_nCount)
             {
                 string itemName = string.Empty;

@@ -188,7 +188,7 @@ namespace LoveDance.Client.Common
         /// Puts the object (and with bChildren its whole hierarchy) on the layer. With a srcLayer
         /// other than NONE only the objects now on srcLayer move.
         /// </summary>
-        public static void SetLayer(GameObject go, GameLayer layer, bool bChildren = false, GameLayer srcLayer = GameLayer.NONE)
+        public static void SetLayer(this GameObject go, GameLayer layer, bool bChildren = false, GameLayer srcLayer = GameLayer.NONE)
         {
             if (go == null)
             {

@@ -10,5 +10,6 @@ namespace LoveDance.Client.Common
         /// </summary>
         Free = 0,
         Ready,
+        NotReady = Free,
     }
 }

@@ -12,5 +12,6 @@ namespace LoveDance.Client.Common
         Free = 1,
 		Ready = 2,
         End = 3,
+        Begin = 4,
     }
 }

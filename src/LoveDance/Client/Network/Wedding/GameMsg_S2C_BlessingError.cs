@@ -1,11 +1,11 @@
 namespace LoveDance.Client.Network.Wedding
 {
 	/// <summary>
-	/// A blessing of the wedding failed; m_errorCode says why.
+	/// A blessing of the wedding failed; m_errorCode is the key of the tip that says why.
 	/// </summary>
 	public class GameMsg_S2C_BlessingError : GameMsgBase
 	{
-		public byte m_errorCode = 0;
+		public string m_errorCode = string.Empty;
 
 		public GameMsg_S2C_BlessingError()
 			: base((int)GameMsgType.MSG_S2C_BlessingError)
@@ -14,7 +14,7 @@ namespace LoveDance.Client.Network.Wedding
 
 		public override bool doDecode(NetReadBuffer DataIn)
 		{
-			m_errorCode = DataIn.GetByte();
+			m_errorCode = DataIn.GetPerfixString();
 
 			return true;
 		}
