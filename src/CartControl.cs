@@ -3,6 +3,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 using LoveDance.Client.Logic.Experience;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.NewGuide;

@@ -10,6 +10,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Studio;
 using LoveDance.Client.Logic;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.NewGuide;
