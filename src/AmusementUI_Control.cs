@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Logic.Tips;
@@ -832,7 +833,7 @@ public class AmusementUI_Control : UIWnd
         GameMsg_S2C_DoAmusementActionSuc rcvMsg = (GameMsg_S2C_DoAmusementActionSuc)msg;
         // Use-device results change the buttons only when they concern the main player's item,
         // whoever triggered them.
-        if (rcvMsg.m_ActionType == (int)Amusement_Action.UseDevice)
+        if (rcvMsg.m_ActionType == (int)Amusement_ActionType.Action_UseItem)
         {
             AmusementActionParam_UseItem p = (AmusementActionParam_UseItem)rcvMsg.m_Param;
             if (p.m_ItemIndex == AmusementData.m_MeItemIndex)
@@ -854,7 +855,7 @@ public class AmusementUI_Control : UIWnd
                 SetTimeEgg(isInviter);
             }
         }
-        else if (rcvMsg.m_ActionType == (int)Amusement_Action.UnUseDevice)
+        else if (rcvMsg.m_ActionType == (int)Amusement_ActionType.Action_StopUseItem)
         {
             SetDeviceInviteBtn();
             SetRequestCoupleBtn();
@@ -865,7 +866,7 @@ public class AmusementUI_Control : UIWnd
                  m_ForbiddenInvite = false;
             }
         }
-        else if (rcvMsg.m_ActionType == (int)Amusement_Action.DealInvite)
+        else if (rcvMsg.m_ActionType == (int)Amusement_ActionType.Action_Response)
         {
             AmusementActionParam_Response p = (AmusementActionParam_Response)rcvMsg.m_Param;
             // Only a refused invite is reported. Acceptance shows up through the use-device
