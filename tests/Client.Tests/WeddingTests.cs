@@ -259,4 +259,13 @@ public class WeddingTests
         level.SendMessage("DoState", param);
         Assert.Equal("egg", finished);
     }
+
+    [Fact]
+    public void CoupleAnimationsAreReadInStepOrder()
+    {
+        byte[] table = System.Text.Encoding.UTF8.GetBytes("BoyAni\tGirlAni\nHug_B\tHug_G\nKiss_B\tKiss_G\n");
+        LoveDance.Client.Data.StaticData.CoupleAnimationMgr.ParseCoupleAnimationData(new MemoryStream(table));
+        Assert.Equal(new[] { "Hug_B", "Kiss_B" }, LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(true).ToArray());
+        Assert.Equal(new[] { "Hug_G", "Kiss_G" }, LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(false).ToArray());
+    }
 }
