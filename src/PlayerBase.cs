@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Role;
 using UnityEngine;
 
@@ -25,7 +26,6 @@ public partial class PlayerBase : MonoBehaviour
 
 	private PlayerStyleType m_CurStyle = PlayerStyleType.None;
 	private PlayerMoveType m_PlayerMoveType = PlayerMoveType.Walk;
-	private PhysicsType m_PhysicsType = PhysicsType.Player;
 	private bool m_bToShow = false;
 	private bool m_bBodyCreated = false;
 	private bool m_bUseLightProb = true;
@@ -38,8 +38,8 @@ public partial class PlayerBase : MonoBehaviour
 	private Dictionary<ushort, GameObject> m_EffectParts = new Dictionary<ushort, GameObject>();
 	private Dictionary<ItemCloth_Type, GameObject> m_ClothEffects = new Dictionary<ItemCloth_Type, GameObject>();
 	private GameObject m_Vehicle = null;
-	private uint m_nVehicleID = 0;
 	private GameObject m_VIPEnterRoomEffect = null;
+	private GameObject m_StageFootEffect = null;
 
 	private Camera m_UIRoleCamera = null;
 	private Camera m_UIFaceCamera = null;
@@ -177,12 +177,12 @@ public partial class PlayerBase : MonoBehaviour
 
 	/// <summary>
 	/// Builds the body with what the role wears (its default clothes where a slot is bare), then
-	/// its gene effects, title and chat bubble; an NPC (npcId its table id) gets no title.
+	/// its gene effects, title and chat bubble; an NPC's body is named after its kind and table id
+	/// (npcId), and it gets no title.
 	/// </summary>
 	public IEnumerator CreatePhysics(bool bVisible, PhysicsType physicsType = PhysicsType.Player, byte npcId = 0)
 	{
-		m_PhysicsType = physicsType;
-		IEnumerator itor = CreateBody(bVisible);
+		IEnumerator itor = CreateBody(bVisible, physicsType == PhysicsType.Player ? "Body" : physicsType + "_" + npcId);
 		while (itor.MoveNext())
 		{
 			yield return null;
@@ -234,7 +234,7 @@ public partial class PlayerBase : MonoBehaviour
 	/// </summary>
 	public IEnumerator CreatePhysics(bool bVisible, Dictionary<ItemCloth_Type, string> cloths)
 	{
-		IEnumerator itor = CreateBody(bVisible);
+		IEnumerator itor = CreateBody(bVisible, "Body");
 		while (itor.MoveNext())
 		{
 			yield return null;
@@ -247,11 +247,11 @@ public partial class PlayerBase : MonoBehaviour
 		FinishBody();
 	}
 
-	private IEnumerator CreateBody(bool bVisible)
+	private IEnumerator CreateBody(bool bVisible, string bodyName)
 	{
 		if (m_RoleBody == null)
 		{
-			m_RoleBody = new GameObject("Body");
+			m_RoleBody = new GameObject(bodyName);
 			m_RoleBody.transform.parent = transform;
 			m_RoleBody.transform.localPosition = Vector3.zero;
 			m_RoleBone = m_RoleBody.AddComponent<PlayerBone>();
@@ -575,7 +575,6 @@ public partial class PlayerBase : MonoBehaviour
 		{
 			Object.Destroy(m_Vehicle);
 		}
-		m_nVehicleID = vehicleId;
 		m_Vehicle = null;
 		if (vehicleId != 0 && m_RoleBody != null)
 		{
@@ -607,6 +606,29 @@ public partial class PlayerBase : MonoBehaviour
 		if (m_Vehicle != null)
 		{
 			m_Vehicle.SetActive(bShow);
+		}
+	}
+
+	/// <summary>
+	/// The default foot effect (EffectLoader.DefaultFootEffect, loaded before) under the body while
+	/// it dances on a stage.
+	/// </summary>
+	public void AttachDefaultEffectForStage()
+	{
+		if (m_StageFootEffect == null && m_RoleBody != null && EffectLoader.DefaultFootEffect != null)
+		{
+			m_StageFootEffect = (GameObject)Object.Instantiate(EffectLoader.DefaultFootEffect);
+			m_StageFootEffect.transform.parent = m_RoleBody.transform;
+			m_StageFootEffect.transform.localPosition = Vector3.zero;
+		}
+	}
+
+	public void DettachDefaultEffectForStage()
+	{
+		if (m_StageFootEffect != null)
+		{
+			Object.Destroy(m_StageFootEffect);
+			m_StageFootEffect = null;
 		}
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in of the game server: what it keeps in memory (accounts and their roles).
 using System.Collections.Generic;
+using LoveDance.Client.Common;
 
 namespace GameServer
 {
@@ -9,6 +10,40 @@ namespace GameServer
         public string Name;
         public byte Sex;
         public readonly List<ushort> BgmMusicIDs = new List<ushort>();
+        public readonly List<RoleItem> Items = new List<RoleItem>();
+        /// <summary>
+        /// Game setting (GameSettingType) to state, 1 on.
+        /// </summary>
+        public readonly Dictionary<byte, byte> Options = new Dictionary<byte, byte>();
+    }
+
+    /// <summary>
+    /// An item in a slot of a role's column (the client's Item_Column), with its cloth effect.
+    /// </summary>
+    public class RoleItem
+    {
+        public ushort Column;
+        public ushort Index;
+        public uint Type;
+        public ushort Count;
+        public uint EffectId;
+        public bool IsEquip;
+
+        /// <summary>
+        /// As the client's CItemBase.Decode reads it: an equipment (not an empty slot) adds its effect.
+        /// </summary>
+        public void Encode(LoveDance.Client.Network.NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(Column);
+            DataOut.PutUShort(Index);
+            DataOut.PutUInt(Type);
+            DataOut.PutUShort(Count);
+            DataOut.PutInt(0);
+            if (IsEquip && Type != 0)
+            {
+                DataOut.PutUInt(EffectId);
+            }
+        }
     }
 
     public class Account
@@ -24,6 +59,11 @@ namespace GameServer
     /// </summary>
     public class World
     {
+        /// <summary>
+        /// Handbook costume id to its like, dislike and collect counts (all players).
+        /// </summary>
+        private readonly Dictionary<uint, int[]> m_HandbookCounts = new Dictionary<uint, int[]>();
+
         public const string AccountExists = "Login_AccountExists";
         public const string AccountNotExist = "Login_AccountNotExist";
         public const string WrongPassword = "Login_WrongPwd";
@@ -115,10 +155,115 @@ namespace GameServer
                 role.RoleID = m_nNextRoleID++;
                 role.Name = name;
                 role.Sex = sex;
+                // The default clothes of ItemData.txt (hair, top, trousers, shoes), shown where nothing is
+                // worn; in the bag a Starlight top and a Starlight seal.
+                uint[] cloths = sex == 1 ? new uint[] { 10001, 10201, 10401, 10601 } : new uint[] { 20001, 20201, 20401, 20601 };
+                ushort[] slots = { 0, 2, 4, 6 };
+                for (int i = 0; i < cloths.Length; ++i)
+                {
+                    role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemPlayerColumn_DefaultCloth, Index = slots[i], Type = cloths[i], Count = 1, IsEquip = true });
+                }
+                role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_ClothCapsule, Index = 0, Type = sex == 1 ? 10202u : 20202u, Count = 1, IsEquip = true, EffectId = 101 });
+                role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_Expandable, Index = 0, Type = 40101, Count = 1 });
                 m_Roles.Add(name, role);
                 account.Role = role;
                 return null;
             }
         }
-    }
+
+        /// <summary>
+        /// A role sets (or takes back) its like (1), dislike (2) or collect (3) of a costume; a count
+        /// doesn't go below 0. False for another kind.
+        /// </summary>
+        public bool SetCostumeState(uint handbookId, byte type, bool state)
+        {
+            if (type < 1 || type > 3)
+            {
+                return false;
+            }
+            lock (m_Lock)
+            {
+                int[] counts;
+                if (!m_HandbookCounts.TryGetValue(handbookId, out counts))
+                {
+                    counts = new int[4];
+                    counts[0] = (int)handbookId;
+                    m_HandbookCounts.Add(handbookId, counts);
+                }
+                counts[type] = System.Math.Max(0, counts[type] + (state ? 1 : -1));
+                return true;
+            }
+        }
+
+        public List<int[]> GetHandbookCounts()
+        {
+            lock (m_Lock)
+            {
+                List<int[]> list = new List<int[]>();
+                foreach (int[] counts in m_HandbookCounts.Values)
+                {
+                    list.Add((int[])counts.Clone());
+                }
+                return list;
+            }
+        }
+    
+        /// <summary>
+        /// Row n is cloth slot n: the bag slot (column, index) of the cloth to wear there, the worn
+        /// column with the slot to take it off, or -1 to keep it. A cloth put on swaps places with the
+        /// one worn; one taken off goes to the first free bag slot. Returns the slots changed.
+        /// </summary>
+        public List<RoleItem> ChangeEquip(Role role, short[,] rows)
+        {
+            List<RoleItem> changed = new List<RoleItem>();
+            lock (m_Lock)
+            {
+                ushort worn = (ushort)Item_Column.ItemPlayerColumn_ClothCapsule;
+                ushort bag = (ushort)Item_Column.ItemBagColumn_ClothCapsule;
+                for (int slot = 0; slot < rows.GetLength(0); ++slot)
+                {
+                    if (rows[slot, 0] < 0)
+                    {
+                        continue;
+                    }
+                    RoleItem wearing = role.Items.Find(item => item.Column == worn && item.Index == slot);
+                    if (rows[slot, 0] == worn && rows[slot, 1] == slot)
+                    {
+                        if (wearing != null)
+                        {
+                            ushort free = 0;
+                            while (role.Items.Exists(item => item.Column == bag && item.Index == free))
+                            {
+                                ++free;
+                            }
+                            changed.Add(new RoleItem { Column = worn, Index = (ushort)slot });
+                            wearing.Column = bag;
+                            wearing.Index = free;
+                            changed.Add(wearing);
+                        }
+                        continue;
+                    }
+                    RoleItem cloth = role.Items.Find(item => item.Column == (ushort)rows[slot, 0] && item.Index == (ushort)rows[slot, 1]);
+                    if (cloth == null || !cloth.IsEquip)
+                    {
+                        continue;
+                    }
+                    if (wearing != null)
+                    {
+                        wearing.Column = cloth.Column;
+                        wearing.Index = cloth.Index;
+                        changed.Add(wearing);
+                    }
+                    else
+                    {
+                        changed.Add(new RoleItem { Column = cloth.Column, Index = cloth.Index });
+                    }
+                    cloth.Column = worn;
+                    cloth.Index = (ushort)slot;
+                    changed.Add(cloth);
+                }
+            }
+            return changed;
+        }
+}
 }

@@ -4,8 +4,12 @@ using System.IO;
 using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.ClothEffect;
+using LoveDance.Client.Data.Handbook;
 using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ClothEffect;
+using LoveDance.Client.Logic.Handbook;
+using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 using UnityEngine;
@@ -99,6 +103,83 @@ public class PlayerTests
         Assert.Equal((ushort)1, bag.GetItemSlot(10002));
     }
 
+    static NetWriteBuffer Attribute(uint roleID, string name, byte badgeGrids)
+    {
+        NetWriteBuffer a = new NetWriteBuffer();
+        a.PutUInt(roleID);
+        a.PutPerfixString(name);
+        a.PutByte(2);
+        a.PutByte(1);
+        a.PutUShort(3);
+        a.PutUInt(120);
+        a.PutUInt(900);
+        a.PutUInt(50);
+        a.PutUInt(20);
+        a.PutByte(4);
+        a.PutBool(true);
+        a.PutPerfixString("20000101");
+        a.PutPerfixString("hi");
+        a.PutByte(badgeGrids);
+        a.PutUShort(0);
+        a.PutUInt(0);
+        a.PutInt(0);
+        a.PutBool(true);
+        a.PutBool(false);
+        a.PutByte(1);
+        a.PutBool(false);
+        a.PutUInt(0);
+        a.PutInt(1);
+        a.PutPerfixString("Line 1");
+        a.PutBool(true);
+        a.PutUInt(1);
+        a.PutBool(false);
+        return a;
+    }
+
+    [Fact]
+    public void TheRoleEntersTheWorldWithItsAttributesItemsAndGenes()
+    {
+        EngineHost.Reset();
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(Items)));
+        NetWriteBuffer items = new NetWriteBuffer();
+        items.PutUShort(1);
+        PutItem(items, Item_Column.ItemPlayerColumn_ClothCapsule, 2, 10002, 1, 0);
+        items.PutUShort(1);
+        items.PutUInt(1);
+        items.PutUShort(40);
+        for (int i = 0; i < 7; ++i)
+        {
+            items.PutUShort((ushort)(i * 10));
+        }
+        NetWriteBuffer genes = new NetWriteBuffer();
+        genes.PutUShort(1);
+        genes.PutUShort(8);
+        genes.PutInt(3);
+
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutPerfixString("alice_1");
+        w.PutUShort(3);
+        foreach (KeyValuePair<string, NetWriteBuffer> buffer in new Dictionary<string, NetWriteBuffer> { { "Attribute", Attribute(42, "Alice", 3) }, { "Item", items }, { "Gene", genes } })
+        {
+            w.PutPerfixString(buffer.Key);
+            w.PutUShort((ushort)buffer.Value.Length);
+            w.PutBytes(buffer.Value.ToArray());
+        }
+        PlayerBase player = PlayerManager.CreateMainPlayerLogic(Decode<GameMsg_S2C_CreateRoleSuc>(GameMsgType.MSG_S2C_CreateRoleSuc, w));
+
+        Assert.Same(player, CommonLogicData.MainPlayer);
+        Assert.Equal(42u, CommonLogicData.MainPlayerID);
+        Assert.False(player.RoleAttr.IsBoy);
+        Assert.Equal("Line 1", player.RoleAttr.CurLineName);
+        Assert.True(player.RoleAttr.HasFinishItemBagGuide());
+        Assert.Equal(3, player.RoleItem.GetItemList(Item_Column.ItemPlayerColumn_Badge).Count);
+        Assert.Equal(10002u, player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Body).ItemInfo.m_nType);
+        Assert.Equal(40u, player.RoleItem.GetClothEffectHandbookcProgress(1).m_CompleteProgress);
+        Assert.Equal(60, player.RoleItem.GetClothEffectSevenColorProgress(1).m_ColorProgress[6]);
+        Assert.Equal(0u, player.RoleItem.GetClothEffectHandbookcProgress(9).m_CompleteProgress);
+        Assert.Equal(3, player.RoleGene.AllGene[8].nParam1);
+    }
+
     [Fact]
     public void TheBodyWearsTheItemsAndASuitTakesOffTheTop()
     {
@@ -113,8 +194,7 @@ public class PlayerTests
         Assert.True(player.HasClothEffect(ItemCloth_Type.ItemCloth_Type_Body));
 
         CEquipItem suit = (CEquipItem)bag.GetItemByType(10012);
-        List<ItemCloth_Type> excludes = new List<ItemCloth_Type> { ItemCloth_Type.ItemCloth_Type_Body, ItemCloth_Type.ItemCloth_Type_Leg };
-        Run(player.LoadBodyPartAsync(10012, ItemCloth_Type.ItemCloth_Type_Suit, "suit_star.clh", excludes, false));
+        Run(player.LoadBodyPartAsync(10012, ItemCloth_Type.ItemCloth_Type_Suit, "suit_star.clh", suit.ItemInfo.ExcludeItems, false));
         Assert.Equal(10012u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
         Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
         Assert.NotNull(player.RoleBody.transform.Find("suit_star.clh"));
@@ -122,6 +202,14 @@ public class PlayerTests
         Run(player.RevertBodyAsync(false));
         Assert.Equal(0u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Suit));
         Assert.Equal(10002u, player.GetBodyPartItem(ItemCloth_Type.ItemCloth_Type_Body));
+
+        // one scene style at a time
+        player.CurrentStyle = PlayerStyleType.World;
+        Assert.IsType<PlayerWorldStyle>(player.RoleStyle);
+        player.CurrentStyle = PlayerStyleType.Room;
+        EngineHost.Step();
+        Assert.IsType<PlayerRoomStyle>(player.RoleStyle);
+        Assert.Single(player.GetComponents<PlayerStyle>());
     }
 
     [Fact]
@@ -160,5 +248,43 @@ public class PlayerTests
         Assert.Single(groups);
         Assert.Equal("Starlight", groups[0].m_SuitInfo.m_strName);
         Assert.Equal(2, groups[0].m_ListEffect.Count);
+    }
+
+    static GameMsg_S2C_RequestHandbookCostumeInfo CostumePage(uint id, int likes, bool end)
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(1);
+        w.PutUInt(id);
+        w.PutInt(likes);
+        w.PutInt(0);
+        w.PutInt(1);
+        w.PutBool(end);
+        return Decode<GameMsg_S2C_RequestHandbookCostumeInfo>(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, w);
+    }
+
+    [Fact]
+    public void TheHandbookListsTheSexsCostumesOfATypeByLikes()
+    {
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tName\tClass\tEquipType\tSubType\tSexNeed\n" +
+            "10001\tShort Hair\t1\t1\t0\t1\n10201\tWhite Tee\t1\t1\t2\t1\n20201\tPink Blouse\t1\t1\t2\t2\n30201\tHoodie\t1\t1\t2\t0\n")));
+        HandbookInfoMgr.ParseHandbookData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tItemType\tEffectLevel\tTags\tGetWay\tRecommended\n" +
+            "10001\t10001\t1\t\t\t\n10201\t10201\t1\t\t\t\n20201\t20201\t1\t\t\t\n30201\t30201\t2\t\t\t\n")));
+        HandbookData.DestroyData();
+        HandbookData.Serialize(CostumePage(30201, 5, false));
+        Assert.False(HandbookData.HasGetHandbookInfo);
+        HandbookData.Serialize(CostumePage(10201, 2, true));
+        Assert.True(HandbookData.HasGetHandbookInfo);
+
+        HandbookSeed boyTops = new HandbookSeed(EffectLevel.All, HandbookClothTypeFilter.Coat, HandbookSortType.Like, true);
+        List<CHandbookInfo> list = boyTops.GetHandbookInfoList();
+        Assert.Equal(new uint[] { 30201, 10201 }, list.ConvertAll(info => info.ID).ToArray());
+
+        HandbookData.ChangeHandbookLikeAmount(10201, 4);
+        HandbookData.ChangeHandbookDislikeAmount(10201, -3);
+        Assert.Equal(0, HandbookData.GetDislikeAmount(10201));
+        Assert.Equal(10201u, boyTops.GetHandbookInfoList()[0].ID);
+        Assert.Single(new HandbookSeed(EffectLevel.Lv2, HandbookClothTypeFilter.All, HandbookSortType.NewFront, false).GetHandbookInfoList());
     }
 }
