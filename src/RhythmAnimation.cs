@@ -176,7 +176,8 @@ public class RhythmAnimation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The touch of the current NGUI event goes to the lead ball's operator.
+	/// The touch of the current NGUI event goes to the lead ball's operator (the touch of the
+	/// track is one finger, id 0).
 	/// </summary>
 	void DoOperator(RhythmOperatorType opType, TouchPhase phase)
 	{
@@ -185,11 +186,17 @@ public class RhythmAnimation : MonoBehaviour
 			return;
 		}
 		BallEntry lead = m_Balls.Peek();
+		float offset = CheckOffset(lead.Ball);
+		// A ball still short of the judge window takes no touch yet.
+		if (opType == RhythmOperatorType.Down && CRhythmRange.Instance.CheckBallInRange(offset) == RhythmBallRange.Right)
+		{
+			return;
+		}
 		Touch touch = new Touch();
 		touch.fingerId = 0;
 		touch.position = UICamera.currentTouch.pos;
 		touch.phase = phase;
-		lead.Operator.DoOperator(opType, touch, m_Match.CurrentTime, CheckOffset(lead.Ball), lead.Ball);
+		lead.Operator.DoOperator(opType, touch, m_Match.CurrentTime, offset, lead.Ball);
 	}
 
 	/// <summary>
@@ -208,14 +215,13 @@ public class RhythmAnimation : MonoBehaviour
 			m_Sound.OnBallHit(lead.Ball.BallType, false);
 		}
 		int level = (int)CRhythmMatch.CalcComboBonus_RhythmMode(m_ComboCount.Value);
-		WrappedInt beatMark = new WrappedInt();
-		beatMark.Value = info.m_nScore + info.m_nBonus * level;
-		m_RoundMark.Value += beatMark.Value;
+		m_RoundMark.Value += info.m_nScore + info.m_nBonus * level;
 		WrappedInt rank = new WrappedInt();
 		rank.Value = (int)info.m_ResultRank;
 		m_RoundRank.Add(rank);
 
-		m_Match.HandleBeatMark(m_RoundIndex, beatMark, m_ComboCount);
+		// The dancer's marks keep one mark a round, so the round's mark so far goes with each beat.
+		m_Match.HandleBeatMark(m_RoundIndex, m_RoundMark, m_ComboCount);
 		m_Sound.OnBeatResult(info.m_ResultRank, lead.Ball.BallType);
 		m_Sound.OnBeatCombo(m_ComboCount.Value);
 		m_Combo.ComboCount = m_ComboCount.Value;
