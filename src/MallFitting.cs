@@ -69,21 +69,12 @@ public class MallFitting
 	}
 
 	/// <summary>
-	/// Puts the cloth on its slot; a suit takes off the top and trousers, and these the suit.
+	/// Puts the cloth on its slot, taking off the slots it excludes.
 	/// </summary>
 	public IEnumerator TryOnCloth(CItemInfo item)
 	{
 		ItemCloth_Type clothType = (ItemCloth_Type)item.GetClothPos();
-		List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
-		if (clothType == ItemCloth_Type.ItemCloth_Type_Suit)
-		{
-			excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
-			excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
-		}
-		else if (clothType == ItemCloth_Type.ItemCloth_Type_Body || clothType == ItemCloth_Type.ItemCloth_Type_Leg)
-		{
-			excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
-		}
+		List<ItemCloth_Type> excludes = item.ExcludeItems;
 		for (int i = 0; i < excludes.Count; ++i)
 		{
 			m_FittingCloths.Remove(excludes[i]);

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Data.Item
@@ -109,6 +110,28 @@ namespace LoveDance.Client.Data.Item
         public int GetClothPos()
         {
             return m_anType[2];
+        }
+
+        /// <summary>
+        /// The slots a cloth takes off when put on: a suit the top and trousers, these the suit.
+        /// </summary>
+        public List<ItemCloth_Type> ExcludeItems
+        {
+            get
+            {
+                List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
+                ItemCloth_Type clothType = (ItemCloth_Type)GetClothPos();
+                if (clothType == ItemCloth_Type.ItemCloth_Type_Suit)
+                {
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
+                }
+                else if (clothType == ItemCloth_Type.ItemCloth_Type_Body || clothType == ItemCloth_Type.ItemCloth_Type_Leg)
+                {
+                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
+                }
+                return excludes;
+            }
         }
     }
 }
