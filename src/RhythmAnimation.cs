@@ -176,10 +176,31 @@ public class RhythmAnimation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The touch of the current NGUI event goes to the lead ball's operator (the touch of the
-	/// track is one finger, id 0).
+	/// The touches in the event's phase go to the lead ball's operator; without touches (a mouse or
+	/// the host's press) the NGUI touch does, as finger 0.
 	/// </summary>
 	void DoOperator(RhythmOperatorType opType, TouchPhase phase)
+	{
+		if (Input.touchCount == 0)
+		{
+			Touch touch = new Touch();
+			touch.fingerId = 0;
+			touch.position = UICamera.currentTouch.pos;
+			touch.phase = phase;
+			DoOperator(opType, touch);
+			return;
+		}
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			Touch touch = Input.GetTouch(i);
+			if (touch.phase == phase)
+			{
+				DoOperator(opType, touch);
+			}
+		}
+	}
+
+	void DoOperator(RhythmOperatorType opType, Touch touch)
 	{
 		if (m_Balls.Count == 0)
 		{
@@ -192,10 +213,6 @@ public class RhythmAnimation : MonoBehaviour
 		{
 			return;
 		}
-		Touch touch = new Touch();
-		touch.fingerId = 0;
-		touch.position = UICamera.currentTouch.pos;
-		touch.phase = phase;
 		lead.Operator.DoOperator(opType, touch, m_Match.CurrentTime, offset, lead.Ball);
 	}
 
