@@ -119,12 +119,14 @@ public abstract partial class CMatchBase : NetMonoBehaviour
 	public abstract void SetShowResultDelayTime(float delayTime);
 
 	/// <summary>
-	/// Reads the stage, takes the song and lets the match objects prepare (OnMatchPrepare with
-	/// whether the local player dances), which is when the mode adds its events.
+	/// Reads the stage (the song plays at its BPM), takes the song and lets the match objects
+	/// prepare (OnMatchPrepare with whether the local player dances), which is when the mode adds
+	/// its events.
 	/// </summary>
 	public void PrepareMatch(byte[] stage, AudioClip music, bool isDancer)
 	{
 		StageInfo.LoadStage(stage);
+		RoomData.PlaySongBPM = StageInfo.mBPM;
 		m_TimeLine.Clear();
 		m_NextEvent = 0;
 		m_CurrentTime = 0f;

@@ -6,7 +6,8 @@ using System.Text;
 /// The stage of a match, sent by the server as the bytes of the song's stage file: UTF-8 text, one
 /// entry a line, a key and its values split by tabs or spaces ('#' starts a comment):
 /// offset SECONDS (music before round 1), roundtime SECONDS, dancetime SECONDS (dancing starts),
-/// matchtime SECONDS (music ends), kspeed FACTOR (ball speed), showtime BEGIN END (rounds, 1-based),
+/// matchtime SECONDS (music ends), kspeed FACTOR (ball speed), bpm BEATS (of the song, the stage
+/// dance speed's base), showtime BEGIN END (rounds, 1-based),
 /// round SLOT... (the next round's slots, as the mode's ball values). Each mode keeps its rounds.
 /// </summary>
 public abstract class CMatchStageInfo
@@ -15,6 +16,7 @@ public abstract class CMatchStageInfo
 	public float mDanceTime;
 	public float mMatchTime;
 	public float mKSpeed = 1f;
+	public float mBPM = PlayerStageStyle.DefaultBpm;
 	private float m_RoundTime;
 
 	public float RoundTime
@@ -56,6 +58,9 @@ public abstract class CMatchStageInfo
 					break;
 				case "kspeed":
 					mKSpeed = ParseFloat(parts[1]);
+					break;
+				case "bpm":
+					mBPM = ParseFloat(parts[1]);
 					break;
 				case "showtime":
 					AddShowTime(int.Parse(parts[1]), int.Parse(parts[2]));

@@ -286,7 +286,8 @@ public class MatchTests
 		MatchListener listener = new GameObject("Track").AddComponent<MatchListener>();
 		listener.transform.parent = go.transform;
 
-		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\ndancetime 0.5\nmatchtime 2\n"), null, true);
+		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\ndancetime 0.5\nmatchtime 2\nbpm 90\n"), null, true);
+		Assert.Equal(90f, RoomData.PlaySongBPM);
 		EngineHost.Run(1f);
 		Assert.Equal("", listener.Heard);
 		Assert.False(match.IsStart);
