@@ -315,4 +315,37 @@ public class RoomTests
         Assert.Equal(0, LanternData.RemainVipTradeCount);
         LanternData.ClearLanternCrystalInfo();
     }
+    [Fact]
+    public void TheJudgesChoiceOfDancersMovesPlayersAndKeepsTheirBodies()
+    {
+        NewRoom();
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUInt(50); w.PutPerfixString("Live"); w.PutBool(false); w.PutPerfixString("");
+        w.PutByte((byte)CreateRoomType.Normal); w.PutByte(0); w.PutBool(true);
+        w.PutByte(1); w.PutUShort(0); w.PutByte(0); w.PutByte(0);
+        w.PutUShort(1);
+        PutRoomPlayer(w, 8, "ann", RoleRoomType.Dancer, 0, false);
+        w.PutUShort(2);
+        PutRoomPlayer(w, 7, "me", RoleRoomType.Operator, 0, true);
+        PutRoomPlayer(w, 9, "bob", RoleRoomType.Audience, 0, false);
+        RoomData.SerializeLiveRoom(Decode<GameMsg_S2C_CreateLiveRoomSuc>(GameMsgType.MSG_S2C_CreateLiveRoomSuc, w).m_RoomInfo);
+        PlayerBase bob = RoomData.GetRoomPlayerByID(9);
+
+        Assert.True(RoomData.IsMainOperator(7));
+        Assert.True(RoomData.HasMainOperator());
+        Assert.Equal(RoleRoomType.Operator, RoomData.SelfRoomType);
+
+        w = new NetWriteBuffer();
+        w.PutUShort(1); PutRoomPlayer(w, 9, "bob", RoleRoomType.Dancer, 0, false);
+        w.PutByte((byte)RoleRoomType.Operator); w.PutBool(true);
+        w.PutUShort(1); PutRoomPlayer(w, 8, "ann", RoleRoomType.Audience, 0, false);
+        GameMsg_S2C_UpdateLiveRoomDancerSuc update = Decode<GameMsg_S2C_UpdateLiveRoomDancerSuc>(GameMsgType.MSG_S2C_UpdateLiveRoomDancerSuc, w);
+        RoomData.UpdateLiveRoomPlayer(update.mDancerList, (RoleRoomType)update.mSelfRoomType, update.mIsOperator, update.mAudienceList);
+
+        Assert.Equal("bob", RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 0).RoleName);
+        Assert.Same(bob, RoomData.GetRoomPlayerByPos(0));
+        Assert.Equal(8u, RoomData.AudienceList[0].mRoomPlayer.RoleID);
+        Assert.True(RoomData.IsMainOperator(7));
+        RoomData.DestroyRoom();
+    }
 }
