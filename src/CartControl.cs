@@ -25,7 +25,21 @@ public class CartControl : UIWnd
 		MyWish,
 		InfoCard,
 		Chat,
-		ItemBag
+		ItemBag,
+		ITEM,
+		VIP,
+		Item,
+		Other,
+		Bill,
+		QuickOrder,
+		SearchView,
+		CT_Mall,
+		CT_AD,
+		CART_WISH,
+		PackageType,
+		ReSignCard,
+		TimeEgg,
+		ChatBubbleCart
 	}
 
 	[SerializeField]
