@@ -348,4 +348,22 @@ public class RoomTests
         Assert.True(RoomData.IsMainOperator(7));
         RoomData.DestroyRoom();
     }
+    [Fact]
+    public void ABossStageSeatsTheBossBesideThePlayer()
+    {
+        NewRoom();
+        LanternData.m_CurStageInfo = new LanternStageInfo { m_IsBossStage = true };
+        RoomData.SerializeLanternRoom(new LanternRoomInfo { m_SceneID = 2, m_SongID = 1, m_Mode = (byte)SongMode.Osu, m_Level = 1 });
+
+        Assert.Equal(CreateRoomType.Lantern, RoomData.RoomType);
+        Assert.Equal(7u, RoomData.Me.RoleID);
+        Assert.True(RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1).IsBoss);
+        Assert.False(RoomData.Me.IsBoss);
+
+        NewRoom();
+        LanternData.m_CurStageInfo.m_IsBossStage = false;
+        RoomData.SerializeLanternRoom(new LanternRoomInfo());
+        Assert.Equal(1, RoomData.DancerCount());
+        LanternData.ClearLanternData();
+    }
 }
