@@ -315,4 +315,55 @@ public class RoomTests
         Assert.Equal(0, LanternData.RemainVipTradeCount);
         LanternData.ClearLanternCrystalInfo();
     }
+    [Fact]
+    public void TheJudgesChoiceOfDancersMovesPlayersAndKeepsTheirBodies()
+    {
+        NewRoom();
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUInt(50); w.PutPerfixString("Live"); w.PutBool(false); w.PutPerfixString("");
+        w.PutByte((byte)CreateRoomType.Normal); w.PutByte(0); w.PutBool(true);
+        w.PutByte(1); w.PutUShort(0); w.PutByte(0); w.PutByte(0);
+        w.PutUShort(1);
+        PutRoomPlayer(w, 8, "ann", RoleRoomType.Dancer, 0, false);
+        w.PutUShort(2);
+        PutRoomPlayer(w, 7, "me", RoleRoomType.Operator, 0, true);
+        PutRoomPlayer(w, 9, "bob", RoleRoomType.Audience, 0, false);
+        RoomData.SerializeLiveRoom(Decode<GameMsg_S2C_CreateLiveRoomSuc>(GameMsgType.MSG_S2C_CreateLiveRoomSuc, w).m_RoomInfo);
+        PlayerBase bob = RoomData.GetRoomPlayerByID(9);
+
+        Assert.True(RoomData.IsMainOperator(7));
+        Assert.True(RoomData.HasMainOperator());
+        Assert.Equal(RoleRoomType.Operator, RoomData.SelfRoomType);
+
+        w = new NetWriteBuffer();
+        w.PutUShort(1); PutRoomPlayer(w, 9, "bob", RoleRoomType.Dancer, 0, false);
+        w.PutByte((byte)RoleRoomType.Operator); w.PutBool(true);
+        w.PutUShort(1); PutRoomPlayer(w, 8, "ann", RoleRoomType.Audience, 0, false);
+        GameMsg_S2C_UpdateLiveRoomDancerSuc update = Decode<GameMsg_S2C_UpdateLiveRoomDancerSuc>(GameMsgType.MSG_S2C_UpdateLiveRoomDancerSuc, w);
+        RoomData.UpdateLiveRoomPlayer(update.mDancerList, (RoleRoomType)update.mSelfRoomType, update.mIsOperator, update.mAudienceList);
+
+        Assert.Equal("bob", RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 0).RoleName);
+        Assert.Same(bob, RoomData.GetRoomPlayerByPos(0));
+        Assert.Equal(8u, RoomData.AudienceList[0].mRoomPlayer.RoleID);
+        Assert.True(RoomData.IsMainOperator(7));
+        RoomData.DestroyRoom();
+    }
+    [Fact]
+    public void ABossStageSeatsTheBossBesideThePlayer()
+    {
+        NewRoom();
+        LanternData.m_CurStageInfo = new LanternStageInfo { m_IsBossStage = true };
+        RoomData.SerializeLanternRoom(new LanternRoomInfo { m_SceneID = 2, m_SongID = 1, m_Mode = (byte)SongMode.Osu, m_Level = 1 });
+
+        Assert.Equal(CreateRoomType.Lantern, RoomData.RoomType);
+        Assert.Equal(7u, RoomData.Me.RoleID);
+        Assert.True(RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1).IsBoss);
+        Assert.False(RoomData.Me.IsBoss);
+
+        NewRoom();
+        LanternData.m_CurStageInfo.m_IsBossStage = false;
+        RoomData.SerializeLanternRoom(new LanternRoomInfo());
+        Assert.Equal(1, RoomData.DancerCount());
+        LanternData.ClearLanternData();
+    }
 }
