@@ -28,6 +28,10 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Login, () => new GameMsg_C2S_Login(), (s, m) => s.OnLogin((GameMsg_C2S_Login)m));
             Add(GameMsgType.MSG_C2S_CreateRole, () => new GameMsg_C2S_CreateRole(), (s, m) => s.OnCreateRole((GameMsg_C2S_CreateRole)m));
             Add(GameMsgType.MSG_C2S_PlayerLogout, () => new GameMsg_C2S_PlayerLogout(), (s, m) => s.OnLogout());
+            Add(GameMsgType.MSG_C2S_GetCheckInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCheckInfo), (s, m) => s.OnGetCheckInfo());
+            Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
+            Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
+            Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -195,6 +199,35 @@ namespace GameServer
             }
             Log.Write(m_strPeer + ": role " + role.Name + " (" + role.RoleID + ") created for " + m_Account.Name);
             Send(EnterWorld(m_Account));
+        }
+
+        private void OnGetCheckInfo()
+        {
+            if (m_Account != null && m_Account.Role != null)
+            {
+                Send(m_Account.Role.Signin.Board(DateTime.Now));
+            }
+        }
+
+        private void OnCheck(GameMsg_C2S_Check msg)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            if (m_Account.Role.Signin.Sign(msg.m_nDayId, DateTime.Now))
+            {
+                GameMsg_S2C_CheckInSuc suc = new GameMsg_S2C_CheckInSuc();
+                suc.m_nDayId = msg.m_nDayId;
+                Send(suc);
+                Log.Write(m_strPeer + ": " + m_Account.Role.Name + " signed day " + msg.m_nDayId);
+            }
+            else
+            {
+                GameMsg_S2C_CheckInFail fail = new GameMsg_S2C_CheckInFail();
+                fail.m_ErrorId = 1;
+                Send(fail);
+            }
         }
 
         private void OnLogout()

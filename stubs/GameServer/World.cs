@@ -9,6 +9,7 @@ namespace GameServer
         public string Name;
         public byte Sex;
         public readonly List<ushort> BgmMusicIDs = new List<ushort>();
+        public readonly SigninBoard Signin = new SigninBoard();
     }
 
     public class Account
