@@ -4,7 +4,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.VIP;
-using LoveDance.Client.Network.Role;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.VIP;
 using LoveDance.Client.Logic.Tips;
@@ -13,7 +12,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Data.StaticData.RCLogic;
 using LoveDance.Client.Common;
 
 /// <summary>
