@@ -164,7 +164,7 @@ public class LuckDrawUI_Control : UIWnd
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (cartItem != null)
         {
-            uint allItemNum = mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_CardId);
+            uint allItemNum = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_CardId);
             // The ten-draw needs ten times the per-draw ticket cost, e.g. a cost of 2 needs 20
             // tickets held.
             if (allItemNum >= LuckDrawData.m_CardCount * 10)
@@ -417,7 +417,7 @@ public class LuckDrawUI_Control : UIWnd
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (mainPlayer != null)
         {
-            uint allCount = mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_CoinId);
+            uint allCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_CoinId);
             m_CoinCount.text = allCount.ToString();
         }
         else

@@ -39,7 +39,7 @@ public class LuckDrawUI_Exchange : MonoBehaviour
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (mainPlayer!=null)
         {
-            allCount = mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_ExchangeId);
+            allCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_ExchangeId);
         }
         else
         {

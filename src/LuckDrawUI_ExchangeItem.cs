@@ -36,7 +36,7 @@ public class LuckDrawUI_ExchangeItem : DragpanelItem
             uint allCount = 0;
             if (mainPlayer != null)
             {
-                allCount = mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_ExchangeId);
+                allCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(LuckDrawData.m_ExchangeId);
             }
             else
             {

@@ -536,7 +536,7 @@ public class MagicArray_ControlWnd : UIWnd
             for (int i = 0; i < m_CurMagicArray.m_ListCallItemInfo.Count; ++i)
             {
                 MagicArrayCallItemInfo itemInfo = m_CurMagicArray.m_ListCallItemInfo[i];
-                uint haveCount = mainPlayer.RoleItem.GetAllItemTotalCount(itemInfo.m_nItemType);
+                uint haveCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(itemInfo.m_nItemType);
                 uint theCount = 0;
                 // Call type 0 is a single call and 1 a ten-call; any other value gives a zero
                 // count, which is skipped.
