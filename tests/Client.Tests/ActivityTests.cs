@@ -158,7 +158,7 @@ public class ActivityTests
         Assert.True(SigninData.NeedToSign());
 
         NetWriteBuffer suc = new NetWriteBuffer();
-        suc.PutUInt(2);
+        suc.PutUInt(2); suc.PutUInt(100); suc.PutUInt(0); suc.PutUInt(0); suc.PutUShort(0); suc.PutInt(0);
         SigninData.SetSigned(Decode<GameMsg_S2C_CheckInSuc>(GameMsgType.MSG_S2C_CheckInSuc, suc).m_nDayId);
         Assert.Equal(SigninState.PartSign, SigninData.m_SigninParamList[1].m_SigninState);
         Assert.False(SigninData.NeedToSign());

@@ -84,9 +84,17 @@ namespace GameServer
         {
         }
 
+        /// <summary>
+        /// The day, its gold, no bound coin, no item.
+        /// </summary>
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nDayId);
+            DataOut.PutUInt(SigninBoard.Money((int)m_nDayId));
+            DataOut.PutUInt(0);
+            DataOut.PutUInt(0);
+            DataOut.PutUShort(0);
+            DataOut.PutInt(0);
             return true;
         }
     }
