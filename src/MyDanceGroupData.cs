@@ -22,6 +22,8 @@ public static class MyDanceGroupData
 	public static Dictionary<uint, ApplyMemberInfo> m_ApplyMemberMap = new Dictionary<uint, ApplyMemberInfo>();
 	public static List<DanceGroupRecordInfo> m_RecordList = new List<DanceGroupRecordInfo>();
 	public static DanceGroupActivityInfo m_activityInfo = new DanceGroupActivityInfo();
+	public static List<ushort> m_UnlockBadgeList = new List<ushort>();
+	public static List<ushort> m_UnlockEffectList = new List<ushort>();
 	public static List<MyDanceGroupUI_Manage_ApplyItem> m_ManagerApplyItemList = new List<MyDanceGroupUI_Manage_ApplyItem>();
 
 	public static bool HasDanceGroup
@@ -169,6 +171,36 @@ public static class MyDanceGroupData
 		}
 	}
 
+	public static void SerializeDanceGroupTuanhuiLockState(GameMsgBase msg)
+	{
+		GameMsg_S2C_SelectDanceGroupTuanhuiResult rsp = (GameMsg_S2C_SelectDanceGroupTuanhuiResult)msg;
+		if (rsp.m_nErrorCode == 0)
+		{
+			m_UnlockBadgeList = rsp.m_listBadge;
+			m_UnlockEffectList = rsp.m_listEffect;
+		}
+	}
+
+	public static void SerializeDanceGroupTuanhuiUnlock(GameMsgBase msg)
+	{
+		GameMsg_S2C_UnlockDanceGroupTuanhuiResult rsp = (GameMsg_S2C_UnlockDanceGroupTuanhuiResult)msg;
+		List<ushort> list = rsp.m_nType == (ushort)DanceGroupTuanhuiType.BadgeType_Badge ? m_UnlockBadgeList : m_UnlockEffectList;
+		if (rsp.m_nErrorCode == 0 && !list.Contains(rsp.m_nUnlockId))
+		{
+			list.Add(rsp.m_nUnlockId);
+		}
+	}
+
+	public static void SerializeDanceGroupActivityAddPower(GameMsgBase msg)
+	{
+		GameMg_S2C_DanceGroupActivityAddPowerResult rsp = (GameMg_S2C_DanceGroupActivityAddPowerResult)msg;
+		if (rsp.m_nErrorCode == 0)
+		{
+			m_activityInfo.m_nStarLevel = rsp.m_nStarLevel;
+			m_activityInfo.m_nCurrentPowerValue = rsp.m_nCurrentValue;
+		}
+	}
+
 	public static void RemoveGroupInfo()
 	{
 		m_MyGroupId = 0;
@@ -180,6 +212,8 @@ public static class MyDanceGroupData
 		m_ApplyMemberMap.Clear();
 		m_RecordList.Clear();
 		m_activityInfo = new DanceGroupActivityInfo();
+		m_UnlockBadgeList.Clear();
+		m_UnlockEffectList.Clear();
 	}
 
 	public static void ClearDanceGroupCache()

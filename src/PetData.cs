@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
@@ -26,6 +27,12 @@ public static class PetData
 	}
 
 	private static Dictionary<uint, Pet> s_PlayerPets = new Dictionary<uint, Pet>();
+
+	/// <summary>
+	/// The pet library: its pet types (null until the server sent them) and the best pet of each type.
+	/// </summary>
+	private static List<ushort> s_LibraryTypeIDs = null;
+	private static Dictionary<ushort, PetBaseInfo> s_LibraryPets = new Dictionary<ushort, PetBaseInfo>();
 
 	public static uint CurrentCarryPetID
 	{
@@ -160,6 +167,65 @@ public static class PetData
 	}
 
 	/// <summary>
+	/// The library's pet types of the main player, sorted by type ID.
+	/// </summary>
+	public static void SetAndSortLibraryIDs(uint roleID, List<ushort> typeIDs)
+	{
+		if (roleID != CommonLogicData.MainPlayerID)
+		{
+			return;
+		}
+		s_LibraryTypeIDs = new List<ushort>(typeIDs);
+		s_LibraryTypeIDs.Sort();
+	}
+
+	public static bool CheckHasLibraryIDList()
+	{
+		return s_LibraryTypeIDs != null;
+	}
+
+	/// <summary>
+	/// A pet as the library shows its type: it takes the place of a pet of lower quality.
+	/// </summary>
+	public static void AddPetInfoToLibraryList(PetBaseInfo petInfo)
+	{
+		PetBaseInfo old;
+		if (!s_LibraryPets.TryGetValue(petInfo.m_nPetTypeID, out old) || old.m_nPetQuality <= petInfo.m_nPetQuality)
+		{
+			s_LibraryPets[petInfo.m_nPetTypeID] = petInfo;
+		}
+	}
+
+	public static void AddPetInfoToLibraryList(List<PetBaseInfo> listPet)
+	{
+		foreach (PetBaseInfo petInfo in listPet)
+		{
+			AddPetInfoToLibraryList(petInfo);
+		}
+	}
+
+	public static ushort GetMaxLevelByQulity(byte quality)
+	{
+		return PetMgr.GetPetMaxLevelByQuality(quality);
+	}
+
+	public static List<uint> GetFeedExpItemList(int page, int count)
+	{
+		return GetPage(PetMgr.GetFeedItems(1), page, count);
+	}
+
+	public static List<uint> GetFeedEnduranceItemList(int page, int count)
+	{
+		return GetPage(PetMgr.GetFeedItems(2), page, count);
+	}
+
+	private static List<uint> GetPage(List<uint> items, int page, int count)
+	{
+		int start = page * count;
+		return start < items.Count ? items.GetRange(start, System.Math.Min(count, items.Count - start)) : new List<uint>();
+	}
+
+	/// <summary>
 	/// Lets go of the emotion atlas the stage pets use.
 	/// </summary>
 	public static void ReleasePetStageEmotion()
@@ -184,5 +250,7 @@ public static class PetData
 		m_nPetGridCount = 0;
 		m_nPetGridMaxCount = 0;
 		m_nMyPetCount = 0;
+		s_LibraryTypeIDs = null;
+		s_LibraryPets.Clear();
 	}
 }

@@ -33,7 +33,7 @@ public class Pet_FeedingItem : DragpanelItem
         PlayerBase player = CommonLogicData.MainPlayer;
         if (player != null && player.RoleItem != null)
 		{
-            m_nItemCount = player.RoleItem.GetAllItemTotalCount(itemID);
+            m_nItemCount = (uint)player.RoleItem.GetAllItemTotalCount(itemID);
 		}
 		m_LabelItemCount.text = m_nItemCount.ToString();
 		
@@ -55,7 +55,7 @@ public class Pet_FeedingItem : DragpanelItem
         // ID 0 marks a slot that was never initialised. Its label keeps the old count.
         if (m_nItemID != 0 && player != null && player.RoleItem != null)
         {
-            m_nItemCount = player.RoleItem.GetAllItemTotalCount(m_nItemID);
+            m_nItemCount = (uint)player.RoleItem.GetAllItemTotalCount(m_nItemID);
         }
         m_LabelItemCount.text = m_nItemCount.ToString();
     }

@@ -563,7 +563,7 @@ public class Pet_FeedingWnd : UIWnd {
                 PlayerBase tempMainPlayer = CommonLogicData.MainPlayer;
                 if (tempMainPlayer != null && tempMainPlayer.RoleItem != null)
                 {
-                    tempHasCount = tempMainPlayer.RoleItem.GetAllItemTotalCount(itemID);
+                    tempHasCount = (uint)tempMainPlayer.RoleItem.GetAllItemTotalCount(itemID);
                 }
 
                 // The count dialog is not shown when the player owns none of the item.

@@ -334,7 +334,7 @@ public class Pet_ImproveQualityWnd : UIWnd
             PlayerBase mainPlayer = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
             if (mainPlayer != null && mainPlayer.RoleItem != null)
             {
-                haveCount = mainPlayer.RoleItem.GetAllItemTotalCount(m_nItemID);
+                haveCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(m_nItemID);
             }
             float sliderProgress = 0;
             // With none owned, the bar is hidden instead of being drawn at zero width.

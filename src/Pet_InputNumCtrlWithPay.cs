@@ -299,7 +299,7 @@ public class Pet_InputNumCtrlWithPay : MonoBehaviour
 	//确定
 	private void OnClick_OK()
 	{
-	    MathAndShowSureTipsWnd((Pay_Type)m_curMallGood.m_nPayType, m_curMallGood.m_nPrice, m_curMallGood.m_nDiscount, m_curMallGood.m_nUseChangePercent);
+	    MathAndShowSureTipsWnd((Pay_Type)m_curMallGood.m_nPayType, m_curMallGood.m_nPrice, m_curMallGood.m_nDiscount, (byte)m_curMallGood.m_nUseChangePercent);
 	}
 
     private void SureBuy()

@@ -337,7 +337,7 @@ public class Pet_UpgradeWnd : UIWnd
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (mainPlayer != null && mainPlayer.RoleItem != null)
         {
-            itemCount = mainPlayer.RoleItem.GetAllItemTotalCount(m_nMagicID);
+            itemCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(m_nMagicID);
         }
 
         if (itemCount != 0)
@@ -368,7 +368,7 @@ public class Pet_UpgradeWnd : UIWnd
             PlayerBase mainPlayer = CommonLogicData.MainPlayer;
             if (mainPlayer != null && mainPlayer.RoleItem != null)
             {
-                itemCount = mainPlayer.RoleItem.GetAllItemTotalCount(m_nItemID);
+                itemCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(m_nItemID);
             }
 
             float length = 0;
@@ -629,7 +629,7 @@ public class Pet_UpgradeWnd : UIWnd
             PlayerBase mainPlayer = CommonLogicData.MainPlayer;
             if (mainPlayer != null && mainPlayer.RoleItem != null)
             {
-                itemCount = mainPlayer.RoleItem.GetAllItemTotalCount(m_nMagicID);
+                itemCount = (uint)mainPlayer.RoleItem.GetAllItemTotalCount(m_nMagicID);
             }
             CItemInfo itemInfo = ItemDataMgr.GetByID(m_nMagicID);
             if (itemInfo != null)

@@ -24,6 +24,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_RequestImproveQualityRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestImproveQualityRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestUpgradeRes, LoveDance.Client.Network.Pet.GameMsg_S2C_RequestUpgradeRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_SyncCeremonyState, LoveDance.Client.Network.DanceGroupCeremony.GameMsg_S2C_SyncCeremonyState.CreateMsg);
+            Register(GameMsgType.MSG_S2C_Pet_GetPetLibraryTypeListRes, LoveDance.Client.Network.Pet.GameMsg_S2C_GetPetLibraryTypeListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_Pet_GetPetLibraryRes, LoveDance.Client.Network.Pet.GameMsg_S2C_GetPetLibraryListRes.CreateMsg);
         }
     }
 }

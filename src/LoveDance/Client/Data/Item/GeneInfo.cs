@@ -8,5 +8,6 @@ namespace LoveDance.Client.Data.Item
         public ushort m_nGeneID = 0;
         public int m_nParam1 = 0;
         public int m_nParam2 = 0;
+        public string m_strParam = string.Empty;
     }
 }

@@ -10,7 +10,7 @@ namespace LoveDance.Client.Data.StaticData
     /// <summary>
     /// The item table, res/Data/ItemData.txt, columns: ID, Name, Icon, Atlas, Intro, Class,
     /// EquipType, SubType (the three kinds of CItemInfo.m_anType), SexNeed, IsNew, ClothEffect,
-    /// ClothColor, Matune, Genes (gene:param1[:param2] separated by '|').
+    /// ClothColor, Matune, Genes (gene:param1[:param2[:text]] separated by '|').
     /// </summary>
     public static class ItemDataMgr
     {
@@ -61,7 +61,7 @@ namespace LoveDance.Client.Data.StaticData
                         int param2 = 0;
                         if (kv.Length >= 2 && ushort.TryParse(kv[0], out gene) && int.TryParse(kv[1], out value) && (kv.Length < 3 || int.TryParse(kv[2], out param2)))
                         {
-                            info.m_aGeneMap[gene] = new GeneInfo() { m_nGeneID = gene, m_nParam1 = value, m_nParam2 = param2 };
+                            info.m_aGeneMap[gene] = new GeneInfo() { m_nGeneID = gene, m_nParam1 = value, m_nParam2 = param2, m_strParam = kv.Length > 3 ? kv[3] : string.Empty };
                         }
                     }
 

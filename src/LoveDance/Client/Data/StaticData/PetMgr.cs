@@ -7,7 +7,7 @@ namespace LoveDance.Client.Data.StaticData
 {
     /// <summary>
     /// The pet tables in res/Data/:
-    /// PetQuality.txt (Quality, Name), PetUpgrade.txt (Upgrade, Name, Effect),
+    /// PetQuality.txt (Quality, Name, MaxLevel), PetFeedItem.txt (ItemID, Kind: 1 exp, 2 endurance), PetUpgrade.txt (Upgrade, Name, Effect),
     /// PetAttribute.txt (Attribute, Name), PetPotential.txt (ID, MaxQuality, MaxUpgrade),
     /// PetImage.txt (TypeID, Model, Bone, Material, Texture) and PetAnimation.txt (TypeID, Stand,
     /// Walk, Special, Standby1, Standby2, Standby3, CoupleBoy, CoupleGirl, CoupleBoyStandby,
@@ -19,6 +19,9 @@ namespace LoveDance.Client.Data.StaticData
     public static class PetMgr
     {
         private static readonly Dictionary<int, string> s_QualityNames = new Dictionary<int, string>();
+        private static readonly Dictionary<int, ushort> s_QualityMaxLevels = new Dictionary<int, ushort>();
+        private static readonly List<uint> s_FeedExpItems = new List<uint>();
+        private static readonly List<uint> s_FeedEnduranceItems = new List<uint>();
         private static readonly Dictionary<int, string> s_UpgradeNames = new Dictionary<int, string>();
         private static readonly Dictionary<int, string> s_UpgradeEffects = new Dictionary<int, string>();
         private static readonly Dictionary<int, string> s_AttributeNames = new Dictionary<int, string>();
@@ -54,6 +57,7 @@ namespace LoveDance.Client.Data.StaticData
         public static void ParsePetQualityData(Stream stream)
         {
             s_QualityNames.Clear();
+            s_QualityMaxLevels.Clear();
             s_TopQuality = 0;
             using (XQFileStream file = new XQFileStream(stream))
             {
@@ -61,12 +65,43 @@ namespace LoveDance.Client.Data.StaticData
                 {
                     byte quality = file.ReadByte("Quality");
                     s_QualityNames[quality] = file.ReadString("Name");
+                    s_QualityMaxLevels[quality] = file.ReadUShort("MaxLevel");
                     if (quality > s_TopQuality)
                     {
                         s_TopQuality = quality;
                     }
                 }
             }
+        }
+
+        public static void ParsePetFeedItemData(Stream stream)
+        {
+            s_FeedExpItems.Clear();
+            s_FeedEnduranceItems.Clear();
+            using (XQFileStream file = new XQFileStream(stream))
+            {
+                while (file.ReadRow())
+                {
+                    (file.ReadByte("Kind") == 1 ? s_FeedExpItems : s_FeedEnduranceItems).Add(file.ReadUInt("ItemID"));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The foods of a kind (1 exp, else endurance), in table order.
+        /// </summary>
+        public static List<uint> GetFeedItems(byte kind)
+        {
+            return kind == 1 ? s_FeedExpItems : s_FeedEnduranceItems;
+        }
+
+        /// <summary>
+        /// The level a pet of the quality can reach; 0 for a quality the table lacks.
+        /// </summary>
+        public static ushort GetPetMaxLevelByQuality(int quality)
+        {
+            ushort level;
+            return s_QualityMaxLevels.TryGetValue(quality, out level) ? level : (ushort)0;
         }
 
         public static void ParsePetUpgradeData(Stream stream)
