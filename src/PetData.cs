@@ -204,6 +204,48 @@ public static class PetData
 		}
 	}
 
+	/// <summary>
+	/// The library's pets of an attribute in type order; a pet ID 0 is a type not owned.
+	/// </summary>
+	public static List<PetBaseInfo> GetLibraryPetsByAtt(byte att)
+	{
+		List<PetBaseInfo> list = new List<PetBaseInfo>();
+		PetBaseInfo info;
+		foreach (ushort typeID in s_LibraryTypeIDs ?? new List<ushort>())
+		{
+			if (s_LibraryPets.TryGetValue(typeID, out info) && info.m_nPetAttribute == att)
+			{
+				list.Add(info);
+			}
+		}
+		return list;
+	}
+
+	public static int GetPetCountByAtt(byte att)
+	{
+		return GetLibraryPetsByAtt(att).Count;
+	}
+
+	public static int GetPetActiveCountByAtt(byte att)
+	{
+		return GetLibraryPetsByAtt(att).FindAll(p => p.m_nPetID != 0).Count;
+	}
+
+	/// <summary>
+	/// On leaving the library: the types not owned go, with the type list, so the next visit asks again.
+	/// </summary>
+	public static void ClearEmptyInfoInLibraryList()
+	{
+		foreach (PetBaseInfo info in new List<PetBaseInfo>(s_LibraryPets.Values))
+		{
+			if (info.m_nPetID == 0)
+			{
+				s_LibraryPets.Remove(info.m_nPetTypeID);
+			}
+		}
+		s_LibraryTypeIDs = null;
+	}
+
 	public static ushort GetMaxLevelByQulity(byte quality)
 	{
 		return PetMgr.GetPetMaxLevelByQuality(quality);
