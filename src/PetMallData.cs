@@ -36,6 +36,16 @@ public static class PetMallData
         return MallGoodsData.GetGoodsListByTypeArray(new GoodsType[] { type }, GoodsCoinCategory.ALL);
     }
 
+    public static int PetCount
+    {
+        get { return s_PetCount; }
+    }
+
+    public static List<PetExchangeInfo> PetExchangeInfos
+    {
+        get { return s_PetExchangeInfos; }
+    }
+
     public static void SetPetCount(int petCount)
     {
         s_PetCount = petCount;
