@@ -32,7 +32,7 @@ public class Pet_LibraryList : MonoBehaviour
 	{
 		List<PetBaseInfo> pets = PetData.GetLibraryPetsByAtt(m_nAttType);
 		int start = m_nPage * m_Library.ItemCount;
-		m_PagePets = start < pets.Count ? pets.GetRange(start, Mathf.Min(m_Library.ItemCount, pets.Count - start)) : new List<PetBaseInfo>();
+		m_PagePets = start < pets.Count ? pets.GetRange(start, System.Math.Min(m_Library.ItemCount, pets.Count - start)) : new List<PetBaseInfo>();
 		Transform grid = m_Grid.transform;
 		for (int i = 0; i < m_PagePets.Count; i++)
 		{

@@ -140,3 +140,33 @@ public class PetDanceGroupTests
         Assert.Null(pet.GetSkillInfoByID(300));
     }
 }
+
+public class PetLibraryAndBadgeTests
+{
+    static GameMsgBase Decode(GameMsgType type, NetWriteBuffer body)
+    {
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)type);
+        msg.doDecode(new NetReadBuffer(body.ToArray()));
+        return msg;
+    }
+
+    // The badge list answer gives the unlocked badges and effects; an unlock adds to its kind only when it succeeded.
+    [Fact]
+    public void UnlockedEffectsFollowTheUnlockAnswers()
+    {
+        MyDanceGroupData.ClearDanceGroupCache();
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutByte(0); w.PutUShort(1); w.PutUShort(4); w.PutUShort(0);
+        MyDanceGroupData.SerializeDanceGroupTuanhuiLockState(Decode(GameMsgType.MSG_S2C_SelectDanceGroupTuanhuiResult, w));
+
+        w = new NetWriteBuffer();
+        w.PutByte(0); w.PutUShort((ushort)DanceGroupTuanhuiType.BadgeType_Effect); w.PutUShort(9);
+        MyDanceGroupData.SerializeDanceGroupTuanhuiUnlock(Decode(GameMsgType.MSG_S2C_UnlockDanceGroupTuanhuiResult, w));
+        w = new NetWriteBuffer();
+        w.PutByte(2); w.PutUShort((ushort)DanceGroupTuanhuiType.BadgeType_Badge); w.PutUShort(6);
+        MyDanceGroupData.SerializeDanceGroupTuanhuiUnlock(Decode(GameMsgType.MSG_S2C_UnlockDanceGroupTuanhuiResult, w));
+
+        Assert.Equal(new ushort[] { 4 }, MyDanceGroupData.m_UnlockBadgeList);
+        Assert.Equal(new ushort[] { 9 }, MyDanceGroupData.m_UnlockEffectList);
+    }
+}
