@@ -28,6 +28,10 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Login, () => new GameMsg_C2S_Login(), (s, m) => s.OnLogin((GameMsg_C2S_Login)m));
             Add(GameMsgType.MSG_C2S_CreateRole, () => new GameMsg_C2S_CreateRole(), (s, m) => s.OnCreateRole((GameMsg_C2S_CreateRole)m));
             Add(GameMsgType.MSG_C2S_PlayerLogout, () => new GameMsg_C2S_PlayerLogout(), (s, m) => s.OnLogout());
+            Add(GameMsgType.MSG_C2S_ChangeEquip, () => new GameMsg_C2S_ChangeEquip(), (s, m) => s.OnChangeEquip((GameMsg_C2S_ChangeEquip)m));
+            Add(GameMsgType.MSG_C2S_OptionSetting, () => new GameMSG_C2S_OptionSetting(), (s, m) => s.OnOptionSetting((GameMSG_C2S_OptionSetting)m));
+            Add(GameMsgType.MSG_C2S_RequestHandbookCostumeInfo, () => new GameMsg_C2S_RequestHandbookCostumeInfo(), (s, m) => s.OnRequestHandbookCostumeInfo());
+            Add(GameMsgType.MSG_C2S_RequestSetCostumeState, () => new GameMsg_C2S_RequestSetCostumeState(), (s, m) => s.OnSetCostumeState((GameMsg_C2S_RequestSetCostumeState)m));
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -199,6 +203,53 @@ namespace GameServer
             SendWorldData();
         }
 
+        /// <summary>
+        /// The role keeps the setting and the client is told the state now kept.
+        /// </summary>
+        private void OnOptionSetting(GameMSG_C2S_OptionSetting request)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            m_Account.Role.Options[request.m_nOption] = request.m_bState;
+            GameMSG_S2C_OptionSettingSuc reply = new GameMSG_S2C_OptionSettingSuc();
+            reply.m_nOption = request.m_nOption;
+            reply.m_bState = m_Account.Role.Options[request.m_nOption];
+            Send(reply);
+        }
+
+        /// <summary>
+        /// The outfit saved in the item bag: the slots it changed come back as one batch refresh.
+        /// </summary>
+        private void OnChangeEquip(GameMsg_C2S_ChangeEquip request)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            GameMsg_S2C_BatchRefreshItem reply = new GameMsg_S2C_BatchRefreshItem();
+            reply.m_Items.AddRange(m_World.ChangeEquip(m_Account.Role, request.itemList));
+            Send(reply);
+        }
+
+        private void OnRequestHandbookCostumeInfo()
+        {
+            GameMsg_S2C_RequestHandbookCostumeInfo reply = new GameMsg_S2C_RequestHandbookCostumeInfo();
+            reply.m_Counts.AddRange(m_World.GetHandbookCounts());
+            Send(reply);
+        }
+
+        /// <summary>
+        /// Answers 1 when kept, 2 for an unknown kind of state.
+        /// </summary>
+        private void OnSetCostumeState(GameMsg_C2S_RequestSetCostumeState request)
+        {
+            GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
+            reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            Send(reply);
+        }
+
         private void OnLogout()
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
@@ -234,7 +285,24 @@ namespace GameServer
             }
             msg.m_Buffers["BGM"] = bgm.ToArray();
             msg.m_Buffers["Attribute"] = Attribute(role);
+            msg.m_Buffers["Item"] = Items(role);
+            msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             return msg;
+        }
+
+        /// <summary>
+        /// The role's items as PlayerItem.SerializeItem reads them, then no cloth effect suit progress.
+        /// </summary>
+        private static byte[] Items(Role role)
+        {
+            NetWriteBuffer items = new NetWriteBuffer();
+            items.PutUShort((ushort)role.Items.Count);
+            foreach (RoleItem item in role.Items)
+            {
+                item.Encode(items);
+            }
+            items.PutUShort(0);
+            return items.ToArray();
         }
 
         /// <summary>
