@@ -133,26 +133,5 @@ namespace LoveDance.Client.Data.Item
             return m_anType[2];
         }
 
-        /// <summary>
-        /// The slots a cloth takes off when put on: a suit the top and trousers, these the suit.
-        /// </summary>
-        public List<ItemCloth_Type> ExcludeItems
-        {
-            get
-            {
-                List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
-                ItemCloth_Type clothType = (ItemCloth_Type)GetClothPos();
-                if (clothType == ItemCloth_Type.ItemCloth_Type_Suit)
-                {
-                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
-                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
-                }
-                else if (clothType == ItemCloth_Type.ItemCloth_Type_Body || clothType == ItemCloth_Type.ItemCloth_Type_Leg)
-                {
-                    excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
-                }
-                return excludes;
-            }
-        }
     }
 }
