@@ -35,6 +35,14 @@ public class LoginTests
     }
 
     [Fact]
+    public void GameTablesLoadFromRes()
+    {
+        EngineHost.Reset();
+        Run(ClientResourcesMgr.LoadClientResource());
+        Assert.NotEmpty(LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(true));
+    }
+
+    [Fact]
     public void DeniedChatWordsAreMasked()
     {
         CChatDenyMgr.ParseChatDeny(new MemoryStream(Encoding.UTF8.GetBytes("Word\nbad\n")));

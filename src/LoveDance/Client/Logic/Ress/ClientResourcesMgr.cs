@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Loader;
@@ -183,6 +185,37 @@ namespace LoveDance.Client.Logic.Ress
             while (itor.MoveNext())
             {
                 yield return null;
+            }
+            // The other tables, each read by its manager.
+            foreach (KeyValuePair<System.Action<Stream>, string> table in new KeyValuePair<System.Action<Stream>, string>[]
+            {
+                new KeyValuePair<System.Action<Stream>, string>(WeddingRingMgr.ParseWeddingRingData, "WeddingRing.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.ParseTuanhuiEffectData, "TuanhuiEffect.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.ParseWeddingSceneEffectData, "WeddingSceneEffect.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.ParseChatHornData, "ChatHorn.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(AmusementMgr.ParseAmusementSceneData, "AmusementScene.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(AmusementMgr.ParseAmusementPoseData, "AmusementPose.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(CoupleAnimationMgr.ParseCoupleAnimationData, "CoupleAnimation.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(HandbookInfoMgr.ParseHandbookData, "Handbook.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(HandbookInfoMgr.ParseHandbookTagData, "HandbookTag.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(StudioInfoMgr.ParseStudioThemeData, "StudioTheme.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(StudioInfoMgr.ParseStudioBGData, "StudioBG.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(StudioInfoMgr.ParseStudioGroupActionData, "StudioGroupAction.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(StudioInfoMgr.ParseStudioSingleActionData, "StudioSingleAction.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetQualityData, "PetQuality.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetFeedItemData, "PetFeedItem.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetUpgradeData, "PetUpgrade.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetAttributeData, "PetAttribute.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetPotentialData, "PetPotential.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetImageData, "PetImage.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetAnimationData, "PetAnimation.txt"),
+            })
+            {
+                itor = new StaticDataLoader(table.Key).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", table.Value);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
             }
             itor = AnimationLoader.LoadWorldSceneAnimation();
             while (itor.MoveNext())
