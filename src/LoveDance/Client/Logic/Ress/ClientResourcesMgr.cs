@@ -55,6 +55,7 @@ namespace LoveDance.Client.Logic.Ress
             IconLoader.InitIconLoader(AssetDir("Icon/"), AssetWWWDir("Icon/"), InAssetDir("Icon/"), InAssetWWWDir("Icon/"), "Icon/");
             ShaderExtendLoader.InitShaderExtendLoader(AssetDir("Shader/"), AssetWWWDir("Shader/"), InAssetDir("Shader/"), InAssetWWWDir("Shader/"), "Shader/");
             PetEggLoader.InitPetEggLoader(AssetDir("PetEgg/"), AssetWWWDir("PetEgg/"), InAssetDir("PetEgg/"), InAssetWWWDir("PetEgg/"), "PetEgg/");
+            PetLoader.InitPetLoader(AssetDir("Pet/"), AssetWWWDir("Pet/"), InAssetDir("Pet/"), InAssetWWWDir("Pet/"), "Pet/", "Pet/");
             AnimationLoader.InitAnimationLoader(AssetDir("Animation/"), AssetWWWDir("Animation/"), InAssetDir("Animation/"), InAssetWWWDir("Animation/"), "Animation/", AssetDir("Data/"), InAssetDir("Data/"));
 
             if (s_UIExtra == null)
