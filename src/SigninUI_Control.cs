@@ -10,6 +10,7 @@ using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Item;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 /// <summary>
 /// Sign in UI control, request sign in when openning the sign in UI, and show all text on the sign in UI.
