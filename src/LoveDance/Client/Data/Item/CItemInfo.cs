@@ -105,14 +105,6 @@ namespace LoveDance.Client.Data.Item
         public bool IsItemCapsule_Type_Cap() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Cap); }
 
         /// <summary>
-        /// The slot of a cloth (an ItemCloth_Type value).
-        /// </summary>
-        public int GetClothPos()
-        {
-            return m_anType[2];
-        }
-
-        /// <summary>
         /// The slots a cloth takes off when put on: a suit the top and trousers, these the suit.
         /// </summary>
         public List<ItemCloth_Type> ExcludeItems
@@ -120,18 +112,25 @@ namespace LoveDance.Client.Data.Item
             get
             {
                 List<ItemCloth_Type> excludes = new List<ItemCloth_Type>();
-                ItemCloth_Type clothType = (ItemCloth_Type)GetClothPos();
-                if (clothType == ItemCloth_Type.ItemCloth_Type_Suit)
+                if (IsItemCloth_Type_Suit())
                 {
                     excludes.Add(ItemCloth_Type.ItemCloth_Type_Body);
                     excludes.Add(ItemCloth_Type.ItemCloth_Type_Leg);
                 }
-                else if (clothType == ItemCloth_Type.ItemCloth_Type_Body || clothType == ItemCloth_Type.ItemCloth_Type_Leg)
+                else if (IsItemCloth_Type_Body() || IsItemCloth_Type_Leg())
                 {
                     excludes.Add(ItemCloth_Type.ItemCloth_Type_Suit);
                 }
                 return excludes;
             }
+        }
+
+        /// <summary>
+        /// The slot of a cloth (an ItemCloth_Type value).
+        /// </summary>
+        public int GetClothPos()
+        {
+            return m_anType[2];
         }
     }
 }
