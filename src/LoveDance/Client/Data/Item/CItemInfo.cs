@@ -132,6 +132,5 @@ namespace LoveDance.Client.Data.Item
         {
             return m_anType[2];
         }
-
     }
 }
