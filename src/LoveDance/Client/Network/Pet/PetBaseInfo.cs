@@ -32,6 +32,27 @@ namespace LoveDance.Client.Network.Pet
         public List<PetSkillInfo> m_listFightSkill = new List<PetSkillInfo>();
 
         /// <summary>
+        /// The pet as other players see it (a role's info card).
+        /// </summary>
+        public void SetPetInfo(PlayerPet pet)
+        {
+            m_nPetID = pet.m_nPetID;
+            m_nPetTypeID = pet.m_nPetType;
+            m_strPetNickname = pet.m_strPetName;
+            m_nPetQuality = pet.m_nPetQlt;
+            m_nPetUpgradeProgress = pet.m_nPetUpgrade;
+            m_nPetCurEndurance = pet.m_nPetEndurance;
+        }
+
+        public void SetPetSkill(PetSkillListInfo skills)
+        {
+            m_nDanceSkillCount = skills.m_nDanceSkillCount;
+            m_nFightSkillCount = skills.m_nFightSkillCount;
+            m_listDanceSkill = skills.m_listDanceSkill;
+            m_listFightSkill = skills.m_listFightSkill;
+        }
+
+        /// <summary>
         /// The dance then fight skills the pet has learned (active ones).
         /// </summary>
         public List<PetSkillInfo> GetAllLearnedSkillList()
