@@ -35,7 +35,7 @@ public class ClotEffectLevelUp_StuffList : MonoBehaviour
             if (show)
             {
                 CItemInfo info = ItemDataMgr.GetByID(listCostItem[i].m_nItemID);
-                int owned = player != null && player.RoleItem != null ? player.RoleItem.GetAllItemTotalCount(listCostItem[i].m_nItemID) : 0;
+                uint owned = player != null && player.RoleItem != null ? player.RoleItem.GetAllItemTotalCount(listCostItem[i].m_nItemID) : 0;
                 m_StuffLabels[i].text = (info != null ? info.m_strName : listCostItem[i].m_nItemID.ToString()) + " " + owned + "/" + listCostItem[i].m_nCount;
             }
         }

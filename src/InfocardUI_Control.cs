@@ -23,7 +23,6 @@ using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.Medal;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.VIP;
-using LoveDance.Client.Data.DanceGroup;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.StaticData;

@@ -411,7 +411,7 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
         // made there too.
         if (NewGuideData.m_GuideQuestState >= (int)QuestState.QS_FINISH)
         {
-            if (NewGuideData.m_CurrentGuideStep != NewGuideStep.NONE)
+            if (NewGuideData.m_CurrentGuideStep != NewGuideStep.None)
             {
                 PlayerBase newPlayer = CommonLogicData.MainPlayer;
 
@@ -466,7 +466,7 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
                 // When the big board is open the arrow points up at the quest entry inside it.
                 // Otherwise it points down at the small board, which opens it.
                 Transform dock = (m_bAlreadyShowInfo) ? m_TransGuideQuestDock : m_TransGuideBoardDock;
-                GuideArrowDir dir = (m_bAlreadyShowInfo) ? GuideArrowDir.UP : GuideArrowDir.DOWN;
+                GuideArrowDir dir = (m_bAlreadyShowInfo) ? GuideArrowDir.B2T : GuideArrowDir.T2B;
                 // In blocking mode the arrow also gets a screen-space rectangle, from the TL and
                 // BR corners projected through m_CameraShow. It must be the rectangle of the same
                 // target the dock refers to.
@@ -517,7 +517,7 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
                 // The dress step docks on the bag entry when the board is open, and on the small
                 // board otherwise.
                 Transform dock = (m_bAlreadyShowInfo) ? m_TransGuideBagDock : m_TransGuideBoardDock;
-                GuideArrowDir dir = (m_bAlreadyShowInfo) ? GuideArrowDir.UP : GuideArrowDir.DOWN;
+                GuideArrowDir dir = (m_bAlreadyShowInfo) ? GuideArrowDir.B2T : GuideArrowDir.T2B;
                 if (NewGuideData.m_GuideBlocking)
                 {
                     Vector3 tl = Vector3.zero;
@@ -560,7 +560,7 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
         // Calling this when no guide is active does nothing.
         if (NewGuideData.m_GuideQuestState >= (int)QuestState.QS_FINISH)
         {
-            if (NewGuideData.m_CurrentGuideStep != NewGuideStep.NONE)
+            if (NewGuideData.m_CurrentGuideStep != NewGuideStep.None)
             {
                 DynamicPrefabMgr.Instance.GuideArrow.DettachGuideArrow();
             }

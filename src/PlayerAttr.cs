@@ -39,11 +39,11 @@ public class PlayerAttr
     /// The role's change (small money), as GameMsg_S2C_RefreshChange gives it.
     /// </summary>
     public int Change { get; set; }
-    public int Constellation { get; set; }
+    public byte Constellation { get; set; }
     public bool IsCanChangeXingzuo { get; set; }
     public string Birthday { get; set; }
     public string Signature { get; set; }
-    public int BadgeGridNum { get; set; }
+    public byte BadgeGridNum { get; set; }
     public ushort TransformID { get; set; }
     public uint VehicleID { get; set; }
     public int VehiclePos { get; set; }

@@ -131,6 +131,15 @@ public class PlayerStyle : MonoBehaviour
     }
 
     /// <summary>
+    /// After cloth itemID is fitted in slot clothType (a wing may fly): the clips are of the
+    /// role's move type, so they are rebuilt as ChangeMoveAnimation() does.
+    /// </summary>
+    public void ChangeMoveAnimation(uint itemID, ItemCloth_Type clothType)
+    {
+        ChangeMoveAnimation();
+    }
+
+    /// <summary>
     /// A transformed role idles with the clip of its transform.
     /// </summary>
     public bool IsNeedTransIdleAni()

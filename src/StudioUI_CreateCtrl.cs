@@ -13,6 +13,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.NewGuide;
+using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class StudioUI_CreateCtrl : UIWnd 
 {

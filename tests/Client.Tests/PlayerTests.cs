@@ -79,7 +79,7 @@ public class PlayerTests
         MainPlayerItem bag = Bag();
         Assert.Equal(10002u, bag.GetRelatedEquip(ItemCloth_Type.ItemCloth_Type_Body).ItemInfo.m_nType);
         Assert.Equal(101u, bag.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Body).m_EffectId);
-        Assert.Equal(5, bag.GetAllItemTotalCount(30001));
+        Assert.Equal(5u, bag.GetAllItemTotalCount(30001));
         Assert.Equal(2, bag.GetItemList(Item_Column.ItemPlayerColumn_Badge).Count);
 
         // the star top is taken off: its slot is emptied
@@ -98,7 +98,7 @@ public class PlayerTests
         PutItem(w, Item_Column.ItemBagColumn_Expandable, 0, 0, 0, 0);
         PutItem(w, Item_Column.ItemBagColumn_ClothCapsule, 1, 10002, 1, 101);
         bag.OnBatchRefreshItem(Decode<GameMsg_S2C_BatchRefreshItem>(GameMsgType.MSG_S2C_BatchRefreshItem, w));
-        Assert.Equal(2, bag.GetAllItemTotalCount(30001));
+        Assert.Equal(2u, bag.GetAllItemTotalCount(30001));
         Assert.Equal((ushort)Item_Column.ItemBagColumn_ClothCapsule, bag.GetItemColumn(10002));
         Assert.Equal((ushort)1, bag.GetItemSlot(10002));
     }

@@ -7,6 +7,7 @@ namespace LoveDance.Client.Common
     {
         None,      //停止移动
         Walk,      //正常行走  
-        Fly        //以飞行器飞行
+        Fly,       //以飞行器飞行
+        SelfControl, //the start value of a saved move type (UIMallControl)
     }
 }

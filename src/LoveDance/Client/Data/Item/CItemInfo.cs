@@ -32,6 +32,15 @@ namespace LoveDance.Client.Data.Item
         /// Gene id to the GeneInfo the item gives.
         /// </summary>
         public Hashtable m_aGeneMap = new Hashtable();
+        /// <summary>
+        /// Items of one tag share a cooldown (CoolDownData) of m_nCooldownTime seconds; 0: none.
+        /// </summary>
+        public ushort m_nCoolDownTag = 0;
+        public int m_nCooldownTime = 0;
+        /// <summary>
+        /// A cloth of the old effect kind, which has no cloth-effect level.
+        /// </summary>
+        public bool m_bIsOldEffectCloth = false;
 
         public CItemInfo()
         {

@@ -10,7 +10,8 @@ namespace LoveDance.Client.Data.StaticData
     /// <summary>
     /// The item table, res/Data/ItemData.txt, columns: ID, Name, Icon, Atlas, Intro, Class,
     /// EquipType, SubType (the three kinds of CItemInfo.m_anType), SexNeed, IsNew, ClothEffect,
-    /// ClothColor, Matune, Genes (gene:param1[:param2] separated by '|').
+    /// ClothColor, Matune, Genes (gene:param1[:param2] separated by '|'), CoolDownTag, CoolDownTime,
+    /// OldEffectCloth.
     /// </summary>
     public static class ItemDataMgr
     {
@@ -53,6 +54,9 @@ namespace LoveDance.Client.Data.StaticData
                     info.m_nClothEffect = file.ReadUInt("ClothEffect");
                     info.m_ClothColor = file.ReadInt("ClothColor");
                     info.m_nMatune = file.ReadInt("Matune");
+                    info.m_nCoolDownTag = file.ReadUShort("CoolDownTag");
+                    info.m_nCooldownTime = file.ReadInt("CoolDownTime");
+                    info.m_bIsOldEffectCloth = file.ReadBool("OldEffectCloth");
                     foreach (string pair in file.ReadString("Genes").Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries))
                     {
                         string[] kv = pair.Split(':');

@@ -20,7 +20,7 @@ namespace LoveDance.Client.Logic.Chat
 		public void RefreshHornHint()
 		{
 			PlayerBase player = CommonLogicData.MainPlayer;
-			int count = player != null && player.RoleItem != null ? player.RoleItem.GetAllItemTotalCount(BigHornItem) : 0;
+			uint count = player != null && player.RoleItem != null ? player.RoleItem.GetAllItemTotalCount(BigHornItem) : 0;
 			m_HornCount.text = count.ToString();
 		}
 

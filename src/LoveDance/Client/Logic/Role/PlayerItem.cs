@@ -129,9 +129,9 @@ namespace LoveDance.Client.Logic.Role
             return null;
         }
 
-        public int GetAllItemTotalCount(uint itemType)
+        public uint GetAllItemTotalCount(uint itemType)
         {
-            int total = 0;
+            uint total = 0;
             foreach (List<CItemBase> list in m_Columns.Values)
             {
                 for (int i = 0; i < list.Count; ++i)

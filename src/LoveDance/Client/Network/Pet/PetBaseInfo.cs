@@ -50,6 +50,27 @@ namespace LoveDance.Client.Network.Pet
             return skill != null ? skill : m_listFightSkill.Find(s => s.m_nSkillID == skillID);
         }
 
+        /// <summary>
+        /// Takes what another role's carried pet shows (the reverse of PlayerPet.CopyFrom).
+        /// </summary>
+        public void SetPetInfo(PlayerPet pet)
+        {
+            m_nPetID = pet.m_nPetID;
+            m_nPetTypeID = pet.m_nPetType;
+            m_strPetNickname = pet.m_strPetName;
+            m_nPetQuality = pet.m_nPetQlt;
+            m_nPetUpgradeProgress = pet.m_nPetUpgrade;
+            m_nPetCurEndurance = pet.m_nPetEndurance;
+        }
+
+        public void SetPetSkill(PetSkillListInfo skills)
+        {
+            m_nDanceSkillCount = skills.m_nDanceSkillCount;
+            m_nFightSkillCount = skills.m_nFightSkillCount;
+            m_listDanceSkill = new List<PetSkillInfo>(skills.m_listDanceSkill);
+            m_listFightSkill = new List<PetSkillInfo>(skills.m_listFightSkill);
+        }
+
         public void doDecode(NetReadBuffer DataIn)
         {
             m_nPetID = DataIn.GetUInt();
