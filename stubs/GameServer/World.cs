@@ -15,6 +15,7 @@ namespace GameServer
         /// Game setting (GameSettingType) to state, 1 on.
         /// </summary>
         public readonly Dictionary<byte, byte> Options = new Dictionary<byte, byte>();
+        public readonly SigninBoard Signin = new SigninBoard();
     }
 
     /// <summary>

@@ -35,6 +35,14 @@ public class LoginTests
     }
 
     [Fact]
+    public void GameTablesLoadFromRes()
+    {
+        EngineHost.Reset();
+        Run(ClientResourcesMgr.LoadClientResource());
+        Assert.NotEmpty(LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(true));
+    }
+
+    [Fact]
     public void DeniedChatWordsAreMasked()
     {
         CChatDenyMgr.ParseChatDeny(new MemoryStream(Encoding.UTF8.GetBytes("Word\nbad\n")));
@@ -156,5 +164,23 @@ public class DownloadTabTests
         {
             CommonValue.s_PackageType = old;
         }
+    }
+}
+
+public class ToastTests
+{
+    [Fact]
+    public void ToastShowsItsTextAndCallsBackWhenDone()
+    {
+        EngineHost.Reset();
+        GlobalValue.s_UIFont = new GameObject("Font").AddComponent<UIFont>();
+        ClientResourcesMgr.InitGameLoader();
+        bool finished = false;
+        DynamicPrefabMgr.Instance.ToastTips.ShowToast("Saved.", 0.5f, delegate { finished = true; });
+        Assert.True(EngineHost.RunUntil(() => GameObject.Find("ToastTips") != null, 2f));
+
+        Transform toast = GameObject.Find("ToastTips").transform;
+        Assert.Equal("Saved.", toast.Find("m_LblTips").GetComponent<UILabel>().text);
+        Assert.True(EngineHost.RunUntil(() => finished, 5f));
     }
 }

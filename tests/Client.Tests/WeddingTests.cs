@@ -140,6 +140,32 @@ public class WeddingTests
         Directory.Delete(dir, true);
     }
 
+    [Fact]
+    public void PhotoGoesUpToThePhotoServerAndComesBackDown()
+    {
+        EngineHost.Reset();
+        int port = 17391;
+        new GameServer.PhotoServer(port).Start();
+        string dir = Path.Combine(Path.GetTempPath(), "weddings_photos_" + System.Guid.NewGuid().ToString("N")) + "/";
+        PhotoLoader.InitPhotoLoader(dir, "file://" + dir);
+        byte[] photo = new Texture2D(8, 6, TextureFormat.RGB24, false).EncodeToPNG();
+
+        PhotoLoader up = new PhotoLoader();
+        Drain(up.UplaodPhoto(77, PhotoType.Big, XQMD5.GetByteMd5String(photo), photo, "127.0.0.1", port, "1"));
+        Assert.Equal(100f, up.m_Progress);
+
+        PhotoLoader down = new PhotoLoader();
+        Drain(down.DownloadPhoto(77, PhotoType.Big, string.Empty, "127.0.0.1", port, "1"));
+        Assert.Equal(100f, down.m_Progress);
+        Assert.Equal(photo, File.ReadAllBytes(dir + "77_1.lwp"));
+
+        // a role without a photo on the server: the stale local one is deleted
+        File.WriteAllBytes(dir + "78_1.lwp", photo);
+        Drain(down.DownloadPhoto(78, PhotoType.Big, string.Empty, "127.0.0.1", port, "1"));
+        Assert.False(PhotoLoader.JudgeHasTextureLocal(78, PhotoType.Big));
+        Directory.Delete(dir, true);
+    }
+
     static void Drain(IEnumerator itor)
     {
         while (itor.MoveNext())
@@ -209,5 +235,37 @@ public class WeddingTests
         Assert.Same(scene, CSceneBehaviour.Current);
         Assert.Same(swing.GetComponent<SceneItem>(), CSceneBehaviour.Current.GetSceneObjByIndex(0));
         Assert.Null(CSceneBehaviour.Current.GetSceneObjByIndex(4));
+    }
+
+    [Fact]
+    public void DeviceStateWithoutAnimationEndsAtOnce()
+    {
+        EngineHost.Reset();
+        GameObject level = new GameObject("Level");
+        level.AddComponent<CSceneBehaviour>();
+        level.AddComponent<SceneBehaviourHandler>();
+        SceneItem device = new GameObject("Device").AddComponent<SceneItem>();
+        GameObject role = new GameObject("Role");
+        PlayerBase player = role.AddComponent<PlayerBase>();
+        role.AddComponent<PlayerAmusementStyle>();
+
+        object finished = null;
+        SceneBehaviourParam param = new SceneBehaviourParam();
+        param.m_Player = player;
+        param.m_SceneItem = device;
+        param.m_ActionState = AmuseActionState.Create;
+        param.m_OnFinish = delegate (object data) { finished = data; };
+        param.m_FinishData = "egg";
+        level.SendMessage("DoState", param);
+        Assert.Equal("egg", finished);
+    }
+
+    [Fact]
+    public void CoupleAnimationsAreReadInStepOrder()
+    {
+        byte[] table = System.Text.Encoding.UTF8.GetBytes("BoyAni\tGirlAni\nHug_B\tHug_G\nKiss_B\tKiss_G\n");
+        LoveDance.Client.Data.StaticData.CoupleAnimationMgr.ParseCoupleAnimationData(new MemoryStream(table));
+        Assert.Equal(new[] { "Hug_B", "Kiss_B" }, LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(true).ToArray());
+        Assert.Equal(new[] { "Hug_G", "Kiss_G" }, LoveDance.Client.Data.StaticData.CoupleAnimationMgr.GetCoupleAnimation(false).ToArray());
     }
 }

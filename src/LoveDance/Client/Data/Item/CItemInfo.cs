@@ -141,5 +141,6 @@ namespace LoveDance.Client.Data.Item
         {
             return m_anType[2];
         }
+
     }
 }
