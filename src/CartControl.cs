@@ -16,7 +16,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class CartControl : UIWnd
 {

@@ -14,7 +14,6 @@ using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.NewGuide;
-using GuideArrow = LoveDance.Client.Logic.GuideArrow;
 
 public class StudioUI_CreateCtrl : UIWnd 
 {
