@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic.CoolDownData;
 using LoveDance.Client.Logic.Signin;
@@ -50,13 +51,16 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void CoolDownsCountDownInWholeSecondsAndExpire()
+    public void CoolDownsOfAnItemsGroupCountDownInWholeSecondsAndExpire()
     {
+        ItemDataMgr.ParseItemData(new MemoryStream(Encoding.UTF8.GetBytes(
+            "ID\tName\tClass\tCoolDownTag\tCoolDownTime\n30002\tPotion\t2\t4\t3\n")));
+        CItemInfo info = ItemDataMgr.GetByID(30002);
         CoolDownData.ClearData();
         Assert.False(CoolDownData.IsCoolDownDataLoaded);
         ItemCoolDown potion = new ItemCoolDown();
-        potion.m_nCoolDownTag = 4;
-        potion.m_nCoolDownTime = 3;
+        potion.m_nCoolDownTag = info.m_nCoolDownTag;
+        potion.m_nCoolDownTime = info.m_nCooldownTime;
         CoolDownData.SerializeCoolDownData(new List<ItemCoolDown> { potion });
 
         Assert.True(CoolDownData.IsCoolDownDataLoaded);
