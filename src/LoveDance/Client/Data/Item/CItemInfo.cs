@@ -141,6 +141,5 @@ namespace LoveDance.Client.Data.Item
         {
             return m_anType[2];
         }
-
     }
 }
