@@ -9,6 +9,8 @@ static class Program
     static void Main()
     {
         EngineHost.RealTime = true;
+        // The scene's classes live in the client's assembly; naming one of them loads it before the level.
+        System.Reflection.Assembly client = typeof(MainLogic).Assembly;
         Application.LoadLevel("Start");
         EngineHost.Step();
         TextScreen.Run(Console.In, Console.Out);

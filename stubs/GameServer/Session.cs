@@ -320,7 +320,54 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["VIP"] = Vip();
+            msg.m_Buffers["SystemSetting"] = SystemSetting();
             return msg;
+        }
+
+        /// <summary>
+        /// Not a VIP, as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// </summary>
+        private static byte[] Vip()
+        {
+            NetWriteBuffer vip = new NetWriteBuffer();
+            vip.PutBool(false);
+            vip.PutUShort(0);
+            vip.PutInt(0);
+            vip.PutLong(0);
+            vip.PutBool(false);
+            vip.PutUShort(0);
+            vip.PutUShort(0);
+            vip.PutUShort(0);
+            return vip.ToArray();
+        }
+
+        /// <summary>
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: no function switched, recharge
+        /// closed, walking, no experience card, no heart-beat effects.
+        /// </summary>
+        private static byte[] SystemSetting()
+        {
+            NetWriteBuffer set = new NetWriteBuffer();
+            set.PutUShort(0);
+            set.PutBool(false);
+            set.PutBool(false);
+            set.PutByte(0);
+            set.PutUInt(0);
+            set.PutInt(0);
+            set.PutByte(0);
+            set.PutUInt(0);
+            set.PutPerfixString(string.Empty);
+            set.PutByte(0);
+            set.PutUInt(0);
+            set.PutUShort(0);
+            set.PutUInt(0);
+            set.PutUInt(0);
+            set.PutUInt(0);
+            set.PutFloat(60f);
+            set.PutPerfixString(string.Empty);
+            return set.ToArray();
         }
 
         /// <summary>

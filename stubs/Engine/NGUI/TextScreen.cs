@@ -63,7 +63,10 @@ public static class TextScreen
                 }
                 break;
             case "type":
-                UICamera.Type(go, words.Length > 2 ? words[2] : string.Empty);
+                if (!UICamera.Type(go, words.Length > 2 ? words[2] : string.Empty))
+                {
+                    output.WriteLine("the typing reaches nothing at " + arg);
+                }
                 break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
