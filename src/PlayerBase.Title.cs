@@ -1,3 +1,4 @@
+using LoveDance.Client.Logic;
 using UnityEngine;
 
 public partial class PlayerBase
@@ -9,6 +10,10 @@ public partial class PlayerBase
 			GameObject title = (GameObject)Object.Instantiate(GlobalValue.s_PlayerTitle.gameObject);
 			title.transform.parent = transform;
 			m_RoleTitle = title.GetComponent<PlayerTitle>();
+			if (m_RoleTitle != null && RoleAttr != null)
+			{
+				m_RoleTitle.SetPlayerName(RoleAttr.RoleName, CommonLogicData.IsMainPlayer(RoleAttr.RoleID));
+			}
 		}
 		if (m_ChatBubble == null && GlobalValue.s_ChatBubble != null)
 		{
