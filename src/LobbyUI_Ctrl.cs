@@ -410,7 +410,7 @@ public class LobbyUI_Ctrl : UIWnd
 	        m_curPet = PetData.GetPlayerEquipedPet(m_MainPlayer.RoleAttr.RoleID);
 	        if (m_curPet != null)
 	        {
-		        m_nPetCameraKey = m_curPet.CreateUIPetCamera(m_PetTL.position, m_PetBR.position, m_MainCamera,  new CameraLevel(CameraLevel.UICross), (int)GameLayer.Pet);
+		        m_nPetCameraKey = m_curPet.CreateUIPetCamera(m_PetTL.position, m_PetBR.position, m_MainCamera,  new CameraLevel(CameraLevel.UICross), GameLayer.Pet);
 		        m_PetScrutinizeControl.InitControl(m_curPet, m_nPetCameraKey);
 	        }
 	
@@ -733,7 +733,7 @@ public class LobbyUI_Ctrl : UIWnd
             m_curPet = PetData.GetPlayerEquipedPet(m_MainPlayer.RoleAttr.RoleID);
             if (m_curPet != null)
             {
-                m_nPetCameraKey = m_curPet.CreateUIPetCamera(m_PetTL.position, m_PetBR.position, m_MainCamera, new CameraLevel(CameraLevel.UICross), (int)GameLayer.Pet);
+                m_nPetCameraKey = m_curPet.CreateUIPetCamera(m_PetTL.position, m_PetBR.position, m_MainCamera, new CameraLevel(CameraLevel.UICross), GameLayer.Pet);
                 m_PetScrutinizeControl.InitControl(m_curPet, m_nPetCameraKey);
             }
         }
