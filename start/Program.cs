@@ -8,6 +8,8 @@ static class Program
 {
     static void Main()
     {
+        // The client is named only by the views, so the compiler keeps no reference to it: load it here.
+        System.Reflection.Assembly.Load("Client");
         EngineHost.RealTime = true;
         Application.LoadLevel("Start");
         EngineHost.Step();

@@ -304,6 +304,24 @@ namespace GameServer
         /// <summary>
         /// The role's data as the client's modules read it from their named buffers.
         /// </summary>
+        /// <summary>
+        /// As VIPData.LoadVIPData reads it: the role's VIP (none is sold here, so never in force: level 0,
+        /// no exp, no end, no growth reward), then the privilege table (no levels).
+        /// </summary>
+        private static byte[] Vip()
+        {
+            NetWriteBuffer vip = new NetWriteBuffer();
+            vip.PutBool(false);
+            vip.PutUShort(0);
+            vip.PutInt(0);
+            vip.PutLong(0);
+            vip.PutBool(false);
+            vip.PutUShort(0);
+            vip.PutUShort(0);
+            vip.PutUShort(0);
+            return vip.ToArray();
+        }
+
         private static GameMsg_S2C_CreateRoleSuc EnterWorld(Account account)
         {
             Role role = account.Role;
@@ -320,6 +338,7 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
+            msg.m_Buffers["VIP"] = Vip();
             return msg;
         }
 
