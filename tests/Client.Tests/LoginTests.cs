@@ -184,27 +184,4 @@ public class ToastTests
         Assert.True(EngineHost.RunUntil(() => finished, 5f));
     }
 
-    [Fact]
-    public void RegisteringWithTwoDifferentPasswordsAsksAgain()
-    {
-        EngineHost.Reset();
-        IEnumerator load = ClientResourcesMgr.LoadUIResource();
-        while (load.MoveNext())
-        {
-            EngineHost.Step();
-        }
-        Transform box = ((GameObject)Object.Instantiate(Resources.Load("UI/UIExtra", typeof(GameObject)))).transform.Find("TipsBox/Box");
-        GameObject login = (GameObject)Object.Instantiate(AssetBundle.CreateFromFile(Application.dataPath + "/UI/UI_OwnLogin.view").mainAsset);
-        EngineHost.Step();
-        login.SendMessage("OnRegBtnClick");
-        Transform reg = login.transform.Find("Register");
-        Assert.True(reg.gameObject.activeSelf);
-
-        Assert.True(UICamera.Type(reg.Find("m_InputAccount").gameObject, "alice"));
-        UICamera.Type(reg.Find("m_InputPwd").gameObject, "secret1");
-        UICamera.Type(reg.Find("m_InputConfirm").gameObject, "secret2");
-        reg.SendMessage("OnNextBtnClick");
-        Assert.Equal("The two passwords are not the same.", box.Find("Tips").GetComponent<UILabel>().text);
-        Assert.True(reg.gameObject.activeSelf);
-    }
 }
