@@ -1,7 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -24,15 +21,6 @@ public class StartTests
         EngineHost.Step();
     }
 
-    static int FreePort()
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
-
     static bool WaitFor(string path)
     {
         return EngineHost.RunUntil(delegate { return TextScreen.Find(path) != null; }, 20f);
@@ -41,23 +29,15 @@ public class StartTests
     [Fact]
     public void RegisterLogInCreateARoleAndEnterTheWorld()
     {
-        int port = FreePort();
-        string res = Application.dataPath;
-        string copy = Path.Combine(Path.GetTempPath(), "start_" + port);
-        foreach (string file in Directory.GetFiles(res, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(copy, Path.GetRelativePath(res, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target, true);
-        }
-        File.WriteAllText(Path.Combine(copy, "ServerSetting.txt"), "GameServerIP=127.0.0.1\nGameServerPort=" + port + "\nDownloadIP=127.0.0.1\nDownloadPort=" + FreePort() + "\n");
+        LoopbackServer.Start();
         try
         {
             EngineHost.Reset();
-            Application.dataPath = copy;
-            Thread server = new Thread(delegate () { GameServer.Program.Main(new string[] { port.ToString() }); });
-            server.IsBackground = true;
-            server.Start();
+            // other tests put their own tips in; the program's start reads them from res/ once
+            using (Stream tips = File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")))
+            {
+                LoveDance.Client.Data.Tips.SystemTipsMgr.ParseSysTip(tips);
+            }
             EngineHost.RealTime = true;
             Application.LoadLevel("Start");
             EngineHost.Step();
@@ -84,7 +64,6 @@ public class StartTests
         {
             EngineHost.RealTime = false;
             EngineHost.Reset();
-            Application.dataPath = res;
         }
     }
 }
