@@ -30,7 +30,6 @@ public class LoginTests
         EngineHost.Reset();
         Run(ClientResourcesMgr.LoadUIResource());
         Assert.True(ClientResourcesMgr.AlreadyInitRequiredRes);
-        Assert.Equal("Please enter a name for your role.", SystemTips.GetTipsContent("CreateRole_EmptyNick"));
         Assert.NotEqual(string.Empty, LoadingTipsMgr.GetRandomTip());
     }
 

@@ -6,7 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game server stand-in on free loopback ports, started once for the tests that talk to it. The client
-/// reads its settings once, so from then on Application.dataPath is a copy of res/ naming those ports.
+/// reads its settings once, so from then on Application.dataPath is a copy of res/ naming those ports. It returns
+/// once the server takes connections.
 /// </summary>
 static class LoopbackServer
 {
@@ -32,6 +33,18 @@ static class LoopbackServer
         Thread server = new Thread(delegate () { GameServer.Program.Main(new string[] { s_Port.ToString() }); });
         server.IsBackground = true;
         server.Start();
+        for (int i = 0; i < 200; i++)
+        {
+            try
+            {
+                new TcpClient("127.0.0.1", s_Port).Close();
+                break;
+            }
+            catch (SocketException)
+            {
+                Thread.Sleep(25);
+            }
+        }
         return s_Port;
     }
 

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Threading;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Login;
+using OwnGame;
+using Xunit;
+
+/// <summary>
+/// NetworkMgr against the game server stand-in: requests out, replies decoded and handed to their processors.
+/// </summary>
+public class NetworkTests
+{
+    static T Pump<T>(List<GameMsgBase> got) where T : GameMsgBase
+    {
+        for (int i = 0; i < 600; i++)
+        {
+            NetworkMgr.ProcessNetwork();
+            GameMsgBase found = got.Find(m => m is T);
+            if (found != null)
+            {
+                got.Remove(found);
+                return (T)found;
+            }
+            Thread.Sleep(25);
+        }
+        return null;
+    }
+
+    static GameMsg_C2S_Login Login(string account, string password)
+    {
+        return new GameMsg_C2S_Login { m_strAccountName = account, m_arPwd = XQMD5.getMd5Hash(password) };
+    }
+
+    [Fact]
+    public void AccountAndLoginRepliesReachTheirProcessors()
+    {
+        LoopbackServer.Start();
+        NetworkMgr.InitNetwork();
+        List<GameMsgBase> got = new List<GameMsgBase>();
+        NetMsgObserver observer = new NetMsgObserver();
+        observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_connect, delegate { NetworkMgr.SendLoginMessage(); });
+        observer.AddNetMsgProcessor(GameMsgType.MSG_ACCOUNT_CreateAccountResult, got.Add);
+        observer.AddNetMsgProcessor(GameMsgType.MSG_ACCOUNT_LoginResult, got.Add);
+        try
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_CreateAccount { m_strAccount = "netuser", m_arPwd = XQMD5.getMd5Hash("secret1") });
+            Assert.Equal(1, Pump<GameMsg_S2C_CreateAccountRes>(got).m_nRes);
+
+            // the server's role request that follows has no processor here: it is passed over
+            NetworkMgr.SendMsg(Login("netuser", "wrong1"));
+            GameMsg_LoginResult refused = Pump<GameMsg_LoginResult>(got);
+            Assert.Equal(1, refused.nResult);
+            Assert.Equal("Login_WrongPwd", refused.m_strError);
+
+            NetworkMgr.SendMsg(Login("netuser", "secret1"));
+            Assert.Equal(0, Pump<GameMsg_LoginResult>(got).nResult);
+        }
+        finally
+        {
+            observer.Release();
+        }
+    }
+}
