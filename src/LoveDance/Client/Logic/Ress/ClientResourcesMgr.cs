@@ -137,59 +137,19 @@ namespace LoveDance.Client.Logic.Ress
             {
                 yield break;
             }
-            itor = new StaticDataLoader(ItemDataMgr.ParseItemData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ItemData.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(VehicleMgr.ParseVehicleData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Vehicle.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffect.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectSeal.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSuitData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectSuit.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectColorData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ClothEffectColor.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(ModelDataMgr.ParseModelData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Model.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(RoleLevelMgr.ParseRoleLevelData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "RoleLevel.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(LanternMgr.ParseLanternNpcData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "LanternNpc.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            itor = new StaticDataLoader(AchieveInfoMgr.ParseAchieveData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "Achieve.txt");
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            // The other tables, each read by its manager.
+            // The tables, each read by its manager.
             foreach (KeyValuePair<System.Action<Stream>, string> table in new KeyValuePair<System.Action<Stream>, string>[]
             {
+                new KeyValuePair<System.Action<Stream>, string>(ItemDataMgr.ParseItemData, "ItemData.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(VehicleMgr.ParseVehicleData, "Vehicle.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData, "ClothEffect.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData, "ClothEffectSeal.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSuitData, "ClothEffectSuit.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectColorData, "ClothEffectColor.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(ModelDataMgr.ParseModelData, "Model.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(RoleLevelMgr.ParseRoleLevelData, "RoleLevel.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(LanternMgr.ParseLanternNpcData, "LanternNpc.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(AchieveInfoMgr.ParseAchieveData, "Achieve.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(WeddingRingMgr.ParseWeddingRingData, "WeddingRing.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.ParseTuanhuiEffectData, "TuanhuiEffect.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.ParseWeddingSceneEffectData, "WeddingSceneEffect.txt"),
