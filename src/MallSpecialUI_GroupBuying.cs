@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LoveDance.Client.Framework.Utility;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.StaticData;

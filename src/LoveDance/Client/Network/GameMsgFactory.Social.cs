@@ -16,6 +16,11 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_MallMallBeAskedFor, GameMsg_S2C_MallMallBeAskedFor.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_DESIRERESULT, GameMsg_S2C_MallDesireResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_MALL_BUYRESULT, GameMsg_S2C_MallMallBuyResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MallSpecialInfo, GameMsg_S2C_MallSpecialInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GroupBuyingPage, GameMsg_S2C_GroupBuyingPage.CreateMsg);
+            Register(GameMsgType.MSG_S2C_LimitedEditionPage, GameMsg_S2C_LimitedEditionPage.CreateMsg);
+            Register(GameMsgType.MSG_S2C_MallSpecialBuyItemResult, GameMsg_S2C_MallSpecialBuyItemResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_AuctionPage, GameMsg_S2C_AuctionPage.CreateMsg);
             Register(GameMsgType.MSG_S2C_ADDBLACKLISTSUCC, GameMsg_S2C_AddBlackListSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC, GameMsg_S2C_SendFriendApplySuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc, GameMsg_S2C_GetTempListPlayerOnlineInfoSuc.CreateMsg);

@@ -879,6 +879,14 @@ namespace LoveDance.Client.Network
         Msg_S2C_InfoCenterGetIDRes = 10797,
         MSG_C2S_CreateRole = 10798,
         MSG_S2C_CreateRoleFail = 10799,
-        MSG_S2C_ExperienceCardInfo = 10800
+        MSG_S2C_ExperienceCardInfo = 10800,
+        MSG_C2S_RequestMallSpecialInfo = 10801,
+        MSG_S2C_MallSpecialInfo = 10802,
+        MSG_C2S_RequestMallSpecialPage = 10803,
+        MSG_S2C_GroupBuyingPage = 10804,
+        MSG_S2C_LimitedEditionPage = 10805,
+        MSG_C2S_MallSpecialBuyItem = 10806,
+        MSG_S2C_MallSpecialBuyItemResult = 10807,
+        MSG_S2C_AuctionPage = 10808
     }
 }
