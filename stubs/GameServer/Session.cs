@@ -36,6 +36,8 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
             Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
             Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
+            Add(GameMsgType.MSG_C2S_RequestMallSpecialInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestMallSpecialInfo), (s, m) => s.OnRequestMallSpecialInfo());
+            Add(GameMsgType.MSG_C2S_RequestMallSpecialPage, () => new GameMsg_C2S_RequestMallSpecialPage(), (s, m) => s.Send(s.m_World.SpecialMall.Page((GameMsg_C2S_RequestMallSpecialPage)m)));
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -280,6 +282,14 @@ namespace GameServer
         {
             GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
             reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            Send(reply);
+        }
+
+        private void OnRequestMallSpecialInfo()
+        {
+            GameMsg_S2C_MallSpecialInfo reply = new GameMsg_S2C_MallSpecialInfo();
+            reply.m_Sales.Add(m_World.SpecialMall.State(SpecialMall.GroupBuying, DateTime.Now));
+            reply.m_Sales.Add(m_World.SpecialMall.State(SpecialMall.LimitedEdition, DateTime.Now));
             Send(reply);
         }
 

@@ -79,6 +79,11 @@ namespace GameServer
         /// </summary>
         public const string ServerID = "1";
 
+        /// <summary>
+        /// The special mall's sales (read only).
+        /// </summary>
+        public readonly SpecialMall SpecialMall = new SpecialMall();
+
         private readonly object m_Lock = new object();
         private readonly Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
         private readonly Dictionary<string, Role> m_Roles = new Dictionary<string, Role>();
