@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -354,13 +355,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: no function switched, recharge
-        /// closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall switched on,
+        /// recharge closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(0);
+            set.PutUShort(1);
+            set.PutUShort((ushort)FunctionSwitch.SpecialMall);
+            set.PutBool(true);
             set.PutBool(false);
             set.PutBool(false);
             set.PutByte(0);
