@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace LoveDance.Client.Network.Mall
 {
     /// <summary>
-    /// A page of the limited edition sale as asked (search or not, its keywords): the page, how many goods in
-    /// all, and the page's goods.
+    /// A page of the limited edition sale as asked (search or not, its keywords): the page, how many
+    /// goods in all, and the page's goods.
     /// </summary>
     public class GameMsg_S2C_LimitedEditionPage : GameMsgBase
     {
