@@ -7,6 +7,7 @@ using Xunit;
 
 /// <summary>
 /// NetworkMgr against the game server stand-in: requests out, replies decoded and handed to their processors.
+/// Every reply reaches the client in two pieces (LoopbackServer's relay), so each frame here arrives in two reads.
 /// </summary>
 public class NetworkTests
 {
