@@ -131,7 +131,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The states, made from the kept clips after a copy (Instantiate copies the clips, not what plays).
+        /// The states, made from the kept clips after a copy (Instantiate copies the clips, not what plays); the
+        /// default clip is one of them, as in Unity.
         /// </summary>
         List<AnimationState> States
         {
@@ -139,6 +140,11 @@ namespace UnityEngine
             {
                 if (m_States == null)
                 {
+                    if (m_Clip != null && !m_Clips.Contains(m_Clip))
+                    {
+                        m_Clips.Add(m_Clip);
+                        m_ClipNames.Add(m_Clip.name);
+                    }
                     m_States = new List<AnimationState>();
                     m_Queued = new List<AnimationState>();
                     for (int i = 0; i < m_Clips.Count; i++)
