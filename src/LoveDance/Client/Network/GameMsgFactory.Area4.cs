@@ -86,6 +86,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_SetCeremonyRookieRes, GameMsg_S2C_SetCeremonyRookieRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestChallengeStoreyListRes, GameMsg_S2C_RequestChallengeStoreyListRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestEnterChallengeRes, GameMsg_S2C_RequestEnterChallengeRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_RequestChallengeRewardListRes, GameMsg_S2C_RequestChallengeRewardListRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetChallengeRewardRes, GameMsg_S2C_GetChallengeRewardRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_AgreeDivorceFail, GameMsg_S2C_AgreeDivorceFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_DivorceChatFail, GameMsg_S2C_DivorceChatFail.CreateMsg);
             Register(GameMsgType.MSG_S2C_DivorceSendGiftFail, GameMsg_S2C_DivorceSendGiftFail.CreateMsg);

@@ -879,6 +879,12 @@ namespace LoveDance.Client.Network
         Msg_S2C_InfoCenterGetIDRes = 10797,
         MSG_C2S_CreateRole = 10798,
         MSG_S2C_CreateRoleFail = 10799,
-        MSG_S2C_ExperienceCardInfo = 10800
+        MSG_S2C_ExperienceCardInfo = 10800,
+        MSG_C2S_SetCeremonyRookie = 10821,
+        MSG_C2S_SaveCeremonyIntruduction = 10822,
+        MSG_C2S_RequestChallengeRewardList = 10823,
+        MSG_S2C_RequestChallengeRewardListRes = 10824,
+        MSG_C2S_GetChallengeReward = 10825,
+        MSG_S2C_GetChallengeRewardRes = 10826
     }
 }

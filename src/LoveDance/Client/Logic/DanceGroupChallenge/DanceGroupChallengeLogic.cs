@@ -1,10 +1,11 @@
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.DanceGroupChallenge;
 
 namespace LoveDance.Client.Logic.DanceGroupChallenge
 {
     /// <summary>
     /// Keeps DanceGroupChallengeData from the server. It is made with the main observer, so it has
-    /// the stage result before the match's own handlers read it.
+    /// the stage result and the reward list before the windows' own handlers read them.
     /// </summary>
     public class DanceGroupChallengeLogic : BaseLogic
     {
@@ -13,6 +14,8 @@ namespace LoveDance.Client.Logic.DanceGroupChallenge
         public override void RegistNetMessage()
         {
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetChallengeStageEnd, OnChallengeStageEnd);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestChallengeRewardListRes, OnChallengeRewardList);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetChallengeRewardRes, OnGetChallengeReward);
         }
 
         public static DanceGroupChallengeLogic CreateLogic(NetMsgObserver netObserver)
@@ -23,6 +26,20 @@ namespace LoveDance.Client.Logic.DanceGroupChallenge
         private void OnChallengeStageEnd(GameMsgBase msg)
         {
             DanceGroupChallengeData.m_ScoreInfo = ((GameMsg_S2C_GetChallengeStageEnd)msg).m_ScoreInfo;
+        }
+
+        private void OnChallengeRewardList(GameMsgBase msg)
+        {
+            DanceGroupChallengeData.SerializeRewardStorey(((GameMsg_S2C_RequestChallengeRewardListRes)msg).m_ListRewardStorey);
+        }
+
+        private void OnGetChallengeReward(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetChallengeRewardRes response = (GameMsg_S2C_GetChallengeRewardRes)msg;
+            if (response.m_nErrorType == 0)
+            {
+                DanceGroupChallengeData.RemoveRewardStorey(response.m_nStoreyIndex);
+            }
         }
     }
 }
