@@ -887,6 +887,12 @@ namespace LoveDance.Client.Network
         MSG_S2C_LimitedEditionPage = 10805,
         MSG_C2S_MallSpecialBuyItem = 10806,
         MSG_S2C_MallSpecialBuyItemResult = 10807,
-        MSG_S2C_AuctionPage = 10808
+        MSG_S2C_AuctionPage = 10808,
+        MSG_C2S_SetCeremonyRookie = 10821,
+        MSG_C2S_SaveCeremonyIntruduction = 10822,
+        MSG_C2S_RequestChallengeRewardList = 10823,
+        MSG_S2C_RequestChallengeRewardListRes = 10824,
+        MSG_C2S_GetChallengeReward = 10825,
+        MSG_S2C_GetChallengeRewardRes = 10826
     }
 }
