@@ -17,11 +17,17 @@ using Xunit;
 /// <summary>
 /// The special mall window against the game server stand-in: its sales' pages, searches and purchases.
 /// </summary>
-public class MallSpecialTests
+public class MallSpecialTests : System.IDisposable
 {
     static int s_Account;
     static NetMsgObserver s_Logic;
     static Transform s_Box;
+
+    public void Dispose()
+    {
+        UIMgr.DestoryAllUI();
+        CommonLogicData.MainPlayer = null;
+    }
 
     static bool Pump(System.Func<bool> done)
     {
