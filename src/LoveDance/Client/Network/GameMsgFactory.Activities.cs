@@ -39,6 +39,10 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, GameMsg_S2C_RequestCallMagicArrayRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_RequestExchangeListRes, GameMsg_S2C_RequestExchangeListRes.CreateMsg);
             Register(GameMsgType.MSG_S2C_ExperienceCardInfo, GameMsg_S2C_ExperienceCardInfo.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFestivalFreeGiftInfoResult, GameMsg_S2C_GetFestivalFreeGiftInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFestivalWishInfoResult, GameMsg_S2C_GetFestivalWishInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetFestivalBlessInfoResult, GameMsg_S2C_GetFestivalBlessInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetExtraActivityInfoResult, GameMsg_S2C_GetExtraActivityInfoResult.CreateMsg);
         }
     }
 }

@@ -879,6 +879,10 @@ namespace LoveDance.Client.Network
         Msg_S2C_InfoCenterGetIDRes = 10797,
         MSG_C2S_CreateRole = 10798,
         MSG_S2C_CreateRoleFail = 10799,
-        MSG_S2C_ExperienceCardInfo = 10800
+        MSG_S2C_ExperienceCardInfo = 10800,
+        MSG_S2C_GetFestivalFreeGiftInfoResult = 10841,
+        MSG_S2C_GetFestivalWishInfoResult = 10842,
+        MSG_S2C_GetFestivalBlessInfoResult = 10843,
+        MSG_S2C_GetExtraActivityInfoResult = 10844
     }
 }

@@ -24,6 +24,9 @@ namespace LoveDance.Client.Logic.Activity
         public static CMallShareActivityInfo m_StudioShareActivitiInfo = new CMallShareActivityInfo(ActivityType.StudioShare);
         public static CumulativeSpendForMedalActivityInfo m_MedalSpendActivitiInfo = new CumulativeSpendForMedalActivityInfo();
         public static BuyItemGotMedalActivityInfo m_MedalBuyItemActivitiInfo = new BuyItemGotMedalActivityInfo();
+        public static FestivalFreeGiftInfo m_FreeGiftInfo = new FestivalFreeGiftInfo();
+        public static FestivalWishInfo m_WishInfo = new FestivalWishInfo();
+        public static FestivalActivityInfo m_BlessInfo = new FestivalActivityInfo();
 
         public static void SetAllActivities(GameMsg_S2C_GetAllActivitiesInfoSuc msg)
         {

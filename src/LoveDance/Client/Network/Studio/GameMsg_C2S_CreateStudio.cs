@@ -1,11 +1,11 @@
 namespace LoveDance.Client.Network.Studio
 {
 	/// <summary>
-	/// Open a studio of a kind (StudioType).
+	/// Open a studio of a kind (StudioType, or a special theme's StudioThemeTableIndex).
 	/// </summary>
 	public class GameMsg_C2S_CreateStudio : GameMsgBase
 	{
-		public byte m_nStudioType = 0;
+		public ushort m_nStudioType = 0;
 
 		public GameMsg_C2S_CreateStudio()
 			: base((int)GameMsgType.MSG_C2S_CreateStudio)
@@ -14,7 +14,7 @@ namespace LoveDance.Client.Network.Studio
 
 		public override bool doEncode(NetWriteBuffer DataOut)
 		{
-			DataOut.PutByte(m_nStudioType);
+			DataOut.PutUShort(m_nStudioType);
 
 			return true;
 		}
