@@ -4,4 +4,5 @@
 public enum FestivalWishError : ushort
 {
     InsufficientCoupons = 1,
+    NoWishCount = 2,
 }

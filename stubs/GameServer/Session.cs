@@ -36,6 +36,12 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
             Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
             Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
+            Add(GameMsgType.MSG_C2S_GetFestivalFreeGiftInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetFestivalFreeGiftInfo), (s, m) => s.OnGetFestivalFreeGiftInfo());
+            Add(GameMsgType.MSG_C2S_GetFestivalWishInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetFestivalWishInfo), (s, m) => s.OnGetFestivalWishInfo());
+            Add(GameMsgType.MSG_C2S_GetFestivalBlessInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetFestivalBlessInfo), (s, m) => s.Send(new GameMsg_S2C_GetFestivalBlessInfoResult()));
+            Add(GameMsgType.MSG_C2S_GetExtraActivityInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetExtraActivityInfo), (s, m) => s.Send(new GameMsg_S2C_GetExtraActivityInfoResult()));
+            Add(GameMsgType.MSG_C2S_GetFestivalGift, () => new GameMsg_C2S_GetFestivalGift(), (s, m) => s.OnGetFestivalGift((GameMsg_C2S_GetFestivalGift)m));
+            Add(GameMsgType.MSG_C2S_FestivalWish, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_FestivalWish), (s, m) => s.OnFestivalWish());
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -234,6 +240,75 @@ namespace GameServer
                 fail.m_ErrorId = 1;
                 Send(fail);
             }
+        }
+
+        private void OnGetFestivalFreeGiftInfo()
+        {
+            if (m_Account != null && m_Account.Role != null)
+            {
+                GameMsg_S2C_GetFestivalFreeGiftInfoResult reply = new GameMsg_S2C_GetFestivalFreeGiftInfoResult();
+                reply.m_Gifts.AddRange(m_Account.Role.Festival.Gifts);
+                Send(reply);
+            }
+        }
+
+        private void OnGetFestivalWishInfo()
+        {
+            if (m_Account != null && m_Account.Role != null)
+            {
+                GameMsg_S2C_GetFestivalWishInfoResult reply = new GameMsg_S2C_GetFestivalWishInfoResult();
+                reply.m_nWishes = m_Account.Role.Festival.Wishes;
+                Send(reply);
+            }
+        }
+
+        /// <summary>
+        /// A gift taken: the gifts left, then its gold. One not to take fails with error 1.
+        /// </summary>
+        private void OnGetFestivalGift(GameMsg_C2S_GetFestivalGift request)
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            if (!m_Account.Role.Festival.TakeGift(request.m_Index))
+            {
+                GameMsg_S2C_FestivalFail fail = new GameMsg_S2C_FestivalFail(GameMsgType.MSG_S2C_GetFestivalGiftFail);
+                fail.m_ErrorType = 1;
+                Send(fail);
+                return;
+            }
+            OnGetFestivalFreeGiftInfo();
+            GameMsg_S2C_FestivalGold suc = new GameMsg_S2C_FestivalGold(GameMsgType.MSG_S2C_GetFestivalGiftSuc);
+            suc.m_nMoney = FestivalBoard.GiftMoney(request.m_Index);
+            Send(suc);
+        }
+
+        /// <summary>
+        /// A wish made: the card's slot, the wishes left, then its gold.
+        /// </summary>
+        private void OnFestivalWish()
+        {
+            if (m_Account == null || m_Account.Role == null)
+            {
+                return;
+            }
+            RoleItem card;
+            FestivalWishError? error = m_Account.Role.Festival.Wish(m_Account.Role, out card);
+            if (error != null)
+            {
+                GameMsg_S2C_FestivalFail fail = new GameMsg_S2C_FestivalFail(GameMsgType.MSG_S2C_FestivalWishFail);
+                fail.m_ErrorType = (ushort)error.Value;
+                Send(fail);
+                return;
+            }
+            GameMsg_S2C_BatchRefreshItem refresh = new GameMsg_S2C_BatchRefreshItem();
+            refresh.m_Items.Add(card);
+            Send(refresh);
+            OnGetFestivalWishInfo();
+            GameMsg_S2C_FestivalGold suc = new GameMsg_S2C_FestivalGold(GameMsgType.MSG_S2C_FestivalWishSuc);
+            suc.m_nMoney = FestivalBoard.WishMoney;
+            Send(suc);
         }
 
         /// <summary>

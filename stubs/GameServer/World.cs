@@ -16,6 +16,7 @@ namespace GameServer
         /// </summary>
         public readonly Dictionary<byte, byte> Options = new Dictionary<byte, byte>();
         public readonly SigninBoard Signin = new SigninBoard();
+        public readonly FestivalBoard Festival = new FestivalBoard();
     }
 
     /// <summary>

@@ -424,3 +424,108 @@ public class ActivityWindowTests
         Assert.True(entry.transform.Find("m_TipMark").gameObject.activeSelf);
     }
 }
+
+/// <summary>
+/// The festival window against the game server stand-in: a role of its own, the window shown as the
+/// program shows it, its requests answered and handled by ActivityLogic.
+/// </summary>
+public class FestivalWindowTests
+{
+    static bool s_bRole = false;
+    static GameObject s_Extra;
+
+    static bool Pump(System.Func<bool> done)
+    {
+        for (int i = 0; i < 400 && !done(); i++)
+        {
+            NetworkMgr.ProcessNetwork();
+            EngineHost.Step();
+            System.Threading.Thread.Sleep(10);
+        }
+        return done();
+    }
+
+    static ActivityXuliangUI_Control ShowFestival(NetMsgObserver observer)
+    {
+        LoopbackServer.Start();
+        EngineHost.Reset();
+        UIMgr.DestoryAllUI();
+        UICoroutine.InitUICoroutine();
+        using (Stream tips = File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")))
+        {
+            SystemTipsMgr.ParseSysTip(tips);
+        }
+        s_Extra = (GameObject)Object.Instantiate(Resources.Load("UI/UIExtra", typeof(GameObject)));
+        string dir = Application.dataPath + "/UI/";
+        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_connect, delegate { NetworkMgr.SendLoginMessage(); });
+        new ActivityLogic(observer).RegistNetMessage();
+        if (!s_bRole)
+        {
+            bool asked = false;
+            observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequireCreateRole, delegate { asked = true; });
+            bool entered = false;
+            observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreateRoleSuc, delegate { entered = true; });
+            NetworkMgr.InitNetwork();
+            NetworkMgr.SendMsg(new LoveDance.Client.Network.Login.GameMsg_C2S_CreateAccount { m_strAccount = "festival", m_arPwd = XQMD5.getMd5Hash("secret1") });
+            Assert.True(Pump(() => asked));
+            NetworkMgr.SendMsg(new LoveDance.Client.Network.Login.GameMsg_C2S_CreateRole { m_strRoleName = "Festa", m_nSex = 2 });
+            Assert.True(Pump(() => entered));
+            s_bRole = true;
+        }
+        IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_ActivityXuliang, null);
+        Assert.True(Pump(() => !show.MoveNext()));
+        EngineHost.Step();
+        return (ActivityXuliangUI_Control)UIMgr.GetUIWnd(UIFlag.UI_ActivityXuliang);
+    }
+
+    [Fact]
+    public void WindowShowsTheServersGiftsAndWishesAndATakenGiftLeavesItsSlot()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        try
+        {
+            ActivityXuliangUI_Control wnd = ShowFestival(observer);
+            System.Func<FestivalUI_FreeGiftType[]> shown = () => System.Array.FindAll(wnd.GetComponentsInChildren<FestivalUI_FreeGiftType>(), g => g.gameObject.activeSelf);
+            Assert.Equal(new byte[] { 1, 2, 3 }, System.Array.ConvertAll(shown(), g => g.FreeGiftType));
+            Assert.Equal("Wishes left: 3", wnd.transform.Find("m_WishCountLabel").GetComponent<UILabel>().text);
+            Assert.True(wnd.transform.Find("m_WishButton").GetComponent<UIImageButton>().isEnabled);
+            // a wish gives the server's gold, one goods cell
+            Assert.Single(wnd.transform.Find("Wishes").GetComponentsInChildren<GlobUI_GoodsItem>(), g => g.gameObject.activeSelf);
+
+            Assert.True(UICamera.Click(wnd.transform.Find("Gifts/Gift2").gameObject));
+            Assert.True(Pump(() => shown().Length == 2));
+            Assert.Equal(new byte[] { 1, 3 }, System.Array.ConvertAll(shown(), g => g.FreeGiftType));
+            Assert.True(Pump(() => UIMgr.GetUIWnd(UIFlag.UI_Reward) != null && UIMgr.GetUIWnd(UIFlag.UI_Reward).gameObject.activeSelf));
+            Assert.Equal("Festival gift", UIMgr.GetUIWnd(UIFlag.UI_Reward).transform.Find("m_Title").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            observer.Release();
+            UIMgr.DestoryAllUI();
+        }
+    }
+
+    [Fact]
+    public void WishWithoutAWishCardOffersToBuyOne()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        try
+        {
+            ActivityXuliangUI_Control wnd = ShowFestival(observer);
+            Assert.True(UICamera.Click(wnd.transform.Find("m_WishButton").gameObject));
+            Transform box = s_Extra.transform.Find("TipsBox/Box");
+            Assert.Equal("A wish uses 1 wish card. Make a wish?", box.Find("Tips").GetComponent<UILabel>().text);
+            UICamera.Click(box.Find("BtnYes").gameObject);
+
+            Assert.True(Pump(() => box.gameObject.activeSelf && box.Find("Tips").GetComponent<UILabel>().text == "You have no wish card left."));
+            Assert.True(box.Find("BtnYes").gameObject.activeSelf);
+            Assert.Equal("Buy", box.Find("BtnYes/Label").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            observer.Release();
+            UIMgr.DestoryAllUI();
+        }
+    }
+}
