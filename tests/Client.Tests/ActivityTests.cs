@@ -528,4 +528,32 @@ public class FestivalWindowTests
             UIMgr.DestoryAllUI();
         }
     }
+
+    [Fact]
+    public void StudioOfTheFestivalWantsItsThemesLevel()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        try
+        {
+            ActivityXuliangUI_Control wnd = ShowFestival(observer);
+            using (Stream table = File.OpenRead(Path.Combine(Application.dataPath, "Data/StudioTheme.txt")))
+            {
+                LoveDance.Client.Data.StaticData.StudioInfoMgr.ParseStudioThemeData(table);
+            }
+            PlayerBase player = new GameObject("MainPlayer").AddComponent<PlayerBase>();
+            player.RoleAttr = new PlayerAttr();
+            player.RoleAttr.Level = 4;
+            CommonLogicData.MainPlayer = player;
+
+            Assert.True(UICamera.Click(wnd.transform.Find("Studio").gameObject));
+            Transform box = s_Extra.transform.Find("TipsBox/Box");
+            Assert.Equal("You need level 5 to open this studio.", box.Find("Tips").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            CommonLogicData.MainPlayer = null;
+            observer.Release();
+            UIMgr.DestoryAllUI();
+        }
+    }
 }
