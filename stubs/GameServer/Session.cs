@@ -398,6 +398,10 @@ namespace GameServer
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
             msg.m_Buffers["VIP"] = Vip();
             msg.m_Buffers["SystemSetting"] = SystemSetting();
+            // the festival runs (FestivalData: 0 seconds to its start)
+            NetWriteBuffer festival = new NetWriteBuffer();
+            festival.PutInt(0);
+            msg.m_Buffers["AllActivitiesConfig"] = festival.ToArray();
             return msg;
         }
 
