@@ -576,6 +576,7 @@ public partial class MainLogic : NetMonoBehaviour
         CoupleData.ClearCoupleCache();
         MyWeddingRoomData.DestroyRoom();
         FestivalData.ClearFestivalDataCache();
+        AllActivityData.ClearFestivalCache();
         LuckDrawData.ClearLuckDrawCache();
         StudioData.DestroyStudio();
         PuzzleData.ClearPuzzleCache();

@@ -74,6 +74,16 @@ namespace LoveDance.Client.Logic.Activity
             m_AllActList = sorted;
         }
 
+        /// <summary>
+        /// The player's festival infos go; the festival window asks for them again.
+        /// </summary>
+        public static void ClearFestivalCache()
+        {
+            m_FreeGiftInfo = new FestivalFreeGiftInfo();
+            m_WishInfo = new FestivalWishInfo();
+            m_BlessInfo = new FestivalActivityInfo();
+        }
+
         public static void UpdateBuyItemGotMedal(int index, int currentCount)
         {
             if (index >= 0 && index < m_MedalBuyItemActivitiInfo.m_listReward.Count)
