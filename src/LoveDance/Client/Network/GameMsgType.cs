@@ -893,6 +893,10 @@ namespace LoveDance.Client.Network
         MSG_C2S_RequestChallengeRewardList = 10823,
         MSG_S2C_RequestChallengeRewardListRes = 10824,
         MSG_C2S_GetChallengeReward = 10825,
-        MSG_S2C_GetChallengeRewardRes = 10826
+        MSG_S2C_GetChallengeRewardRes = 10826,
+        MSG_S2C_GetFestivalFreeGiftInfoResult = 10841,
+        MSG_S2C_GetFestivalWishInfoResult = 10842,
+        MSG_S2C_GetFestivalBlessInfoResult = 10843,
+        MSG_S2C_GetExtraActivityInfoResult = 10844
     }
 }
