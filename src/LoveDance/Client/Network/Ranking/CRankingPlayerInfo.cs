@@ -10,6 +10,7 @@ namespace LoveDance.Client.Network.Ranking
     public class CRankingPlayerInfo
     {
         public uint RoleId = 0;
+        public string RoleName = string.Empty;
         public byte Sex = 0;
         public byte Skin = 0;
         public bool IsVIP = false;
@@ -22,6 +23,7 @@ namespace LoveDance.Client.Network.Ranking
         public void doDecode(NetReadBuffer DataIn)
         {
             RoleId = DataIn.GetUInt();
+            RoleName = DataIn.GetPerfixString();
             Sex = DataIn.GetByte();
             Skin = DataIn.GetByte();
             IsVIP = DataIn.GetBool();
