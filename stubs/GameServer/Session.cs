@@ -35,6 +35,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_GetCheckInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCheckInfo), (s, m) => s.OnGetCheckInfo());
             Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
             Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
+            Add(GameMsgType.MSG_C2S_GetRankingDatas, () => new GameMsg_C2S_GetRankingDatas(), (s, m) => s.OnGetRankingDatas((GameMsg_C2S_GetRankingDatas)m));
             Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
         }
 
@@ -280,6 +281,27 @@ namespace GameServer
         {
             GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
             reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            Send(reply);
+        }
+
+        /// <summary>
+        /// Every leaderboard and tab ranks the roles the same way (World.RankRoles); the requester's own
+        /// rank is 0 without a role.
+        /// </summary>
+        private void OnGetRankingDatas(GameMsg_C2S_GetRankingDatas request)
+        {
+            List<Role> roles = m_World.RankRoles();
+            GameMsg_S2C_GetRankingDatasSuc reply = new GameMsg_S2C_GetRankingDatasSuc();
+            reply.Total = (ushort)roles.Count;
+            reply.CurrentPage = request.CurrentPage;
+            reply.MyRanking = (ushort)(roles.IndexOf(m_Account == null ? null : m_Account.Role) + 1);
+            int first = request.CurrentPage * request.PageSize;
+            reply.FirstRank = (ushort)(first + 1);
+            for (int i = first; i < roles.Count && i < first + request.PageSize; ++i)
+            {
+                reply.Roles.Add(roles[i]);
+                reply.ItemPackets.Add(Items(roles[i]));
+            }
             Send(reply);
         }
 

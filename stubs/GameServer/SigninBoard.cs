@@ -13,6 +13,11 @@ namespace GameServer
         private int m_nSigned = 0;
         private DateTime m_LastSign = DateTime.MinValue;
 
+        public int Signed
+        {
+            get { return m_nSigned; }
+        }
+
         /// <summary>
         /// Day n gives 100 times n gold.
         /// </summary>

@@ -173,6 +173,19 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The roles, best first: by the days signed in, then by age (role id).
+        /// </summary>
+        public List<Role> RankRoles()
+        {
+            lock (m_Lock)
+            {
+                List<Role> roles = new List<Role>(m_Roles.Values);
+                roles.Sort((a, b) => a.Signin.Signed != b.Signin.Signed ? b.Signin.Signed.CompareTo(a.Signin.Signed) : a.RoleID.CompareTo(b.RoleID));
+                return roles;
+            }
+        }
+
+        /// <summary>
         /// A role sets (or takes back) its like (1), dislike (2) or collect (3) of a costume; a count
         /// doesn't go below 0. False for another kind.
         /// </summary>

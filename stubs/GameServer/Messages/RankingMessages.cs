@@ -1,0 +1,77 @@
+// Stand-in of the game server: its side of the leaderboard pages. Requests are decoded as the client's
+// doEncode writes them, replies encoded as the client's doDecode reads them.
+using System.Collections.Generic;
+using LoveDance.Client.Network;
+
+namespace GameServer
+{
+    public class GameMsg_C2S_GetRankingDatas : GameMsgBase
+    {
+        public ushort CurrentPage;
+        public ushort PageSize;
+        public byte RankingDetailType;
+        public byte TypeId;
+
+        public GameMsg_C2S_GetRankingDatas()
+            : base((int)GameMsgType.MSG_C2S_GetRankingDatas)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            CurrentPage = DataIn.GetUShort();
+            PageSize = DataIn.GetUShort();
+            RankingDetailType = DataIn.GetByte();
+            TypeId = DataIn.GetByte();
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// A page of single-role entries from rank FirstRank on: rank, the days the role signed in (what the
+    /// stand-in ranks by), then the role as CRankingPlayerInfo reads it (not a VIP, no transform, no genes,
+    /// no pet).
+    /// </summary>
+    public class GameMsg_S2C_GetRankingDatasSuc : GameMsgBase
+    {
+        public ushort MyRanking;
+        public ushort Total;
+        public ushort CurrentPage;
+        public ushort FirstRank;
+        public readonly List<Role> Roles = new List<Role>();
+        public readonly List<byte[]> ItemPackets = new List<byte[]>();
+
+        public GameMsg_S2C_GetRankingDatasSuc()
+            : base((int)GameMsgType.MSG_S2C_GetRankingDatasSuc)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(MyRanking);
+            DataOut.PutUShort(Total);
+            DataOut.PutUShort(CurrentPage);
+            DataOut.PutUShort((ushort)Roles.Count);
+            for (int i = 0; i < Roles.Count; ++i)
+            {
+                DataOut.PutUShort((ushort)(FirstRank + i));
+                DataOut.PutUInt(0);
+                DataOut.PutUInt((uint)Roles[i].Signin.Signed);
+                DataOut.PutUShort(1);
+                DataOut.PutUInt(Roles[i].RoleID);
+                DataOut.PutPerfixString(Roles[i].Name);
+                DataOut.PutByte(Roles[i].Sex);
+                DataOut.PutByte(0);
+                DataOut.PutBool(false);
+                DataOut.PutUShort(0);
+                DataOut.PutUShort(0);
+                DataOut.PutUShort((ushort)ItemPackets[i].Length);
+                DataOut.PutBytes(ItemPackets[i]);
+                DataOut.PutUShort(2);
+                DataOut.PutUShort(0);
+                DataOut.PutBool(false);
+            }
+            return true;
+        }
+    }
+}
