@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Loader;
+using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Ranking;
@@ -45,8 +45,8 @@ public class RankingTests
     {
         for (int i = 0; i < 400 && !done(); i++)
         {
-            NetworkMgr.ProcessNetwork();
             EngineHost.Step();
+            NetworkMgr.ProcessNetwork();
             Thread.Sleep(10);
         }
         Assert.True(done());
@@ -59,8 +59,7 @@ public class RankingTests
         UICoroutine.InitUICoroutine();
         MainCoroutine.InitMainCoroutine();
         SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRanking_OutOfRanking\tNot ranked\n")));
-        string dir = Application.dataPath + "/UI/";
-        UIWndLoader.InitUIWndLoader(dir, "file://" + dir, dir, "file://" + dir, "UI/");
+        ClientResourcesMgr.InitGameLoader();
         IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Ranking, null);
         while (show.MoveNext())
         {
@@ -98,5 +97,106 @@ public class RankingTests
         }
         Assert.True(mine >= 0);
         Assert.Equal("1/1", Text(wnd, "m_ListPanel/m_PageLabel"));
+    }
+
+    [Fact]
+    public void TheDetailShowsInPlaceOfTheListWithTheOwnRankAndItsFirstEntryChosen()
+    {
+        Connect();
+        UIRankingControl wnd = Show();
+        Pump(delegate { return Text(wnd, "m_ListPanel/Entry0/m_RankLabel") != ""; });
+
+        wnd.SendMessage("OnClickDetail");
+        Assert.False(Active(wnd, "m_ListPanel"));
+        Assert.True(Active(wnd, "Detail"));
+        Pump(delegate { return Text(wnd, "Detail/m_MyRankingLabel") != ""; });
+        RankingDetailItem first = wnd.transform.Find("Detail/m_DetailPanel/Grid/m_Grid").GetChild(0).GetComponent<RankingDetailItem>();
+        Assert.Equal(1, first.CurDataInfo.Rank);
+        Assert.True(first.IsSelected);
+        Assert.StartsWith("NO.", Text(wnd, "Detail/m_MyRankingLabel"));
+        Assert.Equal("Rank", Text(wnd, "Detail/m_DetailPanel/Titles(Clone)/Rank"));
+        // the chosen entry's model is built
+        Pump(delegate { return !Active(wnd, "Detail/m_ModelLoading"); });
+        Assert.NotNull(GameObject.Find("__RankingModel__Female"));
+    }
+
+    static UIRankingControl ShowDetail()
+    {
+        Connect();
+        UIRankingControl wnd = Show();
+        Pump(delegate { return Text(wnd, "m_ListPanel/Entry0/m_RankLabel") != ""; });
+        wnd.SendMessage("OnClickDetail");
+        Pump(delegate { return !Active(wnd, "Detail/m_ModelLoading"); });
+        return wnd;
+    }
+
+    [Fact]
+    public void AnotherWeekTabAsksItsPageAndBuildsTheFirstEntrysModelAgain()
+    {
+        UIRankingControl wnd = ShowDetail();
+        GameObject model = GameObject.Find("__RankingModel__Female");
+
+        wnd.transform.Find("Detail").SendMessage("OnClickLastWeek");
+        Assert.True(Active(wnd, "Detail/m_RankLoading"));
+        Pump(delegate { return !Active(wnd, "Detail/m_RankLoading") && !Active(wnd, "Detail/m_ModelLoading"); });
+        GameObject rebuilt = GameObject.Find("__RankingModel__Female");
+        Assert.NotNull(rebuilt);
+        Assert.NotSame(model, rebuilt);
+    }
+
+    [Fact]
+    public void ClosingTheDetailBringsBackTheListAndAsksItsPageAgain()
+    {
+        UIRankingControl wnd = ShowDetail();
+
+        wnd.transform.Find("Detail").SendMessage("OnClickClose");
+        Assert.True(Active(wnd, "m_ListPanel"));
+        Assert.False(Active(wnd, "Detail"));
+        Assert.True(MsgWaitControl.IsWaiting);
+        Pump(delegate { return !MsgWaitControl.IsWaiting; });
+        Assert.Null(GameObject.Find("__RankingModel__Female"));
+    }
+
+    static GameMsgBase Page(ushort myRank, ushort total, ushort page)
+    {
+        NetWriteBuffer w = new NetWriteBuffer();
+        w.PutUShort(myRank); w.PutUShort(total); w.PutUShort(page);
+        w.PutUShort(1);
+        // a couple: rank, the girl's role, the value, two players
+        w.PutUShort((ushort)(page * 5 + 1)); w.PutUInt(8); w.PutUInt(30);
+        w.PutUShort(2);
+        foreach (uint id in new uint[] { 7, 8 })
+        {
+            w.PutUInt(id); w.PutPerfixString(id == 7 ? "Tom" : "Ann"); w.PutByte(1); w.PutByte(0); w.PutBool(false); w.PutUShort(0); w.PutUShort(0);
+            w.PutUShort(4); w.PutUShort(0); w.PutUShort(0); w.PutUShort(2); w.PutUShort(0); w.PutBool(false);
+        }
+        GameMsgBase msg = GameMsgFactory.CreateMsg((ushort)GameMsgType.MSG_S2C_GetRankingDatasSuc);
+        msg.doDecode(new NetReadBuffer(w.ToArray()));
+        return msg;
+    }
+
+    [Fact]
+    public void DetailPagesTurnOnlyWithinTheTotalAndTheListLeavesTheDetailsPagesAlone()
+    {
+        UIRankingControl wnd = ShowDetail();
+        string listed = Text(wnd, "m_ListPanel/Entry0/m_NameLabel");
+        Transform detail = wnd.transform.Find("Detail");
+
+        // 12 entries at 5 a page: the third page is the last
+        GameMsgBase last = Page(0, 12, 2);
+        wnd.SendMessage("OnGetRankingDatasSuc", last);
+        detail.SendMessage("OnGetRankingDatasSuc", last);
+        Assert.Equal(listed, Text(wnd, "m_ListPanel/Entry0/m_NameLabel"));
+        Assert.Equal("3/3", Text(wnd, "Detail/m_DetailPanel/Grid/m_PageLabel"));
+        RankingDetailItem entry = detail.Find("m_DetailPanel/Grid/m_Grid").GetChild(0).GetComponent<RankingDetailItem>();
+        Assert.Equal("11", Text(entry, "m_RankLabel"));
+        Assert.Equal("Tom & Ann", Text(entry, "m_NameLabel"));
+        Assert.Equal("30", Text(entry, "m_ValueLabel"));
+        Assert.Equal("Not ranked", Text(wnd, "Detail/m_MyRankingLabel"));
+
+        detail.Find("m_DetailPanel/Grid").SendMessage("OnClickNextPage");
+        Assert.False(Active(wnd, "Detail/m_RankLoading"));
+        detail.Find("m_DetailPanel/Grid").SendMessage("OnClickPrevPage");
+        Assert.True(Active(wnd, "Detail/m_RankLoading"));
     }
 }
