@@ -366,13 +366,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: no function switched, recharge
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the ranking switched on, recharge
         /// closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(0);
+            set.PutUShort(1);
+            set.PutUShort((ushort)LoveDance.Client.Common.FunctionSwitch.Ranking);
+            set.PutBool(true);
             set.PutBool(false);
             set.PutBool(false);
             set.PutByte(0);
