@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -37,6 +38,8 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
             Add(GameMsgType.MSG_C2S_GetRankingDatas, () => new GameMsg_C2S_GetRankingDatas(), (s, m) => s.OnGetRankingDatas((GameMsg_C2S_GetRankingDatas)m));
             Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
+            Add(GameMsgType.MSG_C2S_RequestMallSpecialInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestMallSpecialInfo), (s, m) => s.OnRequestMallSpecialInfo());
+            Add(GameMsgType.MSG_C2S_RequestMallSpecialPage, () => new GameMsg_C2S_RequestMallSpecialPage(), (s, m) => s.Send(s.m_World.SpecialMall.Page((GameMsg_C2S_RequestMallSpecialPage)m)));
         }
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
@@ -305,6 +308,14 @@ namespace GameServer
             Send(reply);
         }
 
+        private void OnRequestMallSpecialInfo()
+        {
+            GameMsg_S2C_MallSpecialInfo reply = new GameMsg_S2C_MallSpecialInfo();
+            reply.m_Sales.Add(m_World.SpecialMall.State(SpecialMall.GroupBuying, DateTime.Now));
+            reply.m_Sales.Add(m_World.SpecialMall.State(SpecialMall.LimitedEdition, DateTime.Now));
+            Send(reply);
+        }
+
         private void OnLogout()
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
@@ -366,14 +377,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the ranking switched on, recharge
-        /// closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall and the ranking
+        /// switched on, recharge closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(1);
-            set.PutUShort((ushort)LoveDance.Client.Common.FunctionSwitch.Ranking);
+            set.PutUShort(2);
+            set.PutUShort((ushort)FunctionSwitch.SpecialMall);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.Ranking);
             set.PutBool(true);
             set.PutBool(false);
             set.PutBool(false);
