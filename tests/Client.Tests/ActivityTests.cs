@@ -315,6 +315,7 @@ public class ActivityWindowTests
         EngineHost.Reset();
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
+        MainCoroutine.InitMainCoroutine();
     }
 
     static void ShowWindow(UIFlag flag, object data, bool fresh = true)
@@ -451,6 +452,7 @@ public class FestivalWindowTests
         EngineHost.Reset();
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
+        MainCoroutine.InitMainCoroutine();
         using (Stream tips = File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")))
         {
             SystemTipsMgr.ParseSysTip(tips);
