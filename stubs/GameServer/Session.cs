@@ -9,7 +9,10 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class Session
+    /// <summary>
+    /// The requests of each area are added by that area's file (AddWorldRequests and the others below).
+    /// </summary>
+    public partial class Session
     {
         private const int HeadSize = 4;
 
@@ -46,7 +49,48 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_GetExtraActivityInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetExtraActivityInfo), (s, m) => s.Send(new GameMsg_S2C_GetExtraActivityInfoResult()));
             Add(GameMsgType.MSG_C2S_GetFestivalGift, () => new GameMsg_C2S_GetFestivalGift(), (s, m) => s.OnGetFestivalGift((GameMsg_C2S_GetFestivalGift)m));
             Add(GameMsgType.MSG_C2S_FestivalWish, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_FestivalWish), (s, m) => s.OnFestivalWish());
+            AddWorldRequests();
+            AddSocialRequests();
+            AddItemRequests();
+            AddRoomRequests();
+            AddPetGroupRequests();
+            AddCoupleRequests();
+            AddMeetingRequests();
+            AddActivityRequests();
         }
+
+        /// <summary>
+        /// The world: zones, lines, settings and what the world asks for at entry.
+        /// </summary>
+        static partial void AddWorldRequests();
+        /// <summary>
+        /// Chat, friends, info cards, the personal board, mail, the message box and announcements.
+        /// </summary>
+        static partial void AddSocialRequests();
+        /// <summary>
+        /// The item bag, the mall and its cart, recharge and VIP, the handbook and cloth effects.
+        /// </summary>
+        static partial void AddItemRequests();
+        /// <summary>
+        /// The lobby, rooms, the dance matches and their results.
+        /// </summary>
+        static partial void AddRoomRequests();
+        /// <summary>
+        /// Pets and dance groups.
+        /// </summary>
+        static partial void AddPetGroupRequests();
+        /// <summary>
+        /// Couples, weddings, divorce, the studio and photos, the amusement park, time eggs and vehicles.
+        /// </summary>
+        static partial void AddCoupleRequests();
+        /// <summary>
+        /// The constellation match, encounters, heart-beat friends, the live room and the lantern.
+        /// </summary>
+        static partial void AddMeetingRequests();
+        /// <summary>
+        /// Activities, quests and rewards, the luck draw, the magic array, red envelopes, medals and guides.
+        /// </summary>
+        static partial void AddActivityRequests();
 
         private static void Add(GameMsgType msgType, Func<GameMsgBase> create, Handler handle)
         {
@@ -100,6 +144,7 @@ namespace GameServer
             catch (ObjectDisposedException)
             {
             }
+            m_World.SetOffline(this);
             m_Client.Close();
             Log.Write(m_strPeer + " disconnected");
         }
@@ -126,7 +171,11 @@ namespace GameServer
             request.Handle(this, msg);
         }
 
-        private void Send(GameMsgBase msg)
+        /// <summary>
+        /// Sends a message to this client; other sessions' threads send here too (a chat line, an
+        /// invitation), so one frame is written at a time. A closed connection drops it.
+        /// </summary>
+        public void Send(GameMsgBase msg)
         {
             NetWriteBuffer dataOut = new NetWriteBuffer();
             msg.doEncode(dataOut);
@@ -134,7 +183,70 @@ namespace GameServer
             BitConverter.GetBytes((ushort)frame.Length).CopyTo(frame, 0);
             BitConverter.GetBytes(msg.m_nMsgType).CopyTo(frame, 2);
             dataOut.ToArray().CopyTo(frame, HeadSize);
-            m_Stream.Write(frame, 0, frame.Length);
+            lock (m_Stream)
+            {
+                try
+                {
+                    m_Stream.Write(frame, 0, frame.Length);
+                }
+                catch (IOException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// The role of this connection, null before one enters the world.
+        /// </summary>
+        public Role Role
+        {
+            get { return m_Account != null ? m_Account.Role : null; }
+        }
+
+        /// <summary>
+        /// Adds amount of the role's money (a negative amount takes it) and tells the client the balance;
+        /// false, and nothing changed, where the role has less than it takes.
+        /// </summary>
+        public bool ChangeMoney(Money_Type type, int amount)
+        {
+            Role role = Role;
+            if (role == null || !m_World.ChangeMoney(role, type, amount))
+            {
+                return false;
+            }
+            if (type == Money_Type.GoldCoin)
+            {
+                Send(new GameMsg_S2C_RefreshMoney(role.Money));
+            }
+            else if (type == Money_Type.MB)
+            {
+                Send(new GameMsg_S2C_RefreshPt(role.Pt, role.PtTotal));
+            }
+            else
+            {
+                Send(new GameMsg_S2C_RefreshPtBind(role.PtBind));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Adds experience to the role and tells the client its level (where it rose) and experience.
+        /// </summary>
+        public void AddExp(uint exp)
+        {
+            Role role = Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (m_World.AddExp(role, exp))
+            {
+                Send(new GameMsg_S2C_RefreshLevel(role.Level));
+            }
+            Send(new GameMsg_S2C_RefreshExp(role.Exp));
         }
 
         private bool ReadFull(byte[] buffer, int count)
@@ -196,6 +308,7 @@ namespace GameServer
             else
             {
                 Send(EnterWorld(account));
+                m_World.SetOnline(this);
                 SendWorldData();
             }
         }
@@ -214,6 +327,7 @@ namespace GameServer
             }
             Log.Write(m_strPeer + ": role " + role.Name + " (" + role.RoleID + ") created for " + m_Account.Name);
             Send(EnterWorld(m_Account));
+            m_World.SetOnline(this);
             SendWorldData();
         }
 
@@ -236,6 +350,7 @@ namespace GameServer
                 GameMsg_S2C_CheckInSuc suc = new GameMsg_S2C_CheckInSuc();
                 suc.m_nDayId = msg.m_nDayId;
                 Send(suc);
+                ChangeMoney(Money_Type.GoldCoin, (int)SigninBoard.Money((int)msg.m_nDayId));
                 Log.Write(m_strPeer + ": " + m_Account.Role.Name + " signed day " + msg.m_nDayId);
             }
             else
@@ -286,6 +401,7 @@ namespace GameServer
             GameMsg_S2C_FestivalGold suc = new GameMsg_S2C_FestivalGold(GameMsgType.MSG_S2C_GetFestivalGiftSuc);
             suc.m_nMoney = FestivalBoard.GiftMoney(request.m_Index);
             Send(suc);
+            ChangeMoney(Money_Type.GoldCoin, suc.m_nMoney);
         }
 
         /// <summary>
@@ -313,6 +429,7 @@ namespace GameServer
             GameMsg_S2C_FestivalGold suc = new GameMsg_S2C_FestivalGold(GameMsgType.MSG_S2C_FestivalWishSuc);
             suc.m_nMoney = FestivalBoard.WishMoney;
             Send(suc);
+            ChangeMoney(Money_Type.GoldCoin, suc.m_nMoney);
         }
 
         /// <summary>
@@ -394,6 +511,7 @@ namespace GameServer
         private void OnLogout()
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
+            m_World.SetOffline(this);
             m_Account = null;
             m_Client.Close();
         }
@@ -502,8 +620,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: a new role, level 1, no money,
-        /// on line 1.
+        /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
+        /// money, on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -512,11 +630,11 @@ namespace GameServer
             attr.PutPerfixString(role.Name);
             attr.PutByte(role.Sex);
             attr.PutByte(0);
-            attr.PutUShort(1);
-            for (int i = 0; i < 4; ++i)
-            {
-                attr.PutUInt(0);
-            }
+            attr.PutUShort(role.Level);
+            attr.PutUInt(role.Exp);
+            attr.PutUInt(role.Money);
+            attr.PutUInt(role.Pt);
+            attr.PutUInt(role.PtBind);
             attr.PutByte(0);
             attr.PutBool(true);
             attr.PutPerfixString(string.Empty);

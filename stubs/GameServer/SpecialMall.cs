@@ -3,8 +3,6 @@
 // res/Data/ItemData.txt.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using UnityEngine;
 
 namespace GameServer
 {
@@ -41,11 +39,11 @@ namespace GameServer
         public SpecialMall()
         {
             Dictionary<string, string> names = new Dictionary<string, string>();
-            foreach (string[] row in Rows("ItemData.txt"))
+            foreach (string[] row in Tables.Rows("ItemData.txt"))
             {
                 names[row[0]] = row[1];
             }
-            foreach (string[] row in Rows("MallSpecial.txt"))
+            foreach (string[] row in Tables.Rows("MallSpecial.txt"))
             {
                 Goods goods = new Goods();
                 goods.Sale = byte.Parse(row[0]);
@@ -60,21 +58,9 @@ namespace GameServer
                 names.TryGetValue(row[1], out goods.Name);
                 m_Goods.Add(goods);
             }
-            foreach (string[] row in Rows("MallSpecialSale.txt"))
+            foreach (string[] row in Tables.Rows("MallSpecialSale.txt"))
             {
                 m_Sales[byte.Parse(row[0])] = row;
-            }
-        }
-
-        private static IEnumerable<string[]> Rows(string table)
-        {
-            string[] lines = File.ReadAllLines(Path.Combine(Application.dataPath, "Data", table));
-            for (int i = 1; i < lines.Length; ++i)
-            {
-                if (lines[i].Length > 0 && !lines[i].StartsWith("#"))
-                {
-                    yield return lines[i].Split('\t');
-                }
             }
         }
 

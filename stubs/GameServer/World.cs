@@ -4,11 +4,29 @@ using LoveDance.Client.Common;
 
 namespace GameServer
 {
-    public class Role
+    /// <summary>
+    /// A role's state; each area adds what it keeps in its own file.
+    /// </summary>
+    public partial class Role
     {
         public uint RoleID;
         public string Name;
         public byte Sex;
+        public ushort Level = 1;
+        public uint Exp;
+        /// <summary>
+        /// Gold (Money_Type.GoldCoin).
+        /// </summary>
+        public uint Money;
+        /// <summary>
+        /// Points (Money_Type.MB), and all the points it ever got.
+        /// </summary>
+        public uint Pt;
+        public uint PtTotal;
+        /// <summary>
+        /// Bound points (Money_Type.MBbind).
+        /// </summary>
+        public uint PtBind;
         public readonly List<ushort> BgmMusicIDs = new List<ushort>();
         public readonly List<RoleItem> Items = new List<RoleItem>();
         /// <summary>
@@ -57,9 +75,10 @@ namespace GameServer
 
     /// <summary>
     /// Accounts by name and roles by name; every method takes the one lock, since each connection
-    /// runs on its own thread. The error results are the tips keys the client shows.
+    /// runs on its own thread. The error results are the tips keys the client shows. Each area adds
+    /// what it keeps in its own file, under the same lock.
     /// </summary>
-    public class World
+    public partial class World
     {
         /// <summary>
         /// Handbook costume id to its like, dislike and collect counts (all players).
@@ -88,7 +107,144 @@ namespace GameServer
         private readonly object m_Lock = new object();
         private readonly Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
         private readonly Dictionary<string, Role> m_Roles = new Dictionary<string, Role>();
+        private readonly Dictionary<uint, Session> m_Online = new Dictionary<uint, Session>();
         private uint m_nNextRoleID = 1;
+
+        /// <summary>
+        /// The session's role is in the world.
+        /// </summary>
+        public void SetOnline(Session session)
+        {
+            lock (m_Lock)
+            {
+                m_Online[session.Role.RoleID] = session;
+            }
+        }
+
+        public void SetOffline(Session session)
+        {
+            lock (m_Lock)
+            {
+                Session online;
+                if (session.Role != null && m_Online.TryGetValue(session.Role.RoleID, out online) && online == session)
+                {
+                    m_Online.Remove(session.Role.RoleID);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The connection of the role in the world, or null when it is off line.
+        /// </summary>
+        public Session FindSession(uint roleID)
+        {
+            lock (m_Lock)
+            {
+                Session session;
+                m_Online.TryGetValue(roleID, out session);
+                return session;
+            }
+        }
+
+        public List<Session> OnlineSessions()
+        {
+            lock (m_Lock)
+            {
+                return new List<Session>(m_Online.Values);
+            }
+        }
+
+        public Role FindRole(string name)
+        {
+            lock (m_Lock)
+            {
+                Role role;
+                m_Roles.TryGetValue(name ?? string.Empty, out role);
+                return role;
+            }
+        }
+
+        public Role FindRole(uint roleID)
+        {
+            lock (m_Lock)
+            {
+                foreach (Role role in m_Roles.Values)
+                {
+                    if (role.RoleID == roleID)
+                    {
+                        return role;
+                    }
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Adds amount of the money (a negative amount takes it); false, and nothing changed, where the role
+        /// has less than it takes.
+        /// </summary>
+        public bool ChangeMoney(Role role, Money_Type type, int amount)
+        {
+            lock (m_Lock)
+            {
+                uint have = type == Money_Type.GoldCoin ? role.Money : (type == Money_Type.MB ? role.Pt : role.PtBind);
+                if (amount < 0 && have < (uint)-amount)
+                {
+                    return false;
+                }
+                have = (uint)(have + amount);
+                if (type == Money_Type.GoldCoin)
+                {
+                    role.Money = have;
+                }
+                else if (type == Money_Type.MB)
+                {
+                    role.Pt = have;
+                    if (amount > 0)
+                    {
+                        role.PtTotal += (uint)amount;
+                    }
+                }
+                else
+                {
+                    role.PtBind = have;
+                }
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Adds experience; each level's experience of res/Data/RoleLevel.txt reached raises the level by one.
+        /// True when the level rose.
+        /// </summary>
+        public bool AddExp(Role role, uint exp)
+        {
+            lock (m_Lock)
+            {
+                bool up = false;
+                role.Exp += exp;
+                uint need;
+                while (s_LevelExp.TryGetValue(role.Level, out need) && need > 0 && role.Exp >= need)
+                {
+                    role.Exp -= need;
+                    role.Level++;
+                    up = true;
+                }
+                return up;
+            }
+        }
+
+        private static readonly Dictionary<ushort, uint> s_LevelExp = LevelExp();
+
+        private static Dictionary<ushort, uint> LevelExp()
+        {
+            Dictionary<ushort, uint> levels = new Dictionary<ushort, uint>();
+            foreach (string[] row in Tables.Rows("RoleLevel.txt"))
+            {
+                levels[ushort.Parse(row[0])] = uint.Parse(row[1]);
+            }
+            return levels;
+        }
 
         /// <summary>
         /// Null on success, with the new account; else the error key.

@@ -1,6 +1,8 @@
 using System.IO;
+using LoveDance.Client.Logic;
 using UnityEngine;
 using Xunit;
+using static Journey;
 
 /// <summary>
 /// The way from the start to the world, as a user goes it: the first scene as start/ loads it, the text
@@ -8,31 +10,13 @@ using Xunit;
 /// </summary>
 public class StartTests
 {
-    static string Show()
-    {
-        StringWriter output = new StringWriter();
-        TextScreen.Execute("show", output);
-        return output.ToString();
-    }
-
-    static void Do(string command)
-    {
-        TextScreen.Execute(command, TextWriter.Null);
-        EngineHost.Step();
-    }
-
-    static bool WaitFor(string path)
-    {
-        return EngineHost.RunUntil(delegate { return TextScreen.Find(path) != null; }, 20f);
-    }
-
     [Fact]
     public void RegisterLogInCreateARoleAndEnterTheWorld()
     {
         LoopbackServer.Start();
         try
         {
-            EngineHost.Reset();
+            End();
             // other tests put their own tips in; the program's start reads them from res/ once
             using (Stream tips = File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")))
             {
@@ -58,12 +42,33 @@ public class StartTests
             Do("press UI_CreateRole OnFemaleBtnClick");
             Do("press UI_CreateRole OnCreateBtnClick");
 
-            Assert.True(EngineHost.RunUntil(delegate { return Show().Contains("m_LabelName  label \"[00ff00]Alice[-]\""); }, 30f), Show());
+            Assert.True(WaitForText("m_LabelName  label \"[00ff00]Alice[-]\"", 30f), Show());
         }
         finally
         {
-            EngineHost.RealTime = false;
-            EngineHost.Reset();
+            End();
+        }
+    }
+
+    /// <summary>
+    /// A new role signs its first day from the sign-in board that the world opens: the server adds the
+    /// day's gold and the client's role has it.
+    /// </summary>
+    [Fact]
+    public void TheSignInRewardRaisesTheRolesGold()
+    {
+        try
+        {
+            EnterWorld("Signer");
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show("UI_Signin"));
+            Assert.Equal(0u, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 100; }, 10f), Show("UI_Signin"));
+        }
+        finally
+        {
+            End();
         }
     }
 }

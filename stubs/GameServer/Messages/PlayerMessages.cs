@@ -169,3 +169,103 @@ namespace GameServer
         }
     }
 }
+
+namespace GameServer
+{
+    /// <summary>
+    /// The role's gold now.
+    /// </summary>
+    public class GameMsg_S2C_RefreshMoney : GameMsgBase
+    {
+        private readonly uint m_nMoney;
+
+        public GameMsg_S2C_RefreshMoney(uint money)
+            : base((int)GameMsgType.MSG_S2C_RefreshMoney)
+        {
+            m_nMoney = money;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nMoney);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The role's points now, and all it ever got.
+    /// </summary>
+    public class GameMsg_S2C_RefreshPt : GameMsgBase
+    {
+        private readonly uint m_nPt;
+        private readonly uint m_nPtTotal;
+
+        public GameMsg_S2C_RefreshPt(uint pt, uint ptTotal)
+            : base((int)GameMsgType.MSG_S2C_RefreshPt)
+        {
+            m_nPt = pt;
+            m_nPtTotal = ptTotal;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nPt);
+            DataOut.PutUInt(m_nPtTotal);
+            return true;
+        }
+    }
+
+    public class GameMsg_S2C_RefreshPtBind : GameMsgBase
+    {
+        private readonly uint m_nPtBind;
+
+        public GameMsg_S2C_RefreshPtBind(uint ptBind)
+            : base((int)GameMsgType.MSG_S2C_RefreshPtBind)
+        {
+            m_nPtBind = ptBind;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nPtBind);
+            return true;
+        }
+    }
+
+    public class GameMsg_S2C_RefreshLevel : GameMsgBase
+    {
+        private readonly ushort m_nLevel;
+
+        public GameMsg_S2C_RefreshLevel(ushort level)
+            : base((int)GameMsgType.MSG_S2C_RefreshLevel)
+        {
+            m_nLevel = level;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(m_nLevel);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The role's experience in its level now.
+    /// </summary>
+    public class GameMsg_S2C_RefreshExp : GameMsgBase
+    {
+        private readonly uint m_nExp;
+
+        public GameMsg_S2C_RefreshExp(uint exp)
+            : base((int)GameMsgType.MSG_S2C_RefreshExp)
+        {
+            m_nExp = exp;
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nExp);
+            return true;
+        }
+    }
+}

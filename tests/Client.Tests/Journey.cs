@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.NewGuide;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Login;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The jobs' way in, as a user goes it: the first scene as start/ loads it, the text screen's commands,
+/// the game server stand-in (LoopbackServer). Each EnterWorld is a new account with a new role.
+/// </summary>
+static class Journey
+{
+    static int s_nAccounts = 0;
+
+    public static string Show(string path = null)
+    {
+        StringWriter output = new StringWriter();
+        TextScreen.Execute(path == null ? "show" : "show " + path, output);
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// One text screen command, then one frame.
+    /// </summary>
+    public static void Do(string command)
+    {
+        TextScreen.Execute(command, TextWriter.Null);
+        EngineHost.Step();
+    }
+
+    public static bool WaitFor(string path, float seconds = 20f)
+    {
+        return EngineHost.RunUntil(delegate { return TextScreen.Find(path) != null; }, seconds);
+    }
+
+    /// <summary>
+    /// Runs frames until what show lists holds the text.
+    /// </summary>
+    public static bool WaitForText(string text, float seconds = 20f)
+    {
+        return EngineHost.RunUntil(delegate { return Show().Contains(text); }, seconds);
+    }
+
+    /// <summary>
+    /// Starts the game, registers a new account, creates a role of that name and waits for it in the
+    /// world (its name over its head). Returns the account name (the password is secret1).
+    /// </summary>
+    public static string EnterWorld(string roleName)
+    {
+        LoopbackServer.Start();
+        End();
+        // The program reads its tables once; other tests put their own rows in.
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
+        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+        EngineHost.RealTime = true;
+        Application.LoadLevel("Start");
+        EngineHost.Step();
+        Assert.True(WaitFor("UI_OwnLogin/m_InputAccount"), Show());
+        string account = roleName.ToLowerInvariant() + "_" + (++s_nAccounts);
+        Do("press UI_OwnLogin OnRegBtnClick");
+        Do("type Register/m_InputAccount " + account);
+        Do("type Register/m_InputPwd secret1");
+        Do("type Register/m_InputConfirm secret1");
+        Do("press UI_OwnLogin/Register OnNextBtnClick");
+        Assert.True(WaitFor("UI_CreateRole/m_InputRoleName"), Show());
+        Do("type UI_CreateRole/m_InputRoleName " + roleName);
+        Do("press UI_CreateRole OnFemaleBtnClick");
+        Do("press UI_CreateRole OnCreateBtnClick");
+        Assert.True(WaitForText("label \"[00ff00]" + roleName + "[-]\"", 30f), Show());
+        return account;
+    }
+
+    /// <summary>
+    /// Leaves the game: the player's data goes as at a logout, the scene is emptied and frames run in game
+    /// time again. Other tests' guide step goes too, as a new start has none.
+    /// </summary>
+    public static void End()
+    {
+        EngineHost.RealTime = false;
+        if (CommonLogicData.MainPlayer != null)
+        {
+            MainLogic.DestroyMainPlayerData();
+        }
+        NewGuideData.ClearNewGuideStep();
+        EngineHost.Reset();
+    }
+}
+
+/// <summary>
+/// A second role at the same server stand-in, for the jobs between two roles: a plain connection that
+/// sends the client's requests and reads the server's messages with the client's own factory.
+/// </summary>
+class Peer : IDisposable
+{
+    readonly TcpClient m_Client;
+    readonly NetworkStream m_Stream;
+    readonly List<GameMsgBase> m_Received = new List<GameMsgBase>();
+
+    public uint RoleID;
+
+    /// <summary>
+    /// A new account with a role of that name, in the world.
+    /// </summary>
+    public Peer(string roleName)
+    {
+        m_Client = new TcpClient("127.0.0.1", LoopbackServer.Start());
+        m_Stream = m_Client.GetStream();
+        m_Stream.ReadTimeout = 10000;
+        Send(new GameMsg_C2S_CreateAccount { m_strAccount = "peer_" + roleName.ToLowerInvariant() + "_" + Guid.NewGuid().ToString("N"), m_arPwd = XQMD5.getMd5Hash("secret1") });
+        Receive(GameMsgType.MSG_S2C_RequireCreateRole);
+        Send(new GameMsg_C2S_CreateRole { m_strRoleName = roleName, m_nSex = 1 });
+        RoleID = Receive<GameMsg_S2C_CreateRoleSuc>(GameMsgType.MSG_S2C_CreateRoleSuc).GetPacketBuffer("Attribute").GetUInt();
+    }
+
+    public void Send(GameMsgBase msg)
+    {
+        NetWriteBuffer body = new NetWriteBuffer();
+        msg.doEncode(body);
+        byte[] frame = new byte[4 + body.Length];
+        BitConverter.GetBytes((ushort)frame.Length).CopyTo(frame, 0);
+        BitConverter.GetBytes(msg.m_nMsgType).CopyTo(frame, 2);
+        body.ToArray().CopyTo(frame, 4);
+        m_Stream.Write(frame, 0, frame.Length);
+    }
+
+    /// <summary>
+    /// The first message of that type from the server, reading on until it comes (the others are kept).
+    /// </summary>
+    public GameMsgBase Receive(GameMsgType type)
+    {
+        while (true)
+        {
+            GameMsgBase found = m_Received.Find(msg => msg.m_nMsgType == (ushort)type);
+            if (found != null)
+            {
+                m_Received.Remove(found);
+                return found;
+            }
+            byte[] head = Read(4);
+            byte[] body = Read(BitConverter.ToUInt16(head, 0) - 4);
+            GameMsgBase received = GameMsgFactory.CreateMsg(BitConverter.ToUInt16(head, 2));
+            if (received != null)
+            {
+                received.doDecode(new NetReadBuffer(body));
+                m_Received.Add(received);
+            }
+        }
+    }
+
+    public T Receive<T>(GameMsgType type) where T : GameMsgBase
+    {
+        return (T)Receive(type);
+    }
+
+    byte[] Read(int count)
+    {
+        byte[] buffer = new byte[count];
+        int offset = 0;
+        while (offset < count)
+        {
+            int n = m_Stream.Read(buffer, offset, count - offset);
+            Assert.True(n > 0, "the server closed the connection");
+            offset += n;
+        }
+        return buffer;
+    }
+
+    public void Dispose()
+    {
+        m_Client.Close();
+    }
+}
