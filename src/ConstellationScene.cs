@@ -6,7 +6,8 @@ using LoveDance.Client.Logic.Tips;
 /// <summary>
 /// On the constellation stage: the main player enters at stand position 0, and walks to the door of
 /// a constellation (stand position 1, one place for each of the twelve, in order) once the questions
-/// are answered. The first-enter tip (the stage's "FirstEnterTip" object) is closed by a click.
+/// are answered, where the match's partner is shown (at once where the player cannot walk). The
+/// first-enter tip (the stage's "FirstEnterTip" object) is closed by a click.
 /// </summary>
 public class ConstellationScene : MonoBehaviour
 {
@@ -34,7 +35,19 @@ public class ConstellationScene : MonoBehaviour
 		Transform[] doors = CSceneBehaviour.Current.StandPlayerPosition[1].m_PlayerPosition;
 		if (player != null && player.MovementMotor != null && constellation >= 0 && constellation < doors.Length)
 		{
-			player.MovementMotor.AutoMove(doors[constellation].position, DoorDistance, null);
+			player.MovementMotor.AutoMove(doors[constellation].position, DoorDistance, ShowMatchSuc);
+		}
+		else
+		{
+			ShowMatchSuc();
+		}
+	}
+
+	private void ShowMatchSuc()
+	{
+		if (ConstellationUI_Control.ConstellationControl != null)
+		{
+			ConstellationUI_Control.ConstellationControl.ShowMatchSucUI();
 		}
 	}
 

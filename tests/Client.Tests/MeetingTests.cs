@@ -1,0 +1,41 @@
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Constellation;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// The constellation match, encounters, heart-beat friends, the live room and the lantern, from the start
+/// against the game server stand-in; a Peer is the other role.
+/// </summary>
+public class MeetingTests
+{
+    /// <summary>
+    /// A role waits in the constellation lobby; the player enters it, is matched with that role, answers
+    /// the three questions and sees who its partner is.
+    /// </summary>
+    [Fact]
+    public void TheConstellationLobbyMatchesTwoRolesWhoAnswerItsQuestions()
+    {
+        try
+        {
+            EnterWorld("Stella");
+            using (Peer leo = new Peer("Leo"))
+            {
+                leo.Send(new GameMsg_C2S_EnterConstellationLobby());
+                Do("press UI_Signin OnClickCloseBtn");
+                Do("press World OnConstellationClick");
+                Assert.True(WaitForText("m_CountLabel  label \"2/3\""), Show("UI_ConstellationLobby"));
+                Assert.True(WaitForText("question/question  label \"Where would you go on a first date?\""), Show("UI_ConstellationLobby"));
+                Do("click UI_ConstellationLobby/question/A");
+                Do("click UI_ConstellationLobby/question/C");
+                Do("click UI_ConstellationLobby/question/B");
+                Assert.True(WaitForText("m_MatchUI/m_otherName  label \"Leo\""), Show("UI_ConstellationLobby"));
+                Assert.Equal("Stella", leo.Receive<GameMsg_S2C_ConstellationMatchSuc>(GameMsgType.MSG_S2C_ConstellationMatchSuc).m_cMatchSucInfo.m_strRoleName);
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
