@@ -7,17 +7,22 @@ using UnityEngine;
 
 /// <summary>
 /// The zones of the plot chosen, with the pictures of the plot: an open zone chosen asks for its
-/// stages (its opening story first when it has one).
+/// stages (its opening story first when it has one). Each zone has a copy of the zone item, named
+/// "Zone" and its index, whose button sends OnClickZone.
 /// </summary>
 public class LanternSection : MonoBehaviour
 {
 	[SerializeField]
 	private UILabel m_LblZones = null;
+	[SerializeField]
+	private GameObject m_ZoneItem = null;
 
 	private bool m_IsMainPlot = false;
+	private List<GameObject> m_ZoneItems = new List<GameObject>();
 
 	public void InitSectionList(bool bIsMainPlot, LanternPictureList pictureList)
 	{
+		ClearSectionList();
 		m_IsMainPlot = bIsMainPlot;
 		LanternData.m_ListTotlePicName = new List<string>(bIsMainPlot ? LanternData.m_ListMainStagePicName : LanternData.m_ListThemedStagePicName);
 		if (pictureList != null)
@@ -28,6 +33,11 @@ public class LanternSection : MonoBehaviour
 		for (int i = 0; i < LanternData.m_InstanceZoneList.Count; i++)
 		{
 			text.AppendLine(LanternData.m_InstanceZoneList[i].m_ZoneName);
+			GameObject item = (GameObject)Instantiate(m_ZoneItem);
+			item.name = "Zone" + LanternData.m_InstanceZoneList[i].m_ZoneIndex;
+			item.transform.parent = transform;
+			item.SetActive(true);
+			m_ZoneItems.Add(item);
 		}
 		m_LblZones.text = text.ToString();
 	}
@@ -35,6 +45,16 @@ public class LanternSection : MonoBehaviour
 	public void ClearSectionList()
 	{
 		m_LblZones.text = string.Empty;
+		for (int i = 0; i < m_ZoneItems.Count; i++)
+		{
+			Destroy(m_ZoneItems[i]);
+		}
+		m_ZoneItems.Clear();
+	}
+
+	private void OnClickZone(GameObject item)
+	{
+		ChooseZone(byte.Parse(item.name.Substring("Zone".Length)));
 	}
 
 	/// <summary>

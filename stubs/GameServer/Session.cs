@@ -574,16 +574,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall and the ranking
-        /// switched on, recharge closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall, the ranking
+        /// and the lantern switched on, recharge closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(2);
+            set.PutUShort(3);
             set.PutUShort((ushort)FunctionSwitch.SpecialMall);
             set.PutBool(true);
             set.PutUShort((ushort)FunctionSwitch.Ranking);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.MagicLamp);
             set.PutBool(true);
             set.PutBool(false);
             set.PutBool(false);

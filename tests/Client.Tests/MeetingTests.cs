@@ -38,4 +38,34 @@ public class MeetingTests
             End();
         }
     }
+
+    /// <summary>
+    /// The lantern from the world: the themed plot's zone and its stages from res/Data/LanternStage.txt, a
+    /// stage's information; a stage that takes more vitality than the role has is refused.
+    /// </summary>
+    [Fact]
+    public void TheLanternShowsAZonesStagesAndRefusesAStageWithoutTheVitality()
+    {
+        try
+        {
+            EnterWorld("Lumi");
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnLanternClick");
+            Assert.True(WaitFor("UI_LanternWorld/ThemedBtn"), Show());
+            Do("press UI_LanternWorld OnClickThemedAreaBtn");
+            Assert.True(WaitFor("UI_LanternWorld/m_LanternSection/Zone1"), Show("UI_LanternWorld"));
+            Assert.Contains("m_LblCrystal  label \"10/30\"", Show("UI_LanternWorld"));
+            Do("click UI_LanternWorld/m_LanternSection/Zone1");
+            Assert.True(WaitForText("m_LabelStageName  label \"Flower Fair\""), Show("UI_LanternZone"));
+            Do("click Stage(Clone)/m_StageBtn");
+            Assert.True(WaitForText("m_StageSong  label \"Festival Drums\""), Show("UI_LanternZone"));
+            Do("click UI_LanternZone/m_StageInfo/NextBtn");
+            Assert.True(WaitForText("This stage takes 20 vitality"), Show());
+            Assert.Null(TextScreen.Find("UI_LanternHelpProp"));
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
