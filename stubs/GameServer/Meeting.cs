@@ -21,6 +21,9 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_RequestLanternStory, () => new GameMsg_C2S_RequestLanternStory(), (s, m) => s.OnRequestLanternStory((GameMsg_C2S_RequestLanternStory)m));
             Add(GameMsgType.MSG_C2S_QuickFinishParclose, () => new GameMsg_C2S_QuickFinishParclose(), (s, m) => s.OnQuickFinishParclose((GameMsg_C2S_QuickFinishParclose)m));
             Add(GameMsgType.MSG_C2S_GetVipBuyCrystalInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetVipBuyCrystalInfo), (s, m) => s.OnGetVipBuyCrystalInfo());
+            Add(GameMsgType.MSG_C2S_RequestEncounterMatch, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestEncounterMatch), (s, m) => s.OnRequestEncounterMatch());
+            Add(GameMsgType.MSG_C2S_CancelEncounterMatch, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_CancelEncounterMatch), (s, m) => s.m_World.CancelEncounter(s.Role));
+            Add(GameMsgType.MSG_C2S_LeaveEncounterRoom, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_LeaveEncounterRoom), (s, m) => s.m_World.CancelEncounter(s.Role));
             Add(GameMsgType.MSG_C2S_SendAnswer, () => new GameMsg_C2S_SendAnswer(), (s, m) => s.OnSendAnswer((GameMsg_C2S_SendAnswer)m));
         }
     }

@@ -1,5 +1,6 @@
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Constellation;
+using LoveDance.Client.Network.Encounter;
 using Xunit;
 using static Journey;
 
@@ -62,6 +63,33 @@ public class MeetingTests
             Do("click UI_LanternZone/m_StageInfo/NextBtn");
             Assert.True(WaitForText("This stage takes 20 vitality"), Show());
             Assert.Null(TextScreen.Find("UI_LanternHelpProp"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// An encounter from the festival window: a role of the other sex asks for one too, the two are put in
+    /// an encounter room and the player is taken to its stage.
+    /// </summary>
+    [Fact]
+    public void AnEncounterPutsTwoRolesOfTheOtherSexInItsRoom()
+    {
+        try
+        {
+            EnterWorld("Eve");
+            using (Peer adam = new Peer("Adam"))
+            {
+                adam.Send(new GameMsg_C2S_RequestEncounterMatch());
+                Do("press UI_Signin OnClickCloseBtn");
+                Do("press World OnXuliangClick");
+                Assert.True(WaitFor("UI_ActivityXuliang"), Show());
+                Do("press UI_ActivityXuliang OnGotoEncounterClickEvent");
+                Assert.True(WaitFor("UI_EncounterStart/m_AllUI/BackBtn"), Show());
+                Assert.Equal(new[] { "Adam", "Eve" }, adam.Receive<GameMsg_S2C_RequestEncounterMatchSuc>(GameMsgType.MSG_S2C_RequestEncounterMatchSuc).m_RoomInfo.m_GuestList.ConvertAll(g => g.m_RoleName));
+            }
         }
         finally
         {
