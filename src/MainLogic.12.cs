@@ -336,10 +336,23 @@ public partial class MainLogic : NetMonoBehaviour
 
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         // The effect plays only when the new level is higher, so a repeated or lower level plays
-        // nothing. This handler never writes the level itself.
-        if (mainPlayer != null && mainPlayer.RoleAttr != null && mainPlayer.RoleAttr.Level < data.nLevel)
+        // nothing; then the role has the level.
+        if (mainPlayer != null && mainPlayer.RoleAttr != null)
         {
-            DynamicPrefabMgr.Instance.LevelUp.OnLevelUp();
+            if (mainPlayer.RoleAttr.Level < data.nLevel)
+            {
+                DynamicPrefabMgr.Instance.LevelUp.OnLevelUp();
+            }
+            mainPlayer.RoleAttr.Level = data.nLevel;
+        }
+    }
+
+    private void OnRefreshExp(GameMsgBase msg)
+    {
+        PlayerBase mainPlayer = CommonLogicData.MainPlayer;
+        if (mainPlayer != null && mainPlayer.RoleAttr != null)
+        {
+            mainPlayer.RoleAttr.Exp = ((GameMsg_S2C_RefreshExp)msg).m_nExp;
         }
     }
 }

@@ -539,6 +539,7 @@ public partial class MainLogic : NetMonoBehaviour
         // The level refresh is registered independently of the point and money refresh ids near
         // the top.
         NetObserver.AddNetMsgProcessor((int)(GameMsgType.MSG_S2C_RefreshLevel), OnRefreshLevel);
+        NetObserver.AddNetMsgProcessor((int)(GameMsgType.MSG_S2C_RefreshExp), OnRefreshExp);
 
     }
 }

@@ -531,7 +531,7 @@ public partial class MainLogic : NetMonoBehaviour
         msg.m_nRoleID = roleId;
         NetworkMgr.SendMsg(msg);
 
-        // Waits for the MSG_S2C_GetRoleInfo reply to the request just sent.
+        // Waits for the MSG_S2C_OtherPlayerInfo reply to the request just sent.
         MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_OtherPlayerInfo);
     }
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.Net.Sockets;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Ranking;
 
 namespace GameServer
 {
@@ -333,50 +334,66 @@ namespace GameServer
 
         private void OnGetCheckInfo()
         {
-            if (m_Account != null && m_Account.Role != null)
+            Role role = Role;
+            if (role != null)
             {
-                Send(m_Account.Role.Signin.Board(DateTime.Now));
+                GameMsg_S2C_GetCheckInInfoResult board = m_World.Locked(() => role.Signin.Board(DateTime.Now));
+                board.m_strHelpText = Tables.Tip("Signin_HelpText");
+                Send(board);
             }
         }
 
+        /// <summary>
+        /// The day signed and its reward paid; else CheckInFail says why.
+        /// </summary>
         private void OnCheck(GameMsg_C2S_Check msg)
         {
-            if (m_Account == null || m_Account.Role == null)
+            Role role = Role;
+            if (role == null)
             {
                 return;
             }
-            if (m_Account.Role.Signin.Sign(msg.m_nDayId, DateTime.Now))
-            {
-                GameMsg_S2C_CheckInSuc suc = new GameMsg_S2C_CheckInSuc();
-                suc.m_nDayId = msg.m_nDayId;
-                Send(suc);
-                ChangeMoney(Money_Type.GoldCoin, (int)SigninBoard.Money((int)msg.m_nDayId));
-                Log.Write(m_strPeer + ": " + m_Account.Role.Name + " signed day " + msg.m_nDayId);
-            }
-            else
+            byte error = m_World.Locked(() => role.Signin.Sign(msg.m_nDayId, DateTime.Now));
+            if (error != 0)
             {
                 GameMsg_S2C_CheckInFail fail = new GameMsg_S2C_CheckInFail();
-                fail.m_ErrorId = 1;
+                fail.m_ErrorId = error;
                 Send(fail);
+                return;
             }
+            GameMsg_S2C_CheckInSuc suc = new GameMsg_S2C_CheckInSuc();
+            suc.m_nDayId = msg.m_nDayId;
+            Send(suc);
+            SigninBoard.Day day = SigninBoard.Days[(int)msg.m_nDayId - 1];
+            if (day.Money > 0)
+            {
+                ChangeMoney(Money_Type.GoldCoin, (int)day.Money);
+            }
+            if (day.BindCoin > 0)
+            {
+                ChangeMoney(Money_Type.MBbind, (int)day.BindCoin);
+            }
+            Log.Write(m_strPeer + ": " + role.Name + " signed day " + msg.m_nDayId);
         }
 
         private void OnGetFestivalFreeGiftInfo()
         {
-            if (m_Account != null && m_Account.Role != null)
+            Role role = Role;
+            if (role != null)
             {
                 GameMsg_S2C_GetFestivalFreeGiftInfoResult reply = new GameMsg_S2C_GetFestivalFreeGiftInfoResult();
-                reply.m_Gifts.AddRange(m_Account.Role.Festival.Gifts);
+                m_World.Locked(() => { reply.m_Gifts.AddRange(role.Festival.Gifts); return true; });
                 Send(reply);
             }
         }
 
         private void OnGetFestivalWishInfo()
         {
-            if (m_Account != null && m_Account.Role != null)
+            Role role = Role;
+            if (role != null)
             {
                 GameMsg_S2C_GetFestivalWishInfoResult reply = new GameMsg_S2C_GetFestivalWishInfoResult();
-                reply.m_nWishes = m_Account.Role.Festival.Wishes;
+                reply.m_nWishes = m_World.Locked(() => role.Festival.Wishes);
                 Send(reply);
             }
         }
@@ -386,11 +403,12 @@ namespace GameServer
         /// </summary>
         private void OnGetFestivalGift(GameMsg_C2S_GetFestivalGift request)
         {
-            if (m_Account == null || m_Account.Role == null)
+            Role role = Role;
+            if (role == null)
             {
                 return;
             }
-            if (!m_Account.Role.Festival.TakeGift(request.m_Index))
+            if (!m_World.Locked(() => role.Festival.TakeGift(request.m_Index)))
             {
                 GameMsg_S2C_FestivalFail fail = new GameMsg_S2C_FestivalFail(GameMsgType.MSG_S2C_GetFestivalGiftFail);
                 fail.m_ErrorType = 1;
@@ -409,12 +427,13 @@ namespace GameServer
         /// </summary>
         private void OnFestivalWish()
         {
-            if (m_Account == null || m_Account.Role == null)
+            Role role = Role;
+            if (role == null)
             {
                 return;
             }
-            RoleItem card;
-            FestivalWishError? error = m_Account.Role.Festival.Wish(m_Account.Role, out card);
+            RoleItem card = null;
+            FestivalWishError? error = m_World.Locked(() => role.Festival.Wish(role, out card));
             if (error != null)
             {
                 GameMsg_S2C_FestivalFail fail = new GameMsg_S2C_FestivalFail(GameMsgType.MSG_S2C_FestivalWishFail);
@@ -437,14 +456,14 @@ namespace GameServer
         /// </summary>
         private void OnOptionSetting(GameMSG_C2S_OptionSetting request)
         {
-            if (m_Account == null || m_Account.Role == null)
+            Role role = Role;
+            if (role == null)
             {
                 return;
             }
-            m_Account.Role.Options[request.m_nOption] = request.m_bState;
             GameMSG_S2C_OptionSettingSuc reply = new GameMSG_S2C_OptionSettingSuc();
             reply.m_nOption = request.m_nOption;
-            reply.m_bState = m_Account.Role.Options[request.m_nOption];
+            reply.m_bState = m_World.Locked(() => role.Options[request.m_nOption] = request.m_bState);
             Send(reply);
         }
 
@@ -480,22 +499,23 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Every leaderboard and tab ranks the roles the same way (World.RankRoles); the requester's own
-        /// rank is 0 without a role.
+        /// The page of the leaderboard and tab asked for (World.RankRoles); the requester's own rank is 0
+        /// where it isn't on it.
         /// </summary>
         private void OnGetRankingDatas(GameMsg_C2S_GetRankingDatas request)
         {
-            List<Role> roles = m_World.RankRoles();
+            List<KeyValuePair<Role, uint>> ranked = m_World.RankRoles(request.TypeId, (ERankingDetailType)request.RankingDetailType, DateTime.Now);
             GameMsg_S2C_GetRankingDatasSuc reply = new GameMsg_S2C_GetRankingDatasSuc();
-            reply.Total = (ushort)roles.Count;
+            reply.Total = (ushort)ranked.Count;
             reply.CurrentPage = request.CurrentPage;
-            reply.MyRanking = (ushort)(roles.IndexOf(m_Account == null ? null : m_Account.Role) + 1);
+            reply.MyRanking = (ushort)(ranked.FindIndex(entry => entry.Key == Role) + 1);
             int first = request.CurrentPage * request.PageSize;
             reply.FirstRank = (ushort)(first + 1);
-            for (int i = first; i < roles.Count && i < first + request.PageSize; ++i)
+            for (int i = first; i < ranked.Count && i < first + request.PageSize; ++i)
             {
-                reply.Roles.Add(roles[i]);
-                reply.ItemPackets.Add(Items(roles[i]));
+                reply.Roles.Add(ranked[i].Key);
+                reply.Values.Add(ranked[i].Value);
+                reply.ItemPackets.Add(Items(ranked[i].Key));
             }
             Send(reply);
         }

@@ -1,6 +1,7 @@
 // Stand-in of the game server: what it keeps in memory (accounts and their roles).
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Network.Ranking;
 
 namespace GameServer
 {
@@ -109,6 +110,17 @@ namespace GameServer
         private readonly Dictionary<string, Role> m_Roles = new Dictionary<string, Role>();
         private readonly Dictionary<uint, Session> m_Online = new Dictionary<uint, Session>();
         private uint m_nNextRoleID = 1;
+
+        /// <summary>
+        /// Runs a change of a role's own state (or a look at it) under the one lock.
+        /// </summary>
+        public T Locked<T>(System.Func<T> work)
+        {
+            lock (m_Lock)
+            {
+                return work();
+            }
+        }
 
         /// <summary>
         /// The session's role is in the world.
@@ -335,16 +347,29 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The roles, best first: by the days signed in, then by age (role id).
+        /// The roles of a leaderboard's tab, best first, each with its value: the days they signed in this week
+        /// (from Monday), last week, or ever (Active); ties by age (role id). The single-role board (type 1)
+        /// alone ranks roles; the stand-in keeps nothing for the others.
         /// </summary>
-        public List<Role> RankRoles()
+        public List<KeyValuePair<Role, uint>> RankRoles(byte typeId, ERankingDetailType tab, System.DateTime now)
         {
+            List<KeyValuePair<Role, uint>> ranked = new List<KeyValuePair<Role, uint>>();
+            if (typeId != 1)
+            {
+                return ranked;
+            }
+            System.DateTime monday = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
             lock (m_Lock)
             {
-                List<Role> roles = new List<Role>(m_Roles.Values);
-                roles.Sort((a, b) => a.Signin.Signed != b.Signin.Signed ? b.Signin.Signed.CompareTo(a.Signin.Signed) : a.RoleID.CompareTo(b.RoleID));
-                return roles;
+                foreach (Role role in m_Roles.Values)
+                {
+                    int days = tab == ERankingDetailType.CurrentWeek ? role.Signin.SignedBetween(monday, monday.AddDays(7))
+                        : (tab == ERankingDetailType.LastWeek ? role.Signin.SignedBetween(monday.AddDays(-7), monday) : role.Signin.Signed);
+                    ranked.Add(new KeyValuePair<Role, uint>(role, (uint)days));
+                }
             }
+            ranked.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : a.Key.RoleID.CompareTo(b.Key.RoleID));
+            return ranked;
         }
 
         /// <summary>

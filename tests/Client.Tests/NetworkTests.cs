@@ -3,6 +3,7 @@ using System.Threading;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using OwnGame;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -32,6 +33,39 @@ public class NetworkTests
         return new GameMsg_C2S_Login { m_strAccountName = account, m_arPwd = XQMD5.getMd5Hash(password) };
     }
 
+    /// <summary>
+    /// At a later start the login window sends what was typed; a refused login shows the server's reason
+    /// in the tips box and leaves the window, the right password goes on to the role in the world.
+    /// </summary>
+    [Fact]
+    public void TheLoginWindowShowsARefusalAndLogsInWithTheRightPassword()
+    {
+        try
+        {
+            string account = Journey.EnterWorld("Later");
+            Journey.End();
+            EngineHost.RealTime = true;
+            Application.LoadLevel("Start");
+            EngineHost.Step();
+            Assert.True(Journey.WaitFor("UI_OwnLogin/m_InputAccount"), Journey.Show());
+            Journey.Do("type UI_OwnLogin/m_InputAccount " + account);
+            Journey.Do("type UI_OwnLogin/m_InputPwd wrong1");
+            Journey.Do("press UI_OwnLogin OnLoginBtnClick");
+            Assert.True(Journey.WaitForText("label \"The password is wrong.\""), Journey.Show());
+            Journey.Do("press TipsBox/Box/BtnOK OnClick");
+            Assert.NotNull(TextScreen.Find("UI_OwnLogin/m_InputPwd"));
+
+            // the keyboard's backspaces take the wrong password out
+            UICamera.Type(TextScreen.Find("UI_OwnLogin/m_InputPwd"), new string('\b', 6) + "secret1");
+            Journey.Do("press UI_OwnLogin OnLoginBtnClick");
+            Assert.True(Journey.WaitForText("label \"[00ff00]Later[-]\"", 30f), Journey.Show());
+        }
+        finally
+        {
+            Journey.End();
+        }
+    }
+
     [Fact]
     public void AccountAndLoginRepliesReachTheirProcessors()
     {
@@ -48,11 +82,6 @@ public class NetworkTests
             Assert.Equal(1, Pump<GameMsg_S2C_CreateAccountRes>(got).m_nRes);
 
             // the server's role request that follows has no processor here: it is passed over
-            NetworkMgr.SendMsg(Login("netuser", "wrong1"));
-            GameMsg_LoginResult refused = Pump<GameMsg_LoginResult>(got);
-            Assert.Equal(1, refused.nResult);
-            Assert.Equal("Login_WrongPwd", refused.m_strError);
-
             NetworkMgr.SendMsg(Login("netuser", "secret1"));
             Assert.Equal(0, Pump<GameMsg_LoginResult>(got).nResult);
         }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -8,6 +9,7 @@ using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Ranking;
+using LoveDance.Client.Network.SignIn;
 using OwnGame;
 using UnityEngine;
 using Xunit;
@@ -198,5 +200,34 @@ public class RankingTests
         Assert.False(Active(wnd, "Detail/m_RankLoading"));
         detail.Find("m_DetailPanel/Grid").SendMessage("OnClickPrevPage");
         Assert.True(Active(wnd, "Detail/m_RankLoading"));
+    }
+
+    static List<string> Names(Peer peer, ERankingDetailType tab, byte typeId)
+    {
+        peer.Send(new GameMsg_C2S_GetRankingDatas { CurrentPage = 0, PageSize = 100, RankingDetailType = (byte)tab, TypeId = typeId });
+        return peer.Receive<GameMsg_S2C_GetRankingDatasSuc>(GameMsgType.MSG_S2C_GetRankingDatasSuc).RankingDatas.ConvertAll(entry => entry.PersonInfos[0].RoleName);
+    }
+
+    /// <summary>
+    /// Each tab ranks by its own days: a sign-in today counts this week and ever, not last week, where the
+    /// older role comes first; the couples' board lists no single roles.
+    /// </summary>
+    [Fact]
+    public void EachTabRanksByItsOwnDays()
+    {
+        using (Peer early = new Peer("Early"))
+        using (Peer late = new Peer("Late"))
+        {
+            late.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+            late.Receive(GameMsgType.MSG_S2C_CheckInSuc);
+            foreach (ERankingDetailType tab in new ERankingDetailType[] { ERankingDetailType.CurrentWeek, ERankingDetailType.Active })
+            {
+                List<string> names = Names(early, tab, 1);
+                Assert.True(names.IndexOf("Late") < names.IndexOf("Early"), tab.ToString());
+            }
+            List<string> lastWeek = Names(early, ERankingDetailType.LastWeek, 1);
+            Assert.True(lastWeek.IndexOf("Early") < lastWeek.IndexOf("Late"));
+            Assert.Empty(Names(early, ERankingDetailType.CurrentWeek, 4));
+        }
     }
 }

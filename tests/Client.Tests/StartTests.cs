@@ -1,5 +1,7 @@
 using System.IO;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.SignIn;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -69,6 +71,21 @@ public class StartTests
         finally
         {
             End();
+        }
+    }
+
+    /// <summary>
+    /// The board takes one day a calendar day: the next is refused with why (Signin_FailError1).
+    /// </summary>
+    [Fact]
+    public void ASecondSignInTheSameDayIsRefusedWithWhy()
+    {
+        using (Peer peer = new Peer("Twice"))
+        {
+            peer.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+            Assert.Equal(100u, peer.Receive<GameMsg_S2C_CheckInSuc>(GameMsgType.MSG_S2C_CheckInSuc).m_nMoney);
+            peer.Send(new GameMsg_C2S_Check { m_nDayId = 2 });
+            Assert.Equal(1, peer.Receive<GameMsg_S2C_CheckInFail>(GameMsgType.MSG_S2C_CheckInFail).m_ErrorId);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The board: each day's id, state (SigninState), VIP level, money, bound coin and item (none),
+    /// The board: each day's id, state (SigninState), VIP level (none), gold, bound points and item (none),
     /// then the day count, the days signed, the time and the help text.
     /// </summary>
     public class GameMsg_S2C_GetCheckInInfoResult : GameMsgBase
@@ -47,6 +47,7 @@ namespace GameServer
         public readonly List<byte> m_DayStates = new List<byte>();
         public uint m_nSigned;
         public uint m_nCurTime;
+        public string m_strHelpText = string.Empty;
 
         public GameMsg_S2C_GetCheckInInfoResult()
             : base((int)GameMsgType.MSG_S2C_GetCheckInInfoResult)
@@ -61,16 +62,12 @@ namespace GameServer
                 DataOut.PutUInt((uint)(i + 1));
                 DataOut.PutByte(m_DayStates[i]);
                 DataOut.PutUInt(0);
-                DataOut.PutUInt(SigninBoard.Money(i + 1));
-                DataOut.PutUInt(0);
-                DataOut.PutUInt(0);
-                DataOut.PutUShort(0);
-                DataOut.PutInt(0);
+                GameMsg_S2C_CheckInSuc.PutReward(DataOut, SigninBoard.Days[i]);
             }
             DataOut.PutUInt((uint)m_DayStates.Count);
             DataOut.PutUInt(m_nSigned);
             DataOut.PutUInt(m_nCurTime);
-            DataOut.PutPerfixString("Sign in every day; each day gives more gold.");
+            DataOut.PutPerfixString(m_strHelpText);
             return true;
         }
     }
@@ -85,17 +82,25 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The day, its gold, no bound coin, no item.
+        /// The day and its reward.
         /// </summary>
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUInt(m_nDayId);
-            DataOut.PutUInt(SigninBoard.Money((int)m_nDayId));
-            DataOut.PutUInt(0);
+            PutReward(DataOut, SigninBoard.Days[(int)m_nDayId - 1]);
+            return true;
+        }
+
+        /// <summary>
+        /// A day's gold and bound points, and no item (as RewardItemElem reads it).
+        /// </summary>
+        public static void PutReward(NetWriteBuffer DataOut, SigninBoard.Day day)
+        {
+            DataOut.PutUInt(day.Money);
+            DataOut.PutUInt(day.BindCoin);
             DataOut.PutUInt(0);
             DataOut.PutUShort(0);
             DataOut.PutInt(0);
-            return true;
         }
     }
 

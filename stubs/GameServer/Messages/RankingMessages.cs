@@ -28,8 +28,8 @@ namespace GameServer
     }
 
     /// <summary>
-    /// A page of single-role entries from rank FirstRank on: rank, the days the role signed in (what the
-    /// stand-in ranks by), then the role as CRankingPlayerInfo reads it (not a VIP, no transform, no genes,
+    /// A page of single-role entries from rank FirstRank on: rank, the value it is ranked by, then the role
+    /// as CRankingPlayerInfo reads it (not a VIP, no transform, no genes,
     /// no pet).
     /// </summary>
     public class GameMsg_S2C_GetRankingDatasSuc : GameMsgBase
@@ -39,6 +39,7 @@ namespace GameServer
         public ushort CurrentPage;
         public ushort FirstRank;
         public readonly List<Role> Roles = new List<Role>();
+        public readonly List<uint> Values = new List<uint>();
         public readonly List<byte[]> ItemPackets = new List<byte[]>();
 
         public GameMsg_S2C_GetRankingDatasSuc()
@@ -56,7 +57,7 @@ namespace GameServer
             {
                 DataOut.PutUShort((ushort)(FirstRank + i));
                 DataOut.PutUInt(0);
-                DataOut.PutUInt((uint)Roles[i].Signin.Signed);
+                DataOut.PutUInt(Values[i]);
                 DataOut.PutUShort(1);
                 DataOut.PutUInt(Roles[i].RoleID);
                 DataOut.PutPerfixString(Roles[i].Name);

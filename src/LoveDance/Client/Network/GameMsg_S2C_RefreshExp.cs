@@ -1,10 +1,12 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The handlers act on the message type alone; the body is empty.
+    /// The role's experience in its level now.
     /// </summary>
     public class GameMsg_S2C_RefreshExp : GameMsgBase
     {
+        public uint m_nExp = 0;
+
         public GameMsg_S2C_RefreshExp()
             : base((int)GameMsgType.MSG_S2C_RefreshExp)
         {
@@ -12,6 +14,7 @@ namespace LoveDance.Client.Network
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_nExp = DataIn.GetUInt();
             return true;
         }
 
