@@ -594,17 +594,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall and the ranking
-        /// switched on, recharge closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
+        /// res/Data/FunctionSwitch.txt, recharge closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(2);
-            set.PutUShort((ushort)FunctionSwitch.SpecialMall);
-            set.PutBool(true);
-            set.PutUShort((ushort)FunctionSwitch.Ranking);
-            set.PutBool(true);
+            List<string[]> switches = new List<string[]>(Tables.Rows("FunctionSwitch.txt"));
+            set.PutUShort((ushort)switches.Count);
+            foreach (string[] row in switches)
+            {
+                set.PutUShort((ushort)(FunctionSwitch)Enum.Parse(typeof(FunctionSwitch), row[0]));
+                set.PutBool(row[1] == "1");
+            }
             set.PutBool(false);
             set.PutBool(false);
             set.PutByte(0);
