@@ -93,7 +93,7 @@ static class LoopbackServer
         from.Close();
     }
 
-    static int FreePort()
+    public static int FreePort()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();

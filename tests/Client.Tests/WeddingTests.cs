@@ -144,7 +144,7 @@ public class WeddingTests
     public void PhotoGoesUpToThePhotoServerAndComesBackDown()
     {
         EngineHost.Reset();
-        int port = 17391;
+        int port = LoopbackServer.FreePort();
         new GameServer.PhotoServer(port).Start();
         string dir = Path.Combine(Path.GetTempPath(), "weddings_photos_" + System.Guid.NewGuid().ToString("N")) + "/";
         PhotoLoader.InitPhotoLoader(dir, "file://" + dir);
