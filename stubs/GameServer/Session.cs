@@ -38,7 +38,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_RequestSetCostumeState, () => new GameMsg_C2S_RequestSetCostumeState(), (s, m) => s.OnSetCostumeState((GameMsg_C2S_RequestSetCostumeState)m));
             Add(GameMsgType.MSG_C2S_GetCheckInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCheckInfo), (s, m) => s.OnGetCheckInfo());
             Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
-            Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.Send(new GameMsg_S2C_GetAllActivitiesInfoSuc()));
+            Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.OnGetAllActivitiesInfo());
             Add(GameMsgType.MSG_C2S_GetRankingDatas, () => new GameMsg_C2S_GetRankingDatas(), (s, m) => s.OnGetRankingDatas((GameMsg_C2S_GetRankingDatas)m));
             Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
             Add(GameMsgType.MSG_C2S_RequestMallSpecialInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestMallSpecialInfo), (s, m) => s.OnRequestMallSpecialInfo());

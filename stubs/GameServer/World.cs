@@ -196,6 +196,7 @@ namespace GameServer
                 if (type == Money_Type.GoldCoin)
                 {
                     role.Money = have;
+                    role.Activity.Spent += amount < 0 ? -amount : 0;
                 }
                 else if (type == Money_Type.MB)
                 {

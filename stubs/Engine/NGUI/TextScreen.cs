@@ -85,17 +85,43 @@ public static class TextScreen
 
     /// <summary>
     /// The active object at PATH (from a root), else the first active one whose path ends with "/PATH".
+    /// A name in PATH may end in #N: the Nth object there (copies of a list's item share one name).
     /// </summary>
     public static GameObject Find(string path)
     {
-        foreach (GameObject go in Active())
+        return Find(Active(), path);
+    }
+
+    static GameObject Find(List<GameObject> objects, string path)
+    {
+        System.Text.RegularExpressions.Match nth = System.Text.RegularExpressions.Regex.Match(path, "^(.+?)#([0-9]+)(/.*)?$");
+        if (nth.Success)
+        {
+            int count = int.Parse(nth.Groups[2].Value);
+            foreach (GameObject go in objects)
+            {
+                string p = Path(go);
+                if ((p == nth.Groups[1].Value || p.EndsWith("/" + nth.Groups[1].Value)) && --count == 0)
+                {
+                    if (nth.Groups[3].Value.Length == 0)
+                    {
+                        return go;
+                    }
+                    List<GameObject> under = new List<GameObject>();
+                    Collect(go.transform, under);
+                    return Find(under, p + nth.Groups[3].Value);
+                }
+            }
+            return null;
+        }
+        foreach (GameObject go in objects)
         {
             if (Path(go) == path)
             {
                 return go;
             }
         }
-        foreach (GameObject go in Active())
+        foreach (GameObject go in objects)
         {
             if (Path(go).EndsWith("/" + path))
             {
@@ -137,7 +163,9 @@ public static class TextScreen
             }
             if (go.GetComponent<UIButtonMessage>() != null || go.GetComponent<Collider>() != null)
             {
-                shown.Add("button");
+                UIButton button = go.GetComponent<UIButton>();
+                UIImageButton imageButton = go.GetComponent<UIImageButton>();
+                shown.Add((button != null && !button.isEnabled) || (imageButton != null && !imageButton.isEnabled) ? "button (disabled)" : "button");
             }
             if (shown.Count > 0)
             {

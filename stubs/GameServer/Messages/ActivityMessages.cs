@@ -116,30 +116,6 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The activities: the stand-in runs none, so the fresher gift's open flag is false and every
-    /// activity record is its closing type byte alone.
-    /// </summary>
-    public class GameMsg_S2C_GetAllActivitiesInfoSuc : GameMsgBase
-    {
-        private const int ActivityCount = 11;
-
-        public GameMsg_S2C_GetAllActivitiesInfoSuc()
-            : base((int)GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBool(false);
-            for (int i = 0; i < ActivityCount; ++i)
-            {
-                DataOut.PutByte(0);
-            }
-            return true;
-        }
-    }
-
-    /// <summary>
     /// The fresher quests: closed, none.
     /// </summary>
     public class GameMsg_S2C_SendFresherQuest : GameMsgBase

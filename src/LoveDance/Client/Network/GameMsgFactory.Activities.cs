@@ -43,6 +43,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_GetFestivalWishInfoResult, GameMsg_S2C_GetFestivalWishInfoResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetFestivalBlessInfoResult, GameMsg_S2C_GetFestivalBlessInfoResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetExtraActivityInfoResult, GameMsg_S2C_GetExtraActivityInfoResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_GetOnlineRewardSuc, GameMsg_S2C_GetOnlineRewardSuc.CreateMsg);
         }
     }
 }

@@ -1,10 +1,12 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The handlers act on the message type alone; the body is empty.
+    /// The stage of the spending activity taken.
     /// </summary>
     public class GameMsg_S2C_GetCumulativeSpendRewardSuc : GameMsgBase
     {
+        public byte m_nLevel = 0;
+
         public GameMsg_S2C_GetCumulativeSpendRewardSuc()
             : base((int)GameMsgType.MSG_S2C_GetCumulativeSpendRewardSuc)
         {
@@ -12,6 +14,7 @@ namespace LoveDance.Client.Network
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_nLevel = DataIn.GetByte();
             return true;
         }
 
