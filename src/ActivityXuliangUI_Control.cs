@@ -419,7 +419,16 @@ public class ActivityXuliangUI_Control : UIWnd
     /// </summary>
     private void OnCloseClickEvent()
     {
-        UIMgr.HideUI(UIID);
+        // Opened as the Christmas tree's building (UI_Festival), it goes back to the world map.
+        WorldScene worldScene = CSceneBehaviour.Current != null ? CSceneBehaviour.Current.GetComponent<WorldScene>() : null;
+        if (UIID == UIFlag.UI_Festival && worldScene != null)
+        {
+            worldScene.LeaveBuilding(UIID);
+        }
+        else
+        {
+            UIMgr.HideUI(UIID);
+        }
     }
 
     /// <summary>

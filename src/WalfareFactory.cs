@@ -49,9 +49,12 @@ public static class WalfareFactory
     /// </summary>
     private sealed class ActivenessWelfare : IWelfare
     {
+        /// <summary>
+        /// The day's activeness is always open, as the world's shortcut bar shows it.
+        /// </summary>
         public bool IsOpening()
         {
-            return ActivenessData.HasOpenActiveness;
+            return true;
         }
 
         public bool GetState()

@@ -160,6 +160,7 @@ namespace GameServer
         {
             AddActivityCenterRequests();
             AddFresherRequests();
+            AddActivenessRequests();
             AddQuestRequests();
             AddLuckDrawRequests();
             AddRedEnvelopeRequests();
@@ -168,6 +169,7 @@ namespace GameServer
         }
 
         static partial void AddFresherRequests();
+        static partial void AddActivenessRequests();
         static partial void AddQuestRequests();
         static partial void AddLuckDrawRequests();
         static partial void AddRedEnvelopeRequests();
@@ -200,7 +202,7 @@ namespace GameServer
                 WriteFresherGift(body, role);
                 WriteActivities(body, role.Activity, DateTime.Now);
             }
-            Send(new GameMsg_S2C_GetAllActivitiesInfoSuc(body));
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, body));
         }
 
         private static void PutCommon(NetWriteBuffer DataOut, byte type, bool hot, int weight, string picture)

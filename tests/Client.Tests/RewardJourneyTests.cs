@@ -16,8 +16,9 @@ public class RewardJourneyTests
     {
         EnterWorld(roleName);
         Assert.True(WaitFor("UI_Signin"), Show());
-        Do("press UI_Signin OnClickCloseBtn");
         Do("wait 1");
+        Do("press UI_Signin OnClickCloseBtn");
+        Assert.True(WaitFor("UI_World"), Show());
     }
 
     static uint Gold()
@@ -47,6 +48,42 @@ public class RewardJourneyTests
             Assert.True(EngineHost.RunUntil(delegate { return Gold() == 100; }, 10f), Show());
             Assert.True(WaitForText("You handed in the items and took the gift."), Show());
             Assert.Null(CommonLogicData.MainPlayer.RoleItem.GetItemByType(40101));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The welfare window leads to the day's activeness; its first box opens once the role has signed in
+    /// (the sign-in task's button leads to the board), and the box's gold comes on top of the day's.
+    /// </summary>
+    [Fact]
+    public void ActivenessPointsFromTheSignInOpenItsFirstBox()
+    {
+        try
+        {
+            EnterWorldPastSignin("Active");
+            Do("press UI_World OnClickWelfare");
+            Assert.True(WaitFor("UI_Welfare/List/Panel/Grid/Item(Clone)#2"), Show());
+            Do("click UI_Welfare/List/Panel/Grid/Item(Clone)#2");
+            Assert.True(WaitForText("ActivenessItem1/m_CompleteStatusLabel  label \"0/1\""), Show());
+            Do("click UI_Activeness/Boxes/RewardItem1");
+            Assert.True(WaitForText("This box opens at 10 activeness."), Show());
+            Do("press UI_Reward OnClickCloseBtn");
+
+            Do("click UI_Activeness/Tasks/Grid/ActivenessItem1/m_GotoButtonObj");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(EngineHost.RunUntil(delegate { return Gold() == 100; }, 10f), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("wait 1");
+            Do("click UI_Welfare/List/Panel/Grid/Item(Clone)#2");
+            Assert.True(WaitForText("m_CurrentScoreLabel  label \"10\""), Show());
+            Do("click UI_Activeness/Boxes/RewardItem1");
+            Assert.True(WaitForText("You opened the box."), Show());
+            Assert.True(EngineHost.RunUntil(delegate { return Gold() == 200; }, 10f), Show());
         }
         finally
         {

@@ -110,15 +110,14 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The activities the server runs, each record as ActivityBoard writes it for the role (a closed one is its
-    /// type byte alone), after the fresher gift.
+    /// A reply whose body the server wrote as the client's doDecode reads it (the activities, the activeness).
     /// </summary>
-    public class GameMsg_S2C_GetAllActivitiesInfoSuc : GameMsgBase
+    public class GameMsg_S2C_Body : GameMsgBase
     {
         public NetWriteBuffer m_Body;
 
-        public GameMsg_S2C_GetAllActivitiesInfoSuc(NetWriteBuffer body)
-            : base((int)GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc)
+        public GameMsg_S2C_Body(GameMsgType msgType, NetWriteBuffer body)
+            : base((int)msgType)
         {
             m_Body = body;
         }
@@ -146,6 +145,22 @@ namespace GameServer
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutByte(m_nID);
+            return true;
+        }
+    }
+
+    public class GameMsg_C2S_GetActivenessReward : GameMsgBase
+    {
+        public ushort Index;
+
+        public GameMsg_C2S_GetActivenessReward()
+            : base((int)GameMsgType.MSG_C2S_GetActivenessReward)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            Index = DataIn.GetUShort();
             return true;
         }
     }

@@ -1,10 +1,10 @@
 namespace LoveDance.Client.Logic.Activity
 {
     /// <summary>
-    /// The pages of the activity center, sent to it as a byte.
+    /// The pages of the activity center, sent to it as a byte: the ActivityType of the activity it opens on.
     /// </summary>
     public enum ActivityCenterType : byte
     {
-        OnlineReward = 1,
+        OnlineReward = ActivityType.OnLineTime,
     }
 }
