@@ -420,9 +420,12 @@ public class ActivityWindowTests
 
         Welfare_Control wnd = (Welfare_Control)UIMgr.GetUIWnd(UIFlag.UI_Welfare);
         WelfareItem[] items = wnd.GetComponentsInChildren<WelfareItem>();
-        WelfareItem entry = Assert.Single(items, i => i.gameObject.activeSelf);
-        Assert.Equal("Welfare_Checkin", entry.transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
-        Assert.True(entry.transform.Find("m_TipMark").gameObject.activeSelf);
+        WelfareItem[] entries = System.Array.FindAll(items, i => i.gameObject.activeSelf);
+        Assert.Equal(2, entries.Length);
+        Assert.Equal("Welfare_Checkin", entries[0].transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(entries[0].transform.Find("m_TipMark").gameObject.activeSelf);
+        Assert.Equal("Welfare_Activeness", entries[1].transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
+        Assert.False(entries[1].transform.Find("m_TipMark").gameObject.activeSelf);
     }
 }
 
