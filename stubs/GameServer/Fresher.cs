@@ -58,11 +58,150 @@ namespace GameServer
         }
     }
 
+    public partial class ActivityBoard
+    {
+        // The fresher quests, one a day from quest 1 on the first day (the client's QuestState and
+        // Quest_Complete_Type): sign in once, then take a fresher gift.
+        private const byte Doing = 3;
+        private const byte UnAward = 4;
+        private const byte HaveAward = 5;
+        public static readonly string[] FresherQuests = { "Sign in on the sign-in board once.", "Take a gift of the seven days." };
+        public static readonly Reward[] FresherQuestRewards = { new Reward(150, 0), new Reward(0, 30) };
+
+        /// <summary>
+        /// What the role did towards the quest (1 once done).
+        /// </summary>
+        public uint FresherQuestDone(int quest, Role role)
+        {
+            if (quest == 1)
+            {
+                return role.Signin.Signed > 0 ? 1u : 0u;
+            }
+            for (int day = 1; day <= FresherDays; ++day)
+            {
+                if (Taken(0, day))
+                {
+                    return 1;
+                }
+            }
+            return 0;
+        }
+
+        public byte FresherQuestState(int quest, Role role)
+        {
+            return Taken(0, 100 + quest) ? HaveAward : (FresherQuestDone(quest, role) > 0 ? UnAward : Doing);
+        }
+
+        /// <summary>
+        /// The newest quest open to the role: one more each fresher day.
+        /// </summary>
+        public int CurrentFresherQuest(DateTime now)
+        {
+            return Math.Min(FresherDay(now), FresherQuests.Length);
+        }
+    }
+
     public partial class Session
     {
         static partial void AddFresherRequests()
         {
             Add(GameMsgType.MSG_C2S_GetFresherReward, () => new GameMsg_C2S_Level(GameMsgType.MSG_C2S_GetFresherReward), (s, m) => s.OnGetFresherReward(((GameMsg_C2S_Level)m).m_nLevel));
+            Add(GameMsgType.MSG_C2S_GetFresherQuestReward, () => new GameMsg_C2S_QuestID(GameMsgType.MSG_C2S_GetFresherQuestReward), (s, m) => s.OnGetFresherQuestReward(((GameMsg_C2S_QuestID)m).m_nQuestID));
+        }
+
+        /// <summary>
+        /// The fresher quests as GameMsg_S2C_SendFresherQuest reads them: open, the current quest, each quest's
+        /// state and progress, then each quest's day, text and rewards.
+        /// </summary>
+        private void OnSendFresherQuest()
+        {
+            Role role = Role;
+            if (role == null)
+            {
+                return;
+            }
+            DateTime now = DateTime.Now;
+            NetWriteBuffer body = new NetWriteBuffer();
+            lock (m_World.Lock)
+            {
+                ActivityBoard board = role.Activity;
+                body.PutBool(true);
+                body.PutPerfixString(string.Empty);
+                body.PutUShort((ushort)board.CurrentFresherQuest(now));
+                body.PutUShort((ushort)ActivityBoard.FresherQuests.Length);
+                for (int quest = 1; quest <= ActivityBoard.FresherQuests.Length; ++quest)
+                {
+                    body.PutUShort((ushort)quest);
+                    body.PutByte(0);
+                    body.PutPerfixString("Day " + quest);
+                    body.PutByte(board.FresherQuestState(quest, role));
+                    body.PutPerfixString(ActivityBoard.FresherQuests[quest - 1]);
+                    body.PutByte(1);
+                    body.PutByte(0);
+                    body.PutUInt(0);
+                    body.PutUInt(1);
+                    body.PutUInt(board.FresherQuestDone(quest, role));
+                    body.PutInt(ActivityBoard.FresherQuestRewards[quest - 1].Money);
+                    body.PutInt(0);
+                }
+                body.PutUShort((ushort)ActivityBoard.FresherQuests.Length);
+                for (int quest = 1; quest <= ActivityBoard.FresherQuests.Length; ++quest)
+                {
+                    Reward reward = ActivityBoard.FresherQuestRewards[quest - 1];
+                    body.PutUShort((ushort)quest);
+                    body.PutByte((byte)quest);
+                    body.PutPerfixString(ActivityBoard.FresherQuests[quest - 1]);
+                    body.PutByte(0);
+                    reward.PutItems(body);
+                    body.PutInt(reward.Money);
+                    body.PutInt(reward.BindPt);
+                    body.PutUShort(0);
+                    body.PutByte(1);
+                    body.PutUShort(0);
+                    body.PutInt(0);
+                    body.PutInt(0);
+                    body.PutUShort(0);
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendFresherQuest, body));
+        }
+
+        /// <summary>
+        /// A quest's reward, taken once when the quest is done and its day has come; refused with a tips key.
+        /// </summary>
+        private void OnGetFresherQuestReward(ushort quest)
+        {
+            Role role = Role;
+            if (role == null)
+            {
+                return;
+            }
+            string error = null;
+            lock (m_World.Lock)
+            {
+                ActivityBoard board = role.Activity;
+                if (quest < 1 || quest > board.CurrentFresherQuest(DateTime.Now))
+                {
+                    error = "SevenDay_NotYet";
+                }
+                else if (board.FresherQuestState(quest, role) != 4)
+                {
+                    error = board.FresherQuestState(quest, role) == 5 ? "SevenDay_HasGetReward" : "FresherQuest_NotDone";
+                }
+                else
+                {
+                    board.Take(0, 100 + quest);
+                }
+            }
+            if (error != null)
+            {
+                Send(new GameMsg_S2C_Error(GameMsgType.MSG_S2C_GetFresherQuestRewardFail, error));
+                return;
+            }
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(quest);
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, body));
+            GiveReward(ActivityBoard.FresherQuestRewards[quest - 1]);
         }
 
         /// <summary>

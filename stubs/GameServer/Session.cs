@@ -40,7 +40,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_Check, () => new GameMsg_C2S_Check(), (s, m) => s.OnCheck((GameMsg_C2S_Check)m));
             Add(GameMsgType.MSG_C2S_GetAllActivitiesInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetAllActivitiesInfo), (s, m) => s.OnGetAllActivitiesInfo());
             Add(GameMsgType.MSG_C2S_GetRankingDatas, () => new GameMsg_C2S_GetRankingDatas(), (s, m) => s.OnGetRankingDatas((GameMsg_C2S_GetRankingDatas)m));
-            Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.Send(new GameMsg_S2C_SendFresherQuest()));
+            Add(GameMsgType.MSG_C2S_SendFresherQuest, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_SendFresherQuest), (s, m) => s.OnSendFresherQuest());
             Add(GameMsgType.MSG_C2S_RequestMallSpecialInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestMallSpecialInfo), (s, m) => s.OnRequestMallSpecialInfo());
             Add(GameMsgType.MSG_C2S_RequestMallSpecialPage, () => new GameMsg_C2S_RequestMallSpecialPage(), (s, m) => s.Send(s.m_World.SpecialMall.Page((GameMsg_C2S_RequestMallSpecialPage)m)));
             Add(GameMsgType.MSG_C2S_GetFestivalFreeGiftInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetFestivalFreeGiftInfo), (s, m) => s.OnGetFestivalFreeGiftInfo());

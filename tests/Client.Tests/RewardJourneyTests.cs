@@ -90,4 +90,44 @@ public class RewardJourneyTests
             End();
         }
     }
+
+    /// <summary>
+    /// The fresher gift of the first day is taken from the shortcut bar (the later days wait); the first
+    /// fresher quest asks for a sign-in, and its reward can be taken once the role has signed in.
+    /// </summary>
+    [Fact]
+    public void TheFresherGiftAndQuestGiveWhatTheirDayAndTaskAllow()
+    {
+        try
+        {
+            EnterWorldPastSignin("Fresher");
+            Do("press UI_World/m_ShortCutArea OnClickFresherRewardBtn");
+            Assert.True(WaitForText("m_LabelDay  label \"Day 2\""), Show());
+            Assert.False(TextScreen.Find("UI_FresherReward/List/Panel/Grid/Day(Clone)#2/m_ImageBtnGetReward").GetComponent<UIImageButton>().isEnabled);
+            Do("click UI_FresherReward/List/Panel/Grid/Day(Clone)#1/m_ImageBtnGetReward");
+            Assert.True(WaitForText("m_LabelTitle  label \"Seven days gift\""), Show());
+            Assert.True(EngineHost.RunUntil(delegate { return Gold() == 100; }, 10f), Show());
+            Do("press UI_RewardWithVip OnClickCloseBtn");
+            Do("press UI_FresherReward OnClickReturn");
+
+            Do("press UI_World/m_ShortCutArea OnClickFresherQuestBtn");
+            Assert.True(WaitForText("m_CompTxtLabel  label \"(0/1)\""), Show());
+            Assert.Contains("m_BtnGetReward  button (disabled)", Show("UI_FresherQuest"));
+            Do("press UI_FresherQuest OnClickReturn");
+            Do("press UI_World/m_ShortCutArea OnClickSigninBtn");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(EngineHost.RunUntil(delegate { return Gold() == 200; }, 10f), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("wait 1");
+            Do("press UI_World/m_ShortCutArea OnClickFresherQuestBtn");
+            Assert.True(WaitForText("m_CompTxtLabel  label \"(1/1)\""), Show());
+            Do("click UI_FresherQuest/m_BtnGetReward");
+            Assert.True(EngineHost.RunUntil(delegate { return Gold() == 350; }, 10f), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
 }

@@ -164,4 +164,23 @@ namespace GameServer
             return true;
         }
     }
+
+    /// <summary>
+    /// A request whose body is a quest's id.
+    /// </summary>
+    public class GameMsg_C2S_QuestID : GameMsgBase
+    {
+        public ushort m_nQuestID;
+
+        public GameMsg_C2S_QuestID(GameMsgType msgType)
+            : base((int)msgType)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nQuestID = DataIn.GetUShort();
+            return true;
+        }
+    }
 }

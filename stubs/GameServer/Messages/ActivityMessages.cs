@@ -1,6 +1,6 @@
-// Stand-in of the game server: its side of the sign-in board, the activity list and the fresher quests,
-// which the client asks for when its role enters the world. Requests are decoded as the client's doEncode
-// writes them, replies encoded as the client's doDecode reads them.
+// Stand-in of the game server: its side of the sign-in board, which the client asks for when its role
+// enters the world. Requests are decoded as the client's doEncode writes them, replies encoded as the
+// client's doDecode reads them.
 using System.Collections.Generic;
 using LoveDance.Client.Network;
 
@@ -111,27 +111,6 @@ namespace GameServer
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutByte(m_ErrorId);
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// The fresher quests: closed, none.
-    /// </summary>
-    public class GameMsg_S2C_SendFresherQuest : GameMsgBase
-    {
-        public GameMsg_S2C_SendFresherQuest()
-            : base((int)GameMsgType.MSG_S2C_SendFresherQuest)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBool(false);
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutUShort(0);
-            DataOut.PutUShort(0);
-            DataOut.PutUShort(0);
             return true;
         }
     }

@@ -12,7 +12,10 @@ namespace LoveDance.Client.Data.Quest
         UnAward = 4,
         HaveAward = 5,
 
-        // The names the quest window and the guide use for the same states.
+        // The names the quest window and the guide use for the same states: each is compared with the
+        // one state byte the server sends for a quest, QS_FINISH and QS_REWARD as the done and the
+        // rewarded quest (PersonalBoard_MainControl), Finish as the reward taken (FresherQuestLogic
+        // sets it on the reward, NewGuideData ends the guide step on it, apart from UnAward).
         Qs_Accept = Doing,
         Qs_End = UnAward,
         Qs_HaveReward = HaveAward,
