@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -52,19 +53,6 @@ namespace GameServer
     /// </summary>
     public partial class ActivityBoard
     {
-        // The activity types (the client's ActivityType).
-        public const byte Charge = 1;
-        public const byte ItemReward = 2;
-        public const byte HourlyOnline = 3;
-        public const byte PlainText = 4;
-        public const byte MallShare = 5;
-        public const byte StudioShare = 6;
-        public const byte MedalUseMoney = 7;
-        public const byte MedalBuyPackage = 8;
-        public const byte OnLineTime = 9;
-        public const byte Proprietary = 12;
-        public const byte SpendReward = 15;
-
         /// <summary>
         /// The item the item activity takes in exchange: the seal every new role holds one of.
         /// </summary>
@@ -227,7 +215,7 @@ namespace GameServer
             uint start = Seconds(now.Date.AddDays(-1));
             uint end = Seconds(now.Date.AddDays(7));
 
-            PutCommon(DataOut, ActivityBoard.Charge, false, 50, "activity_charge");
+            PutCommon(DataOut, ActivityType.Charge, false, 50, "activity_charge");
             DataOut.PutUInt(start);
             DataOut.PutUInt(end);
             DataOut.PutPerfixString("Recharge gifts");
@@ -237,10 +225,10 @@ namespace GameServer
             for (int i = 0; i < ActivityBoard.ChargeTargets.Length; ++i)
             {
                 DataOut.PutInt(ActivityBoard.ChargeTargets[i]);
-                DataOut.PutBool(board.Taken(ActivityBoard.Charge, i));
+                DataOut.PutBool(board.Taken(ActivityType.Charge, i));
             }
 
-            PutCommon(DataOut, ActivityBoard.ItemReward, true, 90, "activity_item");
+            PutCommon(DataOut, ActivityType.ItemReward, true, 90, "activity_item");
             DataOut.PutUInt(start);
             DataOut.PutUInt(end);
             DataOut.PutPerfixString("Seal exchange");
@@ -253,7 +241,7 @@ namespace GameServer
                 DataOut.PutInt(count);
             }
 
-            PutCommon(DataOut, ActivityBoard.PlainText, false, 10, "activity_text");
+            PutCommon(DataOut, ActivityType.PlainText, false, 10, "activity_text");
             DataOut.PutPerfixString("Dance week");
             DataOut.PutPerfixString("Every match this week gives more experience.");
             DataOut.PutUShort(1);
@@ -261,7 +249,7 @@ namespace GameServer
             new Reward(0, 0, 10202, 1).PutItems(DataOut);
             DataOut.PutInt(1000);
 
-            PutCommon(DataOut, ActivityBoard.HourlyOnline, false, 20, "activity_hourly");
+            PutCommon(DataOut, ActivityType.HourlyOnline, false, 20, "activity_hourly");
             DataOut.PutPerfixString("Lunch and dinner online");
             DataOut.PutPerfixString("Be online in these hours for a gift.");
             DataOut.PutUShort(2);
@@ -272,7 +260,7 @@ namespace GameServer
             new Reward(0, 0).PutItems(DataOut);
             DataOut.PutInt(80);
 
-            PutCommon(DataOut, ActivityBoard.OnLineTime, false, 70, "activity_online");
+            PutCommon(DataOut, ActivityType.OnLineTime, false, 70, "activity_online");
             DataOut.PutUInt(start);
             DataOut.PutUInt(end);
             DataOut.PutPerfixString("Online time");
@@ -289,7 +277,7 @@ namespace GameServer
                 DataOut.PutBool(board.OnlineStage == 0 || board.OnlineStage > i + 1);
             }
 
-            PutCommon(DataOut, ActivityBoard.Proprietary, false, 5, "activity_own");
+            PutCommon(DataOut, ActivityType.Proprietary, false, 5, "activity_own");
             DataOut.PutBool(false);
             DataOut.PutPerfixString("Dancer's pack");
             DataOut.PutPerfixString("Owners of the dancer's pack get a Star Tee.");
@@ -297,7 +285,7 @@ namespace GameServer
             DataOut.PutUInt(0);
             DataOut.PutBool(true);
 
-            PutCommon(DataOut, ActivityBoard.SpendReward, false, 60, "activity_spend");
+            PutCommon(DataOut, ActivityType.SpendReward, false, 60, "activity_spend");
             DataOut.PutByte(1);
             DataOut.PutUInt(start);
             DataOut.PutUInt(end);
@@ -313,10 +301,10 @@ namespace GameServer
                 reward.PutItems(DataOut);
                 DataOut.PutInt(reward.Money);
                 DataOut.PutInt(reward.BindPt);
-                DataOut.PutBool(board.Taken(ActivityBoard.SpendReward, i));
+                DataOut.PutBool(board.Taken(ActivityType.SpendReward, i));
             }
 
-            PutCommon(DataOut, ActivityBoard.MallShare, false, 30, "activity_share");
+            PutCommon(DataOut, ActivityType.MallShare, false, 30, "activity_share");
             DataOut.PutBool(true);
             DataOut.PutBool(false);
             DataOut.PutPerfixString("Share your look");
@@ -325,7 +313,7 @@ namespace GameServer
 
             DataOut.PutByte(0);
 
-            PutCommon(DataOut, ActivityBoard.MedalUseMoney, false, 40, "activity_medal");
+            PutCommon(DataOut, ActivityType.MedalUseMoney, false, 40, "activity_medal");
             DataOut.PutUInt(start);
             DataOut.PutUInt(end);
             DataOut.PutPerfixString("Medals for spending");
@@ -341,16 +329,16 @@ namespace GameServer
                 {
                     DataOut.PutInt(medal);
                 }
-                DataOut.PutBool(board.Taken(ActivityBoard.MedalUseMoney, i));
+                DataOut.PutBool(board.Taken(ActivityType.MedalUseMoney, i));
             }
 
-            PutCommon(DataOut, ActivityBoard.MedalBuyPackage, false, 35, "activity_medalbuy");
+            PutCommon(DataOut, ActivityType.MedalBuyPackage, false, 35, "activity_medalbuy");
             DataOut.PutUShort((ushort)ActivityBoard.MedalBuyCounts.Length);
             for (int i = 0; i < ActivityBoard.MedalBuyCounts.Length; ++i)
             {
                 DataOut.PutInt(ActivityBoard.MedalBuyCounts[i]);
                 DataOut.PutInt(board.Bought);
-                DataOut.PutBool(board.Taken(ActivityBoard.MedalBuyPackage, i));
+                DataOut.PutBool(board.Taken(ActivityType.MedalBuyPackage, i));
             }
         }
 
@@ -491,7 +479,7 @@ namespace GameServer
         {
             ActivityBoard board = Role == null ? null : Role.Activity;
             bool met = board != null && level < ActivityBoard.ChargeTargets.Length && board.Charged >= ActivityBoard.ChargeTargets[level];
-            string error = TakeStage(ActivityBoard.Charge, level, ActivityBoard.ChargeTargets.Length, met);
+            string error = TakeStage(ActivityType.Charge, level, ActivityBoard.ChargeTargets.Length, met);
             if (error != null)
             {
                 Send(new GameMsg_S2C_Error(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardFail, error));
@@ -505,7 +493,7 @@ namespace GameServer
         {
             ActivityBoard board = Role == null ? null : Role.Activity;
             bool met = board != null && level < ActivityBoard.SpendTargets.Length && board.Spent >= ActivityBoard.SpendTargets[level];
-            string error = TakeStage(ActivityBoard.SpendReward, level, ActivityBoard.SpendTargets.Length, met);
+            string error = TakeStage(ActivityType.SpendReward, level, ActivityBoard.SpendTargets.Length, met);
             if (error != null)
             {
                 Send(new GameMsg_S2C_Error(GameMsgType.MSG_S2C_GetCumulativeSpendRewardFail, error));
@@ -583,7 +571,7 @@ namespace GameServer
         {
             ActivityBoard board = Role == null ? null : Role.Activity;
             bool met = board != null && level < ActivityBoard.MedalSpendTargets.Length && board.Spent >= ActivityBoard.MedalSpendTargets[level];
-            string error = TakeStage(ActivityBoard.MedalUseMoney, level, ActivityBoard.MedalSpendTargets.Length, met);
+            string error = TakeStage(ActivityType.MedalUseMoney, level, ActivityBoard.MedalSpendTargets.Length, met);
             if (error != null)
             {
                 Send(new GameMsg_S2C_Error(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardFail, error));
@@ -600,7 +588,7 @@ namespace GameServer
         {
             ActivityBoard board = Role == null ? null : Role.Activity;
             bool met = board != null && index < ActivityBoard.MedalBuyCounts.Length && board.Bought >= ActivityBoard.MedalBuyCounts[index];
-            string error = TakeStage(ActivityBoard.MedalBuyPackage, index, ActivityBoard.MedalBuyCounts.Length, met);
+            string error = TakeStage(ActivityType.MedalBuyPackage, index, ActivityBoard.MedalBuyCounts.Length, met);
             if (error != null)
             {
                 Send(new GameMsg_S2C_Error(GameMsgType.MSG_S2C_RequestBuyItemGotMedalRewardFail, error));
