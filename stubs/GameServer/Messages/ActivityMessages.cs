@@ -1,6 +1,6 @@
-// Stand-in of the game server: its side of the sign-in board, the activity list and the fresher quests,
-// which the client asks for when its role enters the world. Requests are decoded as the client's doEncode
-// writes them, replies encoded as the client's doDecode reads them.
+// Stand-in of the game server: its side of the sign-in board, which the client asks for when its role
+// enters the world. Requests are decoded as the client's doEncode writes them, replies encoded as the
+// client's doDecode reads them.
 using System.Collections.Generic;
 using LoveDance.Client.Network;
 
@@ -116,51 +116,6 @@ namespace GameServer
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutByte(m_ErrorId);
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// The activities: the stand-in runs none, so the fresher gift's open flag is false and every
-    /// activity record is its closing type byte alone.
-    /// </summary>
-    public class GameMsg_S2C_GetAllActivitiesInfoSuc : GameMsgBase
-    {
-        private const int ActivityCount = 11;
-
-        public GameMsg_S2C_GetAllActivitiesInfoSuc()
-            : base((int)GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBool(false);
-            for (int i = 0; i < ActivityCount; ++i)
-            {
-                DataOut.PutByte(0);
-            }
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// The fresher quests: closed, none.
-    /// </summary>
-    public class GameMsg_S2C_SendFresherQuest : GameMsgBase
-    {
-        public GameMsg_S2C_SendFresherQuest()
-            : base((int)GameMsgType.MSG_S2C_SendFresherQuest)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBool(false);
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutUShort(0);
-            DataOut.PutUShort(0);
-            DataOut.PutUShort(0);
             return true;
         }
     }
