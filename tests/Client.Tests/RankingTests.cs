@@ -121,7 +121,15 @@ public class RankingTests
         Assert.Equal("Rank", Text(wnd, "Detail/m_DetailPanel/Titles(Clone)/Rank"));
         // the chosen entry's model is built
         Pump(delegate { return !Active(wnd, "Detail/m_ModelLoading"); });
-        Assert.NotNull(GameObject.Find("__RankingModel__Female"));
+        Assert.NotNull(Model());
+    }
+
+    /// <summary>
+    /// The chosen entry's model, named after its sex; other tests' roles of either sex share the server.
+    /// </summary>
+    static GameObject Model()
+    {
+        return GameObject.Find("__RankingModel__Female") ?? GameObject.Find("__RankingModel__Male");
     }
 
     static UIRankingControl ShowDetail()
@@ -138,12 +146,12 @@ public class RankingTests
     public void AnotherWeekTabAsksItsPageAndBuildsTheFirstEntrysModelAgain()
     {
         UIRankingControl wnd = ShowDetail();
-        GameObject model = GameObject.Find("__RankingModel__Female");
+        GameObject model = Model();
 
         wnd.transform.Find("Detail").SendMessage("OnClickLastWeek");
         Assert.True(Active(wnd, "Detail/m_RankLoading"));
         Pump(delegate { return !Active(wnd, "Detail/m_RankLoading") && !Active(wnd, "Detail/m_ModelLoading"); });
-        GameObject rebuilt = GameObject.Find("__RankingModel__Female");
+        GameObject rebuilt = Model();
         Assert.NotNull(rebuilt);
         Assert.NotSame(model, rebuilt);
     }
@@ -158,7 +166,7 @@ public class RankingTests
         Assert.False(Active(wnd, "Detail"));
         Assert.True(MsgWaitControl.IsWaiting);
         Pump(delegate { return !MsgWaitControl.IsWaiting; });
-        Assert.Null(GameObject.Find("__RankingModel__Female"));
+        Assert.Null(Model());
     }
 
     static GameMsgBase Page(ushort myRank, ushort total, ushort page)
