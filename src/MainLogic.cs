@@ -108,6 +108,7 @@ public partial class MainLogic : NetMonoBehaviour
         ClientResourcesMgr.InitGameLoader();
         //初始化游戏设置
         GameSetting.gameSetting.InitGameSetting(gameObject, SystemSetting.IsShowFrame(), CommonDef.GAMESETTING_IDLE_VSYNC);
+        GlobalValue.s_Platform = SystemSetting.Platform;
         //设置是否开启www下载
         WWWDownLoaderConfig.IsDownLoadOpen = SystemSetting.IsWWWDownLoadOpen;
         //设置下载资源连接
@@ -522,6 +523,9 @@ public partial class MainLogic : NetMonoBehaviour
         }
         else
         {
+            // the tips texts of the login's answers
+            switchingCoro = ClientResourcesMgr.LoadUIResource();
+            while (switchingCoro.MoveNext()) yield return null;
             // Third-party login is driven by a fresh ThirdLoginControl object; the old one is
             // destroyed first so a repeat login never leaves two controllers.
             GameObject thirdUI = GameObject.Find("UI_ThirdLogin");

@@ -1455,8 +1455,13 @@ public class WorldUI_Control : UIWnd
     }
     #endregion
 
+    /// <summary>
+    /// The platform switches the account; its logout answer (MainLogic.OnMessageLogout) logs the role out
+    /// and goes back to the login.
+    /// </summary>
     private void OnClickSwtichPlayer()
     {
+        PCommonLogic.SendSwitchAccountMessage();
     }
 
     /// <summary>

@@ -287,7 +287,8 @@ namespace GameServer
         private void OnLogin(GameMsg_C2S_Login msg)
         {
             Account account;
-            string error = m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account);
+            string error = msg.m_nPID == 0 ? m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account)
+                : m_World.PlatformLogin(msg.m_nPID, msg.m_nPUID, msg.m_strToken, out account);
             GameMsg_LoginResult res = new GameMsg_LoginResult();
             if (error != null)
             {

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: the bridge to the Android Java VM. There is no VM on this platform
-// (Application.platform is not Android), so every call reaches nothing and answers the default value.
+// (Application.platform is not Android): a call to the platform SDK's class reaches its stand-in
+// (Platform/PlatformSdk.cs), every other call reaches nothing and answers the default value.
 using System;
 
 #pragma warning disable CS8981 // jvalue is Unity's name
@@ -21,26 +22,38 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
+        readonly string m_ClassName;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            m_ClassName = className;
+        }
+
+        object Invoke(string methodName, object[] args)
+        {
+            return m_ClassName == PlatformSdk.ClassName ? PlatformSdk.Call(methodName, args) : null;
         }
 
         public void Call(string methodName, params object[] args)
         {
+            Invoke(methodName, args);
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
-            return default(ReturnType);
+            object ret = Invoke(methodName, args);
+            return ret is ReturnType ? (ReturnType)ret : default(ReturnType);
         }
 
         public void CallStatic(string methodName, params object[] args)
         {
+            Invoke(methodName, args);
         }
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
-            return default(ReturnType);
+            object ret = Invoke(methodName, args);
+            return ret is ReturnType ? (ReturnType)ret : default(ReturnType);
         }
 
         public FieldType Get<FieldType>(string fieldName)

@@ -30,6 +30,18 @@ namespace LoveDance.Client.Data.Setting
             get { return GetInt("AdjustRound", 0); }
         }
 
+        /// <summary>
+        /// The channel this build is for (a Platform_Type name), Internal without the setting.
+        /// </summary>
+        public static Platform_Type Platform
+        {
+            get
+            {
+                Platform_Type platform;
+                return System.Enum.TryParse(GetValue("Platform"), out platform) ? platform : Platform_Type.Internal;
+            }
+        }
+
         public static bool IsOpenCharge()
         {
             return GetBool("IsOpenCharge");

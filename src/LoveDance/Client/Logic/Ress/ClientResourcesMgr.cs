@@ -124,11 +124,18 @@ namespace LoveDance.Client.Logic.Ress
         }
 
         /// <summary>
-        /// Loads the static tables of the game (once), after the login.
+        /// Loads the static tables of the game (once), after the login, with the login's tables and the
+        /// shared widgets where they are not loaded yet.
         /// </summary>
         public static IEnumerator LoadClientResource()
         {
             IEnumerator itor = LoadUIResource();
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            // a platform's login shows no own login screen, which loads them otherwise
+            itor = LoadCommonUI();
             while (itor.MoveNext())
             {
                 yield return null;
