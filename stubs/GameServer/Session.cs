@@ -447,6 +447,7 @@ namespace GameServer
             reply.m_nOption = request.m_nOption;
             reply.m_bState = m_Account.Role.Options[request.m_nOption];
             Send(reply);
+            SendPlayerSettings(m_Account.Role);
         }
 
         /// <summary>
@@ -575,19 +576,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall and the ranking
-        /// switched on, recharge closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall, the ranking,
+        /// recharge and the nearby players switched on, recharge and its first recharge open, walking, no
+        /// experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(2);
+            set.PutUShort(4);
             set.PutUShort((ushort)FunctionSwitch.SpecialMall);
             set.PutBool(true);
             set.PutUShort((ushort)FunctionSwitch.Ranking);
             set.PutBool(true);
-            set.PutBool(false);
-            set.PutBool(false);
+            set.PutUShort((ushort)FunctionSwitch.Recharge);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.LBS);
+            set.PutBool(true);
+            set.PutBool(true);
+            set.PutBool(true);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutInt(0);
@@ -649,8 +655,8 @@ namespace GameServer
             attr.PutByte(0);
             attr.PutBool(false);
             attr.PutUInt(0);
-            attr.PutInt(1);
-            attr.PutPerfixString("1");
+            attr.PutInt(role.LineID);
+            attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
             attr.PutUInt(0);
             attr.PutBool(false);

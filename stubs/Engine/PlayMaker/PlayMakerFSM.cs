@@ -3,7 +3,8 @@ using HutongGames.PlayMaker;
 using UnityEngine;
 
 /// <summary>
-/// No states run here; the events sent to it are recorded and its variables keep what is set.
+/// No states run here; the events sent to it are recorded, its variables keep what is set, and the plain
+/// actions a view declares for an event run (FsmAction).
 /// </summary>
 public class PlayMakerFSM : MonoBehaviour
 {
@@ -30,8 +31,28 @@ public class PlayMakerFSM : MonoBehaviour
         fsm.Start();
     }
 
+    /// <summary>
+    /// What the machine does on its events (FsmAction.cs).
+    /// </summary>
+    public FsmAction[] m_Actions = new FsmAction[0];
+
     public void SendEvent(string eventName)
     {
         fsm.Event(eventName);
+        foreach (FsmAction action in m_Actions)
+        {
+            if (action.Event == eventName)
+            {
+                action.Run(this);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A tap on the machine's object, as PlayMaker's NGUI event proxy hands it on.
+    /// </summary>
+    void OnClick()
+    {
+        SendEvent("OnClick");
     }
 }

@@ -65,6 +65,7 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_StudioCloseNotification, GameMsg_S2C_StudioClosedNotification.CreateMsg);
             Register(GameMsgType.MSG_S2C_StudioRenewSuc, GameMsg_S2C_StudioRenewSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SwitchLineRes, GameMsg_S2C_SwitchLineRes.CreateMsg);
+            Register(GameMsgType.MSG_S2C_LineList, GameMsg_S2C_LineList.CreateMsg);
             Register(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, GameMsg_S2C_SwitchRoomTeamModeSuc.CreateMsg);
             Register(GameMsgType.MSG_S2C_SyncCeremonyRookie, GameMsg_S2C_SyncCeremonyRookie.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline, GameMsg_S2C_UpdateFriendInfo.CreateMsg);
