@@ -132,4 +132,39 @@ public class WorldTests
             Assert.Equal(1, second.Receive<GameMsg_S2C_SwitchLineRes>(GameMsgType.MSG_S2C_SwitchLineRes).m_Res);
         }
     }
+
+    /// <summary>
+    /// The settings window from the icon box: the cloth effect level chosen is kept on the device and shown
+    /// again at the next start.
+    /// </summary>
+    [Fact]
+    public void TheClothEffectLevelChosenInTheSettingsIsShownAgainAtTheNextStart()
+    {
+        int before = PlayerSetting.ClothEffectLevel;
+        try
+        {
+            EnterWorld("Setter");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitFor("UI_World/IconBox"), Show());
+            Do("click UI_World/IconBox");
+            Do("click UI_World/IconBox/Box/SettingBtn");
+            Assert.True(WaitForText("m_GameSetting/m_lblShowText  label \"Medium\""), Show());
+            Do("click UI_AllGameSetting/m_GameSetting/m_DropdownGrid/ClothEffectItem(Clone)");
+            Assert.Contains("m_lblShowText  label \"High\"", Show("UI_AllGameSetting"));
+
+            EnterWorld("Setter2");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitFor("UI_World/IconBox"), Show());
+            Do("click UI_World/IconBox");
+            Do("click UI_World/IconBox/Box/SettingBtn");
+            Assert.True(WaitForText("m_GameSetting/m_lblShowText  label \"High\""), Show());
+        }
+        finally
+        {
+            PlayerSetting.ClothEffectLevel = before;
+            End();
+        }
+    }
 }
