@@ -198,9 +198,13 @@ namespace GameServer
         {
             GameMsg_S2C_SendPlayerSetting settings = new GameMsg_S2C_SendPlayerSetting();
             // BeforeLbSData (3), the nearby players' list, follows the location sharing (2)
-            settings.m_Options[1] = World.Option(role, 1);
-            settings.m_Options[2] = World.Option(role, 2);
-            settings.m_Options[3] = World.Option(role, 2);
+            m_World.Locked(() =>
+            {
+                settings.m_Options[1] = World.Option(role, 1);
+                settings.m_Options[2] = World.Option(role, 2);
+                settings.m_Options[3] = World.Option(role, 2);
+                return true;
+            });
             Send(settings);
         }
 
