@@ -86,6 +86,8 @@ static class Journey
         EngineHost.RealTime = false;
         if (CommonLogicData.MainPlayer != null)
         {
+            // a test of the parts may leave a role without the coroutine runner its teardown needs
+            MainCoroutine.InitMainCoroutine();
             MainLogic.DestroyMainPlayerData();
         }
         NewGuideData.ClearNewGuideStep();
