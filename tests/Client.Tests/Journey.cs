@@ -56,12 +56,7 @@ static class Journey
     {
         LoopbackServer.Start();
         End();
-        // The program reads its tables once; other tests put their own rows in.
-        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
-        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
-        EngineHost.RealTime = true;
-        Application.LoadLevel("Start");
-        EngineHost.Step();
+        StartGame();
         Assert.True(WaitFor("UI_OwnLogin/m_InputAccount"), Show());
         string account = roleName.ToLowerInvariant() + "_" + (++s_nAccounts);
         Do("press UI_OwnLogin OnRegBtnClick");
@@ -75,6 +70,19 @@ static class Journey
         Do("press UI_CreateRole OnCreateBtnClick");
         Assert.True(WaitForText("label \"[00ff00]" + roleName + "[-]\"", 30f), Show());
         return account;
+    }
+
+    /// <summary>
+    /// Loads the first scene as start/ does, frames in real time.
+    /// </summary>
+    public static void StartGame()
+    {
+        // The program reads its tables once; other tests put their own rows in.
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
+        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+        EngineHost.RealTime = true;
+        Application.LoadLevel("Start");
+        EngineHost.Step();
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using System.IO;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Data.StaticData;
-using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.SwitchLine;
 using UnityEngine;
@@ -29,12 +27,7 @@ public class WorldTests
             End();
             File.WriteAllText(settings, own.Replace("Platform\tInternal", "Platform\tBAIDU"));
             SystemSetting.Reload();
-            // the program reads its tables once; other tests put their own rows in
-            ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
-            SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
-            EngineHost.RealTime = true;
-            Application.LoadLevel("Start");
-            EngineHost.Step();
+            StartGame();
             Assert.True(WaitFor("PlatformSignIn/m_InputUser"), Show());
             Do("type PlatformSignIn/m_InputUser carol");
             Do("press PlatformSignIn OnSignInClick");
