@@ -288,7 +288,8 @@ namespace GameServer
         private void OnLogin(GameMsg_C2S_Login msg)
         {
             Account account;
-            string error = m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account);
+            string error = msg.m_nPID == 0 ? m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account)
+                : m_World.PlatformLogin(msg.m_nPID, msg.m_nPUID, msg.m_strToken, out account);
             GameMsg_LoginResult res = new GameMsg_LoginResult();
             if (error != null)
             {
@@ -465,6 +466,7 @@ namespace GameServer
             reply.m_nOption = request.m_nOption;
             reply.m_bState = m_World.Locked(() => role.Options[request.m_nOption] = request.m_bState);
             Send(reply);
+            SendPlayerSettings(m_Account.Role);
         }
 
         /// <summary>
@@ -595,7 +597,8 @@ namespace GameServer
 
         /// <summary>
         /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
-        /// res/Data/FunctionSwitch.txt, recharge closed, walking, no experience card, no heart-beat effects.
+        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, no
+        /// heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
@@ -607,8 +610,8 @@ namespace GameServer
                 set.PutUShort((ushort)(FunctionSwitch)Enum.Parse(typeof(FunctionSwitch), row[0]));
                 set.PutBool(row[1] == "1");
             }
-            set.PutBool(false);
-            set.PutBool(false);
+            set.PutBool(true);
+            set.PutBool(true);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutInt(0);
@@ -670,8 +673,8 @@ namespace GameServer
             attr.PutByte(0);
             attr.PutBool(false);
             attr.PutUInt(0);
-            attr.PutInt(1);
-            attr.PutPerfixString("1");
+            attr.PutInt(role.LineID);
+            attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
             attr.PutUInt(0);
             attr.PutBool(false);

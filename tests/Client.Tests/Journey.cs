@@ -56,12 +56,7 @@ static class Journey
     {
         LoopbackServer.Start();
         End();
-        // The program reads its tables once; other tests put their own rows in.
-        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
-        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
-        EngineHost.RealTime = true;
-        Application.LoadLevel("Start");
-        EngineHost.Step();
+        StartGame();
         Assert.True(WaitFor("UI_OwnLogin/m_InputAccount"), Show());
         string account = roleName.ToLowerInvariant() + "_" + (++s_nAccounts);
         Do("press UI_OwnLogin OnRegBtnClick");
@@ -78,6 +73,19 @@ static class Journey
     }
 
     /// <summary>
+    /// Loads the first scene as start/ does, frames in real time.
+    /// </summary>
+    public static void StartGame()
+    {
+        // The program reads its tables once; other tests put their own rows in.
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
+        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+        EngineHost.RealTime = true;
+        Application.LoadLevel("Start");
+        EngineHost.Step();
+    }
+
+    /// <summary>
     /// Leaves the game: the player's data goes as at a logout, the scene is emptied and frames run in game
     /// time again. Other tests' guide step goes too, as a new start has none.
     /// </summary>
@@ -86,6 +94,8 @@ static class Journey
         EngineHost.RealTime = false;
         if (CommonLogicData.MainPlayer != null)
         {
+            // a test of the parts may leave a role without the coroutine runner its teardown needs
+            MainCoroutine.InitMainCoroutine();
             MainLogic.DestroyMainPlayerData();
         }
         NewGuideData.ClearNewGuideStep();
