@@ -18,6 +18,15 @@ public partial class PlayerBase
 			case PlayerStyleType.Stage:
 				style = gameObject.AddComponent<PlayerStageStyle>();
 				break;
+			case PlayerStyleType.WeddingOut:
+				style = gameObject.AddComponent<PlayerWeddingOutStyle>();
+				break;
+			case PlayerStyleType.Studio:
+				style = gameObject.AddComponent<PlayerStudioStyle>();
+				break;
+			case PlayerStyleType.Amusement:
+				style = gameObject.AddComponent<PlayerAmusementStyle>();
+				break;
 		}
 	}
 }

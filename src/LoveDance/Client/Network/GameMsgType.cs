@@ -81,6 +81,8 @@ namespace LoveDance.Client.Network
         MSG_S2C_RequestMyCollectHandbook = 9732,
         MSG_S2C_RequestUseVehicleRes = 9986,
         MSG_C2S_AcceptCoupleApply = 10001,
+        MSG_C2S_SendCoupleApply = 11801,
+        MSG_C2S_SeparateCouple = 11802,
         MSG_C2S_AcceptDanceGroupMemberInvitation = 10002,
         MSG_C2S_ActivitySocialShare = 10003,
         MSG_C2S_AddBlackFriend = 10004,

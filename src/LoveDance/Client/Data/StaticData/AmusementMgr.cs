@@ -14,10 +14,12 @@ namespace LoveDance.Client.Data.StaticData
     {
         private static readonly Dictionary<int, AmusementSceneData> s_Scenes = new Dictionary<int, AmusementSceneData>();
         private static readonly List<AmusementPoseData> s_Poses = new List<AmusementPoseData>();
+        private static readonly List<AmusementSceneData> s_SceneList = new List<AmusementSceneData>();
 
         public static void ParseAmusementSceneData(Stream stream)
         {
             s_Scenes.Clear();
+            s_SceneList.Clear();
             using (XQFileStream file = new XQFileStream(stream))
             {
                 while (file.ReadRow())
@@ -32,6 +34,7 @@ namespace LoveDance.Client.Data.StaticData
                         continue;
                     }
                     s_Scenes.Add(scene.m_SceneID, scene);
+                    s_SceneList.Add(scene);
                 }
             }
         }
@@ -64,6 +67,14 @@ namespace LoveDance.Client.Data.StaticData
         {
             AmusementSceneData scene;
             return s_Scenes.TryGetValue(sceneID, out scene) ? scene : null;
+        }
+
+        /// <summary>
+        /// The scenes in the table's order.
+        /// </summary>
+        public static List<AmusementSceneData> GetAmusementSceneList()
+        {
+            return s_SceneList;
         }
 
         public static int GetAmusementPoseTotalCount()
