@@ -2,6 +2,7 @@
 // (res/Data/AmusementScene.txt), others come in when invited; each guest may use one device and strike
 // poses, and may invite another onto its device. Two roles on one device may ask to be a couple there.
 using System.Collections.Generic;
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -252,7 +253,8 @@ namespace GameServer
             switch ((GameMsgType)request.m_nMsgType)
             {
                 case GameMsgType.MSG_C2S_QuitAmusementRoom:
-                    QuitAmusementRoom(role, 0, 0, request.m_Byte);
+                    // a room left to nowhere named goes back to the park's hall
+                    QuitAmusementRoom(role, 0, 0, request.m_Byte == 0 ? (byte)RoomQuitToOther.AmusementHall : request.m_Byte);
                     break;
                 case GameMsgType.MSG_C2S_KickAmusementPlayer:
                     Role kicked = m_World.FindRole(request.m_RoleID);
@@ -264,7 +266,7 @@ namespace GameServer
                     Session kickedSession = m_World.FindSession(kicked.RoleID);
                     if (kickedSession != null)
                     {
-                        kickedSession.QuitAmusementRoom(kicked, 1, role.RoleID, 2);
+                        kickedSession.QuitAmusementRoom(kicked, 1, role.RoleID, (byte)RoomQuitToOther.AmusementHall);
                     }
                     break;
                 case GameMsgType.MSG_C2S_ChangeAmusementRoomHost:

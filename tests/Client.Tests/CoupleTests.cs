@@ -81,4 +81,37 @@ public class CoupleTests
             End();
         }
     }
+
+    /// <summary>
+    /// The hall lists the park's scenes; a room made on the beach has the player as its one guest,
+    /// who strikes the first pose of the table and leaves back to the hall.
+    /// </summary>
+    [Fact]
+    public void TheHallMakesARoomWhereThePlayerPosesAndLeaves()
+    {
+        try
+        {
+            EnterTheWorld("Cal");
+            Do("press World OnAmusementClick");
+            Assert.True(WaitFor("UI_AmusementHall/Grid/Scene2/Icon"), Show());
+            Assert.Contains("sprite amuse_park", Show("UI_AmusementHall"));
+            Do("click UI_AmusementHall/Grid/Scene2");
+            Assert.True(WaitForText("m_GuestCount  label \"1/8\""), Show());
+            Assert.NotNull(TextScreen.Find("Beach/Swing"));
+
+            Do("press UI_AmusementRoom OnClickGuestBtn");
+            Assert.Contains("label \"Cal\"", Show("UI_AmusementRoom/Guests"));
+            Do("press UI_AmusementRoom OnClickActionBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return AmusementData.m_MePoseID == 1; }, 10f), Show());
+
+            Do("press UI_AmusementRoom OnClickBackBtn");
+            Do("click TipsBox/Box/BtnYes");
+            Assert.True(WaitFor("UI_AmusementHall/Grid/Scene1"), Show());
+            Assert.Equal(0u, AmusementData.m_RoomId);
+        }
+        finally
+        {
+            End();
+        }
+    }
 }

@@ -10,7 +10,7 @@ namespace LoveDance.Client.Common
         Amusement,  // 游乐园
         WaitingRoom,    // 等待室
         CeremonyOut,// 团体婚礼室外
-        WeddingRoom = WeddingOut,
-        Home = WeddingOut,
+        WeddingRoom,
+        Home,
     }
 }
