@@ -44,7 +44,7 @@ public class CoupleTests
     /// </summary>
     static void OpenNotice(string text)
     {
-        Assert.True(WaitForText("m_LabelCount  label \"1\""), Show());
+        Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 20f), Show());
         Do("click MsgBoxBtn");
         Assert.True(WaitForText(text), Show("UI_MsgBox"));
         Do("click UI_MsgBox/Normal/List/Rows/RowPreb(Clone)");
