@@ -250,6 +250,16 @@ namespace GameServer
             {
                 return;
             }
+            // the room's guests, devices and poses change under its lock (other sessions' threads
+            // read and change them too)
+            lock (room)
+            {
+                OnAmusementRoom(role, room, request);
+            }
+        }
+
+        private void OnAmusementRoom(Role role, AmusementRoom room, GameMsg_C2S_Amusement request)
+        {
             switch ((GameMsgType)request.m_nMsgType)
             {
                 case GameMsgType.MSG_C2S_QuitAmusementRoom:
@@ -342,14 +352,14 @@ namespace GameServer
             }
             Reply enter = new Reply(GameMsgType.MSG_S2C_EnterAmusementPlayer);
             AmusementMessages.PutPlayer(enter.Body, role, false, Items(role));
-            SendRoom(room, enter);
             lock (room)
             {
+                SendRoom(room, enter);
                 room.Guests.Add(role);
+                role.AmusementRoom = room;
+                Send(EnterAmusementRoom(room));
             }
-            role.AmusementRoom = room;
             Log.Write(role.Name + " came into amusement room " + room.RoomID);
-            Send(EnterAmusementRoom(room));
         }
 
         private void OnAmusementAction(Role role, AmusementRoom room, AmusementAction action)
@@ -360,10 +370,7 @@ namespace GameServer
                     UseDevice(role, room, action.ItemIndex, false);
                     break;
                 case 2:
-                    lock (room)
-                    {
-                        room.Devices.Remove(role.RoleID);
-                    }
+                    room.Devices.Remove(role.RoleID);
                     SendRoom(room, AmusementMessages.Action(2, role.RoleID, 0, 0, false));
                     break;
                 case 3:
@@ -407,10 +414,7 @@ namespace GameServer
 
         private void UseDevice(Role role, AmusementRoom room, int itemIndex, bool isInviter)
         {
-            lock (room)
-            {
-                room.Devices[role.RoleID] = itemIndex;
-            }
+            room.Devices[role.RoleID] = itemIndex;
             SendRoom(room, AmusementMessages.Action(1, role.RoleID, itemIndex, PartnerType(room, role.RoleID), isInviter));
         }
     }

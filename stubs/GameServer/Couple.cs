@@ -62,9 +62,12 @@ namespace GameServer
         {
             lock (m_Lock)
             {
-                if (!accepter.CoupleApplies.Remove(applicant.RoleID) || applicant.Couple != null || accepter.Couple != null)
+                lock (accepter.CoupleApplies)
                 {
-                    return null;
+                    if (!accepter.CoupleApplies.Remove(applicant.RoleID) || applicant.Couple != null || accepter.Couple != null)
+                    {
+                        return null;
+                    }
                 }
                 Couple pair = new Couple();
                 pair.PairID = m_nNextPairID++;
