@@ -326,6 +326,31 @@ public class CartControl : UIWnd
 		base.StartCoroutine(this.askForCtl.InitGoods(this.shoppingCartGoods, this.totalActualPrice));
 	}
 
+	/// <summary>
+	/// The ask-for panel's send: the role named is asked to buy the cart's goods. An empty name sends
+	/// nothing.
+	/// </summary>
+	private void OnClickAskForSend()
+	{
+		if (this.askForCtl.RoleName.Length == 0)
+		{
+			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Goods_AskFor_EmptyName"), null);
+			return;
+		}
+		GameMsg_C2S_MallAskFor msg = new GameMsg_C2S_MallAskFor();
+		msg.strDestRoleName = this.askForCtl.RoleName;
+		msg.strInfo = this.askForCtl.LeaveMessage;
+		foreach (MallGood goods in this.askForCtl.Goods)
+		{
+			msg.m_listGoods.Add(MallUtil.TransGoodToPeddle(goods));
+		}
+		NetworkMgr.SendMsg(msg);
+		MsgWaitControl.StartWaiting(new GameMsgType[]
+		{
+			GameMsgType.MSG_S2C_MALL_ASKFORRESULT
+		});
+	}
+
 	private void OnClickPresent()
 	{
 		this.presentCtl.Activate();

@@ -15,12 +15,27 @@ public class GoodsPresent : MonoBehaviour
 	private UILabel m_TotalPrice = null;
 	[SerializeField]
 	private UIInput m_LeaveMessage = null;
+	/// <summary>
+	/// The role asked for the goods (the cart's ask-for panel).
+	/// </summary>
+	[SerializeField]
+	private UIInput m_RoleName = null;
 
 	private List<MallGood> m_Goods = new List<MallGood>();
 
 	public List<MallGood> Goods
 	{
 		get { return m_Goods; }
+	}
+
+	public string RoleName
+	{
+		get { return m_RoleName.text.Trim(); }
+	}
+
+	public string LeaveMessage
+	{
+		get { return m_LeaveMessage.text; }
 	}
 
 	public void Activate()

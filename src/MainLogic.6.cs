@@ -122,6 +122,8 @@ public partial class MainLogic : NetMonoBehaviour
 
         VIPData.Instance.LoadVIPData(msgCreateRole.GetPacketBuffer("VIP"));
 
+        ClothGroupData.SerializeClothGroup(msgCreateRole.GetPacketBuffer("ClothGroup"));
+
         FestivalData.SerializeFesticalData(msgCreateRole.GetPacketBuffer("AllActivitiesConfig"));
 
         #region 宠物数据

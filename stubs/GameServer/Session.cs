@@ -518,12 +518,13 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group.
+        /// goods and its dance group; and the bag's size.
         /// </summary>
         private void SendWorldData()
         {
             Send(new GameMsg_S2C_BlackList());
-            Send(new GameMsg_S2C_AllMallGoodsInfo());
+            Send(AllMallGoods());
+            Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
         }
 
@@ -548,6 +549,7 @@ namespace GameServer
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
             msg.m_Buffers["VIP"] = Vip();
+            msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             // the festival runs (FestivalData: 0 seconds to its start)
             NetWriteBuffer festival = new NetWriteBuffer();

@@ -1,6 +1,7 @@
 // Stand-in of the game server: the data the client waits for before its role enters the world (MainLogic's
 // _EnterTheWorld waits for the black list, the mall's goods and the role's dance group). Encoded as the
 // client's doDecode reads them.
+using System.Collections.Generic;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -23,10 +24,12 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The mall's goods in one part (part 1 of 1); the stand-in sells nothing.
+    /// The mall's goods in one part (part 1 of 1).
     /// </summary>
     public class GameMsg_S2C_AllMallGoodsInfo : GameMsgBase
     {
+        public readonly List<MallGoods.Goods> m_Goods = new List<MallGoods.Goods>();
+
         public GameMsg_S2C_AllMallGoodsInfo()
             : base((int)GameMsgType.MSG_S2C_MALL_ALL_GOODS)
         {
@@ -36,7 +39,11 @@ namespace GameServer
         {
             DataOut.PutUShort(1);
             DataOut.PutUShort(1);
-            DataOut.PutUShort(0);
+            DataOut.PutUShort((ushort)m_Goods.Count);
+            foreach (MallGoods.Goods goods in m_Goods)
+            {
+                goods.Encode(DataOut);
+            }
             return true;
         }
     }

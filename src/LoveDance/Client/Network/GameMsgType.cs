@@ -223,6 +223,7 @@ namespace LoveDance.Client.Network
         MSG_C2S_MALLAction_EnterMall = 10141,
         MSG_C2S_MALL_BEASKED_SEND = 10142,
         MSG_C2S_MallBuy = 10143,
+        MSG_C2S_MallAskFor = 11501,
         MSG_C2S_MallDesire = 10144,
         MSG_C2S_MallGoodsInfo = 10145,
         MSG_C2S_MoneyBlessingPair = 10146,

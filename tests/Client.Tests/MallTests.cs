@@ -1,0 +1,170 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Item;
+using LoveDance.Client.Network.Mall;
+using LoveDance.Client.Network.SignIn;
+using UnityEngine;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// The mall and its cart, the item bag they lead to, and asking another role to buy, from the start against
+/// the game server stand-in (its goods: res/Data/MallGoods.txt).
+/// </summary>
+public class MallTests
+{
+    /// <summary>
+    /// From the sign-in board's 100 gold into the mall: an Exp Potion (five of them) and Curly Hair through
+    /// the cart, paid with the gold the server keeps; the Lace Top is then too dear.
+    /// </summary>
+    static void SignInAndBuy()
+    {
+        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press World OnShopClick");
+        Assert.True(WaitForText("m_labelTitle  label \"Curly Hair\""), Show("UI_Mall"));
+        Do("press UI_Mall OnActivateProp");
+        Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickBuy");
+        Do("press UI_Mall OnActivateHair");
+        Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickBuy");
+        Do("press UI_Mall OnClick_UICart");
+        Assert.True(WaitFor("UI_MallCart/Goods/Grid/Unit(Clone)/Price1/Check"), Show("UI_MallCart"));
+        Do("click UI_MallCart/Goods/Grid/Unit(Clone)/Price1/Check");
+        Assert.Contains("totalActPrice  label \"90\"", Show("UI_MallCart"));
+        Do("press UI_MallCart OnClickPay");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitForText("label \"Bought. The goods are in your bag.\""), Show("TipsBox"));
+        Do("press TipsBox/Box/BtnOK OnClick");
+    }
+
+    [Fact]
+    public void TheCartBuysWithTheServersGoldAndTooLittleIsRefused()
+    {
+        try
+        {
+            EnterWorld("Shopper");
+            SignInAndBuy();
+            Assert.True(WaitForText("m_lblGValue  label \"10\""), Show("UI_Mall"));
+            PlayerBase player = CommonLogicData.MainPlayer;
+            Assert.Equal(10u, player.RoleAttr.Money);
+            Assert.Equal(5u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.NotNull(player.RoleItem.GetItemByType(20002));
+
+            Do("press UI_Mall OnActivateCoat");
+            Assert.Contains("label \"Lace Top\"", Show("UI_Mall/Goods/Cell0/Item(Clone)"));
+            Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickBuy");
+            Do("press UI_Mall OnClick_UICart");
+            Assert.True(WaitForText("goodsName  label \"Lace Top\""), Show("UI_MallCart"));
+            Do("press UI_MallCart OnClickPay");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Not enough M. Recharge now?\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnNo OnClick");
+            Assert.Equal(10u, player.RoleAttr.Money);
+            Assert.Null(player.RoleItem.GetItemByType(20203));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The bag opened from the mall: two of the five potions used at once, the seal refused, the hair tried on and saved: the role wears it.
+    /// </summary>
+    [Fact]
+    public void TheBagUsesSeveralItemsAndWearsWhatIsTriedOn()
+    {
+        try
+        {
+            EnterWorld("Dresser");
+            SignInAndBuy();
+            Do("press UI_Mall OnClick_ItemBag");
+            Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
+            Do("press UI_ItemBag OnClickSearch");
+            Do("type UI_ItemBag/Search/m_inputText Potion");
+            Do("press UI_ItemBag/Search OnConfirmClick");
+            Assert.DoesNotContain("Curly Hair", Show("UI_ItemBag/Bag"));
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Assert.Contains("m_Title  label \"You have 5 Exp Potion. How many to use?\"", Show("UI_ItemBag/MutipleUse"));
+            Do("click UI_ItemBag/MutipleUse/m_addBtn");
+            Do("press UI_ItemBag/MutipleUse OnConfirmClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Used 2 Exp Potion."), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+            PlayerBase player = CommonLogicData.MainPlayer;
+            Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.True(WaitForText("m_ValidTime  label \"3 pcs\""), Show("UI_ItemBag/Bag"));
+
+            Do("press UI_ItemBag OnClickProps");
+            Assert.Contains("label \"Starlight Seal\"", Show("UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone)"));
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Assert.Contains("label \"This item can't be used here.\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+
+            Do("press UI_ItemBag OnClickHairstyle");
+            Assert.Contains("label \"Curly Hair\"", Show("UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone)"));
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Do("wait 1");
+            Do("press UI_ItemBag OnClickSave");
+            Assert.True(EngineHost.RunUntil(delegate
+            {
+                CEquipItem hair = player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Hair);
+                return hair != null && hair.ItemInfo.m_nType == 20002;
+            }, 10f), Show("UI_ItemBag"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The cart's goods asked of another role (a second client, signed in for its gold), which pays for
+    /// them: they come into the asker's bag.
+    /// </summary>
+    [Fact]
+    public void AnotherRoleAskedForTheGoodsPaysForThem()
+    {
+        try
+        {
+            EnterWorld("Asker");
+            using (Peer friend = new Peer("Giver"))
+            {
+                friend.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+                friend.Receive(GameMsgType.MSG_S2C_RefreshMoney);
+                Assert.True(WaitFor("UI_Signin"), Show());
+                Do("press UI_Signin OnClickCloseBtn");
+                Do("press World OnShopClick");
+                Assert.True(WaitForText("m_labelTitle  label \"Curly Hair\""), Show("UI_Mall"));
+                Do("press UI_Mall OnActivateHair");
+                Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickBuy");
+                Do("press UI_Mall OnClick_UICart");
+                Assert.True(WaitFor("UI_MallCart/Goods/Grid/Unit(Clone)"), Show("UI_MallCart"));
+                Do("press UI_MallCart OnClickAskFor");
+                Do("press UI_MallCart OnClickAskForSend");
+                Assert.Contains("label \"Type the name of the role to ask.\"", Show("TipsBox"));
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Do("type UI_MallCart/AskFor/m_RoleName Giver");
+                Do("press UI_MallCart OnClickAskForSend");
+                Assert.True(WaitForText("label \"Your request was sent.\""), Show("TipsBox"));
+
+                GameMsg_S2C_MallMallBeAskedFor asked = friend.Receive<GameMsg_S2C_MallMallBeAskedFor>(GameMsgType.MSG_S2C_MallMallBeAskedFor);
+                Assert.Equal("Asker", asked.strAskForRoleName);
+                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = asked.nAskForRoleID };
+                send.AddGood(new PeddleGood { m_nType = 20002, m_nIndexInMap = asked.dSelIndices[20002] });
+                friend.Send(send);
+                Assert.Equal(0, friend.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+                Assert.Equal(50u, friend.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney).nMoney);
+                Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleItem.GetItemByType(20002) != null; }, 10f));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
