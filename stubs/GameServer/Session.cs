@@ -494,7 +494,7 @@ namespace GameServer
         private void OnSetCostumeState(GameMsg_C2S_RequestSetCostumeState request)
         {
             GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
-            reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            reply.mErrorCode = (byte)(m_World.SetCostumeState(Role, request.mHandbookId, request.mType, request.mState) ? 1 : 2);
             Send(reply);
         }
 
@@ -568,7 +568,7 @@ namespace GameServer
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
-            msg.m_Buffers["VIP"] = Vip();
+            msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             // the festival runs (FestivalData: 0 seconds to its start)
@@ -579,14 +579,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Not a VIP, as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// The role's VIP state as VIPData.LoadVIPData reads it, with no privilege levels.
         /// </summary>
-        private static byte[] Vip()
+        private static byte[] Vip(Role role)
         {
             NetWriteBuffer vip = new NetWriteBuffer();
-            vip.PutBool(false);
-            vip.PutUShort(0);
-            vip.PutInt(0);
+            vip.PutBool(role.VipLevel > 0);
+            vip.PutUShort(role.VipLevel);
+            vip.PutInt(role.VipExp);
             vip.PutLong(0);
             vip.PutBool(false);
             vip.PutUShort(0);

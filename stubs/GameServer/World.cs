@@ -373,17 +373,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A role sets (or takes back) its like (1), dislike (2) or collect (3) of a costume; a count
-        /// doesn't go below 0. False for another kind.
+        /// A role sets (or takes back) its like (1), dislike (2) or collect (3) of a costume; each role
+        /// counts once. False for another kind.
         /// </summary>
-        public bool SetCostumeState(uint handbookId, byte type, bool state)
+        public bool SetCostumeState(Role role, uint handbookId, byte type, bool state)
         {
-            if (type < 1 || type > 3)
+            if (role == null || type < 1 || type > 3)
             {
                 return false;
             }
             lock (m_Lock)
             {
+                if (state ? !role.CostumeStates.Add(((ulong)handbookId << 8) | type) : !role.CostumeStates.Remove(((ulong)handbookId << 8) | type))
+                {
+                    return true;
+                }
                 int[] counts;
                 if (!m_HandbookCounts.TryGetValue(handbookId, out counts))
                 {
@@ -391,7 +395,7 @@ namespace GameServer
                     counts[0] = (int)handbookId;
                     m_HandbookCounts.Add(handbookId, counts);
                 }
-                counts[type] = System.Math.Max(0, counts[type] + (state ? 1 : -1));
+                counts[type] += state ? 1 : -1;
                 return true;
             }
         }

@@ -1,9 +1,9 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Handbook;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.Mall;
-using LoveDance.Client.Network.SignIn;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -73,7 +73,9 @@ public class MallTests
     }
 
     /// <summary>
-    /// The bag opened from the mall: two of the five potions used at once, the seal refused, the hair tried on and saved: the role wears it.
+    /// A patron (a second role, with the festival's gift of gold) pays for five Exp Potions and the Curly
+    /// Hair for the role; the bag opened from the mall: two of the potions used at once, the seal refused,
+    /// the hair tried on and saved: the role wears it.
     /// </summary>
     [Fact]
     public void TheBagUsesSeveralItemsAndWearsWhatIsTriedOn()
@@ -81,7 +83,18 @@ public class MallTests
         try
         {
             EnterWorld("Dresser");
-            SignInAndBuy();
+            using (Peer patron = Patron("Patron"))
+            {
+                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
+                send.AddGood(new PeddleGood { m_nType = 32001, m_nIndexInMap = 1 });
+                send.AddGood(new PeddleGood { m_nType = 20002 });
+                patron.Send(send);
+                Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+            }
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
             Do("press UI_Mall OnClick_ItemBag");
             Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
             Do("press UI_ItemBag OnClickSearch");
@@ -123,7 +136,7 @@ public class MallTests
     }
 
     /// <summary>
-    /// The cart's goods asked of another role (a second client, signed in for its gold), which pays for
+    /// The cart's goods asked of another role (a second client with the festival's gold), which pays for
     /// them: they come into the asker's bag.
     /// </summary>
     [Fact]
@@ -132,10 +145,8 @@ public class MallTests
         try
         {
             EnterWorld("Asker");
-            using (Peer friend = new Peer("Giver"))
+            using (Peer friend = Patron("Giver"))
             {
-                friend.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
-                friend.Receive(GameMsgType.MSG_S2C_RefreshMoney);
                 Assert.True(WaitFor("UI_Signin"), Show());
                 Do("press UI_Signin OnClickCloseBtn");
                 Do("press World OnShopClick");
@@ -166,5 +177,45 @@ public class MallTests
         {
             End();
         }
+    }
+
+    /// <summary>
+    /// A role's like of a costume counts once however often it is sent; taking it back takes its one.
+    /// </summary>
+    [Fact]
+    public void AHandbookLikeCountsOnceARole()
+    {
+        using (Peer fan = new Peer("Fan"))
+        {
+            uint costume = 900000 + fan.RoleID;
+            for (int i = 0; i < 2; ++i)
+            {
+                fan.Send(new GameMsg_C2S_RequestSetCostumeState { mHandbookId = costume, mType = 1, mState = true });
+                fan.Receive(GameMsgType.MSG_S2C_RequestSetCostumeState);
+            }
+            Assert.Equal(1, Likes(fan, costume));
+            fan.Send(new GameMsg_C2S_RequestSetCostumeState { mHandbookId = costume, mType = 1, mState = false });
+            fan.Receive(GameMsgType.MSG_S2C_RequestSetCostumeState);
+            Assert.Equal(0, Likes(fan, costume));
+        }
+    }
+
+    /// <summary>
+    /// A second role with 100 gold, the festival's first gift (not a sign-in, which the leaderboards count).
+    /// </summary>
+    static Peer Patron(string name)
+    {
+        Peer patron = new Peer(name);
+        patron.Send(new GameMsg_C2S_GetFestivalGift { m_Index = 1 });
+        Assert.Equal(100u, patron.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney).nMoney);
+        return patron;
+    }
+
+    static int Likes(Peer peer, uint costume)
+    {
+        peer.Send(new GameMsg_C2S_RequestHandbookCostumeInfo());
+        GameMsg_S2C_RequestHandbookCostumeInfo info = peer.Receive<GameMsg_S2C_RequestHandbookCostumeInfo>(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo);
+        CHandbookMsgInfo counts = info.mListHandbookMsgInfo.Find(c => c.mHandbookID == costume);
+        return counts == null ? 0 : counts.mLikeAmount;
     }
 }

@@ -490,3 +490,32 @@ namespace GameServer
         }
     }
 }
+
+namespace GameServer
+{
+    /// <summary>
+    /// The points recharged in all, then each cumulative target and whether its reward was taken.
+    /// </summary>
+    public class GameMsg_S2C_GetLongActingRechargeInfo : GameMsgBase
+    {
+        public int m_nTotal;
+        public readonly List<KeyValuePair<int, bool>> m_Targets = new List<KeyValuePair<int, bool>>();
+
+        public GameMsg_S2C_GetLongActingRechargeInfo()
+            : base((int)GameMsgType.MSG_S2C_GetLongActingRechargeInfo)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutInt(m_nTotal);
+            DataOut.PutUShort((ushort)m_Targets.Count);
+            foreach (KeyValuePair<int, bool> target in m_Targets)
+            {
+                DataOut.PutInt(target.Key);
+                DataOut.PutBool(target.Value);
+            }
+            return true;
+        }
+    }
+}
