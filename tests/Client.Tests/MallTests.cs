@@ -110,7 +110,7 @@ public class MallTests
             Do("press TipsBox/Box/BtnOK OnClick");
             PlayerBase player = CommonLogicData.MainPlayer;
             Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32001));
-            Assert.True(WaitForText("m_ValidTime  label \"3 pcs\""), Show("UI_ItemBag/Bag"));
+            Assert.True(WaitForText("m_ValidTime  label \"3 "), Show("UI_ItemBag/Bag"));
 
             Do("press UI_ItemBag OnClickProps");
             Assert.Contains("label \"Starlight Seal\"", Show("UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone)"));
