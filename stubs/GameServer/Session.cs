@@ -496,7 +496,7 @@ namespace GameServer
         private void OnSetCostumeState(GameMsg_C2S_RequestSetCostumeState request)
         {
             GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
-            reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            reply.mErrorCode = (byte)(m_World.SetCostumeState(Role, request.mHandbookId, request.mType, request.mState) ? 1 : 2);
             Send(reply);
         }
 
@@ -540,12 +540,13 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group.
+        /// goods and its dance group; and the bag's size.
         /// </summary>
         private void SendWorldData()
         {
             Send(new GameMsg_S2C_BlackList());
-            Send(new GameMsg_S2C_AllMallGoodsInfo());
+            Send(AllMallGoods());
+            Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
         }
 
@@ -569,7 +570,8 @@ namespace GameServer
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
-            msg.m_Buffers["VIP"] = Vip();
+            msg.m_Buffers["VIP"] = Vip(role);
+            msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             // the festival runs (FestivalData: 0 seconds to its start)
@@ -580,14 +582,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Not a VIP, as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// The role's VIP state as VIPData.LoadVIPData reads it, with no privilege levels.
         /// </summary>
-        private static byte[] Vip()
+        private static byte[] Vip(Role role)
         {
             NetWriteBuffer vip = new NetWriteBuffer();
-            vip.PutBool(false);
-            vip.PutUShort(0);
-            vip.PutInt(0);
+            vip.PutBool(role.VipLevel > 0);
+            vip.PutUShort(role.VipLevel);
+            vip.PutInt(role.VipExp);
             vip.PutLong(0);
             vip.PutBool(false);
             vip.PutUShort(0);
