@@ -21,10 +21,6 @@ namespace GameServer
         /// </summary>
         public float[] Position;
         /// <summary>
-        /// The points the role recharged; no recharge is paid here.
-        /// </summary>
-        public uint Recharged;
-        /// <summary>
         /// Trial cards used and the items tried.
         /// </summary>
         public int TrialsUsed;
@@ -160,10 +156,8 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_SwitchLine, () => new GameMsg_C2S_SwitchLine(), (s, m) => s.OnSwitchLine((GameMsg_C2S_SwitchLine)m));
             Add(GameMsgType.MSG_C2S_UpdateLBSPositon, () => new GameMsg_C2S_UpdateLBSPositon(), (s, m) => s.OnUpdateLBSPositon((GameMsg_C2S_UpdateLBSPositon)m));
             Add(GameMsgType.MSG_C2S_GetNearbyPlayers, () => new GameMsg_C2S_GetNearbyPlayers(), (s, m) => s.OnGetNearbyPlayers((GameMsg_C2S_GetNearbyPlayers)m));
-            Add(GameMsgType.MSG_C2S_RequestMonthCard, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_RequestMonthCard), (s, m) => s.OnEntryInfo("month card"));
             Add(GameMsgType.MSG_C2S_GetCDKeyInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCDKeyInfo), (s, m) => s.OnEntryInfo("CD key"));
             Add(GameMsgType.MSG_C2S_GetBindActivationInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetBindActivationInfo), (s, m) => s.OnEntryInfo("bind activation"));
-            Add(GameMsgType.MSG_C2S_GetLongActingRechargeInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetLongActingRechargeInfo), (s, m) => s.OnGetLongActingRechargeInfo());
             Add(GameMsgType.MSG_C2S_ExperienceCardInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_ExperienceCardInfo), (s, m) => s.OnExperienceCardInfo());
             Add(GameMsgType.MSG_C2S_GetRecompenstate, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetRecompenstate), (s, m) => s.OnGetRecompenstate());
         }
@@ -277,16 +271,6 @@ namespace GameServer
         private void OnEntryInfo(string what)
         {
             Log.Write(m_strPeer + ": " + (Role != null ? Role.Name : "(no role)") + " asked for its " + what + ": none");
-        }
-
-        private void OnGetLongActingRechargeInfo()
-        {
-            if (Role != null)
-            {
-                GameMsg_S2C_GetLongActingRechargeInfo reply = new GameMsg_S2C_GetLongActingRechargeInfo();
-                reply.m_nTotal = (int)Role.Recharged;
-                Send(reply);
-            }
         }
 
         private void OnExperienceCardInfo()

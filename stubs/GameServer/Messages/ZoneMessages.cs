@@ -237,26 +237,6 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The role's recharge total, no reward steps.
-    /// </summary>
-    public class GameMsg_S2C_GetLongActingRechargeInfo : GameMsgBase
-    {
-        public int m_nTotal;
-
-        public GameMsg_S2C_GetLongActingRechargeInfo()
-            : base((int)GameMsgType.MSG_S2C_GetLongActingRechargeInfo)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutInt(m_nTotal);
-            DataOut.PutUShort(0);
-            return true;
-        }
-    }
-
-    /// <summary>
     /// Trial cards used, the items tried, no reset time.
     /// </summary>
     public class GameMsg_S2C_ExperienceCardInfo : GameMsgBase
