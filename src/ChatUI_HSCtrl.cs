@@ -1,8 +1,11 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic.Chat;
 using UnityEngine;
 
 /// <summary>
 /// The chat shown over a scene's window (world, lobby, rooms): the last lines (smallChatRecord) and
 /// the last horn (hornChatRecord). The one enabled last is m_Singletion, refreshed when chat arrives.
+/// A tap opens the chat window on the channel (and whisper target) last sent on, else the current one.
 /// </summary>
 public class ChatUI_HSCtrl : MonoBehaviour
 {
@@ -24,5 +27,16 @@ public class ChatUI_HSCtrl : MonoBehaviour
         {
             m_Singletion = null;
         }
+    }
+
+    void OnClick()
+    {
+        ChatWndParam param = ChatData.m_CurrentChatParam;
+        if (param == null)
+        {
+            param = new ChatWndParam();
+            param.m_Channel = ChatChannel.Current;
+        }
+        UIMgr.ShowUISync(UIFlag.UI_Chat, param);
     }
 }

@@ -250,6 +250,10 @@ public partial class MainLogic : NetMonoBehaviour
 				}
 
 				ChatData.AddChat (msg);
+				if (ChatUI_HSCtrl.m_Singletion != null) {
+						ChatUI_HSCtrl.m_Singletion.smallChatRecord.RefreshSmallWindowList ();
+						ChatUI_HSCtrl.m_Singletion.hornChatRecord.RefreshHornWindowList ();
+				}
 				
 				// Both checks are true only for a message whose channel is Private, because the
 				// step above replaces its extra type with All. A received private chat therefore

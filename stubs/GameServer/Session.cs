@@ -145,6 +145,7 @@ namespace GameServer
             {
             }
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Client.Close();
             Log.Write(m_strPeer + " disconnected");
         }
@@ -512,17 +513,18 @@ namespace GameServer
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Account = null;
             m_Client.Close();
         }
 
         /// <summary>
-        /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group.
+        /// What the client waits for before the role enters the world: its friends and black list, the
+        /// mall's goods and its dance group.
         /// </summary>
         private void SendWorldData()
         {
-            Send(new GameMsg_S2C_BlackList());
+            SendFriendData();
             Send(new GameMsg_S2C_AllMallGoodsInfo());
             Send(new GameMsg_S2C_DanceGroupInfo());
         }

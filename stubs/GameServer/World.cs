@@ -319,7 +319,7 @@ namespace GameServer
                 role.Name = name;
                 role.Sex = sex;
                 // The default clothes of ItemData.txt (hair, top, trousers, shoes), shown where nothing is
-                // worn; in the bag a Starlight top and a Starlight seal.
+                // worn; in the bag a Starlight top, a Starlight seal and two big horns.
                 uint[] cloths = sex == 1 ? new uint[] { 10001, 10201, 10401, 10601 } : new uint[] { 20001, 20201, 20401, 20601 };
                 ushort[] slots = { 0, 2, 4, 6 };
                 for (int i = 0; i < cloths.Length; ++i)
@@ -328,6 +328,7 @@ namespace GameServer
                 }
                 role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_ClothCapsule, Index = 0, Type = sex == 1 ? 10202u : 20202u, Count = 1, IsEquip = true, EffectId = 101 });
                 role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_Expandable, Index = 0, Type = 40101, Count = 1 });
+                role.Items.Add(new RoleItem { Column = (ushort)Item_Column.ItemBagColumn_Expandable, Index = 1, Type = BigHorn, Count = 2 });
                 m_Roles.Add(name, role);
                 account.Role = role;
                 return null;

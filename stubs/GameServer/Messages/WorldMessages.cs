@@ -6,23 +6,6 @@ using LoveDance.Client.Network;
 namespace GameServer
 {
     /// <summary>
-    /// The role's black list; the stand-in keeps none.
-    /// </summary>
-    public class GameMsg_S2C_BlackList : GameMsgBase
-    {
-        public GameMsg_S2C_BlackList()
-            : base((int)GameMsgType.MSG_S2C_BlackList)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutUShort(0);
-            return true;
-        }
-    }
-
-    /// <summary>
     /// The mall's goods in one part (part 1 of 1); the stand-in sells nothing.
     /// </summary>
     public class GameMsg_S2C_AllMallGoodsInfo : GameMsgBase
