@@ -4,7 +4,8 @@ using LoveDance.Client.Logic.Friend;
 
 /// <summary>
 /// The drop-down of the friend search's ways (by ID, by name; tips "FindFriend_" and the way):
-/// one Find_FirstLvlMdlItem each; the chosen way shows on the drop-down's label and closes it.
+/// one Find_FirstLvlMdlItem each, named after it; the chosen way shows on the drop-down's label, closes it and is the
+/// friend window's search way.
 /// </summary>
 public class Find_FirstLvlMdlList : MonoBehaviour
 {
@@ -16,6 +17,8 @@ public class Find_FirstLvlMdlList : MonoBehaviour
     private GameObject m_ListRoot;
     [SerializeField]
     private UILabel m_ShowLabel;
+    [SerializeField]
+    private FriendUI_Ctrl m_FriendCtrl;
 
     private FindFriendType m_ShowType = FindFriendType.ID;
 
@@ -29,6 +32,7 @@ public class Find_FirstLvlMdlList : MonoBehaviour
         for (FindFriendType type = FindFriendType.ID; type < FindFriendType.Max; type++)
         {
             GameObject go = (GameObject)Object.Instantiate(m_ItemPrefab);
+            go.name = type.ToString();
             go.SetActive(true);
             m_Grid.AddItemToGrid(go);
             go.GetComponent<Find_FirstLvlMdlItem>().SetItem((byte)type, TypeName(type), this);
@@ -46,6 +50,7 @@ public class Find_FirstLvlMdlList : MonoBehaviour
         m_ShowType = type;
         m_ShowLabel.text = TypeName(type);
         m_ListRoot.SetActive(false);
+        m_FriendCtrl.SetSearchType(type);
     }
 
     private void OnClickShowList()

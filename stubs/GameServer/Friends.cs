@@ -372,10 +372,12 @@ namespace GameServer
                 return;
             }
             Send(new GameMsg_S2C_FriendEntry(GameMsgType.MSG_S2C_ACCEPTAPPLICATIONSUC, m_World.Entry(applicant, Role)));
+            Send(new GameMsg_S2C_FriendEntry(GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline, m_World.Entry(applicant, Role)));
             Session session = m_World.FindSession(applicant.RoleID);
             if (session != null)
             {
                 session.Send(new GameMsg_S2C_FriendEntry(GameMsgType.MSG_S2C_NotifyHasBeenAccepted, m_World.Entry(Role, applicant)));
+                session.Send(new GameMsg_S2C_FriendEntry(GameMsgType.MSG_S2C_UpdateFriendListNotifyOnline, m_World.Entry(Role, applicant)));
             }
             Log.Write(m_strPeer + ": " + Role.Name + " and " + applicant.Name + " are friends");
         }

@@ -86,6 +86,8 @@ static class Journey
         EngineHost.RealTime = false;
         if (CommonLogicData.MainPlayer != null)
         {
+            // a player another test left may have no main coroutine runner, which the logout uses
+            MainCoroutine.InitMainCoroutine();
             MainLogic.DestroyMainPlayerData();
         }
         NewGuideData.ClearNewGuideStep();

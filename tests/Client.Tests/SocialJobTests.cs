@@ -1,7 +1,9 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Friend;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;
+using LoveDance.Client.Network.Friend;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -28,6 +30,93 @@ public class SocialJobTests
         Do("press UI_Signin OnClickCloseBtn");
         Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
         Do("click UI_World/chatUI_HSCtrl");
+    }
+
+    /// <summary>
+    /// The sign-in board closed, the personal board's social button opens the friend window, whose search
+    /// by name finds the role.
+    /// </summary>
+    static void FindByName(string name)
+    {
+        Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press UI_World/PersonalBoard/m_BoardControl OnClickSocialBtn");
+        Assert.True(WaitFor("UI_Friend/Tabs/findCheckBox"), Show());
+        Do("click UI_Friend/Tabs/findCheckBox");
+        Do("press UI_Friend/m_FindPlayerControl/FindWay/m_Grid/Name OnChangeClickEvent");
+        Do("type UI_Friend/m_FindPlayerControl/m_FindPlayerText " + name);
+        Do("press UI_Friend OnClickFindPlayer");
+        Assert.True(WaitForText("resultUI_Ctrl/m_PlayerList/m_Grid/Role(Clone)/m_Name  label \"" + name + "\""), Show("UI_Friend"));
+        Do("click UI_Friend/resultUI_Ctrl/m_PlayerList/m_Grid/Role(Clone)");
+    }
+
+    /// <summary>
+    /// A role found by name is asked to be a friend; the other accepts, and the friend list shows it online
+    /// until it is removed.
+    /// </summary>
+    [Fact]
+    public void ARoleFoundByNameBecomesAFriendAndIsRemoved()
+    {
+        try
+        {
+            EnterWorld("Asker");
+            using (Peer peer = new Peer("Friendly"))
+            {
+                FindByName("Friendly");
+                Do("press UI_Friend/friendUI_OptionList OnClickAddFriend");
+                Assert.True(WaitFor("UI_Friend_Apply"), Show());
+                Do("press UI_Friend_Apply OnClickSend");
+                GameMsg_S2C_FriendApplication asked = peer.Receive<GameMsg_S2C_FriendApplication>(GameMsgType.MSG_S2C_FriendApplication);
+                Assert.Equal("Asker", asked.m_FriendInfo.m_strName);
+                peer.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = asked.m_FriendInfo.m_nRoleID });
+                Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInFriendList(peer.RoleID); }, 10f));
+
+                Do("click UI_Friend/Tabs/myFriendCheckBox");
+                Assert.True(WaitForText("m_FriendList/m_Grid/Role(Clone)/m_Online  label \"online\""), Show("UI_Friend"));
+                Assert.Contains("m_FriendList/m_Grid/Role(Clone)/m_Name  label \"Friendly\"", Show("UI_Friend"));
+                Do("click UI_Friend/m_FriendListDragPanel/m_FriendList/m_Grid/Role(Clone)");
+                Do("press UI_Friend/friendUI_OptionList OnClickRemove");
+                Assert.Equal(asked.m_FriendInfo.m_nRoleID, peer.Receive<GameMsg_S2C_HasBeenRemovedFriend>(GameMsgType.MSG_S2C_DelFriendNotifyOnline).m_nRoleId);
+                Assert.True(EngineHost.RunUntil(delegate { return !Show("UI_Friend/m_FriendListDragPanel").Contains("Friendly"); }, 10f), Show("UI_Friend"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// A role put on the black list (after the tips box asks) is listed there; its lines no longer reach
+    /// the player, and it can no longer ask the player to be a friend.
+    /// </summary>
+    [Fact]
+    public void ABlackListedRoleIsListedUnheardAndRefused()
+    {
+        try
+        {
+            EnterWorld("Blocker");
+            using (Peer peer = new Peer("Pest"))
+            {
+                FindByName("Pest");
+                Do("press UI_Friend/friendUI_OptionList OnClickAddBlack");
+                Assert.True(WaitForText("label \"Put Pest on your black list?\""), Show());
+                Do("click TipsBox/Box/BtnYes");
+                Do("click UI_Friend/Tabs/blackFriendCheckBox");
+                Assert.True(WaitForText("m_FriendList/m_Grid/Role(Clone)/m_Name  label \"Pest\""), Show("UI_Friend"));
+
+                peer.Send(Line(ChatChannel.Current, 0, "spam"));
+                peer.Send(Line(ChatChannel.Current, 0, "spam"));
+                peer.Receive(GameMsgType.MSG_S2C_Chat);
+                peer.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = CommonLogicData.MainPlayerID });
+                Assert.Equal("Fri_BlockedBy", peer.Receive<GameMsg_S2C_SendFriendApplyFail>(GameMsgType.MSG_S2C_SendFriendApplyFail).m_strError);
+                Assert.DoesNotContain("spam", Show());
+            }
+        }
+        finally
+        {
+            End();
+        }
     }
 
     /// <summary>
