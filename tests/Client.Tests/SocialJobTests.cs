@@ -87,6 +87,35 @@ public class SocialJobTests
     }
 
     /// <summary>
+    /// A found role's card shows what the server sends of it; its chat button opens a whisper to it and its
+    /// add-friend button the friend application.
+    /// </summary>
+    [Fact]
+    public void AFoundRolesCardShowsItAndItsButtonsAct()
+    {
+        try
+        {
+            EnterWorld("Viewer");
+            using (Peer peer = new Peer("Shown"))
+            {
+                FindByName("Shown");
+                Do("press UI_Friend/friendUI_OptionList OnClickViewCard");
+                Assert.True(WaitForText("UI_InfoCard/m_PlayerName  label \"Shown\""), Show());
+                Assert.Contains("m_PlayerLev  label \"Lv 1\"", Show("UI_InfoCard"));
+                Do("press UI_InfoCard OnClickAddFriendBtn");
+                Assert.True(WaitForText("UI_Friend_Apply/m_LabelName  label \"Shown\""), Show());
+                Do("press UI_Friend_Apply OnClickClose");
+                Do("press UI_InfoCard OnClickChatBtn");
+                Assert.True(WaitForText("m_PrivateNameLabel  label \"Shown:\""), Show("UI_Chat"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A role put on the black list (after the tips box asks) is listed there; its lines no longer reach
     /// the player, and it can no longer ask the player to be a friend.
     /// </summary>

@@ -290,3 +290,71 @@ namespace GameServer
         }
     }
 }
+
+namespace GameServer
+{
+    /// <summary>
+    /// Another role's card (the client's PlayerCardInfo): its name, sex, level and experience, the line it
+    /// is on, the clothes it wears, no dance group, couple, wishes, achievements or medals, its items as at login, no
+    /// genes and no
+    /// pet.
+    /// </summary>
+    public class GameMsg_S2C_OtherPlayerInfo : GameMsgBase
+    {
+        public Role m_Role;
+        public byte[] m_Items;
+
+        public GameMsg_S2C_OtherPlayerInfo()
+            : base((int)GameMsgType.MSG_S2C_OtherPlayerInfo)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_Role.RoleID);
+            DataOut.PutPerfixString(m_Role.Name);
+            DataOut.PutByte(m_Role.Sex);
+            DataOut.PutByte(0);
+            DataOut.PutUShort(0);
+            DataOut.PutByte(0);
+            DataOut.PutByte(0);
+            DataOut.PutUShort(m_Role.Level);
+            DataOut.PutUInt(m_Role.Exp);
+            DataOut.PutPerfixString(string.Empty);
+            DataOut.PutPerfixString("1");
+            DataOut.PutInt(0);
+            DataOut.PutByte(0);
+            DataOut.PutUInt(0);
+            DataOut.PutPerfixString(string.Empty);
+            DataOut.PutUInt(0);
+            DataOut.PutPerfixString(string.Empty);
+            DataOut.PutUInt(0);
+            DataOut.PutUInt(0);
+            DataOut.PutUInt(0);
+            List<uint> equips = new List<uint>();
+            foreach (RoleItem item in m_Role.Items)
+            {
+                if (item.IsEquip && item.Column == (ushort)LoveDance.Client.Common.Item_Column.ItemPlayerColumn_ClothCapsule)
+                {
+                    equips.Add(item.Type);
+                }
+            }
+            DataOut.PutUShort((ushort)equips.Count);
+            foreach (uint type in equips)
+            {
+                DataOut.PutUInt(type);
+            }
+            DataOut.PutUShort(0);
+            DataOut.PutUShort(0);
+            DataOut.PutUInt(0);
+            DataOut.PutUShort(0);
+            DataOut.PutUShort(0);
+            DataOut.PutUShort((ushort)m_Items.Length);
+            DataOut.PutBytes(m_Items);
+            DataOut.PutUShort(2);
+            DataOut.PutUShort(0);
+            DataOut.PutBool(false);
+            return true;
+        }
+    }
+}
