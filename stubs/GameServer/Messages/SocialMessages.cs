@@ -273,31 +273,14 @@ namespace GameServer
             return true;
         }
     }
-
-    /// <summary>
-    /// A reply without a body (FriendRefuseSucc).
-    /// </summary>
-    public class GameMsg_S2C_NoBody : GameMsgBase
-    {
-        public GameMsg_S2C_NoBody(GameMsgType msgType)
-            : base((int)msgType)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            return true;
-        }
-    }
 }
 
 namespace GameServer
 {
     /// <summary>
     /// Another role's card (the client's PlayerCardInfo): its name, sex, level and experience, the line it
-    /// is on, the clothes it wears, no dance group, couple, wishes, achievements or medals, its items as at login, no
-    /// genes and no
-    /// pet.
+    /// is on, the clothes it wears, no dance group, couple, wishes, achievements or medals, its items as at
+    /// login, no genes and no pet.
     /// </summary>
     public class GameMsg_S2C_OtherPlayerInfo : GameMsgBase
     {
