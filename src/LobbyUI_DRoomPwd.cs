@@ -1,3 +1,6 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Lantern;
 using UnityEngine;
 
 /// <summary>
@@ -19,6 +22,21 @@ public class LobbyUI_DRoomPwd : MonoBehaviour
 	{
 		m_RoomID = roomID;
 		m_InputPwd.text = string.Empty;
+	}
+
+	/// <summary>
+	/// Enters the room with the password typed; the server refuses a wrong one (GameMsg_S2C_EnterRoomFail).
+	/// </summary>
+	private void OnClickConfirmBtn()
+	{
+		NetworkMgr.SendMsg(new GameMsg_C2S_EnterRoom()
+		{
+			m_nRoomID = m_RoomID,
+			m_strRoomPwd = m_InputPwd.text,
+			m_bAudience = LobbyUI_Ctrl.lobbycontrol != null && LobbyUI_Ctrl.lobbycontrol.IsSpectator,
+			m_nPhoneOS = (byte)CommonValue.PhoneOS
+		});
+		gameObject.SetActive(false);
 	}
 
 	private void OnClickCancelBtn()

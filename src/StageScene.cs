@@ -38,6 +38,26 @@ public class StageScene : MonoBehaviour
 		return m_HeartBeatCameraTrans[teamID];
 	}
 
+	/// <summary>
+	/// The room's dancers take their places on the stage, in their stage style.
+	/// </summary>
+	void PlayerEnterScene(bool bNewStyle)
+	{
+		for (int pos = 0; pos < RoomData.MAX_POS; pos++)
+		{
+			PlayerBase player = RoomData.GetRoomPlayerByPos(pos);
+			if (player != null)
+			{
+				player.transform.position = new Vector3(2f * pos - 3f, 0f, 0f);
+				player.transform.rotation = Quaternion.Euler(Vector3.up * 180f);
+				if (bNewStyle)
+				{
+					player.CurrentStyle = PlayerStyleType.Stage;
+				}
+			}
+		}
+	}
+
 	void OnBeginShowTime()
 	{
 		m_NormalLight.SetActive(false);

@@ -43,6 +43,10 @@ public static partial class UIMgr
 		{
 			yield return null;
 		}
+		if (CSceneBehaviour.Current != null)
+		{
+			CSceneBehaviour.Current.SendMessage("PlayerEnterScene", true, SendMessageOptions.DontRequireReceiver);
+		}
 
 		CMusicInfo musicInfo = CMusicInfoManager.MusicDataMgr.GetMusicByID(RoomData.PlaySongID);
 		MusicLoader music = new MusicLoader(musicInfo.m_strFileName, GlobalValue.s_AudioExtensionType, GlobalValue.s_AudioType);

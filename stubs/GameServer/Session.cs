@@ -546,7 +546,7 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
-            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip();
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             // the festival runs (FestivalData: 0 seconds to its start)

@@ -125,6 +125,7 @@ namespace GameServer
         {
             lock (m_Lock)
             {
+                LeaveRoom(session);
                 Session online;
                 if (session.Role != null && m_Online.TryGetValue(session.Role.RoleID, out online) && online == session)
                 {

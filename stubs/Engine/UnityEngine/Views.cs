@@ -23,7 +23,8 @@
 //   GameObject, Transform or a Component class: PATH2 (the object, its transform, or its component of the
 //     field's type); an array or List<T> field takes several paths: `PATH2, PATH3`.
 //   string: "text" (escapes \" \\ \n \t) or bare text; number: 12, -3, 0.5; bool: true / false;
-//   enum: a member name (flags: `A|B`). Arrays and List<T> of these take several values separated by commas.
+//   enum: a member name (flags: `A|B`); Vector3: `x y z` (a transform's m_LocalPosition). Arrays and List<T>
+//   of these take several values separated by commas.
 //
 // Example (res/Resources/UI/LoginWnd.view):
 //   view
@@ -402,6 +403,11 @@ namespace UnityEngine
             if (type.IsEnum)
             {
                 return Enum.Parse(type, token.Replace('|', ','));
+            }
+            if (type == typeof(Vector3))
+            {
+                string[] xyz = token.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
             }
             return System.Convert.ChangeType(token, type, CultureInfo.InvariantCulture);
         }

@@ -344,6 +344,8 @@ namespace LoveDance.Client.Network
         MSG_C2S_SyncLuckExchange = 10262,
         MSG_C2S_TryEnterMyStudio = 10263,
         MSG_C2S_TryEnterRoom = 10264,
+        MSG_C2S_EnterRoom = 11601,
+        MSG_C2S_ChangeMusicInfo = 11602,
         MSG_C2S_UnlockDanceGroupTuanhui = 10265,
         MSG_C2S_UpdateClothGroup = 10266,
         MSG_C2S_UpdateClothGroupName = 10267,

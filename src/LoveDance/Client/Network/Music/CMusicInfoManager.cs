@@ -41,6 +41,16 @@ namespace LoveDance.Client.Network.Music
         }
 
         /// <summary>
+        /// The board's songs by id.
+        /// </summary>
+        public List<CMusicInfo> GetAllMusic()
+        {
+            List<CMusicInfo> list = new List<CMusicInfo>(m_MusicInfos.Values);
+            list.Sort((a, b) => a.m_nMusicID.CompareTo(b.m_nMusicID));
+            return list;
+        }
+
+        /// <summary>
         /// Null for an id the board does not have.
         /// </summary>
         public CMusicInfo GetMusicByID(ushort musicID)

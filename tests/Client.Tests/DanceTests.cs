@@ -1,0 +1,86 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic;
+using UnityEngine;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// Each dance mode from the start: a room of one dancer chooses the mode's song and starts it; the beats come
+/// with the match's clock, a touch or key at a beat scores and the others are missed; the server ranks the
+/// reported marks, the results show and the room comes back, the role richer by the song's gold.
+/// </summary>
+public class DanceTests
+{
+    /// <summary>
+    /// Into a new room of the lobby, the song of the mode chosen (the song window steps from rhythm to it) and
+    /// started; returns when the match runs.
+    /// </summary>
+    static void StartSong(string roleName, int modeSteps)
+    {
+        LobbyTests.EnterLobby(roleName);
+        Do("press UI_Lobby OnCreateBtnClick");
+        Do("press UI_Lobby/CreateRoom OnConfirmClick");
+        Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+        Do("press UI_Room OnClickSetBtn");
+        Assert.True(WaitFor("UI_MusicChoose/m_LblMode"), Show());
+        for (int i = 0; i < modeSteps; i++)
+        {
+            Do("press UI_MusicChoose OnClickNextMode");
+        }
+        Do("press UI_MusicChoose OnClickConfirmBtn");
+        Assert.True(EngineHost.RunUntil(delegate { return RoomData.ChoosedSongID != 0; }, 10f), Show());
+        Do("press UI_Room/m_StartArea OnClickStartBtn");
+        Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
+    }
+
+    static void WaitMatchTime(float time)
+    {
+        Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current.CurrentTime >= time; }, 20f), Show());
+    }
+
+    /// <summary>
+    /// The results: the player's marks, its beats by rank (perfect, cool, good, bad, miss).
+    /// </summary>
+    static void ShowsResults(string mark, params int[] beats)
+    {
+        Assert.True(WaitFor("UI_Score/Rank0/m_LabelTotalPoint", 30f), Show());
+        string results = Show("UI_Score");
+        Assert.Contains("Rank0/m_LabelTotalPoint  label \"" + mark + "\"", results);
+        string[] labels = { "m_MyPerfect", "m_MyGreat", "m_MyGood", "m_MyBad", "m_MyMiss" };
+        for (int i = 0; i < beats.Length; i++)
+        {
+            Assert.Contains(labels[i] + "  label \"" + beats[i] + "\"", results);
+        }
+    }
+
+    /// <summary>
+    /// Back in the room from the results, with the song's gold.
+    /// </summary>
+    static void BackToTheRoom()
+    {
+        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 10; }, 10f));
+        Do("press UI_Score OnBackClick");
+        Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+    }
+
+    /// <summary>
+    /// The first ball of the rhythm stage is tapped on its beat (a perfect 500), the others pass as misses.
+    /// </summary>
+    [Fact]
+    public void RhythmScoresATapOnItsBeat()
+    {
+        try
+        {
+            StartSong("Rhythmic", 0);
+            WaitMatchTime(2.97f);
+            Do("click RhythmMatch(Clone)/Touch");
+            Assert.Contains("P0/Mark  label \"500\"", Show("RhythmMatch(Clone)/MarkBoard"));
+            ShowsResults("500", 1, 0, 0, 0, 4);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
