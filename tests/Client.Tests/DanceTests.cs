@@ -45,12 +45,17 @@ public class DanceTests
     {
         Assert.True(WaitFor("UI_Score/Rank0/m_LabelTotalPoint", 30f), Show());
         string results = Show("UI_Score");
-        Assert.Contains("Rank0/m_LabelTotalPoint  label \"" + mark + "\"", results);
+        Assert.Contains("Rank0/m_LabelTotalPoint  label \"" + mark, results);
         string[] labels = { "m_MyPerfect", "m_MyGreat", "m_MyGood", "m_MyBad", "m_MyMiss" };
         for (int i = 0; i < beats.Length; i++)
         {
             Assert.Contains(labels[i] + "  label \"" + beats[i] + "\"", results);
         }
+    }
+
+    static void ShowsMarks(string match)
+    {
+        Assert.DoesNotContain("P0/Mark  label \"0\"", Show(match + "/MarkBoard"));
     }
 
     /// <summary>
@@ -76,6 +81,60 @@ public class DanceTests
             Do("click RhythmMatch(Clone)/Touch");
             Assert.Contains("P0/Mark  label \"500\"", Show("RhythmMatch(Clone)/MarkBoard"));
             ShowsResults("500", 1, 0, 0, 0, 4);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The first rainbow ball is red: the red drum tapped as it crosses the check point scores; the blue drum on the
+    /// yellow ball that follows is a miss.
+    /// </summary>
+    [Fact]
+    public void RainbowScoresTheDrumOfTheBallsColour()
+    {
+        try
+        {
+            StartSong("Rainbowy", 3);
+            WaitMatchTime(2.97f);
+            Do("click RainbowMatch(Clone)/Drums/Red");
+            ShowsMarks("RainbowMatch(Clone)");
+            string marks = Show("RainbowMatch(Clone)/MarkBoard");
+            WaitMatchTime(4.97f);
+            Do("click RainbowMatch(Clone)/Drums/Blue");
+            Assert.Equal(marks, Show("RainbowMatch(Clone)/MarkBoard"));
+            ShowsResults("");
+            Assert.Contains("m_MyMiss  label \"4\"", Show("UI_Score"));
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The first audition round's arrows (up, left) entered as the cursor crosses the check line score it; a wrong
+    /// pad starts the round's entry again.
+    /// </summary>
+    [Fact]
+    public void AuditionScoresTheRoundsArrowsEnteredAtTheCheckLine()
+    {
+        try
+        {
+            StartSong("Auditioner", 2);
+            WaitMatchTime(4.08f);
+            Assert.Contains("Arrow1  sprite arrow_Left", Show("AuditionMatch(Clone)/Track"));
+            Do("click AuditionMatch(Clone)/Pads/Left");
+            Do("click AuditionMatch(Clone)/Pads/Up");
+            Assert.Contains("P0/Mark  label \"0\"", Show("AuditionMatch(Clone)/MarkBoard"));
+            Do("click AuditionMatch(Clone)/Pads/Left");
+            ShowsMarks("AuditionMatch(Clone)");
+            ShowsResults("");
+            Assert.Contains("m_MyMiss  label \"3\"", Show("UI_Score"));
             BackToTheRoom();
         }
         finally

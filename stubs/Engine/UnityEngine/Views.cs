@@ -22,6 +22,7 @@
 // VALUE, by the field's type:
 //   GameObject, Transform or a Component class: PATH2 (the object, its transform, or its component of the
 //     field's type); an array or List<T> field takes several paths: `PATH2, PATH3`.
+//   another asset (AudioClip, Texture...): `blank`, a blank one (an array: `blank, blank`).
 //   string: "text" (escapes \" \\ \n \t) or bare text; number: 12, -3, 0.5; bool: true / false;
 //   enum: a member name (flags: `A|B`); Vector3: `x y z` (a transform's m_LocalPosition). Arrays and List<T>
 //   of these take several values separated by commas.
@@ -370,6 +371,10 @@ namespace UnityEngine
 
         static object Convert(Dictionary<string, GameObject> objects, string token, Type type)
         {
+            if (typeof(Object).IsAssignableFrom(type) && token == "blank" && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+            {
+                return MakeBlank(type, type.Name);
+            }
             if (typeof(Object).IsAssignableFrom(type))
             {
                 GameObject target;
