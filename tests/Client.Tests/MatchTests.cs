@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
@@ -135,10 +134,7 @@ public class MatchTests
 	public void TraditionalDrumHitIsJudgedAgainstTheBeatTime()
 	{
 		EngineHost.Reset();
-		CTranditionalMatch match = new GameObject("Match").AddComponent<CTranditionalMatch>();
-		// the drum the prefab would give it
-		typeof(CTranditionalMatch).GetField("m_DrumBeat", BindingFlags.NonPublic | BindingFlags.Instance)
-			.SetValue(match, new GameObject("Drum").AddComponent<TranditionalDrumBeat>());
+		CTranditionalMatch match = ((GameObject)Object.Instantiate(Resources.Load("Match/TranditionalMatch", typeof(GameObject)))).GetComponent<CTranditionalMatch>();
 
 		BeatOp hit = new BeatOp();
 		match.SetBeat(hit, 1f, 2);
@@ -250,19 +246,6 @@ public class MatchTests
 		Assert.Equal(BeatResultRank.Miss, result.m_ResultRank);
 	}
 
-	class StageMatch : CMatchBase
-	{
-		CRhythmStageInfo m_Stage = new CRhythmStageInfo();
-		public override CMatchStageInfo StageInfo { get { return m_Stage; } }
-		public override void SetShowResultDelayTime(float delayTime) { }
-		void OnMatchPrepare(bool isDancer)
-		{
-			AddMatchEnd(m_Stage.mMatchTime);
-			AddCountDown(m_Stage.mOffset - 0.3f, MatchCountDown.Go);
-			AddStartDance(m_Stage.mDanceTime);
-		}
-	}
-
 	class MatchListener : MonoBehaviour
 	{
 		public string Heard = "";
@@ -272,21 +255,25 @@ public class MatchTests
 		void OnMatchEnd(TimeLineElement tle) { Heard += "end"; }
 	}
 
+	/// <summary>
+	/// The rhythm match as UIMgr.LoadMatch makes it, from its prefab.
+	/// </summary>
+	static CRhythmMatch LoadRhythmMatch()
+	{
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Match/RhythmMatch", typeof(GameObject)));
+		return go.GetComponent<CRhythmMatch>();
+	}
+
 	[Fact]
 	public void MatchTimelineSendsItsEventsInTimeOrderFromTheStart()
 	{
 		EngineHost.Reset();
-		GameObject go = new GameObject("Match");
-		StageMatch match = go.AddComponent<StageMatch>();
-		foreach (string field in new string[] { "m_Music", "m_SettleDown" })
-		{
-			FieldInfo f = typeof(CMatchBase).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
-			f.SetValue(match, field == "m_Music" ? (object)go.AddComponent<AudioSource>() : new GameObject("SettleDown"));
-		}
+		RoomData.DestroyRoom();
+		CRhythmMatch match = LoadRhythmMatch();
 		MatchListener listener = new GameObject("Track").AddComponent<MatchListener>();
-		listener.transform.parent = go.transform;
+		listener.transform.parent = match.transform;
 
-		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\ndancetime 0.5\nmatchtime 2\nbpm 90\n"), null, true);
+		match.PrepareMatch(Encoding.UTF8.GetBytes("offset 1.3\nroundtime 1\ndancetime 0.5\nmatchtime 2\nbpm 90\n"), null, false);
 		Assert.Equal(90f, RoomData.PlaySongBPM);
 		EngineHost.Run(1f);
 		Assert.Equal("", listener.Heard);
@@ -294,9 +281,9 @@ public class MatchTests
 
 		match.BeginMatch();
 		EngineHost.Run(0.7f);
-		Assert.Equal("begin dance ", listener.Heard);
+		Assert.Equal("begin Ready dance ", listener.Heard);
 		EngineHost.Run(1.5f);
-		Assert.Equal("begin dance Go end", listener.Heard);
+		Assert.Equal("begin Ready dance Go end", listener.Heard);
 		Assert.True(match.CurrentTime >= 2f);
 	}
 
@@ -309,18 +296,7 @@ public class MatchTests
 		{
 			RoomData.AddPlayer(new RoomPlayer() { RoleID = (uint)(100 + pos), RoleType = RoleRoomType.Dancer, RolePos = pos, RoleName = "D" + pos }, null);
 		}
-		CMatchMarkBoard board = new GameObject("Board").AddComponent<CMatchMarkBoard>();
-		foreach (string field in new string[] { "m_Items", "m_NameLabels", "m_MarkLabels" })
-		{
-			FieldInfo f = typeof(CMatchMarkBoard).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
-			System.Array items = System.Array.CreateInstance(f.FieldType.GetElementType(), 4);
-			for (int i = 0; i < 4; i++)
-			{
-				GameObject go = new GameObject(field + i);
-				items.SetValue(field == "m_Items" ? (object)go : go.AddComponent<UILabel>(), i);
-			}
-			f.SetValue(board, items);
-		}
+		CMatchMarkBoard board = LoadRhythmMatch().GetComponentInChildren<CMatchMarkBoard>();
 		board.InitBoard();
 		Assert.True(board.IsTopMark(0));
 		Assert.False(board.IsLastMark(0));
