@@ -310,8 +310,8 @@ namespace GameServer
                     return null;
                 }
                 RoomMember m = Seat(room, session, type, pos);
-                GameMsg_S2C_RoomBody enter = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_EnterPlayer);
-                room.EncodeMember(enter.m_Body, m);
+                Reply enter = new Reply(GameMsgType.MSG_S2C_EnterPlayer);
+                room.EncodeMember(enter.Body, m);
                 room.SendAll(enter, m);
                 return m;
             }
@@ -332,10 +332,10 @@ namespace GameServer
                 }
                 room.SeatsOf(m.Type)[m.Pos] = null;
                 m.Role.Room = null;
-                GameMsg_S2C_RoomBody quit = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_QuitRoomSuc);
-                quit.m_Body.PutByte((byte)quitType);
-                quit.m_Body.PutByte((byte)quitTo);
-                quit.m_Body.PutUInt(kickerID);
+                Reply quit = new Reply(GameMsgType.MSG_S2C_QuitRoomSuc);
+                quit.Body.PutByte((byte)quitType);
+                quit.Body.PutByte((byte)quitTo);
+                quit.Body.PutUInt(kickerID);
                 m.Session.Send(quit);
                 List<RoomMember> left = room.Members();
                 if (left.Count == 0)
@@ -350,13 +350,13 @@ namespace GameServer
                     room.HostID = host.Role.RoleID;
                     host.State = RoleRoomState.Ready;
                 }
-                GameMsg_S2C_RoomBody other = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_QuitPlayer);
-                other.m_Body.PutByte((byte)m.Type);
-                other.m_Body.PutByte(m.Pos);
-                other.m_Body.PutByte((byte)(host != null ? host.Type : RoleRoomType.Null));
-                other.m_Body.PutByte(host != null ? host.Pos : (byte)0);
-                other.m_Body.PutByte((byte)(host != null ? host.State : RoleRoomState.None));
-                other.m_Body.PutPerfixString(room.Pwd);
+                Reply other = new Reply(GameMsgType.MSG_S2C_QuitPlayer);
+                other.Body.PutByte((byte)m.Type);
+                other.Body.PutByte(m.Pos);
+                other.Body.PutByte((byte)(host != null ? host.Type : RoleRoomType.Null));
+                other.Body.PutByte(host != null ? host.Pos : (byte)0);
+                other.Body.PutByte((byte)(host != null ? host.State : RoleRoomState.None));
+                other.Body.PutPerfixString(room.Pwd);
                 room.SendAll(other);
                 if (room.Playing)
                 {
@@ -423,9 +423,9 @@ namespace GameServer
                 foreach (RoomMember m in room.Members())
                 {
                     m.ClearMatch();
-                    GameMsg_S2C_RoomBody prepare = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_PrepareMatch);
-                    room.Encode(prepare.m_Body, m);
-                    EncodeSong(prepare.m_Body, room, stage);
+                    Reply prepare = new Reply(GameMsgType.MSG_S2C_PrepareMatch);
+                    room.Encode(prepare.Body, m);
+                    EncodeSong(prepare.Body, room, stage);
                     m.Session.Send(prepare);
                 }
             }
@@ -472,9 +472,9 @@ namespace GameServer
                 byte[] stage = MusicBoard.Stage(room.Mode);
                 room.Playing = true;
                 room.CheckKey = room.ID + "_" + room.Music;
-                GameMsg_S2C_RoomBody prepare = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_PrepareRoom);
-                EncodeSong(prepare.m_Body, room, stage);
-                prepare.m_Body.PutUShort(0);
+                Reply prepare = new Reply(GameMsgType.MSG_S2C_PrepareRoom);
+                EncodeSong(prepare.Body, room, stage);
+                prepare.Body.PutUShort(0);
                 foreach (RoomMember m in room.Members())
                 {
                     m.ClearMatch();
@@ -503,7 +503,7 @@ namespace GameServer
                 m.Loaded = true;
                 if (room.Members().TrueForAll(x => x.Loaded))
                 {
-                    room.SendAll(new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_StartRoomSuc));
+                    room.SendAll(new Reply(GameMsgType.MSG_S2C_StartRoomSuc));
                 }
             }
         }
@@ -530,12 +530,12 @@ namespace GameServer
                     m.Combo = rank >= (byte)BeatResultRank.Bad ? m.Combo + 1 : 0;
                     m.MaxCombo = Math.Max(m.MaxCombo, m.Combo);
                 }
-                GameMsg_S2C_RoomBody sync = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_SyncRoundMark);
-                sync.m_Body.PutByte(m.Pos);
-                sync.m_Body.PutByte(round);
-                sync.m_Body.PutUInt(mark);
-                sync.m_Body.PutUShort((ushort)m.Combo);
-                sync.m_Body.PutByte(keyRank);
+                Reply sync = new Reply(GameMsgType.MSG_S2C_SyncRoundMark);
+                sync.Body.PutByte(m.Pos);
+                sync.Body.PutByte(round);
+                sync.Body.PutUInt(mark);
+                sync.Body.PutUShort((ushort)m.Combo);
+                sync.Body.PutByte(keyRank);
                 room.SendAll(sync, m);
             }
         }
@@ -549,11 +549,11 @@ namespace GameServer
                 {
                     return;
                 }
-                GameMsg_S2C_RoomBody sync = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_SyncEffectState);
-                sync.m_Body.PutByte(m.Pos);
-                sync.m_Body.PutByte(round);
-                sync.m_Body.PutUInt(mark);
-                sync.m_Body.PutUShort((ushort)combo);
+                Reply sync = new Reply(GameMsgType.MSG_S2C_SyncEffectState);
+                sync.Body.PutByte(m.Pos);
+                sync.Body.PutByte(round);
+                sync.Body.PutUInt(mark);
+                sync.Body.PutUShort((ushort)combo);
                 room.SendAll(sync, m);
             }
         }
@@ -678,8 +678,8 @@ namespace GameServer
                 combo[d.Pos] = (ushort)d.MaxCombo;
                 teamMark[(int)d.Team] += d.Mark;
             }
-            GameMsg_S2C_RoomBody end = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_EndRoomSuc);
-            NetWriteBuffer w = end.m_Body;
+            Reply end = new Reply(GameMsgType.MSG_S2C_EndRoomSuc);
+            NetWriteBuffer w = end.Body;
             w.PutUShort(GameRoom.Seats);
             w.PutBytes(place);
             w.PutUShort(GameRoom.Seats);
@@ -853,26 +853,26 @@ namespace GameServer
         {
             int total;
             List<GameRoom> rooms = m_World.FindRooms(request.m_bAll, (SongMode)request.m_nMode, out total, request.m_nPage);
-            GameMsg_S2C_RoomBody reply = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_GetRoomListRes);
-            reply.m_Body.PutByte(request.m_nPage);
-            reply.m_Body.PutUShort((ushort)total);
-            reply.m_Body.PutUShort((ushort)rooms.Count);
+            Reply reply = new Reply(GameMsgType.MSG_S2C_GetRoomListRes);
+            reply.Body.PutByte(request.m_nPage);
+            reply.Body.PutUShort((ushort)total);
+            reply.Body.PutUShort((ushort)rooms.Count);
             foreach (GameRoom room in rooms)
             {
-                reply.m_Body.PutUInt(room.ID);
-                reply.m_Body.PutPerfixString(room.Name);
-                reply.m_Body.PutBool(room.Pwd.Length > 0);
-                reply.m_Body.PutByte((byte)room.Mode);
-                reply.m_Body.PutBool(room.Playing);
-                reply.m_Body.PutByte((byte)room.Members().Count);
+                reply.Body.PutUInt(room.ID);
+                reply.Body.PutPerfixString(room.Name);
+                reply.Body.PutBool(room.Pwd.Length > 0);
+                reply.Body.PutByte((byte)room.Mode);
+                reply.Body.PutBool(room.Playing);
+                reply.Body.PutByte((byte)room.Members().Count);
             }
             Send(reply);
         }
 
         void SendRoom(GameMsgType type, RoomMember m)
         {
-            GameMsg_S2C_RoomBody reply = new GameMsg_S2C_RoomBody(type);
-            m.Role.Room.Encode(reply.m_Body, m);
+            Reply reply = new Reply(type);
+            m.Role.Room.Encode(reply.Body, m);
             Send(reply);
         }
 
@@ -900,8 +900,8 @@ namespace GameServer
             {
                 if (request.m_strRoomPwd == null)
                 {
-                    GameMsg_S2C_RoomBody ask = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_RoomRequriePwd);
-                    ask.m_Body.PutUInt(room.ID);
+                    Reply ask = new Reply(GameMsgType.MSG_S2C_RoomRequriePwd);
+                    ask.Body.PutUInt(room.ID);
                     Send(ask);
                     return;
                 }
@@ -1056,14 +1056,14 @@ namespace GameServer
             room.HostID = m.Role.RoleID;
             m.State = RoleRoomState.Ready;
             host.State = RoleRoomState.Wait;
-            GameMsg_S2C_RoomBody reply = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_PromoteRoomHostSuc);
+            Reply reply = new Reply(GameMsgType.MSG_S2C_PromoteRoomHostSuc);
             foreach (RoomMember x in new RoomMember[] { m, host })
             {
-                reply.m_Body.PutByte((byte)x.Type);
-                reply.m_Body.PutByte(x.Pos);
-                reply.m_Body.PutByte((byte)x.State);
+                reply.Body.PutByte((byte)x.Type);
+                reply.Body.PutByte(x.Pos);
+                reply.Body.PutByte((byte)x.State);
             }
-            reply.m_Body.PutPerfixString(room.Pwd);
+            reply.Body.PutPerfixString(room.Pwd);
             room.SendAll(reply);
         }
 
@@ -1080,15 +1080,15 @@ namespace GameServer
             }
             GameRoom room = host.Role.Room;
             room.DanceMode = (RoomDanceMode)mode[0];
-            GameMsg_S2C_RoomBody whole = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_UpdateWholeRoomTeamInfo);
-            whole.m_Body.PutByte((byte)room.DanceMode);
+            Reply whole = new Reply(GameMsgType.MSG_S2C_UpdateWholeRoomTeamInfo);
+            whole.Body.PutByte((byte)room.DanceMode);
             List<RoomMember> dancers = new List<RoomMember>(room.Dancers).FindAll(d => d != null);
-            whole.m_Body.PutUShort((ushort)dancers.Count);
+            whole.Body.PutUShort((ushort)dancers.Count);
             foreach (RoomMember d in dancers)
             {
                 d.Team = room.DanceMode == RoomDanceMode.SINGLE ? RoomTeamColor.NONE : (d == host ? (RoomTeamColor)mode[1] : (d.Pos % 2 == 0 ? RoomTeamColor.RED : RoomTeamColor.BLUE));
-                whole.m_Body.PutUInt(d.Role.RoleID);
-                whole.m_Body.PutByte((byte)d.Team);
+                whole.Body.PutUInt(d.Role.RoleID);
+                whole.Body.PutByte((byte)d.Team);
             }
             Send(new GameMsg_S2C_RoomBytes(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, mode[0]));
             room.SendAll(whole);
@@ -1104,9 +1104,9 @@ namespace GameServer
             }
             m.Team = team;
             Send(new GameMsg_S2C_RoomBytes(GameMsgType.MSG_S2C_JoinRoomTeamSuc, (byte)team));
-            GameMsg_S2C_RoomBody update = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_UpdateRoleRoomTeamInfo);
-            update.m_Body.PutUInt(m.Role.RoleID);
-            update.m_Body.PutByte((byte)team);
+            Reply update = new Reply(GameMsgType.MSG_S2C_UpdateRoleRoomTeamInfo);
+            update.Body.PutUInt(m.Role.RoleID);
+            update.Body.PutByte((byte)team);
             m.Role.Room.SendAll(update, m);
         }
 
@@ -1130,11 +1130,11 @@ namespace GameServer
             room.Music = request.m_nMusic;
             room.Mode = (SongMode)request.m_nMode;
             room.Level = (SongLevel)request.m_nLevel;
-            GameMsg_S2C_RoomBody reply = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_ChangeMusicInfoSuc);
-            reply.m_Body.PutByte(room.Scene);
-            reply.m_Body.PutUShort(room.Music);
-            reply.m_Body.PutByte((byte)room.Mode);
-            reply.m_Body.PutByte((byte)room.Level);
+            Reply reply = new Reply(GameMsgType.MSG_S2C_ChangeMusicInfoSuc);
+            reply.Body.PutByte(room.Scene);
+            reply.Body.PutUShort(room.Music);
+            reply.Body.PutByte((byte)room.Mode);
+            reply.Body.PutByte((byte)room.Level);
             room.SendAll(reply);
         }
 
@@ -1143,17 +1143,17 @@ namespace GameServer
         /// </summary>
         void OnGetInviteeList()
         {
-            GameMsg_S2C_RoomBody reply = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_GetInviteeListSuc);
+            Reply reply = new Reply(GameMsgType.MSG_S2C_GetInviteeListSuc);
             List<Session> sessions = m_World.OnlineSessions().FindAll(s => s != this && s.Role != null && s.Role.Room == null);
-            reply.m_Body.PutUShort((ushort)sessions.Count);
+            reply.Body.PutUShort((ushort)sessions.Count);
             foreach (Session s in sessions)
             {
-                reply.m_Body.PutUInt(s.Role.RoleID);
-                reply.m_Body.PutPerfixString(s.Role.Name);
-                reply.m_Body.PutUShort(s.Role.Level);
-                reply.m_Body.PutByte(s.Role.Sex);
-                reply.m_Body.PutBool(false);
-                reply.m_Body.PutUShort(0);
+                reply.Body.PutUInt(s.Role.RoleID);
+                reply.Body.PutPerfixString(s.Role.Name);
+                reply.Body.PutUShort(s.Role.Level);
+                reply.Body.PutByte(s.Role.Sex);
+                reply.Body.PutBool(false);
+                reply.Body.PutUShort(0);
             }
             Send(reply);
         }
@@ -1170,13 +1170,13 @@ namespace GameServer
                 Session s = m_World.FindSession(roleID);
                 if (m != null && s != null && s.Role.Room == null)
                 {
-                    GameMsg_S2C_RoomBody notice = new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_InviteeNotice);
-                    notice.m_Body.PutUInt(m.Role.RoleID);
-                    notice.m_Body.PutPerfixString(m.Role.Name);
-                    notice.m_Body.PutBool(false);
-                    notice.m_Body.PutUShort(0);
-                    notice.m_Body.PutUInt(m.Role.Room.ID);
-                    notice.m_Body.PutByte((byte)m.Role.Room.Mode);
+                    Reply notice = new Reply(GameMsgType.MSG_S2C_InviteeNotice);
+                    notice.Body.PutUInt(m.Role.RoleID);
+                    notice.Body.PutPerfixString(m.Role.Name);
+                    notice.Body.PutBool(false);
+                    notice.Body.PutUShort(0);
+                    notice.Body.PutUInt(m.Role.Room.ID);
+                    notice.Body.PutByte((byte)m.Role.Room.Mode);
                     s.Send(notice);
                     invited++;
                 }
@@ -1186,7 +1186,7 @@ namespace GameServer
                 Send(new GameMsg_S2C_RoomError(GameMsgType.MSG_S2C_InvitePlayerFail, World.RoomNoInvitee));
                 return;
             }
-            Send(new GameMsg_S2C_RoomBody(GameMsgType.MSG_S2C_InvitePlayerSuc));
+            Send(new Reply(GameMsgType.MSG_S2C_InvitePlayerSuc));
         }
 
         void OnInviteeResponse(GameMsg_C2S_InviteeResponse request)

@@ -244,23 +244,4 @@ namespace GameServer
             return true;
         }
     }
-
-    /// <summary>
-    /// A body already written (the room as the client's RoomWholeInfo reads it, a player...).
-    /// </summary>
-    public class GameMsg_S2C_RoomBody : GameMsgBase
-    {
-        public readonly NetWriteBuffer m_Body = new NetWriteBuffer();
-
-        public GameMsg_S2C_RoomBody(GameMsgType type)
-            : base((int)type)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBytes(m_Body.ToArray());
-            return true;
-        }
-    }
 }
