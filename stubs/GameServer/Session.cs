@@ -571,7 +571,7 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
-            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();

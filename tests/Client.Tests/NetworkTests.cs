@@ -44,19 +44,16 @@ public class NetworkTests
         {
             string account = Journey.EnterWorld("Later");
             Journey.End();
-            EngineHost.RealTime = true;
-            Application.LoadLevel("Start");
-            EngineHost.Step();
+            Journey.StartGame();
             Assert.True(Journey.WaitFor("UI_OwnLogin/m_InputAccount"), Journey.Show());
-            Journey.Do("type UI_OwnLogin/m_InputAccount " + account);
-            Journey.Do("type UI_OwnLogin/m_InputPwd wrong1");
+            Journey.Retype("UI_OwnLogin/m_InputAccount", account);
+            Journey.Retype("UI_OwnLogin/m_InputPwd", "wrong1");
             Journey.Do("press UI_OwnLogin OnLoginBtnClick");
             Assert.True(Journey.WaitForText("label \"The password is wrong.\""), Journey.Show());
             Journey.Do("press TipsBox/Box/BtnOK OnClick");
             Assert.NotNull(TextScreen.Find("UI_OwnLogin/m_InputPwd"));
 
-            // the keyboard's backspaces take the wrong password out
-            UICamera.Type(TextScreen.Find("UI_OwnLogin/m_InputPwd"), new string('\b', 6) + "secret1");
+            Journey.Retype("UI_OwnLogin/m_InputPwd", "secret1");
             Journey.Do("press UI_OwnLogin OnLoginBtnClick");
             Assert.True(Journey.WaitForText("label \"[00ff00]Later[-]\"", 30f), Journey.Show());
         }
