@@ -643,7 +643,7 @@ namespace GameServer
 
         /// <summary>
         /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
-        /// money, on line 1.
+        /// money, its guides (Guides.cs), on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -665,15 +665,15 @@ namespace GameServer
             attr.PutUShort(0);
             attr.PutUInt(0);
             attr.PutInt(0);
-            attr.PutBool(false);
-            attr.PutBool(false);
-            attr.PutByte(0);
+            attr.PutBool(role.TeachGuideDone);
+            attr.PutBool(role.DanceAniDone);
+            attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
             attr.PutInt(1);
             attr.PutPerfixString("1");
             attr.PutBool(true);
-            attr.PutUInt(0);
+            attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
             return attr.ToArray();
         }
