@@ -288,7 +288,8 @@ namespace GameServer
         private void OnLogin(GameMsg_C2S_Login msg)
         {
             Account account;
-            string error = m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account);
+            string error = msg.m_nPID == 0 ? m_World.Login(msg.m_strAccountName, msg.m_arPwd, out account)
+                : m_World.PlatformLogin(msg.m_nPID, msg.m_nPUID, msg.m_strToken, out account);
             GameMsg_LoginResult res = new GameMsg_LoginResult();
             if (error != null)
             {
@@ -465,6 +466,7 @@ namespace GameServer
             reply.m_nOption = request.m_nOption;
             reply.m_bState = m_World.Locked(() => role.Options[request.m_nOption] = request.m_bState);
             Send(reply);
+            SendPlayerSettings(m_Account.Role);
         }
 
         /// <summary>
@@ -494,7 +496,7 @@ namespace GameServer
         private void OnSetCostumeState(GameMsg_C2S_RequestSetCostumeState request)
         {
             GameMsg_S2C_RequestSetCostumeState reply = new GameMsg_S2C_RequestSetCostumeState();
-            reply.mErrorCode = (byte)(m_World.SetCostumeState(request.mHandbookId, request.mType, request.mState) ? 1 : 2);
+            reply.mErrorCode = (byte)(m_World.SetCostumeState(Role, request.mHandbookId, request.mType, request.mState) ? 1 : 2);
             Send(reply);
         }
 
@@ -538,12 +540,13 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group.
+        /// goods and its dance group; and the bag's size.
         /// </summary>
         private void SendWorldData()
         {
             Send(new GameMsg_S2C_BlackList());
-            Send(new GameMsg_S2C_AllMallGoodsInfo());
+            Send(AllMallGoods());
+            Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
         }
 
@@ -567,8 +570,10 @@ namespace GameServer
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
-            msg.m_Buffers["VIP"] = Vip();
+            msg.m_Buffers["VIP"] = Vip(role);
+            msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
+            msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             // the festival runs (FestivalData: 0 seconds to its start)
             NetWriteBuffer festival = new NetWriteBuffer();
             festival.PutInt(0);
@@ -577,14 +582,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Not a VIP, as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// The role's VIP state as VIPData.LoadVIPData reads it, with no privilege levels.
         /// </summary>
-        private static byte[] Vip()
+        private static byte[] Vip(Role role)
         {
             NetWriteBuffer vip = new NetWriteBuffer();
-            vip.PutBool(false);
-            vip.PutUShort(0);
-            vip.PutInt(0);
+            vip.PutBool(role.VipLevel > 0);
+            vip.PutUShort(role.VipLevel);
+            vip.PutInt(role.VipExp);
             vip.PutLong(0);
             vip.PutBool(false);
             vip.PutUShort(0);
@@ -595,7 +600,8 @@ namespace GameServer
 
         /// <summary>
         /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
-        /// res/Data/FunctionSwitch.txt, recharge closed, walking, no experience card, no heart-beat effects.
+        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, no
+        /// heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
@@ -607,8 +613,8 @@ namespace GameServer
                 set.PutUShort((ushort)(FunctionSwitch)Enum.Parse(typeof(FunctionSwitch), row[0]));
                 set.PutBool(row[1] == "1");
             }
-            set.PutBool(false);
-            set.PutBool(false);
+            set.PutBool(true);
+            set.PutBool(true);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutInt(0);
@@ -670,8 +676,8 @@ namespace GameServer
             attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
-            attr.PutInt(1);
-            attr.PutPerfixString("1");
+            attr.PutInt(role.LineID);
+            attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
             attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
