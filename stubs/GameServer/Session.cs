@@ -540,7 +540,7 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group; and the bag's size.
+        /// goods and its dance group; and the bag's size; then its medals.
         /// </summary>
         private void SendWorldData()
         {
@@ -548,6 +548,7 @@ namespace GameServer
             Send(AllMallGoods());
             Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
+            SendMedals();
         }
 
         /// <summary>

@@ -180,6 +180,8 @@ namespace LoveDance.Client.Network
         MSG_C2S_GetInviteeList = 10096,
         MSG_C2S_GetLongActingRechargeInfo = 10097,
         MSG_C2S_GetMedalInfo = 10098,
+        MSG_C2S_Medal_Exchange = 12201,
+        MSG_C2S_Medal_GetConditionReward = 12202,
         MSG_C2S_GetMyStudioInfo = 10099,
         MSG_C2S_GetNearbyPlayers = 10100,
         MSG_C2S_GetOnlineReward = 10101,

@@ -70,6 +70,14 @@ namespace LoveDance.Client.Logic.Medal
             }
         }
 
+        /// <summary>
+        /// The ids of the medal library, in the server's order.
+        /// </summary>
+        public static List<int> GetLibraryKeys()
+        {
+            return new List<int>(s_LibraryKeys);
+        }
+
         public static void AddMedalExchangeList(List<MedalExchangeInfo> exchangeInfos)
         {
             s_ExchangeList.Clear();
@@ -82,6 +90,23 @@ namespace LoveDance.Client.Logic.Medal
         public static void ResetEquipPos(int medalType, int medalId)
         {
             s_EquipMedals[medalType] = medalId;
+        }
+
+        /// <summary>
+        /// The medal worn in the kind, 0 for none.
+        /// </summary>
+        public static int GetEquipMedal(int medalType)
+        {
+            int medalId;
+            return s_EquipMedals.TryGetValue(medalType, out medalId) ? medalId : 0;
+        }
+
+        /// <summary>
+        /// Whether the medal's condition is met and it waits to be taken.
+        /// </summary>
+        public static bool IsCompleteMedal(int medalId)
+        {
+            return s_CompleteMedalIDs.Contains(medalId);
         }
 
         public static void SetMedalHasGet(int medalId)
