@@ -89,6 +89,10 @@ static class LoopbackServer
         catch (IOException)
         {
         }
+        catch (System.ObjectDisposedException)
+        {
+            // the other direction closed this stream first
+        }
         to.Close();
         from.Close();
     }
