@@ -542,7 +542,7 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size.
+        /// mall's goods and its dance group; and the bag's size; then its medals.
         /// </summary>
         private void SendWorldData()
         {
@@ -550,6 +550,7 @@ namespace GameServer
             Send(AllMallGoods());
             Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
+            SendMedals();
         }
 
         /// <summary>
@@ -651,7 +652,7 @@ namespace GameServer
 
         /// <summary>
         /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
-        /// money, on line 1.
+        /// money, its guides (Guides.cs), on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -673,15 +674,15 @@ namespace GameServer
             attr.PutUShort(0);
             attr.PutUInt(0);
             attr.PutInt(0);
-            attr.PutBool(false);
-            attr.PutBool(false);
-            attr.PutByte(0);
+            attr.PutBool(role.TeachGuideDone);
+            attr.PutBool(role.DanceAniDone);
+            attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
             attr.PutInt(role.LineID);
             attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
-            attr.PutUInt(0);
+            attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
             return attr.ToArray();
         }
