@@ -84,13 +84,21 @@ static class Journey
     }
 
     /// <summary>
+    /// The program reads its tables once; other tests put their own rows in, so the items and tips of res/
+    /// are read again.
+    /// </summary>
+    public static void LoadTables()
+    {
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
+        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+    }
+
+    /// <summary>
     /// Loads the first scene as start/ does, frames in real time.
     /// </summary>
     public static void StartGame()
     {
-        // The program reads its tables once; other tests put their own rows in.
-        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
-        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+        LoadTables();
         EngineHost.RealTime = true;
         Application.LoadLevel("Start");
         EngineHost.Step();

@@ -65,6 +65,8 @@ public class RankingTests
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
         MainCoroutine.InitMainCoroutine();
+        // the entries' items are read by the item table
+        Journey.LoadTables();
         SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRanking_OutOfRanking\tNot ranked\n")));
         ClientResourcesMgr.InitGameLoader();
         IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Ranking, null);
