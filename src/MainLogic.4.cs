@@ -591,6 +591,7 @@ public partial class MainLogic : NetMonoBehaviour
             }
 
             LoveDance.Client.Network.Activity.GameMsg_S2C_LevelUpRewardInfo m = (LoveDance.Client.Network.Activity.GameMsg_S2C_LevelUpRewardInfo)msg;
+            player.RoleAttr.FunUnLockID = m.m_nUnLockFunID;
             // When every reward field is zero or empty and no function unlock is pending, the
             // reward data is left as it was and no window opens. The level-up hook below still
             // runs in that case.

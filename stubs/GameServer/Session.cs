@@ -243,12 +243,22 @@ namespace GameServer
             {
                 return;
             }
+            ushort from = role.Level;
             if (m_World.AddExp(role, exp))
             {
                 Send(new GameMsg_S2C_RefreshLevel(role.Level));
             }
             Send(new GameMsg_S2C_RefreshExp(role.Exp));
+            if (role.Level > from)
+            {
+                OnLevelRaised(from, role.Level);
+            }
         }
+
+        /// <summary>
+        /// The role reached the levels after from up to to (their rewards).
+        /// </summary>
+        partial void OnLevelRaised(ushort from, ushort to);
 
         private bool ReadFull(byte[] buffer, int count)
         {
@@ -545,6 +555,7 @@ namespace GameServer
             Send(new GameMsg_S2C_BlackList());
             Send(new GameMsg_S2C_AllMallGoodsInfo());
             Send(new GameMsg_S2C_DanceGroupInfo());
+            SendQuests();
         }
 
         /// <summary>

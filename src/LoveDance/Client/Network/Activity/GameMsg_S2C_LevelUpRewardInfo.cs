@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace LoveDance.Client.Network.Activity
 {
     /// <summary>
-    /// The rewards of the level just reached, the VIP ones apart.
+    /// The rewards of the level just reached, the VIP ones apart, and the function it unlocks (a
+    /// FunIconHelper.UnlockGameFun value, 0 for none).
     /// </summary>
     public class GameMsg_S2C_LevelUpRewardInfo : GameMsgBase
     {
@@ -14,6 +15,7 @@ namespace LoveDance.Client.Network.Activity
         public int m_nCurVIPMoney = 0;
         public int m_nCurVIPBindMCoin = 0;
         public List<RewardItemElem> m_CurVIPRewardList = new List<RewardItemElem>();
+        public uint m_nUnLockFunID = 0;
 
         public GameMsg_S2C_LevelUpRewardInfo()
             : base((int)GameMsgType.MSG_S2C_LevelUpRewardInfo)
@@ -43,6 +45,7 @@ namespace LoveDance.Client.Network.Activity
                 item.doDecode(DataIn);
                 m_CurVIPRewardList.Add(item);
             }
+            m_nUnLockFunID = DataIn.GetUInt();
 
             return true;
         }
