@@ -109,6 +109,30 @@ public class UICheckboxExtern : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Fades the check sprites to the alpha without changing the state (sent by message, as the luck
+    /// draw's wheel lights its cells).
+    /// </summary>
+    private void TweenCheckSprite(float alpha)
+    {
+        for (int i = 0; checkSprite != null && i < checkSprite.Length; ++i)
+        {
+            if (checkSprite[i] != null)
+            {
+                TweenAlpha.Begin(checkSprite[i].gameObject, 0.15f, alpha);
+            }
+        }
+    }
+
+    /// <summary>
+    /// SendMessage("TweenCheckSprite", 0f) takes SendMessage's options overload (a constant 0 converts to the
+    /// enum), so the fade to 0 arrives with no value.
+    /// </summary>
+    private void TweenCheckSprite()
+    {
+        TweenCheckSprite(0f);
+    }
+
     private void ShowCheck(bool state, bool instant)
     {
         if (checkSprite == null)

@@ -913,6 +913,14 @@ public class WorldUI_Control : UIWnd
     }
 
     /// <summary>
+    /// 点击幸运抽奖按钮(m_BtnLuckDraw)
+    /// </summary>
+    private void OnClickLuckDraw()
+    {
+        UIMgr.ShowUISync(UIFlag.UI_LuckDraw, null);
+    }
+
+    /// <summary>
     /// 审核期间隐藏对应按钮
     /// </summary>
     private void HideForIOSReview()

@@ -123,7 +123,8 @@ namespace GameServer
         private readonly Dictionary<ushort, uint> m_Told = new Dictionary<ushort, uint>();
 
         /// <summary>
-        /// How far the role is with the quest's condition, no more than it asks: its level, the days it signed in.
+        /// How far the role is with the quest's condition, no more than it asks: its level, the days it signed in, its
+        /// luck draws.
         /// </summary>
         public static uint Done(QuestRow quest, Role role)
         {
@@ -135,6 +136,10 @@ namespace GameServer
             else if (quest.Complete == Quest_Complete_Type.Quest_Complete_UseFunction && quest.Param == (uint)CompleteUseFunction.UF_RewardCheckIn)
             {
                 done = (uint)role.Signin.Signed;
+            }
+            else if (quest.Complete == Quest_Complete_Type.Quest_Complete_UseFunction && quest.Param == (uint)CompleteUseFunction.UF_ChargeTurntable)
+            {
+                done = role.LuckDraw.Draws;
             }
             return Math.Min(done, quest.Count);
         }

@@ -1,6 +1,7 @@
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckDraw;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.SignIn;
 using UnityEngine;
@@ -58,7 +59,7 @@ public class MissionTests
         using (Peer peer = new Peer("Tasker"))
         {
             GameMsg_S2C_GetQuestList list = peer.Receive<GameMsg_S2C_GetQuestList>(GameMsgType.MSG_S2C_GetQuestList);
-            Assert.Equal(new ushort[] { 1 }, list.m_listQuest.ConvertAll(quest => quest.m_nQuestID).ToArray());
+            Assert.Equal(new ushort[] { 1, 3 }, list.m_listQuest.ConvertAll(quest => quest.m_nQuestID).ToArray());
 
             peer.Send(new GameMsg_C2S_GetReward { m_nQuestID = 1 });
             Assert.Equal(1, peer.Receive<GameMsg_S2C_GetQuestRewardResult>(GameMsgType.MSG_S2C_GetQuestRewardResult).m_nResult);
@@ -75,6 +76,74 @@ public class MissionTests
 
             peer.Send(new GameMsg_C2S_GetReward { m_nQuestID = 1 });
             Assert.Equal(1, peer.Receive<GameMsg_S2C_GetQuestRewardResult>(GameMsgType.MSG_S2C_GetQuestRewardResult).m_nResult);
+        }
+    }
+
+    /// <summary>
+    /// The world's luck draw button opens the wheel; the day's free draw gives a prize and a Luck Coin, and a
+    /// second draw without Luck Cards is refused with the offer to buy some.
+    /// </summary>
+    [Fact]
+    public void TheLuckDrawsFreeDrawGivesAPrizeAndAPaidOneWantsCards()
+    {
+        try
+        {
+            EnterWorld("Gambler");
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("wait 1");
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("click UI_World/m_BtnLuckDraw");
+            Assert.True(WaitForText("m_LabelOnce  label \"Free draw\""), Show());
+            Assert.Contains("Cell0/m_ItemIcon/m_NameLabel  label \"Lucky Charm\"", Show("UI_LuckDraw/Wheel"));
+            Do("press UI_LuckDraw OnClickStartBtn");
+            Assert.True(WaitForText("UI_Reward/m_Title  label \"Luck draw\""), Show());
+            Assert.Equal(1, (int)CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31102));
+            Assert.Contains("m_LabelOnce  label \"Draw once\"", Show("UI_LuckDraw"));
+
+            Do("press UI_LuckDraw OnClickStartBtn");
+            Assert.True(WaitForText("You have too few Luck Card. Buy some?"), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Ten draws take ten Luck Cards (refused without them); the exchange takes Luck Coins (refused with too few);
+    /// the record lists the draws; a draw against an old wheel gets the wheel again.
+    /// </summary>
+    [Fact]
+    public void TheLuckDrawIsPaidWithCardsAndItsCoinsBuyTheExchange()
+    {
+        using (Peer peer = new Peer("Wheeler"))
+        {
+            peer.Send(new GameMsg_C2S_DoLuckDraw { m_CurVersion = 1, m_LuckCounts = 10 });
+            GameMsg_S2C_DoLuckDrawFail fail = peer.Receive<GameMsg_S2C_DoLuckDrawFail>(GameMsgType.MSG_S2C_DoLuckDrawFail);
+            Assert.Equal(1, fail.m_ErrorType);
+            Assert.Equal(1, fail.m_FreeChance);
+            peer.Send(new GameMsg_C2S_DoLuckExchange { m_Index = 1 });
+            Assert.Equal("You hold too few Luck Coins.", peer.Receive<GameMsg_S2C_DoLuckExchangeFail>(GameMsgType.MSG_S2C_DoLuckExchangeFail).m_strError);
+
+            // the first mission's level gives ten cards
+            peer.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+            peer.Send(new GameMsg_C2S_GetReward { m_nQuestID = 1 });
+            peer.Receive(GameMsgType.MSG_S2C_LevelUpRewardInfo);
+            peer.Send(new GameMsg_C2S_DoLuckDraw { m_CurVersion = 1, m_LuckCounts = 10 });
+            GameMsg_S2C_DoLuckDrawSuc ten = peer.Receive<GameMsg_S2C_DoLuckDrawSuc>(GameMsgType.MSG_S2C_DoLuckDrawSuc);
+            Assert.Equal(10, ten.m_listRewardItems.Count);
+            Assert.Equal(1, ten.m_FreeChance);
+            peer.Send(new GameMsg_C2S_DoLuckDraw { m_CurVersion = 1, m_LuckCounts = 10 });
+            Assert.Equal(1, peer.Receive<GameMsg_S2C_DoLuckDrawFail>(GameMsgType.MSG_S2C_DoLuckDrawFail).m_ErrorType);
+
+            peer.Send(new GameMsg_C2S_DoLuckExchange { m_Index = 2 });
+            peer.Receive(GameMsgType.MSG_S2C_DoLuckExchangeSuc);
+            peer.Send(new GameMsg_C2S_RequestRecordList());
+            GameMsg_S2C_RequestRecordListRes records = peer.Receive<GameMsg_S2C_RequestRecordListRes>(GameMsgType.MSG_S2C_RequestRecordListRes);
+            Assert.Equal("Wheeler", records.m_RecordList[0].m_RoleName);
+
+            peer.Send(new GameMsg_C2S_DoLuckDraw { m_CurVersion = -1, m_LuckCounts = 1 });
+            Assert.Equal(1, peer.Receive<GameMsg_S2C_SyncLuckDrawRes>(GameMsgType.MSG_S2C_SyncLuckDrawRes).m_LuckDrawVer);
         }
     }
 }
