@@ -2,6 +2,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.LuckDraw;
+using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Network.Quest;
 using LoveDance.Client.Network.SignIn;
 using UnityEngine;
@@ -144,6 +145,83 @@ public class MissionTests
 
             peer.Send(new GameMsg_C2S_DoLuckDraw { m_CurVersion = -1, m_LuckCounts = 1 });
             Assert.Equal(1, peer.Receive<GameMsg_S2C_SyncLuckDrawRes>(GameMsgType.MSG_S2C_SyncLuckDrawRes).m_LuckDrawVer);
+        }
+    }
+
+    /// <summary>
+    /// The shortcut bar's magic array: the gold array's free call gives its prize; the next call asks first and
+    /// takes the role's 100 gold; ten calls more than it holds are refused as the window checks.
+    /// </summary>
+    [Fact]
+    public void TheMagicArrayCallsFreeThenForGoldAndRefusesTooLittle()
+    {
+        try
+        {
+            EnterWorld("Summoner");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            PlayerAttr attr = CommonLogicData.MainPlayer.RoleAttr;
+            Assert.True(EngineHost.RunUntil(delegate { return attr.Money == 100; }, 10f), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("click UIExtra/TipsBox/Box/BtnOK");
+            Do("press UI_World/m_ShortCutArea OnClickMagicArrayBtn");
+            Assert.True(WaitFor("UI_MagicArray/List/Panel/Grid/Item(Clone)#1"), Show());
+            Do("click UI_MagicArray/List/Panel/Grid/Item(Clone)#1");
+            Assert.True(WaitForText("m_LabelFreeCallCD  label \"Free call now\""), Show());
+            Do("click UI_MagicArray/ArrayInfo/CallOnce");
+            Assert.True(WaitFor("UI_MagicArray/Reward/List/Dock0/Item(Clone)/m_RewardItem/m_NameLabel"), Show());
+            Assert.Equal(1, (int)CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31105));
+
+            Do("press UI_MagicArray/Reward OnClickBackBtn");
+            Do("click UI_MagicArray/ArrayInfo/CallOnce");
+            Assert.True(WaitForText("m_LabelTips  label \"Call for 100 gold?\""), Show());
+            Do("click UI_MagicArray/Tips/OK");
+            Assert.True(EngineHost.RunUntil(delegate { return attr.Money == 0; }, 10f), Show());
+            Do("press UI_MagicArray/Reward OnClickBackBtn");
+            Do("click UI_MagicArray/ArrayInfo/CallTen");
+            Do("click UI_MagicArray/Tips/OK");
+            Assert.True(WaitForText("You have too little gold for this call."), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The server takes a call's price unless the call is the array's free one, refuses one the role can't pay or
+    /// an array it doesn't run, and pages an array's prizes of a tier.
+    /// </summary>
+    [Fact]
+    public void TheMagicArrayChargesWhatTheRoleHoldsAndPagesItsPrizes()
+    {
+        using (Peer peer = new Peer("Caller"))
+        {
+            peer.Send(new GameMsg_C2S_RequestMagicArrayConfig());
+            Assert.Equal(2, peer.Receive<GameMsg_S2C_RequestExchangeListRes>(GameMsgType.MSG_S2C_RequestExchangeListRes).m_ListExchangeItem.Count);
+            GameMsg_S2C_SyncMagicArrayConfig config = peer.Receive<GameMsg_S2C_SyncMagicArrayConfig>(GameMsgType.MSG_S2C_SyncMagicArrayConfig);
+            Assert.Equal(0f, config.m_ListMagicArray[0].m_nFreeChanceCD);
+
+            peer.Send(new GameMsg_C2S_RequestCallMagicArray { m_nCallType = 0, m_nIndex = 1 });
+            GameMsg_S2C_RequestCallMagicArrayRes free = peer.Receive<GameMsg_S2C_RequestCallMagicArrayRes>(GameMsgType.MSG_S2C_RequestCallMagicArrayRes);
+            Assert.Equal(0, free.m_nErrorType);
+            Assert.Equal(600u, free.m_nFreeCallCD);
+            Assert.Single(free.m_ListReward);
+            // the free call is used: the next one costs 100 gold the role lacks, until it signs in
+            peer.Send(new GameMsg_C2S_RequestCallMagicArray { m_nCallType = 0, m_nIndex = 1 });
+            Assert.Equal(1, peer.Receive<GameMsg_S2C_RequestCallMagicArrayRes>(GameMsgType.MSG_S2C_RequestCallMagicArrayRes).m_nErrorType);
+            peer.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+            peer.Send(new GameMsg_C2S_RequestCallMagicArray { m_nCallType = 0, m_nIndex = 1 });
+            Assert.Equal(0, peer.Receive<GameMsg_S2C_RequestCallMagicArrayRes>(GameMsgType.MSG_S2C_RequestCallMagicArrayRes).m_nErrorType);
+            Assert.Equal(100u, peer.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney).nMoney);
+            Assert.Equal(0u, peer.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney).nMoney);
+            peer.Send(new GameMsg_C2S_RequestCallMagicArray { m_nCallType = 0, m_nIndex = 9 });
+            Assert.Equal(2, peer.Receive<GameMsg_S2C_RequestCallMagicArrayRes>(GameMsgType.MSG_S2C_RequestCallMagicArrayRes).m_nErrorType);
+
+            peer.Send(new GameMsg_C2S_RequestPreviewReward { m_nIndex = 1, m_nLevel = 3, m_nPage = 0, m_nCount = 4 });
+            GameMsg_S2C_RequestPreviewRewardRes preview = peer.Receive<GameMsg_S2C_RequestPreviewRewardRes>(GameMsgType.MSG_S2C_RequestPreviewRewardRes);
+            Assert.Equal(1, preview.m_nTotalCount);
+            Assert.Equal(31104u, preview.m_ListReward[0].m_nItemID);
         }
     }
 }

@@ -37,4 +37,44 @@ namespace GameServer
             return true;
         }
     }
+
+    public class GameMsg_C2S_RequestCallMagicArray : GameMsgBase
+    {
+        public byte m_nCallType;
+        public ushort m_nIndex;
+
+        public GameMsg_C2S_RequestCallMagicArray()
+            : base((int)GameMsgType.MSG_C2S_RequestCallMagicArray)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nCallType = DataIn.GetByte();
+            m_nIndex = DataIn.GetUShort();
+            return true;
+        }
+    }
+
+    public class GameMsg_C2S_RequestPreviewReward : GameMsgBase
+    {
+        public ushort m_nIndex;
+        public byte m_nLevel;
+        public int m_nPage;
+        public int m_nCount;
+
+        public GameMsg_C2S_RequestPreviewReward()
+            : base((int)GameMsgType.MSG_C2S_RequestPreviewReward)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nIndex = DataIn.GetUShort();
+            m_nLevel = DataIn.GetByte();
+            m_nPage = DataIn.GetInt();
+            m_nCount = DataIn.GetInt();
+            return true;
+        }
+    }
 }
