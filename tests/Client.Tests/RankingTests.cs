@@ -39,6 +39,11 @@ public class RankingTests
         observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreateRoleSuc, delegate { entered = true; });
         NetworkMgr.SendMsg(new GameMsg_C2S_CreateAccount { m_strAccount = "ranker", m_arPwd = XQMD5.getMd5Hash("secret1") });
         Pump(delegate { return entered; });
+        // its first day signed ranks it before the roles other tests made and never signed
+        bool signed = false;
+        observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_CheckInSuc, delegate { signed = true; });
+        NetworkMgr.SendMsg(new GameMsg_C2S_Check { m_nDayId = 1 });
+        Pump(delegate { return signed; });
         observer.Release();
         s_bConnected = true;
     }

@@ -1,32 +1,18 @@
 // Stand-in of the game server: the data the client waits for before its role enters the world (MainLogic's
 // _EnterTheWorld waits for the black list, the mall's goods and the role's dance group). Encoded as the
 // client's doDecode reads them.
+using System.Collections.Generic;
 using LoveDance.Client.Network;
 
 namespace GameServer
 {
     /// <summary>
-    /// The role's black list; the stand-in keeps none.
-    /// </summary>
-    public class GameMsg_S2C_BlackList : GameMsgBase
-    {
-        public GameMsg_S2C_BlackList()
-            : base((int)GameMsgType.MSG_S2C_BlackList)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutUShort(0);
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// The mall's goods in one part (part 1 of 1); the stand-in sells nothing.
+    /// The mall's goods in one part (part 1 of 1).
     /// </summary>
     public class GameMsg_S2C_AllMallGoodsInfo : GameMsgBase
     {
+        public readonly List<MallGoods.Goods> m_Goods = new List<MallGoods.Goods>();
+
         public GameMsg_S2C_AllMallGoodsInfo()
             : base((int)GameMsgType.MSG_S2C_MALL_ALL_GOODS)
         {
@@ -36,7 +22,11 @@ namespace GameServer
         {
             DataOut.PutUShort(1);
             DataOut.PutUShort(1);
-            DataOut.PutUShort(0);
+            DataOut.PutUShort((ushort)m_Goods.Count);
+            foreach (MallGoods.Goods goods in m_Goods)
+            {
+                goods.Encode(DataOut);
+            }
             return true;
         }
     }
