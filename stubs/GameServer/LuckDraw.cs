@@ -188,7 +188,7 @@ namespace GameServer
                     role.LuckDraw.Draws += (uint)count;
                     for (int i = 0; i < count; ++i)
                     {
-                        LuckPrize prize = DrawPrize();
+                        LuckPrize prize = PickByWeight(s_LuckPrizes, p => p.Weight);
                         drawn.Add(prize);
                         if (prize.Kind == ELuckDrawPrizeType.Item)
                         {
@@ -232,27 +232,31 @@ namespace GameServer
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_DoLuckDrawSuc, body));
         }
 
-        private static LuckPrize DrawPrize()
+        /// <summary>
+        /// One of the items, each as often as its weight against the others' (the luck draw's and the magic array's
+        /// prizes).
+        /// </summary>
+        private static T PickByWeight<T>(List<T> items, Func<T, int> weight)
         {
             int total = 0;
-            foreach (LuckPrize prize in s_LuckPrizes)
+            foreach (T item in items)
             {
-                total += prize.Weight;
+                total += weight(item);
             }
             int pick;
             lock (s_LuckRandom)
             {
                 pick = s_LuckRandom.Next(total);
             }
-            foreach (LuckPrize prize in s_LuckPrizes)
+            foreach (T item in items)
             {
-                pick -= prize.Weight;
+                pick -= weight(item);
                 if (pick < 0)
                 {
-                    return prize;
+                    return item;
                 }
             }
-            return s_LuckPrizes[s_LuckPrizes.Count - 1];
+            return items[items.Count - 1];
         }
 
         /// <summary>

@@ -145,7 +145,7 @@ namespace GameServer
                 freeSeconds = MagicFreeSeconds(role, request.m_nIndex, now);
                 for (int i = 0; i < count; ++i)
                 {
-                    string[] prize = DrawMagicPrize(prizes);
+                    string[] prize = PickByWeight(prizes, row => int.Parse(row[4]));
                     drawn.Add(prize);
                     refresh.m_Items.Add(AddItem(role, uint.Parse(prize[2]), ushort.Parse(prize[3])));
                 }
@@ -164,29 +164,6 @@ namespace GameServer
                 body.PutBool(prize[1] == "0");
             }
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestCallMagicArrayRes, body));
-        }
-
-        private static string[] DrawMagicPrize(List<string[]> prizes)
-        {
-            int total = 0;
-            foreach (string[] prize in prizes)
-            {
-                total += int.Parse(prize[4]);
-            }
-            int pick;
-            lock (s_LuckRandom)
-            {
-                pick = s_LuckRandom.Next(total);
-            }
-            foreach (string[] prize in prizes)
-            {
-                pick -= int.Parse(prize[4]);
-                if (pick < 0)
-                {
-                    return prize;
-                }
-            }
-            return prizes[prizes.Count - 1];
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
@@ -66,6 +67,8 @@ public class RankingTests
         UICoroutine.InitUICoroutine();
         MainCoroutine.InitMainCoroutine();
         SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRanking_OutOfRanking\tNot ranked\n")));
+        // the first entry's model is built from the items its role holds, which other tests' roles got
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
         ClientResourcesMgr.InitGameLoader();
         IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Ranking, null);
         while (show.MoveNext())
