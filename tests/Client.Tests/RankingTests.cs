@@ -69,8 +69,6 @@ public class RankingTests
         // the entries' items are read by the item table
         Journey.LoadTables();
         SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRanking_OutOfRanking\tNot ranked\n")));
-        // the first entry's model is built from the items its role holds, which other tests' roles got
-        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
         ClientResourcesMgr.InitGameLoader();
         IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Ranking, null);
         while (show.MoveNext())
