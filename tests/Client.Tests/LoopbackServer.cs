@@ -23,8 +23,7 @@ static class LoopbackServer
         s_Port = FreePort();
         int serverPort = FreePort();
         string res = Application.dataPath;
-        // the writable folder beside it (.data) is this run's own too
-        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port, "res");
+        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port);
         foreach (string file in Directory.GetFiles(res, "*", SearchOption.AllDirectories))
         {
             string target = Path.Combine(copy, Path.GetRelativePath(res, file));

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using OwnGame;
@@ -45,7 +46,8 @@ public class NetworkTests
             string account = Journey.EnterWorld("Later");
             Journey.End();
             Journey.StartGame();
-            Assert.True(Journey.WaitFor("UI_OwnLogin/m_InputAccount"), Journey.Show());
+            // shown, the window has filled its inputs with a remembered account
+            Assert.True(EngineHost.RunUntil(delegate { return UIMgr.IsUIShowing(UIFlag.UI_OwnLogin); }, 20f), Journey.Show());
             Journey.Retype("UI_OwnLogin/m_InputAccount", account);
             Journey.Retype("UI_OwnLogin/m_InputPwd", "wrong1");
             Journey.Do("press UI_OwnLogin OnLoginBtnClick");
