@@ -136,6 +136,59 @@ public class MallTests
     }
 
     /// <summary>
+    /// The bag lists clothes first, by their place (the hair before the blouse given at creation), then
+    /// the other items; a cloth tried on and saved in the first outfit group is put on when the group is
+    /// chosen again after the second.
+    /// </summary>
+    [Fact]
+    public void TheBagSortsClothesFirstAndAnOutfitGroupPutsItsClothesOn()
+    {
+        try
+        {
+            EnterWorld("Outfitter");
+            using (Peer patron = Patron("Tailor"))
+            {
+                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
+                send.AddGood(new PeddleGood { m_nType = 32001 });
+                send.AddGood(new PeddleGood { m_nType = 20002 });
+                patron.Send(send);
+                Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+            }
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
+            Do("press UI_Mall OnClick_ItemBag");
+            Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
+            string bag = Show("UI_ItemBag/Bag");
+            int[] at = System.Array.ConvertAll(new string[] { "Curly Hair", "Star Blouse", "Starlight Seal", "Exp Potion" }, n => bag.IndexOf("m_ItemName  label \"" + n + "\""));
+            Assert.True(at[0] >= 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3], bag);
+
+            Do("press UI_ItemBag OnClickHairstyle");
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Do("wait 1");
+            Do("press UI_ItemBag/ClothGroup OnClickSaveClothGroupBtn");
+            Do("press UI_ItemBag/ClothGroup OnClickClothGroupBtn");
+            Assert.True(WaitFor("UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#3"), Show("UI_ItemBag/ClothGroup"));
+            Do("press UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#2 OnSelectClothGroup");
+            Assert.True(WaitForText("m_CurrentGroupID  label \"2\""), Show("UI_ItemBag/ClothGroup"));
+            PlayerBase player = CommonLogicData.MainPlayer;
+            System.Func<bool> curly = delegate
+            {
+                CEquipItem hair = player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Hair);
+                return hair != null && hair.ItemInfo.m_nType == 20002;
+            };
+            Assert.False(curly());
+            Do("press UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#1 OnSelectClothGroup");
+            Assert.True(EngineHost.RunUntil(delegate { return curly(); }, 10f), Show("UI_ItemBag"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The cart's goods asked of another role (a second client with the festival's gold), which pays for
     /// them: they come into the asker's bag.
     /// </summary>
@@ -172,6 +225,42 @@ public class MallTests
                 Assert.Equal(50u, friend.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney).nMoney);
                 Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleItem.GetItemByType(20002) != null; }, 10f));
             }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The festival's wish without a wish card offers to buy one: the mall's cart on the card, paid with
+    /// the festival gift's gold, and the wish then made.
+    /// </summary>
+    [Fact]
+    public void AWishCardBoughtInTheMallMakesAFestivalWish()
+    {
+        try
+        {
+            EnterWorld("Wisher");
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnXuliangClick");
+            Assert.True(WaitForText("label \"Wishes left: 3\""), Show());
+            Do("click UI_ActivityXuliang/Gifts/Gift1");
+            Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 100; }, 10f));
+            Do("click UI_ActivityXuliang/m_WishButton");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"You have no wish card left.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("goodsName  label \"Wish Card\""), Show("UI_MallCart"));
+            Do("press UI_MallCart OnClickPay");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Bought. The goods are in your bag.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("click UI_ActivityXuliang/m_WishButton");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Wishes left: 2\""), Show("UI_ActivityXuliang"));
+            Assert.Equal(0u, CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31024));
         }
         finally
         {
