@@ -401,6 +401,13 @@ namespace GameServer
             {
                 AddExp((uint)(exp * count));
             }
+            if (World.VipCardDays(request.m_nItemID) > 0)
+            {
+                uint money = Role.Money, ptBind = Role.PtBind;
+                List<RoleItem> changed = new List<RoleItem>();
+                List<VipPrivilege> reached = m_World.AddVipDays(Role, World.VipCardDays(request.m_nItemID) * count, System.DateTime.Now, changed);
+                SendVipChanges(Role, reached, changed, money, ptBind);
+            }
         }
 
         private void OnMoveItem(GameMsg_C2S_MoveItem request)

@@ -156,23 +156,10 @@ namespace GameServer
                     gold += g;
                     bindPoints += b;
                 }
-                if (gold > role.Money)
-                {
-                    bindPoints += gold - role.Money;
-                    gold = role.Money;
-                }
-                if (bindPoints > role.PtBind)
-                {
-                    points += bindPoints - role.PtBind;
-                    bindPoints = role.PtBind;
-                }
-                if (points > role.Pt)
+                if (!PayLocked(role, points, gold, bindPoints))
                 {
                     return World.NotEnoughMoney;
                 }
-                role.Money -= (uint)gold;
-                role.PtBind -= (uint)bindPoints;
-                role.Pt -= (uint)points;
                 foreach (KeyValuePair<uint, byte> one in goods)
                 {
                     MallGoods.Goods sold = Mall.Find(one.Key);
@@ -180,6 +167,32 @@ namespace GameServer
                 }
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Takes the price from the role's money (under m_Lock), a shortfall of gold, then of bound points, made
+        /// up with points; false, and nothing taken, where the role has too little.
+        /// </summary>
+        private static bool PayLocked(Role role, long points, long gold, long bindPoints)
+        {
+            if (gold > role.Money)
+            {
+                bindPoints += gold - role.Money;
+                gold = role.Money;
+            }
+            if (bindPoints > role.PtBind)
+            {
+                points += bindPoints - role.PtBind;
+                bindPoints = role.PtBind;
+            }
+            if (points > role.Pt)
+            {
+                return false;
+            }
+            role.Money -= (uint)gold;
+            role.PtBind -= (uint)bindPoints;
+            role.Pt -= (uint)points;
+            return true;
         }
     }
 

@@ -10,6 +10,11 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
+        /// The world of the server started last (the platform's billing notices reach it).
+        /// </summary>
+        public static World World { get; private set; }
+
+        /// <summary>
         /// Usage: GameServer [port]. Without a port, GameServerPort of res/ServerSetting.txt (the
         /// client's own settings) is used.
         /// </summary>
@@ -33,6 +38,7 @@ namespace GameServer
             Log.Write("photos on 127.0.0.1:" + ServerSetting.DownloadPort);
 
             World world = new World();
+            World = world;
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Log.Write("listening on 127.0.0.1:" + port);

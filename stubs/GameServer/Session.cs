@@ -582,19 +582,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's VIP state as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// The role's VIP state and the VIP levels, as VIPData.LoadVIPData reads them.
         /// </summary>
         private static byte[] Vip(Role role)
         {
             NetWriteBuffer vip = new NetWriteBuffer();
-            vip.PutBool(role.VipLevel > 0);
-            vip.PutUShort(role.VipLevel);
-            vip.PutInt(role.VipExp);
-            vip.PutLong(0);
-            vip.PutBool(false);
-            vip.PutUShort(0);
-            vip.PutUShort(0);
-            vip.PutUShort(0);
+            World.PutVipInfo(vip, role, DateTime.Now);
+            World.PutVipPrivileges(vip);
             return vip.ToArray();
         }
 

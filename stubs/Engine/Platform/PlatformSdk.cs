@@ -2,7 +2,8 @@
 // routes the calls to its class here). Its sign-in screen (PlatformSignIn) signs in whoever is typed there;
 // it hands the client its answers as the SDK does, by the message OnThirdMessage ("key|data") to the object
 // PT_ThirdNoticer. Its settings are res/PlatformSdk.txt (Key=Value lines): ResDownloadDir, the folder
-// (under res/, or a full path) that stands for the resource download server.
+// (under res/, or a full path) that stands for the resource download server. It is also the payment stand-in:
+// a payment is answered unpaid (the console says so) unless a test's own call (PayNext) makes the next one paid.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -15,6 +16,7 @@ public static class PlatformSdk
     /// The client's PEventMessage values that the SDK answers.
     /// </summary>
     const int EventLogin = 1;
+    const int EventPayment = 2;
     const int EventSwitchAccount = 5;
 
     /// <summary>
@@ -24,6 +26,8 @@ public static class PlatformSdk
     const string LogoutCallback = "OnMessageLogout";
 
     static string s_User;
+    static string s_Payment = string.Empty;
+    static System.Action<string> s_Billing;
 
     /// <summary>
     /// The user signed in, null before a sign-in and after a switch of account.
@@ -43,10 +47,21 @@ public static class PlatformSdk
                 {
                     PlatformSignIn.Open();
                 }
+                else if (what == EventPayment)
+                {
+                    Pay();
+                }
                 else if (what == EventSwitchAccount)
                 {
                     s_User = null;
                     Answer(LogoutCallback, string.Empty);
+                }
+                return null;
+            case "invoke":
+                string[] invoked = args.Length > 0 ? args[0] as string[] : null;
+                if (invoked != null && invoked.Length > 1 && invoked[0] == "setPaymentString")
+                {
+                    s_Payment = invoked[1];
                 }
                 return null;
             case "hasThirdExit":
@@ -67,6 +82,28 @@ public static class PlatformSdk
     {
         s_User = user;
         Answer(LoginCallback, user + "&@&" + user + "&@&session-" + user + "&@&" + string.Empty);
+    }
+
+    /// <summary>
+    /// Makes the next payment paid: billing is told the payment string the game set (whose payment it is),
+    /// as the platform's billing tells the game server. Only a test calls it.
+    /// </summary>
+    public static void PayNext(System.Action<string> billing)
+    {
+        s_Billing = billing;
+    }
+
+    static void Pay()
+    {
+        System.Action<string> billing = s_Billing;
+        s_Billing = null;
+        if (billing == null)
+        {
+            Debug.Log("PlatformSdk: the payment of " + s_Payment + " was not paid");
+            return;
+        }
+        Debug.Log("PlatformSdk: the payment of " + s_Payment + " was paid");
+        billing(s_Payment);
     }
 
     static void Answer(string key, string data)
