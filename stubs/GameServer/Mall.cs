@@ -210,10 +210,12 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_MALL_BEASKED_SEND, () => new GameMSG_C2S_MALL_BEASKED_SEND(), (s, m) => s.OnMallBeAskedSend((GameMSG_C2S_MALL_BEASKED_SEND)m));
             AddBagRequests();
             AddRechargeRequests();
+            AddHandbookRequests();
         }
 
         static partial void AddBagRequests();
         static partial void AddRechargeRequests();
+        static partial void AddHandbookRequests();
 
         /// <summary>
         /// The mall's goods: all of them for the default mall, those listed for MALL_SOME.

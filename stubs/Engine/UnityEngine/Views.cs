@@ -8,6 +8,7 @@
 //   PATH.field = VALUE         sets a field (any access level) of the first component of the object at PATH
 //                              that declares or inherits a field of that name.
 //   PATH inactive              the object starts inactive.
+//   PATH.field.sub = VALUE     sets sub of the [Serializable] object in a field (made when missing).
 //   PATH.field[i].sub = VALUE  sets sub of element i of an array field of [Serializable] objects (the array
 //                              grows to hold it; elements are made new).
 //
@@ -285,6 +286,13 @@ namespace UnityEngine
         static object Element(FieldInfo field, object target, string segment)
         {
             int bracket = segment.IndexOf('[');
+            if (bracket < 0 && field.FieldType.IsClass && !field.FieldType.IsArray)
+            {
+                // `f.g`: g of the [Serializable] object in f (made when missing)
+                object value = field.GetValue(target) ?? Activator.CreateInstance(field.FieldType);
+                field.SetValue(target, value);
+                return value;
+            }
             if (bracket < 0 || !field.FieldType.IsArray)
             {
                 throw new FormatException(segment + " is no element of an array");

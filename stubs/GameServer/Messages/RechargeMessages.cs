@@ -5,7 +5,7 @@ using LoveDance.Client.Network;
 namespace GameServer
 {
     /// <summary>
-    /// A request of one uint (GameMsg_C2S_RequestBuyVip's card).
+    /// A request of one uint (the card of GameMsg_C2S_RequestBuyVip, the cloth of GameMsg_C2S_RequestCostumePersonalInfo).
     /// </summary>
     public class GameMsg_C2S_UInt : GameMsgBase
     {
