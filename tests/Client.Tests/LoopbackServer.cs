@@ -23,7 +23,8 @@ static class LoopbackServer
         s_Port = FreePort();
         int serverPort = FreePort();
         string res = Application.dataPath;
-        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port);
+        // the writable folder beside it (.data) is this run's own too
+        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port, "res");
         foreach (string file in Directory.GetFiles(res, "*", SearchOption.AllDirectories))
         {
             string target = Path.Combine(copy, Path.GetRelativePath(res, file));
