@@ -1,3 +1,5 @@
+using System.IO;
+using LoveDance.Client.Data.StaticData;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -16,6 +18,9 @@ public class HandbookTests
     {
         try
         {
+            // other tests leave their own handbook rows
+            HandbookInfoMgr.ParseHandbookData(File.OpenRead(Path.Combine(Application.dataPath, "Data/Handbook.txt")));
+            HandbookInfoMgr.ParseHandbookTagData(File.OpenRead(Path.Combine(Application.dataPath, "Data/HandbookTag.txt")));
             EnterWorld("Reader");
             Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
             Do("press UI_Signin OnClickCloseBtn");
