@@ -82,21 +82,7 @@ public class MallTests
     {
         try
         {
-            EnterWorld("Dresser");
-            using (Peer patron = Patron("Patron"))
-            {
-                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
-                send.AddGood(new PeddleGood { m_nType = 32101, m_nIndexInMap = 1 });
-                send.AddGood(new PeddleGood { m_nType = 20002 });
-                patron.Send(send);
-                Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
-            }
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Do("press World OnShopClick");
-            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
-            Do("press UI_Mall OnClick_ItemBag");
-            Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
+            OpenBagGiven("Dresser", "Patron", 1);
             Do("press UI_ItemBag OnClickSearch");
             Do("type UI_ItemBag/Search/m_inputText Potion");
             Do("press UI_ItemBag/Search OnConfirmClick");
@@ -145,21 +131,7 @@ public class MallTests
     {
         try
         {
-            EnterWorld("Outfitter");
-            using (Peer patron = Patron("Tailor"))
-            {
-                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
-                send.AddGood(new PeddleGood { m_nType = 32101 });
-                send.AddGood(new PeddleGood { m_nType = 20002 });
-                patron.Send(send);
-                Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
-            }
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Do("press World OnShopClick");
-            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
-            Do("press UI_Mall OnClick_ItemBag");
-            Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
+            OpenBagGiven("Outfitter", "Tailor", 0);
             string bag = Show("UI_ItemBag/Bag");
             int[] at = System.Array.ConvertAll(new string[] { "Curly Hair", "Star Blouse", "Starlight Seal", "Exp Potion" }, n => bag.IndexOf("m_ItemName  label \"" + n + "\""));
             Assert.True(at[0] >= 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3], bag);
@@ -287,6 +259,29 @@ public class MallTests
             fan.Receive(GameMsgType.MSG_S2C_RequestSetCostumeState);
             Assert.Equal(0, Likes(fan, costume));
         }
+    }
+
+    /// <summary>
+    /// A new role given Exp Potions (the goods' option potions, of 1 or 5) and the Curly Hair by a patron,
+    /// in its bag opened from the mall.
+    /// </summary>
+    static void OpenBagGiven(string roleName, string patronName, byte potions)
+    {
+        EnterWorld(roleName);
+        using (Peer patron = Patron(patronName))
+        {
+            GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
+            send.AddGood(new PeddleGood { m_nType = 32101, m_nIndexInMap = potions });
+            send.AddGood(new PeddleGood { m_nType = 20002 });
+            patron.Send(send);
+            Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+        }
+        Assert.True(WaitFor("UI_Signin"), Show());
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press World OnShopClick");
+        Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
+        Do("press UI_Mall OnClick_ItemBag");
+        Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
     }
 
     /// <summary>
