@@ -82,21 +82,7 @@ public class MallTests
     {
         try
         {
-            EnterWorld("Dresser");
-            using (Peer patron = Patron("Patron"))
-            {
-                GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
-                send.AddGood(new PeddleGood { m_nType = 32101, m_nIndexInMap = 1 });
-                send.AddGood(new PeddleGood { m_nType = 20002 });
-                patron.Send(send);
-                Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
-            }
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Do("press World OnShopClick");
-            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
-            Do("press UI_Mall OnClick_ItemBag");
-            Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
+            OpenBagGiven("Dresser", "Patron", 1);
             Do("press UI_ItemBag OnClickSearch");
             Do("type UI_ItemBag/Search/m_inputText Potion");
             Do("press UI_ItemBag/Search OnConfirmClick");
@@ -128,6 +114,45 @@ public class MallTests
                 CEquipItem hair = player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Hair);
                 return hair != null && hair.ItemInfo.m_nType == 20002;
             }, 10f), Show("UI_ItemBag"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The bag lists clothes first, by their place (the hair before the blouse given at creation), then
+    /// the other items; a cloth tried on and saved in the first outfit group is put on when the group is
+    /// chosen again after the second.
+    /// </summary>
+    [Fact]
+    public void TheBagSortsClothesFirstAndAnOutfitGroupPutsItsClothesOn()
+    {
+        try
+        {
+            OpenBagGiven("Outfitter", "Tailor", 0);
+            string bag = Show("UI_ItemBag/Bag");
+            int[] at = System.Array.ConvertAll(new string[] { "Curly Hair", "Star Blouse", "Starlight Seal", "Exp Potion" }, n => bag.IndexOf("m_ItemName  label \"" + n + "\""));
+            Assert.True(at[0] >= 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3], bag);
+
+            Do("press UI_ItemBag OnClickHairstyle");
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Do("wait 1");
+            Do("press UI_ItemBag/ClothGroup OnClickSaveClothGroupBtn");
+            Do("press UI_ItemBag/ClothGroup OnClickClothGroupBtn");
+            Assert.True(WaitFor("UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#3"), Show("UI_ItemBag/ClothGroup"));
+            Do("press UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#2 OnSelectClothGroup");
+            Assert.True(WaitForText("m_CurrentGroupID  label \"2\""), Show("UI_ItemBag/ClothGroup"));
+            PlayerBase player = CommonLogicData.MainPlayer;
+            System.Func<bool> curly = delegate
+            {
+                CEquipItem hair = player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Hair);
+                return hair != null && hair.ItemInfo.m_nType == 20002;
+            };
+            Assert.False(curly());
+            Do("press UI_ItemBag/ClothGroup/List/Grid/ClothGroupItem(Clone)#1 OnSelectClothGroup");
+            Assert.True(EngineHost.RunUntil(delegate { return curly(); }, 10f), Show("UI_ItemBag"));
         }
         finally
         {
@@ -180,6 +205,42 @@ public class MallTests
     }
 
     /// <summary>
+    /// The festival's wish without a wish card offers to buy one: the mall's cart on the card, paid with
+    /// the festival gift's gold, and the wish then made.
+    /// </summary>
+    [Fact]
+    public void AWishCardBoughtInTheMallMakesAFestivalWish()
+    {
+        try
+        {
+            EnterWorld("Wisher");
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnXuliangClick");
+            Assert.True(WaitForText("label \"Wishes left: 3\""), Show());
+            Do("click UI_ActivityXuliang/Gifts/Gift1");
+            Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 100; }, 10f));
+            Do("click UI_ActivityXuliang/m_WishButton");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"You have no wish card left.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("goodsName  label \"Wish Card\""), Show("UI_MallCart"));
+            Do("press UI_MallCart OnClickPay");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Bought. The goods are in your bag.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("click UI_ActivityXuliang/m_WishButton");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Wishes left: 2\""), Show("UI_ActivityXuliang"));
+            Assert.Equal(0u, CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31024));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A role's like of a costume counts once however often it is sent; taking it back takes its one.
     /// </summary>
     [Fact]
@@ -198,6 +259,29 @@ public class MallTests
             fan.Receive(GameMsgType.MSG_S2C_RequestSetCostumeState);
             Assert.Equal(0, Likes(fan, costume));
         }
+    }
+
+    /// <summary>
+    /// A new role given Exp Potions (the goods' option potions, of 1 or 5) and the Curly Hair by a patron,
+    /// in its bag opened from the mall.
+    /// </summary>
+    static void OpenBagGiven(string roleName, string patronName, byte potions)
+    {
+        EnterWorld(roleName);
+        using (Peer patron = Patron(patronName))
+        {
+            GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
+            send.AddGood(new PeddleGood { m_nType = 32101, m_nIndexInMap = potions });
+            send.AddGood(new PeddleGood { m_nType = 20002 });
+            patron.Send(send);
+            Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+        }
+        Assert.True(WaitFor("UI_Signin"), Show());
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press World OnShopClick");
+        Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
+        Do("press UI_Mall OnClick_ItemBag");
+        Assert.True(WaitForText("m_ItemName  label \"Curly Hair\""), Show("UI_ItemBag"));
     }
 
     /// <summary>
