@@ -2,7 +2,8 @@
 // which line, the lines and the roles on them, the roles near each other (their shared positions), the
 // role's kept settings, and what the world asks for at entry: the month card, the CD key and the bind
 // activation (the client reads no answer of these three), the long-acting recharge, the experience card,
-// the first recharge, the privilege and the puzzle.
+// the first recharge, the privilege (its reward taken once a day) and the puzzle; the notice building's
+// announcements (res/Data/Announcement.txt).
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
@@ -29,6 +30,10 @@ namespace GameServer
         /// The state byte of each piece of the puzzle (1 filled).
         /// </summary>
         public readonly byte[] PuzzlePieces = new byte[World.PuzzlePieceCount];
+        /// <summary>
+        /// The day the privilege's reward was last taken.
+        /// </summary>
+        public System.DateTime RecompenstateTaken = System.DateTime.MinValue;
     }
 
     public partial class World
@@ -49,6 +54,8 @@ namespace GameServer
             return line != null ? line.Name : string.Empty;
         }
 
+        public const uint AnnouncementVersion = 1;
+
         public const int PuzzleID = 1;
         public const int PuzzlePieceCount = 9;
         /// <summary>
@@ -56,6 +63,27 @@ namespace GameServer
         /// </summary>
         public const uint PuzzleNormalItem = 40101;
         public const uint PuzzleSpecialItem = 20202;
+
+        /// <summary>
+        /// The privilege's reward of a day.
+        /// </summary>
+        public static readonly Reward RecompenstateReward = new Reward(100, 0, 31020, 1);
+
+        /// <summary>
+        /// Marks the privilege's reward taken today; false where it was already.
+        /// </summary>
+        public bool TakeRecompenstate(Role role)
+        {
+            lock (m_Lock)
+            {
+                if (role.RecompenstateTaken == System.DateTime.Today)
+                {
+                    return false;
+                }
+                role.RecompenstateTaken = System.DateTime.Today;
+                return true;
+            }
+        }
 
         /// <summary>
         /// The roles in the world on each line.
@@ -159,6 +187,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_GetCDKeyInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCDKeyInfo), (s, m) => s.OnEntryInfo("CD key"));
             Add(GameMsgType.MSG_C2S_GetBindActivationInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetBindActivationInfo), (s, m) => s.OnEntryInfo("bind activation"));
             Add(GameMsgType.MSG_C2S_ExperienceCardInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_ExperienceCardInfo), (s, m) => s.OnExperienceCardInfo());
+            Add(GameMsgType.MSG_C2S_GetAnnouncement, () => new GameMsg_C2S_GetAnnouncement(), (s, m) => s.OnGetAnnouncement((GameMsg_C2S_GetAnnouncement)m));
             Add(GameMsgType.MSG_C2S_GetRecompenstate, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetRecompenstate), (s, m) => s.OnGetRecompenstate());
         }
 
@@ -183,7 +212,7 @@ namespace GameServer
             first.m_bOpen = role.Recharged == 0;
             Send(first);
             GameMsg_S2C_SyncRoleRecompenstate privilege = new GameMsg_S2C_SyncRoleRecompenstate();
-            privilege.m_bOpen = true;
+            privilege.m_bOpen = m_World.Locked(() => role.RecompenstateTaken != System.DateTime.Today);
             Send(privilege);
             SendPuzzle(role);
         }
@@ -205,6 +234,8 @@ namespace GameServer
         private void SendPuzzle(Role role)
         {
             GameMsg_S2C_GetPuzzleInfoSuc puzzle = new GameMsg_S2C_GetPuzzleInfoSuc();
+            puzzle.m_strHelpTitle = Tables.Tip("Puzzle_HelpTitle");
+            puzzle.m_strHelpContent = Tables.Tip("Puzzle_HelpContent");
             puzzle.m_nPuzzleID = World.PuzzleID;
             puzzle.m_Pieces = (byte[])role.PuzzlePieces.Clone();
             puzzle.m_nNormalItem = World.PuzzleNormalItem;
@@ -285,13 +316,46 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The privilege is bought with a recharge, which is not paid here.
+        /// The announcements where the client's version is not the table's (version 1), else that its
+        /// list stands.
+        /// </summary>
+        private void OnGetAnnouncement(GameMsg_C2S_GetAnnouncement request)
+        {
+            if (request.m_AnnounceVersion == World.AnnouncementVersion)
+            {
+                Send(new GameMsg_S2C_AnnoucementUpdated());
+                return;
+            }
+            GameMsg_S2C_UpdateAnnouncement reply = new GameMsg_S2C_UpdateAnnouncement();
+            reply.m_nVersion = World.AnnouncementVersion;
+            reply.m_Rows.AddRange(Tables.Rows("Announcement.txt"));
+            Send(reply);
+        }
+
+        /// <summary>
+        /// The privilege's reward of the day: given, with the reward window's title and text; a second
+        /// the same day is refused.
         /// </summary>
         private void OnGetRecompenstate()
         {
-            GameMsg_S2C_GetRecompenstateFail fail = new GameMsg_S2C_GetRecompenstateFail();
-            fail.m_strError = "Recharge_RechargeNotOpen";
-            Send(fail);
+            Role role = Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (!m_World.TakeRecompenstate(role))
+            {
+                GameMsg_S2C_GetRecompenstateFail fail = new GameMsg_S2C_GetRecompenstateFail();
+                fail.m_strError = "Recompenstate_Taken";
+                Send(fail);
+                return;
+            }
+            GiveReward(World.RecompenstateReward);
+            GameMsg_S2C_GetRecompenstateSuc reply = new GameMsg_S2C_GetRecompenstateSuc();
+            reply.m_strTitle = Tables.Tip("Recompenstate_Title");
+            reply.m_strContent = Tables.Tip("Recompenstate_Content");
+            reply.m_Reward = World.RecompenstateReward;
+            Send(reply);
         }
     }
 }

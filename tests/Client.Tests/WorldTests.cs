@@ -1,7 +1,9 @@
 using System.IO;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Logic.GameSetting;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.SwitchLine;
+using LoveDance.Client.Network.SystemSetting;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -163,6 +165,112 @@ public class WorldTests
         {
             PlayerSetting.ClothEffectLevel = before;
             End();
+        }
+    }
+
+    /// <summary>
+    /// The map's arrow takes the camera to the square: the shortcut bar goes and the world button takes
+    /// it back to the main zone, where the bar comes again. The activities button goes into the notice
+    /// building (its announcements from the server) and its return back out to the world.
+    /// </summary>
+    [Fact]
+    public void TheZonesChangeWithTheMapAndTheWorldButtonAndTheNoticeBuildingIsEnteredAndLeft()
+    {
+        try
+        {
+            EnterWorld("Zoner");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitForText("UI_World/m_BtnWorld  button (disabled)"), Show("UI_World"));
+            Do("click World/ToSquare");
+            Assert.Contains("UI_World/m_BtnWorld  button\n", Show("UI_World"));
+            Assert.DoesNotContain("m_AniCtrlsGrid/Signin", Show("UI_World"));
+            Do("click UI_World/m_BtnWorld");
+            Assert.Contains("UI_World/m_BtnWorld  button (disabled)", Show("UI_World"));
+            Assert.Contains("m_AniCtrlsGrid/Signin", Show("UI_World"));
+
+            Do("press UI_World OnActivateGift");
+            Assert.True(WaitForText("Brief(Clone)/m_Title  label \"New lines open\""), Show());
+            Assert.DoesNotContain("UI_World/", Show());
+            Do("press UI_Activity OnClickReturn");
+            Assert.True(WaitFor("UI_World/IconBox"), Show());
+            Assert.DoesNotContain("UI_Activity/", Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The privilege offered at entry gives its gift of the day (the reward window, its button then
+    /// gone); the icon box's puzzle opens the puzzle window with the server's puzzle and the items held.
+    /// </summary>
+    [Fact]
+    public void ThePrivilegeGivesItsGiftAndThePuzzleWindowShowsThePuzzle()
+    {
+        try
+        {
+            EnterWorld("Privileged");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitFor("UI_World/m_Recompenstate"), Show());
+            Do("press UI_World OnClickRecompenstate");
+            Assert.True(WaitForText("UI_Reward/m_Title  label \"Privilege\""), Show());
+            Assert.Contains("m_OtherLabel  label \"x100\"", Show("UI_Reward"));
+            Do("press UI_Reward OnClickCloseBtn");
+            Assert.DoesNotContain("UI_World/m_Recompenstate", Show("UI_World"));
+
+            Do("click UI_World/IconBox");
+            Do("click UI_World/IconBox/Box/m_PuzzleObject");
+            Assert.True(WaitForText("Puzzle1/Pieces  label \"0/9\""), Show());
+            Assert.Contains("Puzzle1/NormalItem  label \"Starlight Seal 1/1\"", Show("UI_Puzzle"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The privilege's gift is given once a day: the entry offers it until it is taken, a second ask
+    /// is refused.
+    /// </summary>
+    [Fact]
+    public void ThePrivilegesGiftIsGivenOnceADay()
+    {
+        using (Peer peer = new Peer("OnceADay"))
+        {
+            peer.Send(new GameMsg_C2S_EnterZone { m_nLocation = 0 });
+            Assert.True(peer.Receive<GameMsg_S2C_SyncRecompenstateData>(GameMsgType.MSG_S2C_SyncRoleRecompenstate).m_bIsOpen);
+            peer.Send(new GameMsg_C2S_GetRecompenstate());
+            GameMsg_S2C_GetRecompenstateSuc gift = peer.Receive<GameMsg_S2C_GetRecompenstateSuc>(GameMsgType.MSG_S2C_buyRecompenstateSuc);
+            Assert.Equal(100, gift.m_nMoney);
+            Assert.Equal(31020u, gift.mListReward[0].m_nItemID);
+
+            peer.Send(new GameMsg_C2S_EnterZone { m_nLocation = 0 });
+            Assert.False(peer.Receive<GameMsg_S2C_SyncRecompenstateData>(GameMsgType.MSG_S2C_SyncRoleRecompenstate).m_bIsOpen);
+            peer.Send(new GameMsg_C2S_GetRecompenstate());
+            Assert.Equal("Recompenstate_Taken", peer.Receive<GameMsg_S2C_GetRecompenstateFail>(GameMsgType.MSG_S2C_GetRecompenstateFail).m_strError);
+        }
+    }
+
+    /// <summary>
+    /// The announcements are sent to a client whose version is old; one with the current version is
+    /// told its list stands.
+    /// </summary>
+    [Fact]
+    public void TheAnnouncementsAreSentOnlyToAnOlderVersion()
+    {
+        using (Peer peer = new Peer("Announced"))
+        {
+            peer.Send(new GameMsg_C2S_GetAnnouncement { m_AnnounceVersion = 0 });
+            GameMsg_S2C_UpdateAnnouncement update = peer.Receive<GameMsg_S2C_UpdateAnnouncement>(GameMsgType.MSG_S2C_UpdateAnnouncement);
+            Assert.Equal(2, update.m_ListAnnounce.Count);
+            Assert.True(update.m_ListAnnounce[0].m_bIsHot);
+
+            peer.Send(new GameMsg_C2S_GetAnnouncement { m_AnnounceVersion = update.m_AnnounceVersion });
+            peer.Receive(GameMsgType.MSG_S2C_AnnoucementUpdated);
         }
     }
 }

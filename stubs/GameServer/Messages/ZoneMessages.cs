@@ -21,6 +21,22 @@ namespace GameServer
         }
     }
 
+    public class GameMsg_C2S_GetAnnouncement : GameMsgBase
+    {
+        public uint m_AnnounceVersion;
+
+        public GameMsg_C2S_GetAnnouncement()
+            : base((int)GameMsgType.MSG_C2S_GetAnnouncement)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_AnnounceVersion = DataIn.GetUInt();
+            return true;
+        }
+    }
+
     public class GameMsg_C2S_SwitchLine : GameMsgBase
     {
         public int m_LineId;
@@ -131,11 +147,13 @@ namespace GameServer
     }
 
     /// <summary>
-    /// One puzzle with its pieces' states, the items that fill it (one each, no matune) and no
-    /// completion; no help texts.
+    /// The help texts, one puzzle with its pieces' states, the items that fill it (one each, no matune)
+    /// and no completion.
     /// </summary>
     public class GameMsg_S2C_GetPuzzleInfoSuc : GameMsgBase
     {
+        public string m_strHelpTitle;
+        public string m_strHelpContent;
         public int m_nPuzzleID;
         public byte[] m_Pieces;
         public uint m_nNormalItem;
@@ -148,8 +166,8 @@ namespace GameServer
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutPerfixString(string.Empty);
+            DataOut.PutPerfixString(m_strHelpTitle);
+            DataOut.PutPerfixString(m_strHelpContent);
             DataOut.PutUShort(1);
             DataOut.PutInt(m_nPuzzleID);
             DataOut.PutUShort((ushort)m_Pieces.Length);
@@ -274,6 +292,77 @@ namespace GameServer
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutPerfixString(m_strError);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The privilege's reward taken: the reward window's title and text, the gold and the items.
+    /// </summary>
+    public class GameMsg_S2C_GetRecompenstateSuc : GameMsgBase
+    {
+        public string m_strTitle;
+        public string m_strContent;
+        public Reward m_Reward;
+
+        public GameMsg_S2C_GetRecompenstateSuc()
+            : base((int)GameMsgType.MSG_S2C_buyRecompenstateSuc)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutPerfixString(m_strTitle);
+            DataOut.PutPerfixString(m_strContent);
+            DataOut.PutInt(m_Reward.Money);
+            m_Reward.PutItems(DataOut);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The announcements' version and rows of res/Data/Announcement.txt (index, title, content, hot), no
+    /// link and no icons.
+    /// </summary>
+    public class GameMsg_S2C_UpdateAnnouncement : GameMsgBase
+    {
+        public uint m_nVersion;
+        public readonly List<string[]> m_Rows = new List<string[]>();
+
+        public GameMsg_S2C_UpdateAnnouncement()
+            : base((int)GameMsgType.MSG_S2C_UpdateAnnouncement)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nVersion);
+            DataOut.PutUShort((ushort)m_Rows.Count);
+            foreach (string[] row in m_Rows)
+            {
+                DataOut.PutByte(byte.Parse(row[0]));
+                DataOut.PutPerfixString(row[1]);
+                DataOut.PutPerfixString(row[2]);
+                DataOut.PutByte(0);
+                DataOut.PutBool(row[3] == "1");
+                DataOut.PutUShort(0);
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The client's announcements are the current ones.
+    /// </summary>
+    public class GameMsg_S2C_AnnoucementUpdated : GameMsgBase
+    {
+        public GameMsg_S2C_AnnoucementUpdated()
+            : base((int)GameMsgType.MSG_S2C_AnnoucementUpdated)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
             return true;
         }
     }
