@@ -1,4 +1,5 @@
 using System.IO;
+using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic.GameSetting;
 using LoveDance.Client.Network;
@@ -271,6 +272,55 @@ public class WorldTests
 
             peer.Send(new GameMsg_C2S_GetAnnouncement { m_AnnounceVersion = update.m_AnnounceVersion });
             peer.Receive(GameMsgType.MSG_S2C_AnnoucementUpdated);
+        }
+    }
+
+    /// <summary>
+    /// With downloading on, the platform names its resource server (a folder here): the line switch
+    /// window listed there in a newer version is downloaded into the device's folder and shown; at the
+    /// next start it is read from there, with the server's copy gone.
+    /// </summary>
+    [Fact]
+    public void ANewerWindowIsDownloadedFromTheResourceServerAndKeptForTheNextStart()
+    {
+        LoopbackServer.Start();
+        string settings = Path.Combine(Application.dataPath, SystemSetting.FILE_NAME);
+        string own = File.ReadAllText(settings);
+        string served = Path.Combine(Application.dataPath, "ResServer/UI/UI_SwitchLine.view");
+        try
+        {
+            File.WriteAllText(settings, own.Replace("IsWWWDownLoadOpen\t0", "IsWWWDownLoadOpen\t1"));
+            SystemSetting.Reload();
+            EnterWorld("Downloader");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("click UI_World/SwitchLineBtn");
+            Assert.True(WaitForText("UI_SwitchLine/m_Title  label \"Choose a line\""), Show());
+            Assert.Contains("UI/UI_SwitchLine.view", File.ReadAllText(CommonValue.StorageDir + "AssetBundleConfig.txt"));
+
+            File.Move(served, served + ".gone");
+            EnterWorld("Downloader2");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("click UI_World/SwitchLineBtn");
+            Assert.True(WaitForText("UI_SwitchLine/m_Title  label \"Choose a line\""), Show());
+        }
+        finally
+        {
+            File.WriteAllText(settings, own);
+            SystemSetting.Reload();
+            End();
+            if (File.Exists(served + ".gone"))
+            {
+                File.Move(served + ".gone", served);
+            }
+            foreach (string downloaded in new string[] { "UI/UI_SwitchLine.view", "Data/LoadingTips.txt", "AssetBundleConfig.txt" })
+            {
+                if (File.Exists(CommonValue.StorageDir + downloaded))
+                {
+                    File.Delete(CommonValue.StorageDir + downloaded);
+                }
+            }
         }
     }
 }
