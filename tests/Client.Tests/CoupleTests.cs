@@ -47,8 +47,8 @@ public class CoupleTests
         Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 20f), Show());
         Do("click MsgBoxBtn");
         Assert.True(WaitForText(text), Show("UI_MsgBox"));
-        Do("click UI_MsgBox/Normal/List/Rows/RowPreb(Clone)");
-        Do("click UI_MsgBox/Normal/Options/Open");
+        Do("click UI_MsgBox/m_Normal/m_MsgBoxList/m_ItemGrid/Notice(Clone)");
+        Do("click UI_MsgBox/m_Normal/m_MsgOptionListObj/m_OptionOpenObj");
     }
 
     [Fact]

@@ -51,7 +51,7 @@ public class MallTests
             Assert.True(WaitForText("m_lblGValue  label \"10\""), Show("UI_Mall"));
             PlayerBase player = CommonLogicData.MainPlayer;
             Assert.Equal(10u, player.RoleAttr.Money);
-            Assert.Equal(5u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.Equal(5u, player.RoleItem.GetAllItemTotalCount(32101));
             Assert.NotNull(player.RoleItem.GetItemByType(20002));
 
             Do("press UI_Mall OnActivateCoat");
@@ -86,7 +86,7 @@ public class MallTests
             using (Peer patron = Patron("Patron"))
             {
                 GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
-                send.AddGood(new PeddleGood { m_nType = 32001, m_nIndexInMap = 1 });
+                send.AddGood(new PeddleGood { m_nType = 32101, m_nIndexInMap = 1 });
                 send.AddGood(new PeddleGood { m_nType = 20002 });
                 patron.Send(send);
                 Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
@@ -109,7 +109,7 @@ public class MallTests
             Assert.True(WaitForText("label \"Used 2 Exp Potion."), Show("TipsBox"));
             Do("press TipsBox/Box/BtnOK OnClick");
             PlayerBase player = CommonLogicData.MainPlayer;
-            Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32101));
             Assert.True(WaitForText("m_ValidTime  label \"3 "), Show("UI_ItemBag/Bag"));
 
             Do("press UI_ItemBag OnClickProps");
@@ -144,7 +144,7 @@ public class MallTests
     {
         try
         {
-            EnterWorld("Asker");
+            EnterWorld("Buyer");
             using (Peer friend = Patron("Giver"))
             {
                 Assert.True(WaitFor("UI_Signin"), Show());
@@ -164,7 +164,7 @@ public class MallTests
                 Assert.True(WaitForText("label \"Your request was sent.\""), Show("TipsBox"));
 
                 GameMsg_S2C_MallMallBeAskedFor asked = friend.Receive<GameMsg_S2C_MallMallBeAskedFor>(GameMsgType.MSG_S2C_MallMallBeAskedFor);
-                Assert.Equal("Asker", asked.strAskForRoleName);
+                Assert.Equal("Buyer", asked.strAskForRoleName);
                 GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = asked.nAskForRoleID };
                 send.AddGood(new PeddleGood { m_nType = 20002, m_nIndexInMap = asked.dSelIndices[20002] });
                 friend.Send(send);
