@@ -629,7 +629,8 @@ namespace GameServer
             set.PutUInt(0);
             set.PutUInt(0);
             set.PutUInt(0);
-            set.PutFloat(60f);
+            // the seconds between the client's shares of its location
+            set.PutFloat(10f);
             set.PutPerfixString(string.Empty);
             return set.ToArray();
         }

@@ -204,6 +204,33 @@ public class WorldTests
     }
 
     /// <summary>
+    /// The world's nearby button opens the friend window, whose nearby tab lists the roles the server
+    /// has a shared location of.
+    /// </summary>
+    [Fact]
+    public void TheNearbyTabListsTheRolesThatShareTheirLocation()
+    {
+        try
+        {
+            using (Peer near = new Peer("Neighbour"))
+            {
+                near.Send(new GameMsg_C2S_UpdateLBSPositon { m_fX = 121.5f, m_fY = 31.2f });
+                EnterWorld("Looker");
+                Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+                Do("press UI_Signin OnClickCloseBtn");
+                Do("click UI_World/m_BtnEnterLBS");
+                Assert.True(WaitFor("UI_Friend/Tabs/nearbyPlayerCheckBox"), Show());
+                Do("click UI_Friend/Tabs/nearbyPlayerCheckBox");
+                Assert.True(WaitForText("Player(Clone)/m_Name  label \"Neighbour\""), Show());
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The privilege offered at entry gives its gift of the day (the reward window, its button then
     /// gone); the icon box's puzzle opens the puzzle window with the server's puzzle and the items held.
     /// </summary>

@@ -1,6 +1,8 @@
 // Stand-in of the Unity engine: the bridge to the Android Java VM. There is no VM on this platform
 // (Application.platform is not Android): a call to the platform SDK's class reaches its stand-in
-// (Platform/PlatformSdk.cs), every other call reaches nothing and answers the default value.
+// (Platform/PlatformSdk.cs), the activity (UnityPlayer.currentActivity) answers the device's location
+// (getJingwei: the setting ENGINE_LOCATION, "x#y", none where it is not set), every other call reaches
+// nothing and answers the default value.
 using System;
 
 #pragma warning disable CS8981 // jvalue is Unity's name
@@ -29,8 +31,14 @@ namespace UnityEngine
             m_ClassName = className;
         }
 
+        const string Activity = "currentActivity";
+
         object Invoke(string methodName, object[] args)
         {
+            if (m_ClassName == Activity && methodName == "getJingwei")
+            {
+                return Environment.GetEnvironmentVariable("ENGINE_LOCATION") ?? string.Empty;
+            }
             return m_ClassName == PlatformSdk.ClassName ? PlatformSdk.Call(methodName, args) : null;
         }
 
@@ -67,6 +75,10 @@ namespace UnityEngine
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
+            if (m_ClassName == "com.unity3d.player.UnityPlayer" && fieldName == Activity && typeof(FieldType) == typeof(AndroidJavaObject))
+            {
+                return (FieldType)(object)new AndroidJavaObject(Activity);
+            }
             return default(FieldType);
         }
 
