@@ -542,7 +542,7 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size.
+        /// mall's goods and its dance group; and the bag's size; then its medals.
         /// </summary>
         private void SendWorldData()
         {
@@ -550,6 +550,7 @@ namespace GameServer
             Send(AllMallGoods());
             Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());
+            SendMedals();
         }
 
         /// <summary>
@@ -571,7 +572,7 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
-            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
@@ -652,7 +653,7 @@ namespace GameServer
 
         /// <summary>
         /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
-        /// money, on line 1.
+        /// money, its guides (Guides.cs), on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -674,15 +675,15 @@ namespace GameServer
             attr.PutUShort(0);
             attr.PutUInt(0);
             attr.PutInt(0);
-            attr.PutBool(false);
-            attr.PutBool(false);
-            attr.PutByte(0);
+            attr.PutBool(role.TeachGuideDone);
+            attr.PutBool(role.DanceAniDone);
+            attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
             attr.PutInt(role.LineID);
             attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
-            attr.PutUInt(0);
+            attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
             return attr.ToArray();
         }

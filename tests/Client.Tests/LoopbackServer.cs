@@ -23,7 +23,8 @@ static class LoopbackServer
         s_Port = FreePort();
         int serverPort = FreePort();
         string res = Application.dataPath;
-        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port);
+        // the writable folder beside it (.data) is this run's own too
+        string copy = Path.Combine(Path.GetTempPath(), "loopback_" + s_Port, "res");
         foreach (string file in Directory.GetFiles(res, "*", SearchOption.AllDirectories))
         {
             string target = Path.Combine(copy, Path.GetRelativePath(res, file));
@@ -90,6 +91,10 @@ static class LoopbackServer
         }
         catch (IOException)
         {
+        }
+        catch (System.ObjectDisposedException)
+        {
+            // the other direction closed this stream first
         }
         to.Close();
         from.Close();

@@ -239,7 +239,37 @@ namespace UnityEngine
             c.m_GameObject.m_Components.Remove(c);
         }
 
+        /// <summary>
+        /// As Unity does, every script of the hierarchy gets OnDisable while all of it still stands; then each
+        /// object goes, children first, with OnDestroy.
+        /// </summary>
         internal static void DestroyObject(GameObject go)
+        {
+            if (go.m_Destroyed)
+            {
+                return;
+            }
+            DisableAll(go);
+            DestroyTree(go);
+        }
+
+        static void DisableAll(GameObject go)
+        {
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                Behaviour b = c as Behaviour;
+                if (b != null && !b.m_Destroyed)
+                {
+                    Disable(b);
+                }
+            }
+            foreach (Transform child in go.transform.m_Children.ToArray())
+            {
+                DisableAll(child.m_GameObject);
+            }
+        }
+
+        static void DestroyTree(GameObject go)
         {
             if (go.m_Destroyed)
             {
@@ -247,7 +277,7 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.m_Children.ToArray())
             {
-                DestroyObject(child.m_GameObject);
+                DestroyTree(child.m_GameObject);
             }
             foreach (Component c in go.m_Components.ToArray())
             {
