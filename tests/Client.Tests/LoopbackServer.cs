@@ -33,8 +33,6 @@ static class LoopbackServer
         }
         File.WriteAllText(Path.Combine(copy, "ServerSetting.txt"), "GameServerIP=127.0.0.1\nGameServerPort=" + s_Port + "\nDownloadIP=127.0.0.1\nDownloadPort=" + FreePort() + "\n");
         Application.dataPath = copy;
-        // and the device's writable folder is this run's own, not the one beside the copies that other runs share
-        Application.persistentDataPath = Path.Combine(copy, ".data");
         Thread server = new Thread(delegate () { GameServer.Program.Main(new string[] { serverPort.ToString() }); });
         server.IsBackground = true;
         server.Start();
