@@ -323,7 +323,7 @@ namespace GameServer
         {
             if (request.m_AnnounceVersion == World.AnnouncementVersion)
             {
-                Send(new GameMsg_S2C_AnnoucementUpdated());
+                Send(new Reply(GameMsgType.MSG_S2C_AnnoucementUpdated));
                 return;
             }
             GameMsg_S2C_UpdateAnnouncement reply = new GameMsg_S2C_UpdateAnnouncement();

@@ -350,20 +350,4 @@ namespace GameServer
             return true;
         }
     }
-
-    /// <summary>
-    /// The client's announcements are the current ones.
-    /// </summary>
-    public class GameMsg_S2C_AnnoucementUpdated : GameMsgBase
-    {
-        public GameMsg_S2C_AnnoucementUpdated()
-            : base((int)GameMsgType.MSG_S2C_AnnoucementUpdated)
-        {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            return true;
-        }
-    }
 }
