@@ -549,6 +549,7 @@ namespace GameServer
             msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
             msg.m_Buffers["VIP"] = Vip();
             msg.m_Buffers["SystemSetting"] = SystemSetting();
+            msg.m_Buffers["Pet"] = PetCommonInfo(role);
             // the festival runs (FestivalData: 0 seconds to its start)
             NetWriteBuffer festival = new NetWriteBuffer();
             festival.PutInt(0);
@@ -574,16 +575,22 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall and the ranking
-        /// switched on, recharge closed, walking, no experience card, no heart-beat effects.
+        /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the special mall, the ranking,
+        /// pets and the dance group's ceremony and challenge switched on, recharge closed, walking, no experience card, no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
             NetWriteBuffer set = new NetWriteBuffer();
-            set.PutUShort(2);
+            set.PutUShort(5);
             set.PutUShort((ushort)FunctionSwitch.SpecialMall);
             set.PutBool(true);
             set.PutUShort((ushort)FunctionSwitch.Ranking);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.PetSystem);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.DanceGroupCeremony);
+            set.PutBool(true);
+            set.PutUShort((ushort)FunctionSwitch.DanceGroupChallenge);
             set.PutBool(true);
             set.PutBool(false);
             set.PutBool(false);

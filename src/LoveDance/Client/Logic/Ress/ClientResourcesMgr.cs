@@ -55,7 +55,7 @@ namespace LoveDance.Client.Logic.Ress
             IconLoader.InitIconLoader(AssetDir("Icon/"), AssetWWWDir("Icon/"), InAssetDir("Icon/"), InAssetWWWDir("Icon/"), "Icon/");
             ShaderExtendLoader.InitShaderExtendLoader(AssetDir("Shader/"), AssetWWWDir("Shader/"), InAssetDir("Shader/"), InAssetWWWDir("Shader/"), "Shader/");
             PetEggLoader.InitPetEggLoader(AssetDir("PetEgg/"), AssetWWWDir("PetEgg/"), InAssetDir("PetEgg/"), InAssetWWWDir("PetEgg/"), "PetEgg/");
-            PetLoader.InitPetLoader(AssetDir("Pet/"), AssetWWWDir("Pet/"), InAssetDir("Pet/"), InAssetWWWDir("Pet/"), "Pet/", "Pet/");
+            PetLoader.InitPetLoader(AssetDir("Pet/"), AssetWWWDir("Pet/"), InAssetDir("Pet/"), InAssetWWWDir("Pet/"), string.Empty, "Pet/");
             AnimationLoader.InitAnimationLoader(AssetDir("Animation/"), AssetWWWDir("Animation/"), InAssetDir("Animation/"), InAssetWWWDir("Animation/"), "Animation/", AssetDir("Data/"), InAssetDir("Data/"));
 
             if (s_UIExtra == null)
@@ -170,6 +170,9 @@ namespace LoveDance.Client.Logic.Ress
                 new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetPotentialData, "PetPotential.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetImageData, "PetImage.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetAnimationData, "PetAnimation.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetBodyPartData, "PetBodyPart.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetEggData, "PetEgg.txt"),
+                new KeyValuePair<System.Action<Stream>, string>(PetMgr.ParsePetIncubatorData, "PetIncubator.txt"),
             })
             {
                 itor = new StaticDataLoader(table.Key).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", table.Value);

@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// The pet jobs as a user goes them, from the world's pets building against the server stand-in.
+/// </summary>
+public class PetJobTests
+{
+    /// <summary>
+    /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
+    /// </summary>
+    internal static void HatchGuideEgg()
+    {
+        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press World OnPetsClick");
+        Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
+        Do("press UI_PetRoom/HelpBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Do("press UI_PetRoom/HelpCloseBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Assert.True(WaitForText("m_LabelItemName  label \"Cat Egg\""), Show());
+        Do("press UI_PetGuide/TipsWithIcon/OKBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Do("press PetRoom OnClickHatch");
+        Assert.True(WaitForText("m_LabelName  label \"Cat Egg\""), Show());
+        Do("click UI_PetHatchEgg/List/Grid/Cell0/Eggs/Egg(Clone)");
+        Assert.True(WaitForText("label \"Takes 00:05\""), Show());
+        Do("press PetRoom OnClickHatchBeginHatch");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        // the incubator counts the egg's seconds down in the frame loop, then the server has it hatched
+        Assert.True(EngineHost.RunUntil(() => Show("PetRoom").Contains("m_GridCountDown/2  sprite maohao") && !Show("PetRoom").Contains("m_GridCountDown/4  sprite 0"), 10f), Show("PetRoom"));
+        Assert.True(EngineHost.RunUntil(() => Show("PetRoom").Contains("m_GridCountDown/4  sprite 0"), 20f), Show("PetRoom"));
+        EngineHost.Run(1.5f);
+        Do("press PetRoom OnClickOpenEgg");
+        Assert.True(WaitForText("label \"Kitty has hatched!\""), Show());
+        Do("press UI_PetHatchEgg/OpenEgg/SureBtn OnClick");
+        Do("press UI_PetHatchEgg/CloseBtn OnClick");
+    }
+
+    [Fact]
+    public void AHatchedPetIsChosenInThePetSystemAndFollowsItsRoleWithItsName()
+    {
+        try
+        {
+            EnterWorld("Keeper");
+            HatchGuideEgg();
+            Do("press PetRoom OnClickPetSystem");
+            Assert.True(WaitForText("Item0/m_PetGlobItem/m_LabelQuality  label \"White\""), Show("UI_PetSystem"));
+            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
+            Assert.True(WaitForText("m_LabelNewName  label \"Kitty\""), Show("UI_PetSystem"));
+            Assert.Contains("m_LabelAttribute  label \"Fire\"", Show("UI_PetSystem"));
+            Do("press UI_PetSystem/Info/CarryBtn OnClick");
+            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetSystem/CloseBtn OnClick");
+            Do("press UI_PetRoom/BackBtn OnClick");
+            Assert.True(WaitForText("m_PetTitle(Clone)/m_NameLabel  label \"Kitty\""), Show());
+            Assert.Contains("m_LabelName  label \"[00ff00]Keeper[-]\"", Show("MainPlayer"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
