@@ -524,7 +524,10 @@ namespace GameServer
         {
             Send(new GameMsg_S2C_BlackList());
             Send(new GameMsg_S2C_AllMallGoodsInfo());
-            Send(new GameMsg_S2C_DanceGroupInfo());
+            lock (m_World.GroupLock)
+            {
+                Send(MyDanceGroup(m_Account.Role, 0));
+            }
         }
 
         /// <summary>

@@ -1,0 +1,394 @@
+// Stand-in of the game server: the dance groups, their members (titles, contribution) and applicants. A group
+// is created with a group card (item 31010) from the bag; its leader accepts or refuses who applies.
+using System;
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.DanceGroup;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        /// <summary>
+        /// The role's group, 0 for none, and the groups it applied to.
+        /// </summary>
+        public uint GroupID;
+        public readonly List<uint> AppliedGroups = new List<uint>();
+    }
+
+    public class GroupMember
+    {
+        public uint RoleID;
+        public string Name;
+        public DanceGroupTitle Title;
+        public uint Contribution;
+    }
+
+    public class DanceGroup
+    {
+        public uint ID;
+        public string Name;
+        public ushort Logo;
+        public string Profile;
+        public string Announcement = string.Empty;
+        public ushort Level = 1;
+        public uint Honor;
+        public uint Created;
+        public readonly List<GroupMember> Members = new List<GroupMember>();
+        public readonly List<uint> Applicants = new List<uint>();
+
+        public const ushort MaxMembers = 30;
+
+        public GroupMember Leader
+        {
+            get { return Members.Find(m => m.Title == DanceGroupTitle.Leader); }
+        }
+
+        public GroupMember Member(uint roleID)
+        {
+            return Members.Find(m => m.RoleID == roleID);
+        }
+
+        /// <summary>
+        /// As the client's DanceGroupInfo.doDecode reads it (the hall's entry of the group).
+        /// </summary>
+        public void EncodeBrief(NetWriteBuffer w, Role reader)
+        {
+            w.PutUInt(ID);
+            w.PutPerfixString(Name);
+            w.PutUShort(Level);
+            w.PutPerfixString(Leader != null ? Leader.Name : string.Empty);
+            w.PutBool(false);
+            w.PutUShort(0);
+            w.PutUShort((ushort)Members.Count);
+            w.PutUShort(MaxMembers);
+            w.PutUInt(Honor);
+            w.PutBool(reader != null && Applicants.Contains(reader.RoleID));
+        }
+
+        /// <summary>
+        /// As MyDanceGroupInfo.doDecode reads it, then the members and the applicants.
+        /// </summary>
+        public void Encode(NetWriteBuffer w)
+        {
+            GroupMember leader = Leader;
+            w.PutUInt(ID);
+            w.PutPerfixString(Name);
+            w.PutUShort(Level);
+            w.PutUInt(leader != null ? leader.RoleID : 0);
+            w.PutPerfixString(leader != null ? leader.Name : string.Empty);
+            w.PutUShort(Logo);
+            w.PutUShort(0);
+            w.PutUShort(MaxMembers);
+            w.PutUInt(Honor);
+            for (int i = 0; i < 6; ++i)
+            {
+                w.PutUInt(0);
+            }
+            w.PutPerfixString(Announcement);
+            w.PutPerfixString(Profile);
+            w.PutUInt(Created);
+            w.PutUInt(0);
+            w.PutUInt(0);
+            w.PutInt(0);
+            w.PutUInt(0);
+            w.PutUShort((ushort)Members.Count);
+            foreach (GroupMember member in Members)
+            {
+                EncodeMember(w, member);
+            }
+            w.PutUShort((ushort)Applicants.Count);
+            foreach (uint applicant in Applicants)
+            {
+                w.PutUInt(applicant);
+            }
+        }
+
+        /// <summary>
+        /// As DanceGroupMember.doDecode reads it.
+        /// </summary>
+        public static void EncodeMember(NetWriteBuffer w, GroupMember member)
+        {
+            w.PutUInt(member.RoleID);
+            w.PutPerfixString(member.Name);
+            w.PutByte((byte)member.Title);
+            w.PutByte(0);
+            w.PutUInt(member.Contribution);
+            w.PutBool(false);
+            w.PutUShort(0);
+        }
+    }
+
+    public partial class World
+    {
+        public const uint GroupCard = 31010;
+        public const int GroupNameMax = 12;
+
+        private readonly List<DanceGroup> m_Groups = new List<DanceGroup>();
+        private uint m_nNextGroupID = 1;
+
+        public object GroupLock
+        {
+            get { return m_Groups; }
+        }
+
+        public List<DanceGroup> Groups
+        {
+            get { return m_Groups; }
+        }
+
+        public DanceGroup FindGroup(uint groupID)
+        {
+            return m_Groups.Find(g => g.ID == groupID);
+        }
+
+        /// <summary>
+        /// Result 0 and the new group with its creator as leader; else 1 for an empty or too long name, 2 for a
+        /// name taken, 3 for a role in a group, 4 for no group card (the card is taken on success).
+        /// </summary>
+        public byte CreateGroup(Role role, string name, ushort logo, string profile, out DanceGroup group, out RoleItem card)
+        {
+            group = null;
+            card = null;
+            name = (name ?? string.Empty).Trim();
+            if (name.Length == 0 || name.Length > GroupNameMax)
+            {
+                return 1;
+            }
+            if (m_Groups.Exists(g => g.Name == name))
+            {
+                return 2;
+            }
+            if (role.GroupID != 0)
+            {
+                return 3;
+            }
+            card = ChangeBagItem(role, GroupCard, -1);
+            if (card == null)
+            {
+                return 4;
+            }
+            group = new DanceGroup();
+            group.ID = m_nNextGroupID++;
+            group.Name = name;
+            group.Logo = logo;
+            group.Profile = profile ?? string.Empty;
+            group.Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            group.Members.Add(new GroupMember { RoleID = role.RoleID, Name = role.Name, Title = DanceGroupTitle.Leader });
+            m_Groups.Add(group);
+            role.GroupID = group.ID;
+            role.AppliedGroups.Clear();
+            return 0;
+        }
+    }
+
+    public partial class Session
+    {
+        /// <summary>
+        /// What applying answers: 1 no such group, 2 the role is in a group, 3 applied already, 4 five
+        /// applications already, 5 the group is full.
+        /// </summary>
+        private const int MaxApplications = 5;
+
+        static partial void AddDanceGroupRequests()
+        {
+            AddGroup(GameMsgType.MSG_C2S_GetDanceGroupInfoList, (s, r, q) => s.OnGetDanceGroupList(r, q.GetUInt(), q.GetUShort()));
+            AddGroup(GameMsgType.MSG_C2S_GetDanceGroupInfo, (s, r, q) => s.OnGetDanceGroupInfo(r, q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_CreateDanceGroup, (s, r, q) => s.OnCreateDanceGroup(r, q.GetPerfixString(), q.GetUShort(), q.GetPerfixString()));
+            AddGroup(GameMsgType.MSG_C2S_RequestEnterDanceGroup, (s, r, q) => s.OnApplyDanceGroup(r, q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_CancelRequestEnterDanceGroup, (s, r, q) => s.OnCancelApply(r, q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_ReplyRequestEnterDanceGroup, (s, r, q) => s.OnReplyApply(r, q.GetUInt(), q.GetBool()));
+            AddGroup(GameMsgType.MSG_C2S_RequestMyDanceGroup, (s, r, q) => s.Send(s.MyDanceGroup(r, q.GetInt())));
+        }
+
+        /// <summary>
+        /// A request of a role in the world about the groups: handled under the groups' lock.
+        /// </summary>
+        private static void AddGroup(GameMsgType msgType, RoleHandler handle)
+        {
+            Add(msgType, () => new GameMsg_C2S_Body(msgType), (s, m) =>
+            {
+                Role role = s.Role;
+                if (role != null)
+                {
+                    lock (s.m_World.GroupLock)
+                    {
+                        handle(s, role, ((GameMsg_C2S_Body)m).In);
+                    }
+                }
+            });
+        }
+
+        private void SendTo(uint roleID, GameMsgBase msg)
+        {
+            Session session = m_World.FindSession(roleID);
+            if (session != null)
+            {
+                session.Send(msg);
+            }
+        }
+
+        /// <summary>
+        /// The role's group as the world's firm building and the login read it (click place echoed); an empty
+        /// group (id 0) for a role in none.
+        /// </summary>
+        private GameMsg_S2C_Body MyDanceGroup(Role role, int clickPlace)
+        {
+            DanceGroup group = m_World.FindGroup(role.GroupID);
+            return new GameMsg_S2C_Body(GameMsgType.MSG_S2C_DanceGroupInfo, w =>
+            {
+                w.PutInt(clickPlace);
+                (group ?? new DanceGroup { Name = string.Empty, Profile = string.Empty, Level = 0 }).Encode(w);
+            });
+        }
+
+        /// <summary>
+        /// The group's whole state to each member on line (after it changed hands or titles).
+        /// </summary>
+        private void SendGroupToMembers(DanceGroup group, uint except)
+        {
+            foreach (GroupMember member in group.Members)
+            {
+                if (member.RoleID != except)
+                {
+                    SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendMyDanceGroup, w => group.Encode(w)));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The groups from the 1-based begin index, count of them, best honor first then oldest.
+        /// </summary>
+        private void OnGetDanceGroupList(Role role, uint begin, ushort count)
+        {
+            List<DanceGroup> groups = new List<DanceGroup>(m_World.Groups);
+            groups.Sort((a, b) => a.Honor != b.Honor ? b.Honor.CompareTo(a.Honor) : a.ID.CompareTo(b.ID));
+            int first = (int)Math.Max(1, begin) - 1;
+            List<DanceGroup> page = first < groups.Count ? groups.GetRange(first, Math.Min(count, groups.Count - first)) : new List<DanceGroup>();
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendDanceGroupInfoList, w =>
+            {
+                w.PutUInt((uint)groups.Count);
+                w.PutUShort((ushort)page.Count);
+                foreach (DanceGroup group in page)
+                {
+                    group.EncodeBrief(w, role);
+                }
+            }));
+        }
+
+        private void OnGetDanceGroupInfo(Role role, uint groupID)
+        {
+            DanceGroup group = m_World.FindGroup(groupID);
+            if (group == null)
+            {
+                Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_GetDanceGroupInfoResult, w => w.PutByte(1)));
+                return;
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo, w => group.EncodeBrief(w, role)));
+        }
+
+        private void OnCreateDanceGroup(Role role, string name, ushort logo, string profile)
+        {
+            DanceGroup group;
+            RoleItem card;
+            byte result = m_World.CreateGroup(role, name, logo, profile, out group, out card);
+            SendItems(card);
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_CreateDanceGroupResult, w => w.PutByte(result)));
+            if (result == 0)
+            {
+                Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendMyDanceGroup, w => group.Encode(w)));
+            }
+        }
+
+        private void OnApplyDanceGroup(Role role, uint groupID)
+        {
+            DanceGroup group = m_World.FindGroup(groupID);
+            byte result = (byte)(group == null ? 1 : role.GroupID != 0 ? 2 : group.Applicants.Contains(role.RoleID) ? 3
+                : role.AppliedGroups.Count >= MaxApplications ? 4 : group.Members.Count >= DanceGroup.MaxMembers ? 5 : 0);
+            if (result == 0)
+            {
+                group.Applicants.Add(role.RoleID);
+                role.AppliedGroups.Add(groupID);
+                foreach (GroupMember member in group.Members)
+                {
+                    if (member.Title >= DanceGroupTitle.Vice_Leader)
+                    {
+                        SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestEnterDanceGroup, w => w.PutUInt(role.RoleID)));
+                    }
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult, w =>
+            {
+                w.PutByte(result);
+                w.PutUInt(0);
+            }));
+        }
+
+        private void OnCancelApply(Role role, uint groupID)
+        {
+            DanceGroup group = m_World.FindGroup(groupID);
+            bool applied = group != null && group.Applicants.Remove(role.RoleID);
+            role.AppliedGroups.Remove(groupID);
+            if (applied)
+            {
+                foreach (GroupMember member in group.Members)
+                {
+                    SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ReplyRequestEnterDanceGroup, w => w.PutUInt(role.RoleID)));
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_CancelRequestEnterDanceGroupResult, w => w.PutByte((byte)(applied ? 0 : 1))));
+        }
+
+        /// <summary>
+        /// The leader (or a vice leader) lets an applicant in or refuses; result 1 for no right, 2 for no such
+        /// applicant, 3 for an applicant now in another group, 4 for a full group.
+        /// </summary>
+        private void OnReplyApply(Role role, uint applicantID, bool allow)
+        {
+            DanceGroup group = m_World.FindGroup(role.GroupID);
+            GroupMember me = group != null ? group.Member(role.RoleID) : null;
+            Role applicant = m_World.FindRole(applicantID);
+            byte result = (byte)(me == null || me.Title < DanceGroupTitle.Vice_Leader ? 1 : applicant == null || !group.Applicants.Contains(applicantID) ? 2
+                : applicant.GroupID != 0 ? 3 : allow && group.Members.Count >= DanceGroup.MaxMembers ? 4 : 0);
+            if (group != null && (result == 0 || result == 3))
+            {
+                group.Applicants.Remove(applicantID);
+                foreach (GroupMember member in group.Members)
+                {
+                    SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ReplyRequestEnterDanceGroup, w => w.PutUInt(applicantID)));
+                }
+            }
+            if (result == 0 && applicant != null)
+            {
+                applicant.AppliedGroups.Remove(group.ID);
+                if (allow)
+                {
+                    GroupMember joined = new GroupMember { RoleID = applicantID, Name = applicant.Name, Title = DanceGroupTitle.Member };
+                    foreach (GroupMember member in group.Members)
+                    {
+                        SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_AddDanceGroupMember, w => DanceGroup.EncodeMember(w, joined)));
+                    }
+                    group.Members.Add(joined);
+                    foreach (uint other in applicant.AppliedGroups)
+                    {
+                        DanceGroup applied = m_World.FindGroup(other);
+                        if (applied != null)
+                        {
+                            applied.Applicants.Remove(applicantID);
+                        }
+                    }
+                    applicant.AppliedGroups.Clear();
+                    applicant.GroupID = group.ID;
+                    SendTo(applicantID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestEnterDanceGroupSuccess, w => w.PutUInt(group.ID)));
+                    SendTo(applicantID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendMyDanceGroup, w => group.Encode(w)));
+                }
+                else
+                {
+                    SendTo(applicantID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_DanceGroupBeRefuseRefresh, w => group.EncodeBrief(w, applicant)));
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ReplyRequestEnterDanceGroupResult, w => w.PutByte(result)));
+        }
+    }
+}
