@@ -1,3 +1,4 @@
+using LoveDance.Client.Logic;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -61,6 +62,45 @@ public class PetJobTests
             Do("press UI_PetRoom/BackBtn OnClick");
             Assert.True(WaitForText("m_PetTitle(Clone)/m_NameLabel  label \"Kitty\""), Show());
             Assert.Contains("m_LabelName  label \"[00ff00]Keeper[-]\"", Show("MainPlayer"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The carried pet's dance skill trained twice from the sign-in's gold (less the hatching's), then refused
+    /// by the server once the gold is short.
+    /// </summary>
+    [Fact]
+    public void TrainingASkillIsPaidFromTheRolesGoldAndRefusedWhenItIsShort()
+    {
+        try
+        {
+            EnterWorld("Trainer");
+            HatchGuideEgg();
+            Do("press PetRoom OnClickPetSystem");
+            Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
+            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
+            Do("press UI_PetSystem/Info/CarryBtn OnClick");
+            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetSystem/CloseBtn OnClick");
+            Do("press PetRoom OnClickSkill");
+            Assert.True(WaitForText("m_LabelMoneyCount  label \"20\""), Show("UI_PetSkillTraining"));
+            for (int level = 2; level <= 3; ++level)
+            {
+                Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+                Assert.True(WaitForText("m_LabelCurLevel  label \"Level " + level + "\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+            }
+            Assert.Equal(30u, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+            Assert.Contains("label \"Not enough gold: 10 more. Train anyway?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Not enough gold to train this skill.\""), Show());
+            Assert.Equal(30u, CommonLogicData.MainPlayer.RoleAttr.Money);
         }
         finally
         {
