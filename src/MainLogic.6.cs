@@ -122,6 +122,8 @@ public partial class MainLogic : NetMonoBehaviour
 
         VIPData.Instance.LoadVIPData(msgCreateRole.GetPacketBuffer("VIP"));
 
+        ClothGroupData.SerializeClothGroup(msgCreateRole.GetPacketBuffer("ClothGroup"));
+
         FestivalData.SerializeFesticalData(msgCreateRole.GetPacketBuffer("AllActivitiesConfig"));
 
         #region 宠物数据
@@ -531,7 +533,7 @@ public partial class MainLogic : NetMonoBehaviour
         msg.m_nRoleID = roleId;
         NetworkMgr.SendMsg(msg);
 
-        // Waits for the MSG_S2C_GetRoleInfo reply to the request just sent.
+        // Waits for the MSG_S2C_OtherPlayerInfo reply to the request just sent.
         MsgWaitControl.StartWaiting(GameMsgType.MSG_S2C_OtherPlayerInfo);
     }
 

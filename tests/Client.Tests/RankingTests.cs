@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -8,6 +9,7 @@ using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Ranking;
+using LoveDance.Client.Network.SignIn;
 using OwnGame;
 using UnityEngine;
 using Xunit;
@@ -37,6 +39,11 @@ public class RankingTests
         observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreateRoleSuc, delegate { entered = true; });
         NetworkMgr.SendMsg(new GameMsg_C2S_CreateAccount { m_strAccount = "ranker", m_arPwd = XQMD5.getMd5Hash("secret1") });
         Pump(delegate { return entered; });
+        // its first day signed ranks it before the roles other tests made and never signed
+        bool signed = false;
+        observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_CheckInSuc, delegate { signed = true; });
+        NetworkMgr.SendMsg(new GameMsg_C2S_Check { m_nDayId = 1 });
+        Pump(delegate { return signed; });
         observer.Release();
         s_bConnected = true;
     }
@@ -95,8 +102,10 @@ public class RankingTests
                 mine = i;
             }
         }
-        Assert.True(mine >= 0);
-        Assert.Equal("1/1", Text(wnd, "m_ListPanel/m_PageLabel"));
+        // other tests' roles share the server; ties go by age, so Ranker is on the first page when all fit on it
+        string pages = Text(wnd, "m_ListPanel/m_PageLabel");
+        Assert.StartsWith("1/", pages);
+        Assert.True(mine >= 0 || pages != "1/1");
     }
 
     [Fact]
@@ -117,7 +126,15 @@ public class RankingTests
         Assert.Equal("Rank", Text(wnd, "Detail/m_DetailPanel/Titles(Clone)/Rank"));
         // the chosen entry's model is built
         Pump(delegate { return !Active(wnd, "Detail/m_ModelLoading"); });
-        Assert.NotNull(GameObject.Find("__RankingModel__Female"));
+        Assert.NotNull(Model());
+    }
+
+    /// <summary>
+    /// The chosen entry's model, named after its sex; other tests' roles of either sex share the server.
+    /// </summary>
+    static GameObject Model()
+    {
+        return GameObject.Find("__RankingModel__Female") ?? GameObject.Find("__RankingModel__Male");
     }
 
     static UIRankingControl ShowDetail()
@@ -134,12 +151,12 @@ public class RankingTests
     public void AnotherWeekTabAsksItsPageAndBuildsTheFirstEntrysModelAgain()
     {
         UIRankingControl wnd = ShowDetail();
-        GameObject model = GameObject.Find("__RankingModel__Female");
+        GameObject model = Model();
 
         wnd.transform.Find("Detail").SendMessage("OnClickLastWeek");
         Assert.True(Active(wnd, "Detail/m_RankLoading"));
         Pump(delegate { return !Active(wnd, "Detail/m_RankLoading") && !Active(wnd, "Detail/m_ModelLoading"); });
-        GameObject rebuilt = GameObject.Find("__RankingModel__Female");
+        GameObject rebuilt = Model();
         Assert.NotNull(rebuilt);
         Assert.NotSame(model, rebuilt);
     }
@@ -154,7 +171,7 @@ public class RankingTests
         Assert.False(Active(wnd, "Detail"));
         Assert.True(MsgWaitControl.IsWaiting);
         Pump(delegate { return !MsgWaitControl.IsWaiting; });
-        Assert.Null(GameObject.Find("__RankingModel__Female"));
+        Assert.Null(Model());
     }
 
     static GameMsgBase Page(ushort myRank, ushort total, ushort page)
@@ -198,5 +215,34 @@ public class RankingTests
         Assert.False(Active(wnd, "Detail/m_RankLoading"));
         detail.Find("m_DetailPanel/Grid").SendMessage("OnClickPrevPage");
         Assert.True(Active(wnd, "Detail/m_RankLoading"));
+    }
+
+    static List<string> Names(Peer peer, ERankingDetailType tab, byte typeId)
+    {
+        peer.Send(new GameMsg_C2S_GetRankingDatas { CurrentPage = 0, PageSize = 100, RankingDetailType = (byte)tab, TypeId = typeId });
+        return peer.Receive<GameMsg_S2C_GetRankingDatasSuc>(GameMsgType.MSG_S2C_GetRankingDatasSuc).RankingDatas.ConvertAll(entry => entry.PersonInfos[0].RoleName);
+    }
+
+    /// <summary>
+    /// Each tab ranks by its own days: a sign-in today counts this week and ever, not last week, where the
+    /// older role comes first; the couples' board lists no single roles.
+    /// </summary>
+    [Fact]
+    public void EachTabRanksByItsOwnDays()
+    {
+        using (Peer early = new Peer("Early"))
+        using (Peer late = new Peer("Late"))
+        {
+            late.Send(new GameMsg_C2S_Check { m_nDayId = 1 });
+            late.Receive(GameMsgType.MSG_S2C_CheckInSuc);
+            foreach (ERankingDetailType tab in new ERankingDetailType[] { ERankingDetailType.CurrentWeek, ERankingDetailType.Active })
+            {
+                List<string> names = Names(early, tab, 1);
+                Assert.True(names.IndexOf("Late") < names.IndexOf("Early"), tab.ToString());
+            }
+            List<string> lastWeek = Names(early, ERankingDetailType.LastWeek, 1);
+            Assert.True(lastWeek.IndexOf("Early") < lastWeek.IndexOf("Late"));
+            Assert.Empty(Names(early, ERankingDetailType.CurrentWeek, 4));
+        }
     }
 }

@@ -3,14 +3,12 @@ using HutongGames.PlayMaker;
 using UnityEngine;
 
 /// <summary>
-/// No states run here; the events sent to it are recorded and its variables keep what is set. What a
-/// state's actions would call at its end is given by the view as "Event=Method" pairs (m_EventMessages):
-/// an event sent sends its methods to the object at once.
+/// No states run here; the events sent to it are recorded, its variables keep what is set, and the plain
+/// actions a view declares for an event run (FsmAction).
 /// </summary>
 public class PlayMakerFSM : MonoBehaviour
 {
     [SerializeField] Fsm fsm = new Fsm();
-    [SerializeField] string[] m_EventMessages = new string[0];
 
     public Fsm Fsm
     {
@@ -33,16 +31,28 @@ public class PlayMakerFSM : MonoBehaviour
         fsm.Start();
     }
 
+    /// <summary>
+    /// What the machine does on its events (FsmAction.cs).
+    /// </summary>
+    public FsmAction[] m_Actions = new FsmAction[0];
+
     public void SendEvent(string eventName)
     {
         fsm.Event(eventName);
-        foreach (string pair in m_EventMessages)
+        foreach (FsmAction action in m_Actions)
         {
-            int split = pair.IndexOf('=');
-            if (split > 0 && pair.Substring(0, split) == eventName)
+            if (action.Event == eventName)
             {
-                SendMessage(pair.Substring(split + 1), SendMessageOptions.DontRequireReceiver);
+                action.Run(this);
             }
         }
+    }
+
+    /// <summary>
+    /// A tap on the machine's object, as PlayMaker's NGUI event proxy hands it on.
+    /// </summary>
+    void OnClick()
+    {
+        SendEvent("OnClick");
     }
 }
