@@ -110,7 +110,7 @@ namespace GameServer
     }
 
     /// <summary>
-    /// A reply whose body the server wrote as the client's doDecode reads it (the activities, the activeness).
+    /// A reply whose body the server wrote as the client's doDecode reads it (the activities, the activeness, the pets, the dance groups).
     /// </summary>
     public class GameMsg_S2C_Body : GameMsgBase
     {
@@ -120,6 +120,15 @@ namespace GameServer
             : base((int)msgType)
         {
             m_Body = body;
+        }
+
+        /// <summary>
+        /// The body written by the sender (the pets', the dance groups').
+        /// </summary>
+        public GameMsg_S2C_Body(GameMsgType msgType, System.Action<NetWriteBuffer> write)
+            : this(msgType, new NetWriteBuffer())
+        {
+            write(m_Body);
         }
 
         public override bool doEncode(NetWriteBuffer DataOut)

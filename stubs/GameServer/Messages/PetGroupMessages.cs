@@ -1,7 +1,6 @@
 // Stand-in of the game server: its side of the pets' and dance groups' messages. A request keeps its body, which
-// its handler reads in the order the client's doEncode writes it; a reply is written by its sender in the order
-// the client's doDecode reads it.
-using System;
+// its handler reads in the order the client's doEncode writes it; a reply (GameMsg_S2C_Body) is written by its
+// sender in the order the client's doDecode reads it.
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -18,23 +17,6 @@ namespace GameServer
         public override bool doDecode(NetReadBuffer DataIn)
         {
             In = DataIn;
-            return true;
-        }
-    }
-
-    public class GameMsg_S2C_Body : GameMsgBase
-    {
-        private readonly Action<NetWriteBuffer> m_Write;
-
-        public GameMsg_S2C_Body(GameMsgType msgType, Action<NetWriteBuffer> write)
-            : base((int)msgType)
-        {
-            m_Write = write;
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            m_Write(DataOut);
             return true;
         }
     }
