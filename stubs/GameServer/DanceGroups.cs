@@ -164,7 +164,7 @@ namespace GameServer
             {
                 return 3;
             }
-            card = ChangeBagItem(role, GroupCard, -1);
+            card = TakeBagItem(role, GroupCard, 1);
             if (card == null)
             {
                 return 4;

@@ -230,58 +230,35 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Puts count of the item in the role's bag (on a stack of the same item, else in the first free slot of
-        /// the expandables' column) or takes it (count below 0; false, and nothing taken, where the role has less).
-        /// Returns the slot changed (an emptied slot has type 0), null when nothing changed.
+        /// Takes count of the item from the role's bag (its stack among the expandables); returns the slot changed
+        /// (an emptied slot has type 0), null, and nothing taken, where the role has less.
         /// </summary>
-        public RoleItem ChangeBagItem(Role role, uint type, int count)
+        public RoleItem TakeBagItem(Role role, uint type, int count)
         {
             lock (m_Lock)
             {
                 ushort column = (ushort)Item_Column.ItemBagColumn_Expandable;
                 RoleItem item = role.Items.Find(i => i.Column == column && i.Type == type);
-                if (count < 0)
+                if (item == null || item.Count < count)
                 {
-                    if (item == null || item.Count < -count)
-                    {
-                        return null;
-                    }
-                    item.Count = (ushort)(item.Count + count);
-                    if (item.Count == 0)
-                    {
-                        role.Items.Remove(item);
-                        return new RoleItem { Column = column, Index = item.Index };
-                    }
-                    return item;
+                    return null;
                 }
-                if (item == null)
+                item.Count = (ushort)(item.Count - count);
+                if (item.Count == 0)
                 {
-                    ushort free = 0;
-                    while (role.Items.Exists(i => i.Column == column && i.Index == free))
-                    {
-                        ++free;
-                    }
-                    item = new RoleItem { Column = column, Index = free, Type = type };
-                    role.Items.Add(item);
+                    role.Items.Remove(item);
+                    return new RoleItem { Column = column, Index = item.Index };
                 }
-                item.Count = (ushort)(item.Count + count);
                 return item;
             }
         }
 
-        public uint CountBagItem(Role role, uint type)
+        public RoleItem GiveBagItem(Role role, uint type)
         {
             lock (m_Lock)
             {
-                uint count = 0;
-                foreach (RoleItem item in role.Items)
-                {
-                    if (item.Type == type && item.Column == (ushort)Item_Column.ItemBagColumn_Expandable)
-                    {
-                        count += item.Count;
-                    }
-                }
-                return count;
+                List<RoleItem> changed = AddItemLocked(role, type, 1);
+                return changed.Count > 0 ? changed[0] : null;
             }
         }
     }
@@ -476,7 +453,7 @@ namespace GameServer
                     egg = uint.Parse(row[0]);
                     break;
                 }
-                SendItems(m_World.ChangeBagItem(role, egg, 1));
+                SendItems(m_World.GiveBagItem(role, egg));
             }
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_PetGuideResponse, w => w.PutUInt(egg)));
         }
@@ -513,7 +490,7 @@ namespace GameServer
             {
                 role.IncubatingEgg = item.Type;
                 role.HatchAt = DateTime.Now.AddSeconds(uint.Parse(egg[3]));
-                SendItems(m_World.ChangeBagItem(role, item.Type, -1));
+                SendItems(m_World.TakeBagItem(role, item.Type, 1));
             }
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_Pet_StartIncubationRes, w => w.PutByte((byte)error)));
         }
