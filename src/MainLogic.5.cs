@@ -46,6 +46,14 @@ public partial class MainLogic : NetMonoBehaviour
             AddChatHint(ChatChannel.System, tips);
         }
 
+        RefreshMyDanceGroupTitle();
+    }
+
+    /// <summary>
+    /// The group's name and the role's title under the main player's name (empty without a group).
+    /// </summary>
+    private void RefreshMyDanceGroupTitle()
+    {
         // A direct cast, so a MainPlayer that is not a NewPlayer throws here instead of reaching
         // the null check.
         NewPlayer mainPlayer = (NewPlayer)CommonLogicData.MainPlayer;
@@ -67,7 +75,6 @@ public partial class MainLogic : NetMonoBehaviour
         {
             Debug.LogError("MainLogic GetMyDanceGroup, NewPlayer can not be null.");
         }
-
     }
 
     private void EnterDanceGroup(GameMsgBase msg)
@@ -85,6 +92,7 @@ public partial class MainLogic : NetMonoBehaviour
         if (result.m_nResult == 0)
         {
             MyDanceGroupData.RemoveGroupInfo();
+            RefreshMyDanceGroupTitle();
 
             string tipsHint = SystemTips.GetTipsContent("DanceGroup_QuitAlready");
             AddChatHint(ChatChannel.System, tipsHint);
@@ -101,11 +109,13 @@ public partial class MainLogic : NetMonoBehaviour
         string tips = SystemTips.GetTipsContent("DanceGroup_BeKickOut", _params);
         AddChatHint(ChatChannel.System, tips);
         MyDanceGroupData.RemoveGroupInfo();
+        RefreshMyDanceGroupTitle();
     }
 
     private void DanceGroupRemoved(GameMsgBase msg)
     {
         MyDanceGroupData.RemoveGroupInfo();
+        RefreshMyDanceGroupTitle();
 
         string tips = SystemTips.GetTipsContent("DanceGroup_BeDismissed");
         AddChatHint(ChatChannel.System, tips);
@@ -154,6 +164,10 @@ public partial class MainLogic : NetMonoBehaviour
         if (mainPlayer != null)
         {
             MyDanceGroupData.UpdateMemberInfo(rMsg.m_MemberInfo);
+            if (CommonLogicData.IsMainPlayer(rMsg.m_MemberInfo.m_nRoleId))
+            {
+                RefreshMyDanceGroupTitle();
+            }
         }
     }
 

@@ -412,8 +412,8 @@ public class MyDanceGroupUI_Control : UIWnd
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_KickOutDanceGroupMember, UpdateGroupMemberList);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestEnterDanceGroup, UpdateApplyMemberList);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ReplyRequestEnterDanceGroup, UpdateApplyMemberList);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess, UpdateDanceGroupAnnounce);
-        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess, UpdateDanceGroupProfile);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupProfileSuccess, UpdateDanceGroupProfile);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess, UpdateDanceGroupAnnounce);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SelectDanceGroupTuanhuiResult, SelectDanceGroupTuanhuiResult);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UnlockDanceGroupTuanhuiResult, UnlockDanceGroupTuanhuiResult);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SaveDanceGroupTuanhuiResult, SaveDanceGroupTuanhuiResult);

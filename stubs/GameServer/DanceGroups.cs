@@ -39,6 +39,13 @@ namespace GameServer
         public readonly List<uint> Applicants = new List<uint>();
 
         public const ushort MaxMembers = 30;
+        public const uint MaxResource = 1000;
+
+        /// <summary>
+        /// Resources A, B and C, contributed as the items ResourceItems.
+        /// </summary>
+        public readonly uint[] Resources = new uint[3];
+        public static readonly uint[] ResourceItems = { 31012, 31013, 31014 };
 
         public GroupMember Leader
         {
@@ -72,27 +79,7 @@ namespace GameServer
         /// </summary>
         public void Encode(NetWriteBuffer w)
         {
-            GroupMember leader = Leader;
-            w.PutUInt(ID);
-            w.PutPerfixString(Name);
-            w.PutUShort(Level);
-            w.PutUInt(leader != null ? leader.RoleID : 0);
-            w.PutPerfixString(leader != null ? leader.Name : string.Empty);
-            w.PutUShort(Logo);
-            w.PutUShort(0);
-            w.PutUShort(MaxMembers);
-            w.PutUInt(Honor);
-            for (int i = 0; i < 6; ++i)
-            {
-                w.PutUInt(0);
-            }
-            w.PutPerfixString(Announcement);
-            w.PutPerfixString(Profile);
-            w.PutUInt(Created);
-            w.PutUInt(0);
-            w.PutUInt(0);
-            w.PutInt(0);
-            w.PutUInt(0);
+            EncodeInfo(w);
             w.PutUShort((ushort)Members.Count);
             foreach (GroupMember member in Members)
             {
@@ -103,6 +90,38 @@ namespace GameServer
             {
                 w.PutUInt(applicant);
             }
+        }
+
+        /// <summary>
+        /// As MyDanceGroupInfo.doDecode reads it.
+        /// </summary>
+        public void EncodeInfo(NetWriteBuffer w)
+        {
+            GroupMember leader = Leader;
+            w.PutUInt(ID);
+            w.PutPerfixString(Name);
+            w.PutUShort(Level);
+            w.PutUInt(leader != null ? leader.RoleID : 0);
+            w.PutPerfixString(leader != null ? leader.Name : string.Empty);
+            w.PutUShort(Logo);
+            w.PutUShort(0);
+            w.PutUShort(MaxMembers);
+            w.PutUInt(Honor);
+            foreach (uint res in Resources)
+            {
+                w.PutUInt(res);
+            }
+            for (int i = 0; i < Resources.Length; ++i)
+            {
+                w.PutUInt(MaxResource);
+            }
+            w.PutPerfixString(Announcement);
+            w.PutPerfixString(Profile);
+            w.PutUInt(Created);
+            w.PutUInt(0);
+            w.PutUInt(0);
+            w.PutInt(0);
+            w.PutUInt(0);
         }
 
         /// <summary>
@@ -200,6 +219,193 @@ namespace GameServer
             AddGroup(GameMsgType.MSG_C2S_CancelRequestEnterDanceGroup, (s, r, q) => s.OnCancelApply(r, q.GetUInt()));
             AddGroup(GameMsgType.MSG_C2S_ReplyRequestEnterDanceGroup, (s, r, q) => s.OnReplyApply(r, q.GetUInt(), q.GetBool()));
             AddGroup(GameMsgType.MSG_C2S_RequestMyDanceGroup, (s, r, q) => s.Send(s.MyDanceGroup(r, q.GetInt())));
+            AddGroup(GameMsgType.MSG_C2S_ExitDanceGroup, (s, r, q) => s.OnExitDanceGroup(r));
+            AddGroup(GameMsgType.MSG_C2S_DismissDanceGroup, (s, r, q) => s.OnDismissDanceGroup(r));
+            AddGroup(GameMsgType.MSG_C2S_ChangeDanceGroupLeader, (s, r, q) => s.OnChangeLeader(r, q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_ChangeDanceGroupTitle, (s, r, q) => s.OnChangeTitle(r, q.GetUInt(), q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_KickOutDanceGroupMember, (s, r, q) => s.OnKickOut(r, q.GetUInt()));
+            AddGroup(GameMsgType.MSG_C2S_UpdateDanceGroupAnnouncement, (s, r, q) => s.OnUpdateAnnouncement(r, q.GetPerfixString()));
+            AddGroup(GameMsgType.MSG_C2S_RequestContribute, (s, r, q) => s.OnContribute(r, new uint[] { q.GetUInt(), q.GetUInt(), q.GetUInt() }));
+        }
+
+        private void SendToMembers(DanceGroup group, GameMsgType type, System.Action<NetWriteBuffer> write)
+        {
+            foreach (GroupMember member in group.Members)
+            {
+                SendTo(member.RoleID, new GameMsg_S2C_Body(type, write));
+            }
+        }
+
+        /// <summary>
+        /// The role's group and its own member entry; null where it is in none.
+        /// </summary>
+        private DanceGroup MyGroup(Role role, out GroupMember me)
+        {
+            DanceGroup group = m_World.FindGroup(role.GroupID);
+            me = group != null ? group.Member(role.RoleID) : null;
+            return me != null ? group : null;
+        }
+
+        /// <summary>
+        /// A member leaves (result 1: not in a group, 2: a leader with members passes the lead first); a leader
+        /// alone closes the group.
+        /// </summary>
+        private void OnExitDanceGroup(Role role)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            byte result = (byte)(group == null ? 1 : me.Title == DanceGroupTitle.Leader && group.Members.Count > 1 ? 2 : 0);
+            if (result == 0)
+            {
+                group.Members.Remove(me);
+                role.GroupID = 0;
+                if (group.Members.Count == 0)
+                {
+                    m_World.Groups.Remove(group);
+                }
+                SendToMembers(group, GameMsgType.MSG_S2C_KickOutDanceGroupMember, w => w.PutUInt(role.RoleID));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ExitDanceGroupResult, w => w.PutByte(result)));
+        }
+
+        /// <summary>
+        /// The leader closes the group: every member is told it is gone (result 1: not the leader).
+        /// </summary>
+        private void OnDismissDanceGroup(Role role)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            byte result = (byte)(group == null || me.Title != DanceGroupTitle.Leader ? 1 : 0);
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_DismissDanceGroupResult, w => w.PutByte(result)));
+            if (result == 0)
+            {
+                m_World.Groups.Remove(group);
+                foreach (GroupMember member in group.Members)
+                {
+                    Role left = m_World.FindRole(member.RoleID);
+                    if (left != null)
+                    {
+                        left.GroupID = 0;
+                    }
+                }
+                SendToMembers(group, GameMsgType.MSG_S2C_DanceGroupClosedNotify, w => { });
+            }
+        }
+
+        /// <summary>
+        /// The leader passes the lead to a member and becomes a member (result 1: not the leader, 2: no such
+        /// member).
+        /// </summary>
+        private void OnChangeLeader(Role role, uint newLeaderID)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            GroupMember target = group != null && newLeaderID != role.RoleID ? group.Member(newLeaderID) : null;
+            byte result = (byte)(group == null || me.Title != DanceGroupTitle.Leader ? 1 : target == null ? 2 : 0);
+            if (result == 0)
+            {
+                target.Title = DanceGroupTitle.Leader;
+                me.Title = DanceGroupTitle.Member;
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateDanceGroupMember, w => DanceGroup.EncodeMember(w, target));
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateDanceGroupMember, w => DanceGroup.EncodeMember(w, me));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ChangeDanceGroupLeaderResult, w => w.PutByte(result)));
+        }
+
+        /// <summary>
+        /// A member of a higher title appoints another below it to a title below its own (result 1: no right,
+        /// 2: no such member).
+        /// </summary>
+        private void OnChangeTitle(Role role, uint targetID, uint title)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            GroupMember target = group != null ? group.Member(targetID) : null;
+            byte result = (byte)(group == null || me.Title < DanceGroupTitle.Vice_Leader ? 1 : target == null ? 2
+                : target.Title >= me.Title || title >= (uint)me.Title || title < (uint)DanceGroupTitle.Member ? 1 : 0);
+            if (result == 0)
+            {
+                target.Title = (DanceGroupTitle)title;
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateDanceGroupMember, w => DanceGroup.EncodeMember(w, target));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_ChangeDanceGroupTitleResult, w => w.PutByte(result)));
+        }
+
+        /// <summary>
+        /// A member of a higher title removes one below it, who is told (result 1: no right, 2: no such member).
+        /// </summary>
+        private void OnKickOut(Role role, uint targetID)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            GroupMember target = group != null ? group.Member(targetID) : null;
+            byte result = (byte)(group == null || me.Title < DanceGroupTitle.Vice_Leader ? 1 : target == null ? 2 : target.Title >= me.Title ? 1 : 0);
+            if (result == 0)
+            {
+                group.Members.Remove(target);
+                Role removed = m_World.FindRole(targetID);
+                if (removed != null)
+                {
+                    removed.GroupID = 0;
+                }
+                SendTo(targetID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_KickOutOfDanceGroupNotify, w => { }));
+                SendToMembers(group, GameMsgType.MSG_S2C_KickOutDanceGroupMember, w => w.PutUInt(targetID));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_KickOutDanceGroupMemberResult, w => w.PutByte(result)));
+        }
+
+        /// <summary>
+        /// A vice leader or the leader sets the announcement every member sees (result 1: no right).
+        /// </summary>
+        private void OnUpdateAnnouncement(Role role, string announcement)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            byte result = (byte)(group == null || me.Title < DanceGroupTitle.Vice_Leader ? 1 : 0);
+            if (result == 0)
+            {
+                group.Announcement = announcement;
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess, w => w.PutPerfixString(announcement));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementResult, w => w.PutByte(result)));
+        }
+
+        /// <summary>
+        /// The resource items given from the bag add to the group's resources and honor and to the member's
+        /// contribution (result 1: not in a group, 2: too few of an item, 3: a resource over its top).
+        /// </summary>
+        private void OnContribute(Role role, uint[] counts)
+        {
+            GroupMember me;
+            DanceGroup group = MyGroup(role, out me);
+            byte result = (byte)(group == null ? 1 : 0);
+            for (int i = 0; i < counts.Length && result == 0; ++i)
+            {
+                if (counts[i] > 0 && m_World.CountBagItem(role, DanceGroup.ResourceItems[i]) < counts[i])
+                {
+                    result = 2;
+                }
+                else if (group.Resources[i] + counts[i] > DanceGroup.MaxResource)
+                {
+                    result = 3;
+                }
+            }
+            if (result == 0)
+            {
+                for (int i = 0; i < counts.Length; ++i)
+                {
+                    if (counts[i] > 0)
+                    {
+                        SendItems(m_World.TakeBagItem(role, DanceGroup.ResourceItems[i], (int)counts[i]));
+                        group.Resources[i] += counts[i];
+                        me.Contribution += counts[i];
+                        group.Honor += counts[i];
+                    }
+                }
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateMyDanceGroupInfo, w => group.EncodeInfo(w));
+                SendToMembers(group, GameMsgType.MSG_S2C_UpdateDanceGroupMember, w => DanceGroup.EncodeMember(w, me));
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestContributeResult, w => w.PutByte(result)));
         }
 
         /// <summary>

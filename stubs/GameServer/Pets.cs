@@ -253,6 +253,15 @@ namespace GameServer
             }
         }
 
+        public uint CountBagItem(Role role, uint type)
+        {
+            lock (m_Lock)
+            {
+                RoleItem item = role.Items.Find(i => i.Column == (ushort)Item_Column.ItemBagColumn_Expandable && i.Type == type);
+                return item != null ? item.Count : 0u;
+            }
+        }
+
         public RoleItem GiveBagItem(Role role, uint type)
         {
             lock (m_Lock)
