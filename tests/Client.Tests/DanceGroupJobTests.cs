@@ -1,33 +1,140 @@
+using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.DanceGroup;
 using Xunit;
 using static Journey;
 
 /// <summary>
-/// The dance group jobs as a user goes them, from the world's firm building against the server stand-in.
+/// The dance group jobs as a user goes them, from the world's firm building against the server stand-in; a
+/// second role (Peer) applies to the group.
 /// </summary>
 public class DanceGroupJobTests
 {
+    /// <summary>
+    /// The role signs in for gold, opens the hall and creates its group (tests share the server: each names its own), buying the group card the create
+    /// panel asks for; returns the group's id.
+    /// </summary>
+    static uint CreateGroup(string name)
+    {
+        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_Signin OnClickCloseBtn");
+        Do("press World OnFirmClick");
+        Assert.True(WaitForText("m_ApplyCountRemind  label \"Applications left today: 5\""), Show());
+        Do("press UI_DanceGroupHall/m_CreateBtn OnClick");
+        Do("press UI_DanceGroupHall/Create/CreateBtn OnClick");
+        Assert.Contains("label \"Please enter the group's name.\"", Show("TipsBox"));
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("type UI_DanceGroupHall/Create/m_DanceGroupName " + name);
+        Do("press UI_DanceGroupHall/Create/CreateBtn OnClick");
+        Assert.Contains("label \"Creating a group takes a group card. Buy one?\"", Show("TipsBox"));
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitFor("UI_MallCart"), Show());
+        Do("press UI_MallCart OnClickPay");
+        Assert.True(WaitFor("TipsBox/Box/BtnYes"), Show());
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_DanceGroupHall/Create/CreateBtn OnClick");
+        Assert.True(WaitForText("label \"Your dance group is created.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Assert.True(WaitForText("m_LabelDanceGroup  label \"" + name + " Leader\""), Show("MainPlayer"));
+        return MyDanceGroupData.m_MyGroupInfo.m_nGroupID;
+    }
+
+    /// <summary>
+    /// The peer applies; the leader accepts it from the group's applications.
+    /// </summary>
+    static void AcceptApplicant(Peer peer, uint groupID)
+    {
+        peer.Send(new GameMsg_C2S_RequestEnterDanceGroup { m_nGroupID = groupID });
+        Assert.Equal(0, peer.Receive<GameMsg_S2C_RequestEnterDanceGroupResult>(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult).m_nResult);
+        Assert.True(WaitFor("UI_MyDanceGroup/Tabs/ManageTab"), Show());
+        Do("click UI_MyDanceGroup/Tabs/ManageTab");
+        Do("click UI_MyDanceGroup/Manage/Tabs/ApplicationTab");
+        Assert.True(WaitForText("m_LabelRoleID  label \"" + peer.RoleID + "\""), Show("UI_MyDanceGroup"));
+        Do("press UI_MyDanceGroup/Manage/Application/Grid/Item(Clone)/AcceptBtn OnClick");
+        Assert.True(WaitForText("label \"Done.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Assert.Equal(groupID, peer.Receive<GameMsg_S2C_EnterDanceGroupSuccess>(GameMsgType.MSG_S2C_RequestEnterDanceGroupSuccess).m_nGroupID);
+    }
+
     [Fact]
-    public void TheHallSearchesTheServersGroupsAndChecksTheNewGroupsNameAndCard()
+    public void AGroupCreatedInTheHallIsListedAndItsLeaderAcceptsWhoApplies()
     {
         try
         {
             EnterWorld("Founder");
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Do("press World OnFirmClick");
-            Assert.True(WaitForText("m_ApplyCountRemind  label \"Applications left today: 5\""), Show());
-            Do("type UI_DanceGroupHall/m_DanceGroupId 999");
-            Do("press UI_DanceGroupHall/FindBtn OnClick");
-            Assert.True(WaitForText("label \"No dance group has that ID.\""), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
+            uint groupID = CreateGroup("Stars");
+            using (Peer peer = new Peer("Joiner"))
+            {
+                peer.Send(new GameMsg_C2S_GetDanceGroupInfo { m_nGroupID = groupID });
+                GameMsg_S2C_SendSimpleDanceGroupInfo found = peer.Receive<GameMsg_S2C_SendSimpleDanceGroupInfo>(GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo);
+                Assert.Equal("Stars", found.m_GroupInfo.m_strGroupName);
+                Assert.Equal("Founder", found.m_GroupInfo.m_strLeaderRoleName);
+                AcceptApplicant(peer, groupID);
+                Do("click UI_MyDanceGroup/Tabs/MemberTab");
+                Assert.True(WaitForText("Joiner Member 0"), Show("UI_MyDanceGroup/Members"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
 
-            Do("press UI_DanceGroupHall/m_CreateBtn OnClick");
-            Do("press UI_DanceGroupHall/Create/CreateBtn OnClick");
-            Assert.Contains("label \"Please enter the group's name.\"", Show("TipsBox"));
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("type UI_DanceGroupHall/Create/m_DanceGroupName Stars");
-            Do("press UI_DanceGroupHall/Create/CreateBtn OnClick");
-            Assert.Contains("label \"Creating a group takes a group card. Buy one?\"", Show("TipsBox"));
+    /// <summary>
+    /// The leader raises the new member's title, sets the announcement, is refused a contribution it has no
+    /// resources for, passes the lead and leaves; its name no longer carries the group.
+    /// </summary>
+    [Fact]
+    public void TheLeaderManagesItsMembersPassesTheLeadAndLeaves()
+    {
+        try
+        {
+            EnterWorld("Boss");
+            uint groupID = CreateGroup("Moons");
+            using (Peer peer = new Peer("Helper"))
+            {
+                AcceptApplicant(peer, groupID);
+                Do("click UI_MyDanceGroup/Manage/Tabs/MemberTab");
+                Do("press UI_MyDanceGroup/Manage/MemberControl/NextBtn OnClick");
+                Do("press UI_MyDanceGroup/Manage/MemberControl/RaiseBtn OnClick");
+                Assert.True(WaitForText("> Helper Elite"), Show("UI_MyDanceGroup/Manage"));
+                Do("press TipsBox/Box/BtnOK OnClick");
+
+                Do("click UI_MyDanceGroup/Manage/Tabs/BriefingTab");
+                Do("type UI_MyDanceGroup/Manage/Briefing/m_InputBriefing Practice at eight");
+                Do("press UI_MyDanceGroup/Manage/Briefing/SaveBtn OnClick");
+                Assert.True(WaitForText("label \"The announcement is saved.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.Equal("Practice at eight", peer.Receive<GameMsg_S2C_UpdateDanceGroupAnnounce>(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementSuccess).m_NewAnnounce);
+
+                Do("click UI_MyDanceGroup/Tabs/InfoTab");
+                Assert.Contains("m_DanceGroupBrief  label \"Practice at eight\"", Show("UI_MyDanceGroup/Info"));
+                Do("press UI_MyDanceGroup/Info/ContributeBtn OnClick");
+                Do("type UI_MyDanceGroup/Contribute/ResA 1");
+                Do("press UI_MyDanceGroup/Contribute/ConfirmBtn OnClick");
+                Assert.True(WaitForText("label \"You don't have that many resources.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+
+                Do("click UI_MyDanceGroup/Tabs/ManageTab");
+                Do("click UI_MyDanceGroup/Manage/Tabs/LeaderTab");
+                Do("type UI_MyDanceGroup/Manage/ChangeLeader/m_InputRoleName Helper");
+                Do("press UI_MyDanceGroup/Manage/ChangeLeader/ConfirmBtn OnClick");
+                Assert.True(WaitForText("label \"The lead is passed on.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.True(WaitForText("m_LabelDanceGroup  label \"Moons Member\""), Show("MainPlayer"));
+
+                Do("press UI_MyDanceGroup/Info/QuitBtn OnClick");
+                Do("press TipsBox/Box/BtnYes OnClick");
+                Assert.True(WaitForText("label \"You left the dance group.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.DoesNotContain("m_LabelDanceGroup", Show("MainPlayer"));
+                Assert.Equal(CommonLogicData.MainPlayer.RoleAttr.RoleID, peer.Receive<GameMsg_S2C_RemoveDanceGroupMember>(GameMsgType.MSG_S2C_KickOutDanceGroupMember).m_nRoleID);
+            }
         }
         finally
         {

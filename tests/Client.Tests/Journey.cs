@@ -86,8 +86,8 @@ static class Journey
     }
 
     /// <summary>
-    /// Leaves the game: the player's data goes as at a logout, the scene is emptied and frames run in game
-    /// time again. Other tests' guide step goes too, as a new start has none.
+    /// Leaves the game: the player's data goes as at a logout, the windows and the scene are emptied and frames
+    /// run in game time again. Other tests' guide step goes too, as a new start has none.
     /// </summary>
     public static void End()
     {
@@ -99,6 +99,7 @@ static class Journey
             MainLogic.DestroyMainPlayerData();
         }
         NewGuideData.ClearNewGuideStep();
+        UIMgr.DestoryAllUI();
         EngineHost.Reset();
     }
 }
