@@ -107,4 +107,41 @@ public class PetJobTests
             End();
         }
     }
+
+    /// <summary>
+    /// The pet mall lists the mall's eggs; one bought with the sign-in's gold is among the eggs to hatch.
+    /// </summary>
+    [Fact]
+    public void AnEggBoughtInThePetMallIsListedForHatching()
+    {
+        try
+        {
+            EnterWorld("Shopper");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_Signin OnClickCloseBtn");
+            uint gold = CommonLogicData.MainPlayer.RoleAttr.Money;
+            Do("press World OnPetsClick");
+            Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
+            Do("press PetRoom OnClickMall");
+            Assert.True(WaitForText("m_txtName  label \"Dog Egg\""), Show("UI_PetMall"));
+            Assert.Contains("m_txtName  label \"Cat Egg\"", Show("UI_PetMall"));
+            Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone) OnClick");
+            Assert.True(WaitForText("m_txtPay  label \"Costs 30 gold\""), Show("UI_PetMall"));
+            Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
+            Assert.Equal(gold - 30, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetMall/CloseBtn OnClick");
+            Do("press PetRoom OnClickHatch");
+            Assert.True(WaitForText("m_LabelName  label \"Cat Egg\""), Show("UI_PetHatchEgg"));
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
