@@ -500,11 +500,11 @@ namespace GameServer
             RoleItem card;
             byte result = m_World.CreateGroup(role, name, logo, profile, out group, out card);
             SendItems(card);
-            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_CreateDanceGroupResult, w => w.PutByte(result)));
             if (result == 0)
             {
                 Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendMyDanceGroup, w => group.Encode(w)));
             }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_CreateDanceGroupResult, w => w.PutByte(result)));
         }
 
         private void OnApplyDanceGroup(Role role, uint groupID)

@@ -1,4 +1,6 @@
 // Stand-in of the game server: raising a role's pets, paid from the role's money.
+using System;
+using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
@@ -9,6 +11,78 @@ namespace GameServer
         static partial void AddPetCare()
         {
             AddPet(GameMsgType.MSG_C2S_RequestTrainingSkill, (s, r, q) => s.OnTrainingSkill(r, q.GetUInt(), q.GetUShort()));
+            AddPet(GameMsgType.MSG_C2S_RequestFeeding, (s, r, q) => s.OnFeeding(r, q.GetUInt(), q.GetUInt(), q.GetInt()));
+        }
+
+        /// <summary>
+        /// A food of res/Data/PetFeedItem.txt (kind 1 experience, 2 endurance) and what one gives, its gene's values
+        /// in ItemData.txt (param1; param2 to a pet of the attribute its text names).
+        /// </summary>
+        private static readonly Dictionary<uint, string[]> s_Foods = Foods();
+
+        private static Dictionary<uint, string[]> Foods()
+        {
+            Dictionary<uint, string> kinds = new Dictionary<uint, string>();
+            foreach (string[] row in Tables.Rows("PetFeedItem.txt"))
+            {
+                kinds[uint.Parse(row[0])] = row[1];
+            }
+            Dictionary<uint, string[]> foods = new Dictionary<uint, string[]>();
+            foreach (string[] row in Tables.Rows("ItemData.txt"))
+            {
+                string kind;
+                if (kinds.TryGetValue(uint.Parse(row[0]), out kind) && row.Length > 13)
+                {
+                    string[] gene = row[13].Split('|')[0].Split(':');
+                    foods[uint.Parse(row[0])] = new string[] { kind, gene.Length > 1 ? gene[1] : "0", gene.Length > 2 ? gene[2] : "0", gene.Length > 3 ? gene[3] : string.Empty };
+                }
+            }
+            return foods;
+        }
+
+        /// <summary>
+        /// Count of a food from the bag: experience raises the pet's level up to its quality's top, endurance up
+        /// to its top (errors: 1 no such pet, 2 not food, 3 too few in the bag, 4 at the top already).
+        /// </summary>
+        private void OnFeeding(Role role, uint petID, uint itemID, int count)
+        {
+            RolePet pet = role.FindPet(petID);
+            string[] food;
+            s_Foods.TryGetValue(itemID, out food);
+            bool exp = food != null && food[0] == "1";
+            byte error = (byte)(pet == null ? 1 : food == null || count <= 0 ? 2 : m_World.CountBagItem(role, itemID) < count ? 3
+                : exp ? (pet.Level >= pet.MaxLevel ? 4 : 0) : (pet.Endurance >= PetRules.MaxEndurance ? 4 : 0));
+            if (error == 0)
+            {
+                SendItems(m_World.TakeBagItem(role, itemID, count));
+                int each = int.Parse(food[pet.Attribute.ToString() == food[3] ? 2 : 1]);
+                if (exp)
+                {
+                    pet.Exp += (uint)(each * count);
+                    while (pet.Level < pet.MaxLevel && pet.Exp >= PetRules.LevelExp(pet.Level))
+                    {
+                        pet.Exp -= PetRules.LevelExp(pet.Level);
+                        pet.Level++;
+                    }
+                    if (pet.Level >= pet.MaxLevel)
+                    {
+                        pet.Exp = 0;
+                    }
+                }
+                else
+                {
+                    pet.Endurance = (ushort)Math.Min(PetRules.MaxEndurance, pet.Endurance + int.Parse(food[1]) * count);
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestFeedingRes, w =>
+            {
+                w.PutByte(error);
+                w.PutUInt(petID);
+                (pet ?? new RolePet { Name = string.Empty, Nickname = string.Empty }).Encode(w);
+                w.PutInt(0);
+                w.PutInt(0);
+                w.PutPerfixString(string.Empty);
+            }));
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ public class PetJobTests
     {
         try
         {
-            EnterWorld("Shopper");
+            EnterWorld("EggBuyer");
             Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
             Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
             Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
@@ -138,6 +138,61 @@ public class PetJobTests
             Do("press UI_PetMall/CloseBtn OnClick");
             Do("press PetRoom OnClickHatch");
             Assert.True(WaitForText("m_LabelName  label \"Cat Egg\""), Show("UI_PetHatchEgg"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The carried pet's feeding lists no food at first; two biscuits bought in the pet mall, fed one at a time,
+    /// raise the pet's experience and then its level.
+    /// </summary>
+    [Fact]
+    public void FoodBoughtInThePetMallRaisesTheCarriedPetsExperienceAndLevel()
+    {
+        try
+        {
+            EnterWorld("Feeder");
+            HatchGuideEgg();
+            Do("press PetRoom OnClickPetSystem");
+            Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
+            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
+            Do("press UI_PetSystem/Info/CarryBtn OnClick");
+            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetSystem/CloseBtn OnClick");
+            Do("press PetRoom OnClickFeeding");
+            Assert.True(WaitForText("label \"You have no food for experience: buy some in the pet mall.\""), Show("UI_PetFeeding"));
+            Do("press UI_PetFeeding/CloseBtn OnClick");
+
+            Do("press PetRoom OnClickMall");
+            Assert.True(WaitFor("UI_PetMall/Store/ItemTab"), Show());
+            Do("press UI_PetMall/Store/ItemTab OnClick");
+            Assert.True(WaitForText("m_txtName  label \"Pet Biscuit\""), Show("UI_PetMall"));
+            for (int i = 0; i < 2; ++i)
+            {
+                Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone) OnClick");
+                Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+                Do("press TipsBox/Box/BtnYes OnClick");
+                Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+            }
+            Do("press UI_PetMall/CloseBtn OnClick");
+
+            Do("press PetRoom OnClickFeeding");
+            Assert.True(WaitForText("m_LabelItemCount  label \"2\""), Show("UI_PetFeeding"));
+            string[] after = { "Experience 80/100", "Level 2" };
+            foreach (string shown in after)
+            {
+                Do("press UI_PetFeeding/List/Grid/Cell0/Items/Food(Clone) OnClick");
+                Do("press UI_PetFeeding/InputNum/ConfirmBtn OnClick");
+                Do("press UI_PetFeeding/FeedBtn OnClick");
+                Assert.True(WaitForText("label \"Your pet enjoyed it.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.True(WaitForText("label \"" + shown + "\""), Show("UI_PetFeeding"));
+            }
         }
         finally
         {
