@@ -146,6 +146,7 @@ namespace GameServer
             {
             }
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Client.Close();
             Log.Write(m_strPeer + " disconnected");
         }
@@ -534,23 +535,25 @@ namespace GameServer
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Account = null;
             m_Client.Close();
         }
 
         /// <summary>
-        /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group; and the bag's size.
+        /// What the client waits for before the role enters the world: its friends and black list, the
+        /// mall's goods and its dance group; and the bag's size; then its medals.
         /// </summary>
         private void SendWorldData()
         {
-            Send(new GameMsg_S2C_BlackList());
+            SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
             lock (m_World.GroupLock)
             {
                 Send(MyDanceGroup(m_Account.Role, 0));
             }
+            SendMedals();
         }
 
         /// <summary>
@@ -572,7 +575,7 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
-            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
@@ -653,7 +656,7 @@ namespace GameServer
 
         /// <summary>
         /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
-        /// money, on line 1.
+        /// money, its guides (Guides.cs), on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -675,15 +678,15 @@ namespace GameServer
             attr.PutUShort(0);
             attr.PutUInt(0);
             attr.PutInt(0);
-            attr.PutBool(false);
-            attr.PutBool(false);
-            attr.PutByte(0);
+            attr.PutBool(role.TeachGuideDone);
+            attr.PutBool(role.DanceAniDone);
+            attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
             attr.PutInt(role.LineID);
             attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
-            attr.PutUInt(0);
+            attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
             return attr.ToArray();
         }

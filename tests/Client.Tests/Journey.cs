@@ -73,6 +73,17 @@ static class Journey
     }
 
     /// <summary>
+    /// Types into an input what it is to hold, the keyboard's backspaces first taking out what it held (a
+    /// remembered account, a wrong password).
+    /// </summary>
+    public static void Retype(string path, string text)
+    {
+        GameObject input = TextScreen.Find(path);
+        UICamera.Type(input, new string('\b', input.GetComponent<UIInput>().text.Length) + text);
+        EngineHost.Step();
+    }
+
+    /// <summary>
     /// Loads the first scene as start/ does, frames in real time.
     /// </summary>
     public static void StartGame()

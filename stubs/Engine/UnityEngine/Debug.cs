@@ -23,7 +23,7 @@ namespace UnityEngine
         {
             if (ToConsole)
             {
-                Console.Error.WriteLine("[" + type + "] " + text);
+                Console.Error.WriteLine("[" + type + "] " + text + (Environment.GetEnvironmentVariable("ENGINE_TRACE") == "1" ? "\n" + stackTrace : ""));
             }
             Application.OnLog(text, stackTrace, type);
         }
