@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
 using UnityEngine;
 using Xunit;
@@ -9,10 +12,29 @@ using static Journey;
 public class PetJobTests
 {
     /// <summary>
+    /// The program reads its tables once; other tests put their own pet rows in.
+    /// </summary>
+    static void LoadPetTables()
+    {
+        foreach (KeyValuePair<string, System.Action<Stream>> table in new Dictionary<string, System.Action<Stream>>
+        {
+            { "PetQuality.txt", PetMgr.ParsePetQualityData }, { "PetAttribute.txt", PetMgr.ParsePetAttributeData },
+            { "PetFeedItem.txt", PetMgr.ParsePetFeedItemData }, { "PetEgg.txt", PetMgr.ParsePetEggData },
+        })
+        {
+            using (Stream stream = File.OpenRead(Path.Combine(Application.dataPath, "Data", table.Key)))
+            {
+                table.Value(stream);
+            }
+        }
+    }
+
+    /// <summary>
     /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
     /// </summary>
     internal static void HatchGuideEgg()
     {
+        LoadPetTables();
         Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
         Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
         Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
@@ -51,7 +73,7 @@ public class PetJobTests
             EnterWorld("Keeper");
             HatchGuideEgg();
             Do("press PetRoom OnClickPetSystem");
-            Assert.True(WaitForText("Item0/m_PetGlobItem/m_LabelQuality  label \"White\""), Show("UI_PetSystem"));
+            Assert.True(WaitForText("Item0/m_PetGlobItem/m_LabelLevel  label \"Lv1\""), Show("UI_PetSystem"));
             Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
             Assert.True(WaitForText("m_LabelNewName  label \"Kitty\""), Show("UI_PetSystem"));
             Assert.Contains("m_LabelAttribute  label \"Fire\"", Show("UI_PetSystem"));
@@ -117,6 +139,7 @@ public class PetJobTests
         try
         {
             EnterWorld("EggBuyer");
+            LoadPetTables();
             Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
             Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
             Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
