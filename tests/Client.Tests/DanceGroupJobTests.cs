@@ -16,11 +16,7 @@ public class DanceGroupJobTests
     /// </summary>
     static uint CreateGroup(string name)
     {
-        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-        Do("press TipsBox/Box/BtnOK OnClick");
-        Do("press UI_Signin OnClickCloseBtn");
+        PetJobTests.SignIn();
         Do("press World OnFirmClick");
         Assert.True(WaitForText("m_ApplyCountRemind  label \"Applications left today: 5\""), Show());
         Do("press UI_DanceGroupHall/m_CreateBtn OnClick");

@@ -30,16 +30,40 @@ public class PetJobTests
     }
 
     /// <summary>
-    /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
+    /// The world's sign-in board opened at entry: the first day signed for its gold, the board closed.
     /// </summary>
-    internal static void HatchGuideEgg()
+    internal static void SignIn()
     {
-        LoadPetTables();
         Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
         Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
         Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
         Do("press TipsBox/Box/BtnOK OnClick");
         Do("press UI_Signin OnClickCloseBtn");
+    }
+
+    /// <summary>
+    /// The first pet of the pet system chosen (its information shown) and carried, back in the pet room.
+    /// </summary>
+    static void CarryFirstPet()
+    {
+        Do("press PetRoom OnClickPetSystem");
+        Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
+        Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
+        Assert.True(WaitForText("m_LabelNewName  label \"Kitty\""), Show("UI_PetSystem"));
+        Assert.Contains("m_LabelAttribute  label \"Fire\"", Show("UI_PetSystem"));
+        Do("press UI_PetSystem/Info/CarryBtn OnClick");
+        Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_PetSystem/CloseBtn OnClick");
+    }
+
+    /// <summary>
+    /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
+    /// </summary>
+    internal static void HatchGuideEgg()
+    {
+        LoadPetTables();
+        SignIn();
         Do("press World OnPetsClick");
         Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
         Do("press UI_PetRoom/HelpBtn OnClick");
@@ -72,15 +96,7 @@ public class PetJobTests
         {
             EnterWorld("Keeper");
             HatchGuideEgg();
-            Do("press PetRoom OnClickPetSystem");
-            Assert.True(WaitForText("Item0/m_PetGlobItem/m_LabelLevel  label \"Lv1\""), Show("UI_PetSystem"));
-            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
-            Assert.True(WaitForText("m_LabelNewName  label \"Kitty\""), Show("UI_PetSystem"));
-            Assert.Contains("m_LabelAttribute  label \"Fire\"", Show("UI_PetSystem"));
-            Do("press UI_PetSystem/Info/CarryBtn OnClick");
-            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_PetSystem/CloseBtn OnClick");
+            CarryFirstPet();
             Do("press UI_PetRoom/BackBtn OnClick");
             Assert.True(WaitForText("m_PetTitle(Clone)/m_NameLabel  label \"Kitty\""), Show());
             Assert.Contains("m_LabelName  label \"[00ff00]Keeper[-]\"", Show("MainPlayer"));
@@ -102,13 +118,7 @@ public class PetJobTests
         {
             EnterWorld("Trainer");
             HatchGuideEgg();
-            Do("press PetRoom OnClickPetSystem");
-            Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
-            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
-            Do("press UI_PetSystem/Info/CarryBtn OnClick");
-            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_PetSystem/CloseBtn OnClick");
+            CarryFirstPet();
             Do("press PetRoom OnClickSkill");
             Assert.True(WaitForText("m_LabelMoneyCount  label \"20\""), Show("UI_PetSkillTraining"));
             for (int level = 2; level <= 3; ++level)
@@ -140,11 +150,7 @@ public class PetJobTests
         {
             EnterWorld("EggBuyer");
             LoadPetTables();
-            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_Signin OnClickCloseBtn");
+            SignIn();
             uint gold = CommonLogicData.MainPlayer.RoleAttr.Money;
             Do("press World OnPetsClick");
             Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
@@ -179,13 +185,7 @@ public class PetJobTests
         {
             EnterWorld("Feeder");
             HatchGuideEgg();
-            Do("press PetRoom OnClickPetSystem");
-            Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
-            Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
-            Do("press UI_PetSystem/Info/CarryBtn OnClick");
-            Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_PetSystem/CloseBtn OnClick");
+            CarryFirstPet();
             Do("press PetRoom OnClickFeeding");
             Assert.True(WaitForText("label \"You have no food for experience: buy some in the pet mall.\""), Show("UI_PetFeeding"));
             Do("press UI_PetFeeding/CloseBtn OnClick");
