@@ -146,8 +146,7 @@ public class Pet_ImproveQualityWnd : UIWnd
             ShowMoneyCondition();
             ShowImproveBtn();
             ShowTopQualityTips();
-            StopCoroutine("ShowImproveItem");
-            StartCoroutine("ShowImproveItem");
+            ShowImproveItem();
         }
     }
 

@@ -12,6 +12,77 @@ namespace GameServer
         {
             AddPet(GameMsgType.MSG_C2S_RequestTrainingSkill, (s, r, q) => s.OnTrainingSkill(r, q.GetUInt(), q.GetUShort()));
             AddPet(GameMsgType.MSG_C2S_RequestFeeding, (s, r, q) => s.OnFeeding(r, q.GetUInt(), q.GetUInt(), q.GetInt()));
+            AddPet(GameMsgType.MSG_C2S_RequestImproveQualityCondition, (s, r, q) => s.OnImproveCondition(r, q.GetUInt()));
+            AddPet(GameMsgType.MSG_C2S_RequestImproveQuality, (s, r, q) => s.OnImproveQuality(r, q.GetUInt()));
+        }
+
+        /// <summary>
+        /// Improving a pet's quality takes as many quality stones as its quality and 20 gold a quality; a pet at
+        /// the top quality of its potential (res/Data/PetPotential.txt) or of the quality table costs nothing: it
+        /// can't be improved.
+        /// </summary>
+        public const uint QualityStone = 42001;
+
+        private static bool TopQuality(RolePet pet)
+        {
+            byte top = 0;
+            foreach (string[] row in Tables.Rows("PetPotential.txt"))
+            {
+                if (byte.Parse(row[0]) == pet.Potential)
+                {
+                    top = byte.Parse(row[1]);
+                }
+            }
+            return pet.Quality >= top || !PetRules.HasQuality((byte)(pet.Quality + 1));
+        }
+
+        private void PutImproveCost(NetWriteBuffer w, RolePet pet)
+        {
+            bool top = pet == null || TopQuality(pet);
+            w.PutUInt(top ? 0 : QualityStone);
+            w.PutUShort((ushort)(top ? 0 : pet.Quality));
+            w.PutByte((byte)(top ? 0 : (byte)Money_Type.GoldCoin));
+            w.PutUInt(top ? 0 : 20u * pet.Quality);
+        }
+
+        private void OnImproveCondition(Role role, uint petID)
+        {
+            RolePet pet = role.FindPet(petID);
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestImproveQualityConditionRes, w =>
+            {
+                w.PutUInt(petID);
+                PutImproveCost(w, pet);
+            }));
+        }
+
+        /// <summary>
+        /// A pet at its top level rises a quality (its top level with it), paid in stones and gold (errors: 1 no
+        /// such pet, 2 not at its top level, 3 top quality, 4 too few stones, 5 too little gold).
+        /// </summary>
+        private void OnImproveQuality(Role role, uint petID)
+        {
+            RolePet pet = role.FindPet(petID);
+            byte error = (byte)(pet == null ? 1 : pet.Level < pet.MaxLevel ? 2 : TopQuality(pet) ? 3
+                : m_World.CountBagItem(role, QualityStone) < pet.Quality ? 4 : 0);
+            if (error == 0)
+            {
+                if (!ChangeMoney(Money_Type.GoldCoin, -20 * pet.Quality))
+                {
+                    error = 5;
+                }
+                else
+                {
+                    SendItems(m_World.TakeBagItem(role, QualityStone, pet.Quality));
+                    pet.Quality++;
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestImproveQualityRes, w =>
+            {
+                w.PutByte(error);
+                w.PutUInt(petID);
+                (pet ?? new RolePet { Name = string.Empty, Nickname = string.Empty }).Encode(w);
+                PutImproveCost(w, pet);
+            }));
         }
 
         /// <summary>

@@ -58,6 +58,23 @@ public class PetJobTests
     }
 
     /// <summary>
+    /// One of the pet mall's items (its items tab; the n-th goods, from 1) bought with gold.
+    /// </summary>
+    static void BuyPetItem(string name, int n)
+    {
+        Do("press PetRoom OnClickMall");
+        Assert.True(WaitFor("UI_PetMall/Store/ItemTab"), Show());
+        Do("press UI_PetMall/Store/ItemTab OnClick");
+        Assert.True(WaitForText("m_txtName  label \"" + name + "\""), Show("UI_PetMall"));
+        Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone)" + (n > 1 ? "#" + n : "") + " OnClick");
+        Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_PetMall/CloseBtn OnClick");
+    }
+
+    /// <summary>
     /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
     /// </summary>
     internal static void HatchGuideEgg()
@@ -176,10 +193,11 @@ public class PetJobTests
 
     /// <summary>
     /// The carried pet's feeding lists no food at first; two biscuits bought in the pet mall, fed one at a time,
-    /// raise the pet's experience and then its level.
+    /// raise the pet's experience and then its level to its quality's top. Improving its quality then takes a
+    /// quality stone: refused without one, done with one bought in the mall.
     /// </summary>
     [Fact]
-    public void FoodBoughtInThePetMallRaisesTheCarriedPetsExperienceAndLevel()
+    public void FoodRaisesTheCarriedPetToItsTopLevelAndAStoneImprovesItsQuality()
     {
         try
         {
@@ -190,19 +208,8 @@ public class PetJobTests
             Assert.True(WaitForText("label \"You have no food for experience: buy some in the pet mall.\""), Show("UI_PetFeeding"));
             Do("press UI_PetFeeding/CloseBtn OnClick");
 
-            Do("press PetRoom OnClickMall");
-            Assert.True(WaitFor("UI_PetMall/Store/ItemTab"), Show());
-            Do("press UI_PetMall/Store/ItemTab OnClick");
-            Assert.True(WaitForText("m_txtName  label \"Pet Biscuit\""), Show("UI_PetMall"));
-            for (int i = 0; i < 2; ++i)
-            {
-                Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone) OnClick");
-                Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
-                Do("press TipsBox/Box/BtnYes OnClick");
-                Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
-                Do("press TipsBox/Box/BtnOK OnClick");
-            }
-            Do("press UI_PetMall/CloseBtn OnClick");
+            BuyPetItem("Pet Biscuit", 1);
+            BuyPetItem("Pet Biscuit", 1);
 
             Do("press PetRoom OnClickFeeding");
             Assert.True(WaitForText("m_LabelItemCount  label \"2\""), Show("UI_PetFeeding"));
@@ -216,6 +223,23 @@ public class PetJobTests
                 Do("press TipsBox/Box/BtnOK OnClick");
                 Assert.True(WaitForText("label \"" + shown + "\""), Show("UI_PetFeeding"));
             }
+            Do("press UI_PetFeeding/CloseBtn OnClick");
+
+            Do("press PetRoom OnClickQuality");
+            Assert.True(WaitForText("m_LabelMoneyCount  label \"20\""), Show("UI_PetImproveQuality"));
+            Do("press UI_PetImproveQuality/ImproveBtn OnClick");
+            Assert.Contains("label \"Improve Kitty from White to Green?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"You don't have enough quality stones.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetImproveQuality/CloseBtn OnClick");
+            BuyPetItem("Quality Stone", 3);
+            Do("press PetRoom OnClickQuality");
+            Assert.True(WaitFor("UI_PetImproveQuality/ImproveBtn"), Show());
+            Do("press UI_PetImproveQuality/ImproveBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show("UI_PetImproveQuality"));
+            Assert.Contains("m_LabelQuality  label \"Green\"", Show("UI_PetImproveQuality/TipBox"));
         }
         finally
         {
