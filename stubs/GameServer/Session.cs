@@ -244,12 +244,22 @@ namespace GameServer
             {
                 return;
             }
+            ushort from = role.Level;
             if (m_World.AddExp(role, exp))
             {
                 Send(new GameMsg_S2C_RefreshLevel(role.Level));
             }
             Send(new GameMsg_S2C_RefreshExp(role.Exp));
+            if (role.Level > from)
+            {
+                OnLevelRaised(from, role.Level);
+            }
         }
+
+        /// <summary>
+        /// The role reached the levels after from up to to (their rewards).
+        /// </summary>
+        partial void OnLevelRaised(ushort from, ushort to);
 
         private bool ReadFull(byte[] buffer, int count)
         {
@@ -554,6 +564,7 @@ namespace GameServer
                 Send(MyDanceGroup(m_Account.Role, 0));
             }
             SendMedals();
+            SendQuests();
         }
 
         /// <summary>
