@@ -559,7 +559,10 @@ namespace GameServer
             SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
-            Send(new GameMsg_S2C_DanceGroupInfo());
+            lock (m_World.GroupLock)
+            {
+                Send(MyDanceGroup(m_Account.Role, 0));
+            }
             SendMedals();
             SendQuests();
         }
@@ -588,6 +591,7 @@ namespace GameServer
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
+            msg.m_Buffers["Pet"] = PetCommonInfo(role);
             // the festival runs (FestivalData: 0 seconds to its start)
             NetWriteBuffer festival = new NetWriteBuffer();
             festival.PutInt(0);
