@@ -109,8 +109,7 @@ public class Pet_UpgradeWnd : UIWnd
         ShowSucRateTips();
         ShowTopQualityTips();
 
-        StopCoroutine("ShowUpgradeItem");
-        StartCoroutine("ShowUpgradeItem");
+        ShowUpgradeItem();
     }
 
     void OnGetUpgradeRes(GameMsgBase msg)

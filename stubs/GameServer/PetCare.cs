@@ -14,6 +14,8 @@ namespace GameServer
             AddPet(GameMsgType.MSG_C2S_RequestFeeding, (s, r, q) => s.OnFeeding(r, q.GetUInt(), q.GetUInt(), q.GetInt()));
             AddPet(GameMsgType.MSG_C2S_RequestImproveQualityCondition, (s, r, q) => s.OnImproveCondition(r, q.GetUInt()));
             AddPet(GameMsgType.MSG_C2S_RequestImproveQuality, (s, r, q) => s.OnImproveQuality(r, q.GetUInt()));
+            AddPet(GameMsgType.MSG_C2S_RequestUpgradeCondition, (s, r, q) => s.OnUpgradeCondition(r, q.GetUInt()));
+            AddPet(GameMsgType.MSG_C2S_RequestUpgrade, (s, r, q) => s.OnUpgrade(r, q.GetUInt()));
         }
 
         /// <summary>
@@ -82,6 +84,79 @@ namespace GameServer
                 w.PutUInt(petID);
                 (pet ?? new RolePet { Name = string.Empty, Nickname = string.Empty }).Encode(w);
                 PutImproveCost(w, pet);
+            }));
+        }
+
+        /// <summary>
+        /// Upgrading a pet takes as many upgrade crystals as the upgrade it rises to and 50 gold each; a pet at the
+        /// top upgrade of its potential (PetPotential.txt) or of the upgrade table (PetUpgrade.txt) costs nothing:
+        /// it can't rise. An upgrade always succeeds (no charms).
+        /// </summary>
+        public const uint UpgradeCrystal = 42002;
+
+        private static bool TopUpgrade(RolePet pet)
+        {
+            byte top = 0;
+            foreach (string[] row in Tables.Rows("PetPotential.txt"))
+            {
+                if (byte.Parse(row[0]) == pet.Potential)
+                {
+                    top = byte.Parse(row[2]);
+                }
+            }
+            bool named = false;
+            foreach (string[] row in Tables.Rows("PetUpgrade.txt"))
+            {
+                named |= byte.Parse(row[0]) == pet.Upgrade + 1;
+            }
+            return pet.Upgrade >= top || !named;
+        }
+
+        private void PutUpgradeCost(NetWriteBuffer w, RolePet pet)
+        {
+            bool top = pet == null || TopUpgrade(pet);
+            int next = top ? 0 : pet.Upgrade + 1;
+            w.PutUInt(top ? 0 : UpgradeCrystal);
+            w.PutUShort((ushort)next);
+            w.PutUInt(0);
+            w.PutUShort(0);
+            w.PutByte((byte)(top ? 0 : (byte)Money_Type.GoldCoin));
+            w.PutUInt(50u * (uint)next);
+            w.PutUShort((ushort)(top ? 0 : 10000));
+        }
+
+        private void OnUpgradeCondition(Role role, uint petID)
+        {
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestUpgradeConditionRes, w => PutUpgradeCost(w, role.FindPet(petID))));
+        }
+
+        /// <summary>
+        /// A pet of the top quality at its top level rises an upgrade, paid in crystals and gold (errors: 1 no such
+        /// pet, 2 not of the top quality or level, 3 top upgrade, 4 too few crystals, 5 too little gold).
+        /// </summary>
+        private void OnUpgrade(Role role, uint petID)
+        {
+            RolePet pet = role.FindPet(petID);
+            byte error = (byte)(pet == null ? 1 : PetRules.HasQuality((byte)(pet.Quality + 1)) || pet.Level < pet.MaxLevel ? 2
+                : TopUpgrade(pet) ? 3 : m_World.CountBagItem(role, UpgradeCrystal) < pet.Upgrade + 1 ? 4 : 0);
+            if (error == 0)
+            {
+                if (!ChangeMoney(Money_Type.GoldCoin, -50 * (pet.Upgrade + 1)))
+                {
+                    error = 5;
+                }
+                else
+                {
+                    SendItems(m_World.TakeBagItem(role, UpgradeCrystal, pet.Upgrade + 1));
+                    pet.Upgrade++;
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestUpgradeRes, w =>
+            {
+                w.PutByte(error);
+                w.PutUInt(petID);
+                (pet ?? new RolePet { Name = string.Empty, Nickname = string.Empty }).Encode(w);
+                PutUpgradeCost(w, pet);
             }));
         }
 

@@ -20,6 +20,7 @@ public class PetJobTests
         {
             { "PetQuality.txt", PetMgr.ParsePetQualityData }, { "PetAttribute.txt", PetMgr.ParsePetAttributeData },
             { "PetFeedItem.txt", PetMgr.ParsePetFeedItemData }, { "PetEgg.txt", PetMgr.ParsePetEggData },
+            { "PetPotential.txt", PetMgr.ParsePetPotentialData }, { "PetUpgrade.txt", PetMgr.ParsePetUpgradeData },
         })
         {
             using (Stream stream = File.OpenRead(Path.Combine(Application.dataPath, "Data", table.Key)))
@@ -58,20 +59,56 @@ public class PetJobTests
     }
 
     /// <summary>
-    /// One of the pet mall's items (its items tab; the n-th goods, from 1) bought with gold.
+    /// One of the pet mall's items (its items tab; the n-th goods, from 1) bought with gold, one or the count of
+    /// another of the input's checkboxes (Five, Ten).
     /// </summary>
-    static void BuyPetItem(string name, int n)
+    static void BuyPetItem(string name, int n, string count = null)
     {
         Do("press PetRoom OnClickMall");
         Assert.True(WaitFor("UI_PetMall/Store/ItemTab"), Show());
         Do("press UI_PetMall/Store/ItemTab OnClick");
         Assert.True(WaitForText("m_txtName  label \"" + name + "\""), Show("UI_PetMall"));
         Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone)" + (n > 1 ? "#" + n : "") + " OnClick");
+        if (count != null)
+        {
+            Do("click UI_PetMall/Store/InputNum/" + count);
+        }
         Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
         Do("press TipsBox/Box/BtnYes OnClick");
         Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
         Do("press TipsBox/Box/BtnOK OnClick");
         Do("press UI_PetMall/CloseBtn OnClick");
+    }
+
+    /// <summary>
+    /// The carried pet fed all the first food listed (a count over what the bag holds).
+    /// </summary>
+    static void FeedAll()
+    {
+        Do("press PetRoom OnClickFeeding");
+        Assert.True(WaitFor("UI_PetFeeding/List/Grid/Cell0/Items/Food(Clone)"), Show("UI_PetFeeding"));
+        Do("press UI_PetFeeding/List/Grid/Cell0/Items/Food(Clone) OnClick");
+        Do("type UI_PetFeeding/InputNum/m_InputNum 99");
+        Do("press UI_PetFeeding/InputNum/ConfirmBtn OnClick");
+        Do("press UI_PetFeeding/FeedBtn OnClick");
+        Assert.True(WaitForText("label \"Your pet enjoyed it.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_PetFeeding/CloseBtn OnClick");
+    }
+
+    /// <summary>
+    /// The carried pet's quality improved (stones in the bag), its effect run to the end.
+    /// </summary>
+    static void Improve(string quality)
+    {
+        Do("press PetRoom OnClickQuality");
+        Assert.True(WaitFor("UI_PetImproveQuality/ImproveBtn"), Show());
+        Do("press UI_PetImproveQuality/ImproveBtn OnClick");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show());
+        Assert.Contains("m_LabelQuality  label \"" + quality + "\"", Show("UI_PetImproveQuality/TipBox"));
+        Do("press UI_PetImproveQuality/TipBox/OKBtn OnClick");
+        Do("press UI_PetImproveQuality/CloseBtn OnClick");
     }
 
     /// <summary>
@@ -240,6 +277,75 @@ public class PetJobTests
             Do("press TipsBox/Box/BtnYes OnClick");
             Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show("UI_PetImproveQuality"));
             Assert.Contains("m_LabelQuality  label \"Green\"", Show("UI_PetImproveQuality/TipBox"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Upgrading takes a crystal (without one the button is off) and a pet of the top quality at its top level
+    /// (refused by the window below it); the pet raised there (the festival's gold, biscuits and stones from the
+    /// pet mall), the upgrade is paid with the crystal and 50 gold.
+    /// </summary>
+    [Fact]
+    public void APetOfTheTopQualityAndLevelIsUpgradedWithACrystalAndGold()
+    {
+        try
+        {
+            EnterWorld("Upgrader");
+            HatchGuideEgg();
+            CarryFirstPet();
+            Do("press PetRoom OnClickUpgrade");
+            Assert.True(WaitForText("m_LabelItemCount  label \"not enough\""), Show("UI_PetUpgrade"));
+            Assert.Contains("UI_PetUpgrade/UpgradeBtn  button (disabled)", Show("UI_PetUpgrade"));
+            Do("press UI_PetUpgrade/CloseBtn OnClick");
+
+            Do("press UI_PetRoom/BackBtn OnClick");
+            Assert.True(WaitFor("UI_World/m_BtnLuckDraw"), Show());
+            Do("press World OnXuliangClick");
+            Assert.True(WaitForText("label \"Wishes left: 3\""), Show());
+            for (int gift = 1; gift <= 3; ++gift)
+            {
+                uint before = CommonLogicData.MainPlayer.RoleAttr.Money;
+                // the gifts left move up: the first button holds the next one
+                Do("click UI_ActivityXuliang/Gifts/Gift1");
+                Assert.True(EngineHost.RunUntil(() => CommonLogicData.MainPlayer.RoleAttr.Money == before + 100 * gift, 10f), Show());
+            }
+            Do("press World OnPetsClick");
+            Assert.True(WaitFor("UI_PetRoom/BackBtn"), Show());
+            BuyPetItem("Quality Stone", 3);
+            BuyPetItem("Quality Stone", 3);
+            BuyPetItem("Quality Stone", 3);
+            BuyPetItem("Upgrade Crystal", 4);
+            Do("press PetRoom OnClickUpgrade");
+            Assert.True(WaitForText("m_LabelItemCount  label \"enough\""), Show("UI_PetUpgrade"));
+            Do("click UI_PetUpgrade/UpgradeBtn");
+            Assert.True(WaitForText("label \"Improve the pet to the top quality first.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetUpgrade/CloseBtn OnClick");
+            // each level's experience, 100 a level: 2 biscuits (80 each) to level 2, 10 to 4, 15 to 6
+            BuyPetItem("Pet Biscuit", 1);
+            BuyPetItem("Pet Biscuit", 1);
+            FeedAll();
+            Improve("Green");
+            BuyPetItem("Pet Biscuit", 1, "Ten");
+            FeedAll();
+            Improve("Blue");
+            BuyPetItem("Pet Biscuit", 1, "Ten");
+            BuyPetItem("Pet Biscuit", 1, "Five");
+            FeedAll();
+
+            uint gold = CommonLogicData.MainPlayer.RoleAttr.Money;
+            Do("press PetRoom OnClickUpgrade");
+            Assert.True(WaitForText("m_LabelMoneyCount  label \"50\""), Show("UI_PetUpgrade"));
+            Do("click UI_PetUpgrade/UpgradeBtn");
+            Assert.Contains("label \"Upgrade Kitty to Bud?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its upgrade rose!\""), Show("UI_PetUpgrade"));
+            Assert.Equal(gold - 50, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Assert.Equal(0u, CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(42002));
         }
         finally
         {
