@@ -39,6 +39,7 @@ public class DanceGroup_ChallengeStoreyItem : DragpanelItem
         {
             m_Control = control;
             m_nCurIndex = storeyInfo.m_nStoreyIndex;
+            m_LabelIndex.text = m_nCurIndex.ToString();
 
             // 选中状态
             m_Checkbox.radioButtonRoot = rootTrans;

@@ -289,10 +289,12 @@ namespace GameServer
             AddPet(GameMsgType.MSG_C2S_PetIncubatorLevelUp, (s, r, q) => s.OnIncubatorLevelUp(r));
             AddPetCare();
             AddDanceGroupRequests();
+            AddChallengeRequests();
         }
 
         static partial void AddPetCare();
         static partial void AddDanceGroupRequests();
+        static partial void AddChallengeRequests();
 
         private delegate void RoleHandler(Session session, Role role, NetReadBuffer request);
 

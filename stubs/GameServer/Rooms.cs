@@ -693,6 +693,7 @@ namespace GameServer
             PutUShorts(w, combo);
             PutUInts(w, teamMark);
             w.PutUShort(0);
+            ChallengeMatchEnding(room);
             room.Playing = false;
             foreach (RoomMember m in room.Members())
             {

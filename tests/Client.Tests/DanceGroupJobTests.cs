@@ -1,3 +1,4 @@
+using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroup;
@@ -14,7 +15,7 @@ public class DanceGroupJobTests
     /// The role signs in for gold, opens the hall and creates its group (tests share the server: each names its own), buying the group card the create
     /// panel asks for; returns the group's id.
     /// </summary>
-    static uint CreateGroup(string name)
+    internal static uint CreateGroup(string name)
     {
         PetJobTests.SignIn();
         Do("press World OnFirmClick");
@@ -131,6 +132,48 @@ public class DanceGroupJobTests
                 Assert.DoesNotContain("m_LabelDanceGroup", Show("MainPlayer"));
                 Assert.Equal(CommonLogicData.MainPlayer.RoleAttr.RoleID, peer.Receive<GameMsg_S2C_RemoveDanceGroupMember>(GameMsgType.MSG_S2C_KickOutDanceGroupMember).m_nRoleID);
             }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The challenge from the group's window: its stages listed, the first one's target; a match of it (the first
+    /// ball tapped on its beat, 500) clears it for the group: the score window, then its rewards taken into the
+    /// bag, once.
+    /// </summary>
+    [Fact]
+    public void AChallengeStageDancedAsAMatchClearsItAndItsRewardsAreTaken()
+    {
+        try
+        {
+            EnterWorld("Challenger");
+            CreateGroup("Climbers");
+            Assert.True(WaitFor("UI_MyDanceGroup/Info/ChallengeBtn"), Show());
+            Do("press UI_MyDanceGroup/Info/ChallengeBtn OnClick");
+            Assert.True(WaitForText("Items/Item(Clone)/m_LabelIndex  label \"3\""), Show("UI_DanceGroupChallenge"));
+            Do("press UI_DanceGroupChallenge/Storey/List/Grid/Cell0/Items/Item(Clone) OnClick");
+            Assert.True(WaitForText("m_LabelTarget  label \"Reach a group score of 400.\""), Show("UI_DanceGroupChallenge"));
+            Assert.Contains("m_LabelTargetScore  label \"0/400 (0.00)\"", Show("UI_DanceGroupChallenge/Info"));
+
+            Do("click UI_DanceGroupChallenge/Info/ChallengeBtn");
+            Assert.True(EngineHost.RunUntil(() => CMatchBase.Current != null && CMatchBase.Current.IsStart, 20f), Show());
+            Assert.True(EngineHost.RunUntil(() => CMatchBase.Current.CurrentTime >= 2.97f, 20f), Show());
+            Do("click RhythmMatch(Clone)/Touch");
+            Assert.True(WaitForText("UI_DanceGroupChallengeScore/m_LabelScore  label \"500\"", 30f), Show());
+            Assert.Contains("m_LabelTargetScore  label \"0/400\"", Show("UI_DanceGroupChallengeScore"));
+            Do("press UI_DanceGroupChallengeScore/CloseBtn OnClick");
+
+            Assert.True(WaitForText("Items/Item(Clone)/m_LabelIndex  label \"3\"", 30f), Show());
+            Do("press UI_DanceGroupChallenge/Storey/List/Grid/Cell0/Items/Item(Clone) OnClick");
+            Assert.True(WaitForText("m_LabelTargetScore  label \"500/400 (1.25)\""), Show("UI_DanceGroupChallenge"));
+            Do("press UI_DanceGroupChallenge/RewardBtn OnClick");
+            Assert.True(WaitForText("GetReward/List/Panel/Grid/Item(Clone)/m_LabelStorey  label \"Stage 1\""), Show("UI_DanceGroupChallenge"));
+            Do("press UI_DanceGroupChallenge/GetReward/List/Panel/Grid/Item(Clone)/TakeBtn OnClick");
+            Assert.True(EngineHost.RunUntil(() => CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31012) == 2, 10f), Show());
+            Assert.DoesNotContain("m_LabelStorey", Show("UI_DanceGroupChallenge/GetReward"));
         }
         finally
         {

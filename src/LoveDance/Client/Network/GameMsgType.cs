@@ -908,6 +908,7 @@ namespace LoveDance.Client.Network
         MSG_S2C_RequestChallengeRewardListRes = 10824,
         MSG_C2S_GetChallengeReward = 10825,
         MSG_S2C_GetChallengeRewardRes = 10826,
+        MSG_C2S_RequestStartChallenge = 10827,
         MSG_S2C_GetFestivalFreeGiftInfoResult = 10841,
         MSG_S2C_GetFestivalWishInfoResult = 10842,
         MSG_S2C_GetFestivalBlessInfoResult = 10843,
