@@ -16,6 +16,16 @@ namespace GameServer
             AddPet(GameMsgType.MSG_C2S_RequestImproveQuality, (s, r, q) => s.OnImproveQuality(r, q.GetUInt()));
             AddPet(GameMsgType.MSG_C2S_RequestUpgradeCondition, (s, r, q) => s.OnUpgradeCondition(r, q.GetUInt()));
             AddPet(GameMsgType.MSG_C2S_RequestUpgrade, (s, r, q) => s.OnUpgrade(r, q.GetUInt()));
+            AddPet(GameMsgType.MSG_C2S_RequestResetSkills, (s, r, q) =>
+            {
+                uint petID = q.GetUInt();
+                List<ushort> locked = new List<ushort>();
+                for (int n = q.GetUShort(); n > 0; --n)
+                {
+                    locked.Add(q.GetUShort());
+                }
+                s.OnResetSkills(r, petID, locked);
+            });
         }
 
         /// <summary>
@@ -228,6 +238,38 @@ namespace GameServer
                 w.PutInt(0);
                 w.PutInt(0);
                 w.PutPerfixString(string.Empty);
+            }));
+        }
+
+        /// <summary>
+        /// The pet's learned skills but the locked ones go back to level 1, for the reset's price (errors: 1 money,
+        /// 2 no such pet).
+        /// </summary>
+        private void OnResetSkills(Role role, uint petID, List<ushort> locked)
+        {
+            RolePet pet = role.FindPet(petID);
+            byte error = (byte)(pet == null ? 2 : !ChangeMoney(Money_Type.GoldCoin, -(int)PetRules.SkillResetPrice) ? 1 : 0);
+            if (error == 0)
+            {
+                foreach (RolePetSkill skill in pet.DanceSkills.FindAll(k => k.Active && !locked.Contains(k.ID)))
+                {
+                    skill.Level = 1;
+                }
+                foreach (RolePetSkill skill in pet.FightSkills.FindAll(k => k.Active && !locked.Contains(k.ID)))
+                {
+                    skill.Level = 1;
+                }
+            }
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_RequestResetSkillsRes, w =>
+            {
+                w.PutByte(error);
+                w.PutUInt(petID);
+                RolePet shown = pet ?? new RolePet();
+                w.PutByte((byte)shown.DanceSkills.Count);
+                w.PutByte((byte)shown.FightSkills.Count);
+                shown.EncodeSkills(w);
+                w.PutByte((byte)Money_Type.GoldCoin);
+                w.PutUInt(PetRules.SkillResetPrice);
             }));
         }
 

@@ -195,6 +195,43 @@ public class PetJobTests
     }
 
     /// <summary>
+    /// The carried pet's trained skill back to level 1 by the reset tab for 50 gold; a second reset, the gold
+    /// short, refused by the server.
+    /// </summary>
+    [Fact]
+    public void ResettingTheSkillsIsPaidFromTheRolesGold()
+    {
+        try
+        {
+            EnterWorld("Resetter");
+            HatchGuideEgg();
+            CarryFirstPet();
+            Do("press PetRoom OnClickSkill");
+            Assert.True(WaitFor("UI_PetSkillTraining/Training/TrainBtn"), Show());
+            Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+            Assert.True(WaitForText("m_LabelCurLevel  label \"Level 2\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("click UI_PetSkillTraining/ResetTab");
+            Assert.True(WaitForText("Reset/m_LabelMoneyCount  label \"50\""), Show("UI_PetSkillTraining"));
+            Do("press UI_PetSkillTraining/Reset/ResetBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"The skills were reset.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Assert.True(WaitForText("Reset/m_LabelCurLevel  label \"Level 1\""), Show("UI_PetSkillTraining"));
+            Assert.Equal(10u, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press UI_PetSkillTraining/Reset/ResetBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.Contains("label \"Not enough gold: 40 more. Train anyway?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Not enough gold to reset the skills.\""), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The pet mall lists the mall's eggs; one bought with the sign-in's gold is among the eggs to hatch.
     /// </summary>
     [Fact]
