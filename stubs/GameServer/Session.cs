@@ -146,6 +146,7 @@ namespace GameServer
             {
             }
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Client.Close();
             Log.Write(m_strPeer + " disconnected");
         }
@@ -534,17 +535,18 @@ namespace GameServer
         {
             Log.Write(m_strPeer + ": " + (m_Account != null ? m_Account.Name : "(no account)") + " logged out");
             m_World.SetOffline(this);
+            NotifyFriends();
             m_Account = null;
             m_Client.Close();
         }
 
         /// <summary>
-        /// What the client waits for before the role enters the world: its black list, the mall's
-        /// goods and its dance group; and the bag's size.
+        /// What the client waits for before the role enters the world: its friends and black list, the
+        /// mall's goods and its dance group; and the bag's size.
         /// </summary>
         private void SendWorldData()
         {
-            Send(new GameMsg_S2C_BlackList());
+            SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
             Send(new GameMsg_S2C_DanceGroupInfo());

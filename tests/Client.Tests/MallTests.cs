@@ -51,7 +51,7 @@ public class MallTests
             Assert.True(WaitForText("m_lblGValue  label \"10\""), Show("UI_Mall"));
             PlayerBase player = CommonLogicData.MainPlayer;
             Assert.Equal(10u, player.RoleAttr.Money);
-            Assert.Equal(5u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.Equal(5u, player.RoleItem.GetAllItemTotalCount(32011));
             Assert.NotNull(player.RoleItem.GetItemByType(20002));
 
             Do("press UI_Mall OnActivateCoat");
@@ -86,7 +86,7 @@ public class MallTests
             using (Peer patron = Patron("Patron"))
             {
                 GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
-                send.AddGood(new PeddleGood { m_nType = 32001, m_nIndexInMap = 1 });
+                send.AddGood(new PeddleGood { m_nType = 32011, m_nIndexInMap = 1 });
                 send.AddGood(new PeddleGood { m_nType = 20002 });
                 patron.Send(send);
                 Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
@@ -109,7 +109,7 @@ public class MallTests
             Assert.True(WaitForText("label \"Used 2 Exp Potion."), Show("TipsBox"));
             Do("press TipsBox/Box/BtnOK OnClick");
             PlayerBase player = CommonLogicData.MainPlayer;
-            Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32001));
+            Assert.Equal(3u, player.RoleItem.GetAllItemTotalCount(32011));
             Assert.True(WaitForText("m_ValidTime  label \"3 "), Show("UI_ItemBag/Bag"));
 
             Do("press UI_ItemBag OnClickProps");
