@@ -33,7 +33,7 @@ public class AmusementUI_Invite : MonoBehaviour
 		for (int i = 0; i < FriendData.m_FriendList.Count; i++)
 		{
 			FriendInfo friend = FriendData.m_FriendList[i];
-			if (friend.m_State != 0 && AmusementData.GetAmusementGuestById(friend.m_nRoleID) == null)
+			if (friend.IsOnLine && AmusementData.GetAmusementGuestById(friend.m_nRoleID) == null)
 			{
 				Add(friend.m_nRoleID, friend.m_strRoleName);
 			}

@@ -8,7 +8,7 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class Couple
+    public partial class Couple
     {
         public uint PairID;
         public Role First;
@@ -88,6 +88,16 @@ namespace GameServer
                 pair.First.Couple = null;
                 pair.Second.Couple = null;
             }
+            EndWeddingRoom(pair);
+        }
+
+        public void Marry(Couple pair)
+        {
+            lock (m_Lock)
+            {
+                pair.Married = true;
+                pair.WeddingDate = Couple.Now();
+            }
         }
     }
 
@@ -102,6 +112,7 @@ namespace GameServer
                 Add(msgType, () => new GameMsg_C2S_Couple(msgType), (s, m) => s.OnCouple((GameMsg_C2S_Couple)m));
             }
             AddAmusementRequests();
+            AddWeddingRequests();
         }
 
         private void OnCouple(GameMsg_C2S_Couple request)

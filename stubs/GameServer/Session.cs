@@ -627,7 +627,7 @@ namespace GameServer
             set.PutUInt(0);
             set.PutUShort(0);
             set.PutUInt(0);
-            set.PutUInt(0);
+            set.PutUInt(RedEnvelopeValue);
             set.PutUInt(0);
             set.PutFloat(60f);
             set.PutPerfixString(string.Empty);

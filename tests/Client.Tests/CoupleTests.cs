@@ -3,6 +3,8 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Room;
+using LoveDance.Client.Network.Wedding;
+using LoveDance.Client.Common;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -21,10 +23,41 @@ public class CoupleTests
         bob.Send(new LoveDance.Client.Network.Amusement.GameMsg_C2S_RequestCreateAmusementRoom() { m_SceneID = 1, m_RoomName = "Bob's" });
         bob.Receive(GameMsgType.MSG_S2C_RequestCreateAmusementRoomSuc);
         bob.Send(new GameMsg_C2S_InviteAmusementPlayer() { mInviteList = { CommonLogicData.MainPlayer.RoleAttr.RoleID } });
-        OpenNotice("Bob invites you into a room");
+        OpenNotice("invites you into a room");
         Do("press UI_AmusementInvite OnClickAcceptBtn");
         Assert.True(WaitFor("UI_AmusementRoom"), Show());
         bob.Receive(GameMsgType.MSG_S2C_EnterAmusementPlayer);
+    }
+
+    /// <summary>
+    /// On the swing of the peer's room the player asks the peer to be a couple, and the peer agrees.
+    /// </summary>
+    static void BecomeCouple(Peer peer, string playerName)
+    {
+        EnterBobsRoom(peer);
+        peer.Send(new LoveDance.Client.Network.Amusement.GameMsg_C2S_DoAmusementAction() { m_ActionType = 1, m_Param = new AmusementActionParam_UseItem() { m_ItemIndex = 1 } });
+        Do("click Park/Swing");
+        Assert.True(EngineHost.RunUntil(delegate { return AmusementData.m_MeItemIndex == 1; }, 10f), Show());
+
+        Do("press UI_AmusementRoom OnClickCoupleBtn");
+        Assert.True(WaitForText("to be your couple?"), Show());
+        Do("press UI_Couple_Apply OnClickOKBtn");
+        GameMsg_S2C_GetCoupleApply apply = peer.Receive<GameMsg_S2C_GetCoupleApply>(GameMsgType.MSG_S2C_GetCoupleApply);
+        Assert.Equal(playerName, apply.m_RoleName);
+        peer.Send(new GameMsg_C2S_AcceptCoupleApply() { m_RoleId = apply.m_RoleId });
+        Assert.Equal(playerName, peer.Receive<GameMsg_S2C_AcceptCoupleRequestSuc>(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc).m_RoleName);
+        Assert.True(EngineHost.RunUntil(delegate { return CoupleData.m_HasCouple; }, 10f), Show());
+    }
+
+    /// <summary>
+    /// Two peers made a couple at the server, the second agreeing to the first.
+    /// </summary>
+    static void PeersBecomeCouple(Peer first, Peer second)
+    {
+        first.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = second.RoleID });
+        second.Receive(GameMsgType.MSG_S2C_GetCoupleApply);
+        second.Send(new GameMsg_C2S_AcceptCoupleApply() { m_RoleId = first.RoleID });
+        second.Receive(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc);
     }
 
     /// <summary>
@@ -59,20 +92,7 @@ public class CoupleTests
             EnterTheWorld("Ann");
             using (Peer bob = new Peer("Bob"))
             {
-                EnterBobsRoom(bob);
-                bob.Send(new LoveDance.Client.Network.Amusement.GameMsg_C2S_DoAmusementAction() { m_ActionType = 1, m_Param = new AmusementActionParam_UseItem() { m_ItemIndex = 1 } });
-                Do("click Park/Swing");
-                Assert.True(EngineHost.RunUntil(delegate { return AmusementData.m_MeItemIndex == 1; }, 10f), Show());
-
-                Do("press UI_AmusementRoom OnClickCoupleBtn");
-                Assert.True(WaitForText("Ask Bob to be your couple?"), Show());
-                Do("press UI_Couple_Apply OnClickOKBtn");
-                GameMsg_S2C_GetCoupleApply apply = bob.Receive<GameMsg_S2C_GetCoupleApply>(GameMsgType.MSG_S2C_GetCoupleApply);
-                Assert.Equal("Ann", apply.m_RoleName);
-                bob.Send(new GameMsg_C2S_AcceptCoupleApply() { m_RoleId = apply.m_RoleId });
-                Assert.Equal("Ann", bob.Receive<GameMsg_S2C_AcceptCoupleRequestSuc>(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc).m_RoleName);
-
-                Assert.True(EngineHost.RunUntil(delegate { return CoupleData.m_HasCouple; }, 10f), Show());
+                BecomeCouple(bob, "Ann");
                 Assert.Equal("Bob", CoupleData.m_MyCoupleInfo.m_CoupleName);
             }
         }
@@ -108,6 +128,102 @@ public class CoupleTests
             Do("click TipsBox/Box/BtnYes");
             Assert.True(WaitFor("UI_AmusementHall/Grid/Scene1"), Show());
             Assert.Equal(0u, AmusementData.m_RoomId);
+        }
+        finally
+        {
+            End();
+        }
+    }
+    /// <summary>
+    /// The couple's wedding: from the world's wedding building the player (the bride) makes the
+    /// couple's room, the groom comes in, the player starts the wedding, and they are married in the
+    /// chapel; the way back leads to the hall.
+    /// </summary>
+    [Fact]
+    public void TheCoupleMakesItsWeddingRoomAndMarries()
+    {
+        try
+        {
+            EnterTheWorld("Wen");
+            using (Peer ned = new Peer("Ned"))
+            {
+                BecomeCouple(ned, "Wen");
+                Do("press UI_AmusementRoom OnClickBackBtn");
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(WaitFor("UI_AmusementHall/Grid/Scene1"), Show());
+                Do("press UI_AmusementHall OnClickCloseBtn");
+                Assert.True(WaitFor("World"), Show());
+                Do("press World OnWeddingClick");
+                Assert.True(WaitForText("You and Ned: your wedding room waits for you."), Show());
+
+                Do("press UI_WeddingHall OnClickMyWeddingBtn");
+                Assert.True(WaitForText("m_RoomName  label \"Wen & Ned\""), Show());
+                ned.Send(new GameMsg_C2S_EnterWeddingRoom());
+                Assert.True(ned.Receive<GameMsg_S2C_EnterWeddingRoomSuc>(GameMsgType.MSG_S2C_EnterWeddingRoomSuc).m_RoomInfo.m_bIsHost);
+                Assert.True(EngineHost.RunUntil(delegate { return MyWeddingRoomData.IsGroomInRoom(); }, 10f), Show());
+
+                Do("press UI_WeddingRoom OnClickWeddingBtn");
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(WaitForText("The wedding of Ned and Wen"), Show());
+                Assert.True(CoupleData.m_MyCoupleInfo.m_HasMarried);
+                Assert.Contains("Bride Wen", Show("Chapel"));
+
+                Do("press UI_WeddingStart OnClickBackBtn");
+                Assert.True(WaitForText("You and Ned are married."), Show());
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// A guest's way into another couple's room: none without a couple of one's own, none by a wrong
+    /// password; in, the couple gives the guest a part, and red envelopes want the points to pay them.
+    /// </summary>
+    [Fact]
+    public void AGuestComesInByThePasswordAndTakesAPart()
+    {
+        try
+        {
+            EnterTheWorld("Gia");
+            using (Peer kit = new Peer("Kit"))
+            using (Peer lou = new Peer("Lou"))
+            {
+                PeersBecomeCouple(kit, lou);
+                kit.Send(new GameMsg_C2S_EnterWeddingRoom());
+                uint roomId = kit.Receive<GameMsg_S2C_EnterWeddingRoomSuc>(GameMsgType.MSG_S2C_EnterWeddingRoomSuc).m_RoomInfo.m_nRoomID;
+                kit.Send(new GameMsg_C2S_ChangeWeddingRoomPwd() { m_NewPwd = "rose" });
+                kit.Receive(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdSuc);
+
+                Do("press World OnWeddingClick");
+                Assert.True(WaitFor("UI_WeddingHall"), Show());
+                Do("press UI_WeddingHall OnClickMyWeddingBtn");
+                Assert.True(WaitForText("A wedding needs a couple."), Show());
+                Do("click TipsBox/Box/BtnOK");
+                Do("wait 1");
+                Do("type UI_WeddingHall/m_InputRoomId " + roomId);
+                Do("type UI_WeddingHall/m_InputPwd ros");
+                Do("press UI_WeddingHall OnClickEnterBtn");
+                Assert.True(WaitForText("That is not the room's password."), Show());
+                Do("click TipsBox/Box/BtnOK");
+                Do("wait 1");
+                // the typing goes on where it stopped
+                Do("type UI_WeddingHall/m_InputPwd e");
+                Do("press UI_WeddingHall OnClickEnterBtn");
+                Assert.True(WaitForText("m_GuestCount  label \"1/8\""), Show());
+                Assert.Equal("Gia", kit.Receive<GameMsg_S2C_EnterWeddingPlayer>(GameMsgType.MSG_S2C_EnterWeddingPlayer).m_PlayerInfo.m_RoleName);
+
+                kit.Send(new GameMsg_C2S_SetWeddingPlayerType() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID, m_PlayerType = (byte)WeddingPlayerType.BridesMaid });
+                Assert.True(EngineHost.RunUntil(delegate { return MyWeddingRoomData.m_MeInfo.m_PlayerType == (byte)WeddingPlayerType.BridesMaid; }, 10f), Show());
+
+                Do("press UI_WeddingRoom OnClickSendRedEnvelope");
+                Do("type UI_SendRedEnvelope/m_input 2");
+                Do("press UI_SendRedEnvelope OnClickSend");
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(WaitForText("You have not enough M."), Show());
+            }
         }
         finally
         {

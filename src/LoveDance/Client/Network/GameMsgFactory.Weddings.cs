@@ -23,6 +23,7 @@ namespace LoveDance.Client.Network
 			Register(GameMsgType.MSG_S2C_BlessingError, GameMsg_S2C_BlessingError.CreateMsg);
 			Register(GameMsgType.MSG_S2C_GetEncounterReward, GameMsg_S2C_GetEncounterReward.CreateMsg);
 			Register(GameMsgType.MSG_S2C_EnterWeddingPlayer, GameMsg_S2C_EnterWeddingPlayer.CreateMsg);
+			Register(GameMsgType.MSG_S2C_EnterWeddingRoomFail, GameMsg_S2C_EnterWeddingRoomFail.CreateMsg);
 			Register(GameMsgType.MSG_S2C_EnterDivorceAnimationSuc, GameMsg_S2C_EnterDivorceAnimationSuc.CreateMsg);
 			Register(GameMsgType.MSG_S2C_ReciveDivorceAction, GameMsg_S2C_ReciveDivorceAction.CreateMsg);
 			Register(GameMsgType.MSG_S2C_QueryTimeEggReward, GameMsg_S2C_QueryTimeEggReward.CreateMsg);

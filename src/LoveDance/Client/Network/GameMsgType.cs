@@ -83,6 +83,8 @@ namespace LoveDance.Client.Network
         MSG_C2S_AcceptCoupleApply = 10001,
         MSG_C2S_SendCoupleApply = 11801,
         MSG_C2S_SeparateCouple = 11802,
+        MSG_C2S_EnterWeddingRoom = 11803,
+        MSG_S2C_EnterWeddingRoomFail = 11804,
         MSG_C2S_AcceptDanceGroupMemberInvitation = 10002,
         MSG_C2S_ActivitySocialShare = 10003,
         MSG_C2S_AddBlackFriend = 10004,
