@@ -118,6 +118,7 @@ public partial class MainLogic : NetMonoBehaviour
 
         #region 情侣装
         CoupleData.SerializeCoupleData(msgCreateRole.GetPacketBuffer("Couple"));
+        DivorceData.SerializeDivorceData(msgCreateRole.GetPacketBuffer("Divorce"));
         #endregion 
 
         VIPData.Instance.LoadVIPData(msgCreateRole.GetPacketBuffer("VIP"));

@@ -113,6 +113,7 @@ namespace GameServer
             }
             AddAmusementRequests();
             AddWeddingRequests();
+            AddDivorceRequests();
         }
 
         private void OnCouple(GameMsg_C2S_Couple request)

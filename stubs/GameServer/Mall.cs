@@ -217,6 +217,17 @@ namespace GameServer
                 }
             }
             Send(reply);
+            if (request.m_nGoodType == (byte)LoveDance.Client.Network.Mall.MallGoodType.MALL_SOME)
+            {
+                // the goods asked by id are answered by their own message too (a gift's or a VIP card's)
+                Reply some = new Reply(GameMsgType.MSG_S2C_MallSomeGoodsResult);
+                some.Body.PutUShort((ushort)reply.m_Goods.Count);
+                foreach (MallGoods.Goods goods in reply.m_Goods)
+                {
+                    goods.Encode(some.Body);
+                }
+                Send(some);
+            }
         }
 
         /// <summary>

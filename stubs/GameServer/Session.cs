@@ -576,6 +576,7 @@ namespace GameServer
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
+            msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             // the festival runs (FestivalData: 0 seconds to its start)
             NetWriteBuffer festival = new NetWriteBuffer();
             festival.PutInt(0);

@@ -59,8 +59,7 @@ namespace GameServer
         private uint m_nNextWeddingRoom = 1;
 
         /// <summary>
-        /// The couple's room, made where it has none (the bride is the woman, or the couple's small role
-        /// where both are of one sex). The bool tells whether it was made now.
+        /// The couple's room, made where it has none. The bool tells whether it was made now.
         /// </summary>
         public WeddingRoom CoupleWeddingRoom(Couple pair, out bool made)
         {
@@ -73,9 +72,9 @@ namespace GameServer
                     room.RoomID = m_nNextWeddingRoom++;
                     room.Name = pair.First.Name + " & " + pair.Second.Name;
                     room.Pair = pair;
-                    bool firstIsBride = pair.SmallRoleID != 0 ? pair.SmallRoleID == pair.First.RoleID : pair.First.Sex == (byte)Sex_Type.Female;
-                    room.BrideID = firstIsBride ? pair.First.RoleID : pair.Second.RoleID;
-                    room.GroomID = firstIsBride ? pair.Second.RoleID : pair.First.RoleID;
+                    Role bride = pair.Bride();
+                    room.BrideID = bride.RoleID;
+                    room.GroomID = pair.Other(bride).RoleID;
                     m_WeddingRooms[room.RoomID] = room;
                     pair.WeddingRoom = room;
                 }

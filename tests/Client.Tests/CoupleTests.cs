@@ -2,6 +2,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Couple;
+using LoveDance.Client.Network.Divorce;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Common;
@@ -58,6 +59,32 @@ public class CoupleTests
         second.Receive(GameMsgType.MSG_S2C_GetCoupleApply);
         second.Send(new GameMsg_C2S_AcceptCoupleApply() { m_RoleId = first.RoleID });
         second.Receive(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc);
+    }
+
+    /// <summary>
+    /// The peer asks the player to be a couple (the player agrees from the message box), both come into
+    /// their wedding room from the hall and the peer starts the wedding; the player ends in the world.
+    /// </summary>
+    static void MarryPeer(Peer peer)
+    {
+        peer.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+        OpenNotice(": to be a couple");
+        Do("press UI_Couple_Accept OnClickAgreeBtn");
+        peer.Receive(GameMsgType.MSG_S2C_GetCoupleReply);
+        Assert.True(WaitForText(" are a couple now."), Show());
+        Do("click TipsBox/Box/BtnOK");
+        Do("press World OnWeddingClick");
+        Assert.True(WaitFor("UI_WeddingHall"), Show());
+        Do("press UI_WeddingHall OnClickMyWeddingBtn");
+        Assert.True(WaitFor("UI_WeddingRoom"), Show());
+        peer.Send(new GameMsg_C2S_EnterWeddingRoom());
+        peer.Receive(GameMsgType.MSG_S2C_EnterWeddingRoomSuc);
+        peer.Send(new GameMsg_C2S_RequestStartWedding());
+        Assert.True(WaitFor("UI_WeddingStart"), Show());
+        Do("press UI_WeddingStart OnClickBackBtn");
+        Assert.True(WaitFor("UI_WeddingHall"), Show());
+        Do("press UI_WeddingHall OnClickCloseBtn");
+        Assert.True(WaitFor("World"), Show());
     }
 
     /// <summary>
@@ -223,6 +250,88 @@ public class CoupleTests
                 Do("press UI_SendRedEnvelope OnClickSend");
                 Do("click TipsBox/Box/BtnYes");
                 Assert.True(WaitForText("You have not enough M."), Show());
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+    /// <summary>
+    /// From the personal board's wedding info the player asks for a divorce with a fingerprint; the
+    /// partner agrees, and both are single again.
+    /// </summary>
+    [Fact]
+    public void ThePlayerAsksForADivorceAndThePartnerAgrees()
+    {
+        try
+        {
+            EnterTheWorld("Dia");
+            using (Peer rex = new Peer("Rex"))
+            {
+                MarryPeer(rex);
+                Do("press UI_World/PersonalBoard/m_BoardControl OnClickShowBtn");
+                Do("click UI_World/PersonalBoard/m_BoardControl/Tabs/WeddingInfo");
+                Assert.True(WaitForText("m_LabelLeftName  label \"Dia\""), Show("UI_World/PersonalBoard"));
+                Do("press UI_World/PersonalBoard/m_BoardControl/m_WeddingInfo OnClickSeparateBtn");
+                Assert.True(WaitFor("UI_Divorce/Fingerprint"), Show());
+                Do("press UI_Divorce/Fingerprint OnPressedFingerprint");
+                Assert.True(WaitForText("Ask for a divorce?"), Show());
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(WaitForText("Dia asked Rex for a divorce."), Show("UI_Divorce"));
+                Assert.Equal(MediaInvitationOpType.MIOT_Divorce, (MediaInvitationOpType)rex.Receive<GameMsg_S2C_ReciveDivorceAction>(GameMsgType.MSG_S2C_ReciveDivorceAction).m_ActInfo.m_ActionType);
+
+                rex.Send(new GameMsg_C2S_AgreeDivorce());
+                rex.Receive(GameMsgType.MSG_S2C_AgreeDivorceSuc);
+                rex.Receive(GameMsgType.MSG_S2C_NotifyBeSeparated);
+                Assert.True(EngineHost.RunUntil(delegate { return !CoupleData.m_HasCouple; }, 10f), Show());
+                Assert.True(WaitForText("Rex agreed to the divorce."), Show("UI_Divorce"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The partner's divorce shows as the badge: the player opens it and writes words; the partner
+    /// calls the divorce off, asks again and forces it, which leaves the player single; what is not
+    /// the player's to do is refused.
+    /// </summary>
+    [Fact]
+    public void ThePartnersDivorceIsCalledOffThenForced()
+    {
+        try
+        {
+            EnterTheWorld("Ivy");
+            using (Peer jon = new Peer("Jon"))
+            {
+                MarryPeer(jon);
+                jon.Send(new GameMsg_C2S_RequestDivorce() { m_TargetId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                jon.Receive(GameMsgType.MSG_S2C_RequestDivorceSuc);
+                Assert.True(EngineHost.RunUntil(delegate { return DivorceData.m_DivorceState == 1; }, 10f), Show());
+                Do("press DivorceNotice OnClickDivorceBtn");
+                Assert.True(WaitForText("Jon asked Ivy for a divorce."), Show("UI_Divorce"));
+                Do("press UI_Divorce OnClickOpenBtn");
+                Do("type UI_Divorce/m_DivorceChatInput not yet");
+                Do("press UI_Divorce OnClickSendChatBtn");
+                Assert.True(WaitForText("Ivy: not yet"), Show("UI_Divorce"));
+                Do("press UI_Divorce OnClickRemarryBtn");
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(WaitForText("Only the one who asked can call the divorce off."), Show());
+                Do("click TipsBox/Box/BtnOK");
+
+                jon.Send(new GameMsg_C2S_RequestCancelDivorce());
+                jon.Receive(GameMsgType.MSG_S2C_RequestCancelDivorceSuc);
+                Assert.True(EngineHost.RunUntil(delegate { return DivorceData.m_DivorceState == 0; }, 10f), Show());
+                Assert.True(CoupleData.m_HasCouple);
+
+                jon.Send(new GameMsg_C2S_RequestDivorce() { m_TargetId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                jon.Send(new GameMsg_C2S_RequestCompulsoryDivorce());
+                jon.Receive(GameMsgType.MSG_S2C_RequestCompulsoryDivorceSuc);
+                Assert.True(EngineHost.RunUntil(delegate { return !CoupleData.m_HasCouple; }, 10f), Show());
+                Assert.Equal((byte)DivorceState.DS_Compalsory, DivorceData.m_DivorceState);
             }
         }
         finally
