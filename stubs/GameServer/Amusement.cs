@@ -7,7 +7,7 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class AmusementRoom
+    public partial class AmusementRoom
     {
         /// <summary>
         /// A room of the park: neither Other (no host) nor Constellation.
@@ -416,6 +416,7 @@ namespace GameServer
         {
             room.Devices[role.RoleID] = itemIndex;
             SendRoom(room, AmusementMessages.Action(1, role.RoleID, itemIndex, PartnerType(room, role.RoleID), isInviter));
+            OpenTimeEggTogether(role, room, itemIndex);
         }
     }
 }

@@ -114,6 +114,7 @@ namespace GameServer
             AddAmusementRequests();
             AddWeddingRequests();
             AddDivorceRequests();
+            AddTimeEggRequests();
         }
 
         private void OnCouple(GameMsg_C2S_Couple request)

@@ -136,8 +136,9 @@ namespace GameServer
 
         /// <summary>
         /// Pays for the goods (item id and option index) from the role's money, a shortfall of gold, then of
-        /// bound points, made up with points, and puts their items in the receiver's bag. Null on success with
-        /// the receiver's slots changed; else the error key (NotEnoughMoney: too little money).
+        /// bound points, made up with points, and puts their items in the receiver's bag (none: they are
+        /// kept for later). Null on success with the receiver's slots changed; else the error key
+        /// (NotEnoughMoney: too little money).
         /// </summary>
         public string Buy(Role role, Role receiver, List<KeyValuePair<uint, byte>> goods, List<RoleItem> changed)
         {
@@ -176,7 +177,10 @@ namespace GameServer
                 foreach (KeyValuePair<uint, byte> one in goods)
                 {
                     MallGoods.Goods sold = Mall.Find(one.Key);
-                    changed.AddRange(AddItemLocked(receiver, one.Key, System.Math.Max((ushort)1, sold.Nums[one.Value])));
+                    if (receiver != null)
+                    {
+                        changed.AddRange(AddItemLocked(receiver, one.Key, System.Math.Max((ushort)1, sold.Nums[one.Value])));
+                    }
                 }
                 return null;
             }

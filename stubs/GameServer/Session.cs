@@ -542,13 +542,14 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size.
+        /// mall's goods and its dance group; and the bag's size and its time eggs.
         /// </summary>
         private void SendWorldData()
         {
             SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
+            SendEggs(Role, null);
             Send(new GameMsg_S2C_DanceGroupInfo());
         }
 

@@ -1,5 +1,6 @@
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
+using LoveDance.Client.Logic.TimeEgg;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Divorce;
@@ -332,6 +333,73 @@ public class CoupleTests
                 jon.Receive(GameMsgType.MSG_S2C_RequestCompulsoryDivorceSuc);
                 Assert.True(EngineHost.RunUntil(delegate { return !CoupleData.m_HasCouple; }, 10f), Show());
                 Assert.Equal((byte)DivorceState.DS_Compalsory, DivorceData.m_DivorceState);
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+    static void DoAction(Peer peer, AmusementActionParam param)
+    {
+        peer.Send(new LoveDance.Client.Network.Amusement.GameMsg_C2S_DoAmusementAction() { m_ActionType = param.ActionType, m_Param = param });
+    }
+
+    /// <summary>
+    /// The next action of that type the peer is told of.
+    /// </summary>
+    static AmusementActionParam ReceiveAction(Peer peer, byte actionType)
+    {
+        while (true)
+        {
+            GameMsg_S2C_DoAmusementActionSuc action = peer.Receive<GameMsg_S2C_DoAmusementActionSuc>(GameMsgType.MSG_S2C_DoAmusementActionSuc);
+            if (action.m_ActionType == actionType)
+            {
+                return action.m_Param;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Invited onto the egg tree, the player puts a message in an egg with the inviter, who makes it;
+    /// when its time has run, both on the tree again open it: the player reads the inviter's message
+    /// and gets the egg's money.
+    /// </summary>
+    [Fact]
+    public void AnEggMadeOnTheTreeIsOpenedTogetherWhenItsTimeHasRun()
+    {
+        try
+        {
+            EnterTheWorld("Ena");
+            using (Peer tom = new Peer("Tom"))
+            {
+                EnterBobsRoom(tom);
+                DoAction(tom, new AmusementActionParam_UseItem() { m_ItemIndex = 2 });
+                DoAction(tom, new AmusementActionParam_Invite() { m_RoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                OpenNotice("invites you onto a ride");
+                Do("press UI_AmusementInviteDevice OnClickAcceptBtn");
+                Assert.True(WaitFor("UI_TimeEggSetting/m_InputMsg"), Show());
+                Do("press UI_TimeEggSetting OnClickConfirmBtn");
+                Assert.True(WaitForText("Write a message for the egg."), Show());
+                Do("click TipsBox/Box/BtnOK");
+                Do("wait 1");
+                Do("type UI_TimeEggSetting/m_InputMsg see you");
+                Do("press UI_TimeEggSetting OnClickConfirmBtn");
+                Assert.Equal(CommonLogicData.MainPlayer.RoleAttr.RoleID, ((AmusementActionParam_CommitTimeEggInfo)ReceiveAction(tom, 9)).m_nRoleID);
+                DoAction(tom, new AmusementActionParam_CommitTimeEggInfo() { m_strWords = "hello Ena" });
+                DoAction(tom, new AmusementActionParam_CreateEgg());
+                Assert.True(EngineHost.RunUntil(delegate { return TimeEggData.GetTimeEggByID(1) != null && !UIMgr.IsUIShowing(UIFlag.UI_TimeEggSetting); }, 10f), Show());
+                Assert.Equal("Tom", TimeEggData.GetTimeEggByID(1).m_CoupleRoleName);
+                DoAction(tom, new AmusementActionParam_StopUseItem());
+
+                uint gold = CommonLogicData.MainPlayer.RoleAttr.Money;
+                Assert.True(EngineHost.RunUntil(delegate { return TimeEggData.GetTimeEggByID(1).m_EndTime <= 0 && AmusementData.m_MeItemIndex == 0; }, 15f), Show());
+                DoAction(tom, new AmusementActionParam_UseItem() { m_ItemIndex = 2 });
+                Do("click Park/EggTree");
+                Assert.True(WaitForText("hello Ena"), Show());
+                Assert.True(WaitForText("You opened the egg with Tom."), Show());
+                Assert.Equal(gold + 150, CommonLogicData.MainPlayer.RoleAttr.Money);
+                Assert.Null(TimeEggData.GetTimeEggByID(1));
             }
         }
         finally

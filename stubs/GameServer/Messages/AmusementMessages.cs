@@ -92,7 +92,7 @@ namespace GameServer
         public uint RoleID;
         public bool Accept;
         public string Words = string.Empty;
-        public List<uint> Goods = new List<uint>();
+        public List<KeyValuePair<uint, byte>> Goods = new List<KeyValuePair<uint, byte>>();
 
         public static AmusementAction Decode(NetReadBuffer DataIn)
         {
@@ -119,8 +119,8 @@ namespace GameServer
                     for (int i = 0; i < count; ++i)
                     {
                         // a good: its item type, its index in the mall and how it is paid
-                        action.Goods.Add(DataIn.GetUInt());
-                        DataIn.GetByte();
+                        uint item = DataIn.GetUInt();
+                        action.Goods.Add(new KeyValuePair<uint, byte>(item, DataIn.GetByte()));
                         DataIn.GetByte();
                     }
                     break;
