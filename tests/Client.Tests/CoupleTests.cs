@@ -259,8 +259,8 @@ public class CoupleTests
         }
     }
     /// <summary>
-    /// From the personal board's wedding info the player asks for a divorce with a fingerprint; the
-    /// partner agrees, and both are single again.
+    /// The personal board's wedding info shows the couple and the rings; from there the player asks for a
+    /// divorce with a fingerprint; the partner agrees, and both are single again.
     /// </summary>
     [Fact]
     public void ThePlayerAsksForADivorceAndThePartnerAgrees()
@@ -274,6 +274,8 @@ public class CoupleTests
                 Do("press UI_World/PersonalBoard/m_BoardControl OnClickShowBtn");
                 Do("click UI_World/PersonalBoard/m_BoardControl/Tabs/WeddingInfo");
                 Assert.True(WaitForText("m_LabelLeftName  label \"Dia\""), Show("UI_World/PersonalBoard"));
+                Do("press UI_World/PersonalBoard/m_BoardControl/m_WeddingInfo/m_RingControl OnShowRingList");
+                Assert.True(WaitForText("m_LabelRingName  label \"Gold Ring\""), Show("UI_World/PersonalBoard"));
                 Do("press UI_World/PersonalBoard/m_BoardControl/m_WeddingInfo OnClickSeparateBtn");
                 Assert.True(WaitFor("UI_Divorce/Fingerprint"), Show());
                 Do("press UI_Divorce/Fingerprint OnPressedFingerprint");
