@@ -5,6 +5,11 @@ namespace GameServer
 {
     public class FestivalBoard
     {
+        /// <summary>
+        /// The festival has started (the seconds to its start, as the role is told at login), so its
+        /// blessing runs.
+        /// </summary>
+        public const int SecondsToStart = 0;
         public const uint WishCard = 31024;
         public const int CardsPerWish = 1;
         public const int WishMoney = 200;

@@ -592,9 +592,9 @@ namespace GameServer
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
-            // the festival runs (FestivalData: 0 seconds to its start)
+            // the seconds to the festival's start (FestivalData)
             NetWriteBuffer festival = new NetWriteBuffer();
-            festival.PutInt(0);
+            festival.PutInt(FestivalBoard.SecondsToStart);
             msg.m_Buffers["AllActivitiesConfig"] = festival.ToArray();
             return msg;
         }

@@ -78,7 +78,7 @@ namespace GameServer
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutBool(true);
+            DataOut.PutBool(FestivalBoard.SecondsToStart <= 0);
             return true;
         }
     }
