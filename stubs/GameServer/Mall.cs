@@ -157,23 +157,10 @@ namespace GameServer
                     gold += g;
                     bindPoints += b;
                 }
-                if (gold > role.Money)
-                {
-                    bindPoints += gold - role.Money;
-                    gold = role.Money;
-                }
-                if (bindPoints > role.PtBind)
-                {
-                    points += bindPoints - role.PtBind;
-                    bindPoints = role.PtBind;
-                }
-                if (points > role.Pt)
+                if (!PayLocked(role, points, gold, bindPoints))
                 {
                     return World.NotEnoughMoney;
                 }
-                role.Money -= (uint)gold;
-                role.PtBind -= (uint)bindPoints;
-                role.Pt -= (uint)points;
                 foreach (KeyValuePair<uint, byte> one in goods)
                 {
                     MallGoods.Goods sold = Mall.Find(one.Key);
@@ -184,6 +171,32 @@ namespace GameServer
                 }
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Takes the price from the role's money (under m_Lock), a shortfall of gold, then of bound points, made
+        /// up with points; false, and nothing taken, where the role has too little.
+        /// </summary>
+        private static bool PayLocked(Role role, long points, long gold, long bindPoints)
+        {
+            if (gold > role.Money)
+            {
+                bindPoints += gold - role.Money;
+                gold = role.Money;
+            }
+            if (bindPoints > role.PtBind)
+            {
+                points += bindPoints - role.PtBind;
+                bindPoints = role.PtBind;
+            }
+            if (points > role.Pt)
+            {
+                return false;
+            }
+            role.Money -= (uint)gold;
+            role.PtBind -= (uint)bindPoints;
+            role.Pt -= (uint)points;
+            return true;
         }
     }
 
@@ -201,10 +214,12 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_MALL_BEASKED_SEND, () => new GameMSG_C2S_MALL_BEASKED_SEND(), (s, m) => s.OnMallBeAskedSend((GameMSG_C2S_MALL_BEASKED_SEND)m));
             AddBagRequests();
             AddRechargeRequests();
+            AddHandbookRequests();
         }
 
         static partial void AddBagRequests();
         static partial void AddRechargeRequests();
+        static partial void AddHandbookRequests();
 
         /// <summary>
         /// The mall's goods: all of them for the default mall, those listed for MALL_SOME.

@@ -244,12 +244,22 @@ namespace GameServer
             {
                 return;
             }
+            ushort from = role.Level;
             if (m_World.AddExp(role, exp))
             {
                 Send(new GameMsg_S2C_RefreshLevel(role.Level));
             }
             Send(new GameMsg_S2C_RefreshExp(role.Exp));
+            if (role.Level > from)
+            {
+                OnLevelRaised(from, role.Level);
+            }
         }
+
+        /// <summary>
+        /// The role reached the levels after from up to to (their rewards).
+        /// </summary>
+        partial void OnLevelRaised(ushort from, ushort to);
 
         private bool ReadFull(byte[] buffer, int count)
         {
@@ -542,7 +552,7 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size and its time eggs.
+        /// mall's goods and its dance group; and the bag's size and its time eggs; then its medals.
         /// </summary>
         private void SendWorldData()
         {
@@ -550,7 +560,12 @@ namespace GameServer
             Send(AllMallGoods());
             Send(BagConfig());
             SendEggs(Role, null);
-            Send(new GameMsg_S2C_DanceGroupInfo());
+            lock (m_World.GroupLock)
+            {
+                Send(MyDanceGroup(m_Account.Role, 0));
+            }
+            SendMedals();
+            SendQuests();
         }
 
         /// <summary>
@@ -572,33 +587,28 @@ namespace GameServer
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
             msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
-            msg.m_Buffers["MusicBoard"] = new byte[] { 0, 0 };
+            msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
-            // the festival runs (FestivalData: 0 seconds to its start)
+            msg.m_Buffers["Pet"] = PetCommonInfo(role);
+            // the seconds to the festival's start (FestivalData)
             NetWriteBuffer festival = new NetWriteBuffer();
-            festival.PutInt(0);
+            festival.PutInt(FestivalBoard.SecondsToStart);
             msg.m_Buffers["AllActivitiesConfig"] = festival.ToArray();
             return msg;
         }
 
         /// <summary>
-        /// The role's VIP state as VIPData.LoadVIPData reads it, with no privilege levels.
+        /// The role's VIP state and the VIP levels, as VIPData.LoadVIPData reads them.
         /// </summary>
         private static byte[] Vip(Role role)
         {
             NetWriteBuffer vip = new NetWriteBuffer();
-            vip.PutBool(role.VipLevel > 0);
-            vip.PutUShort(role.VipLevel);
-            vip.PutInt(role.VipExp);
-            vip.PutLong(0);
-            vip.PutBool(false);
-            vip.PutUShort(0);
-            vip.PutUShort(0);
-            vip.PutUShort(0);
+            World.PutVipInfo(vip, role, DateTime.Now);
+            World.PutVipPrivileges(vip);
             return vip.ToArray();
         }
 
@@ -631,7 +641,8 @@ namespace GameServer
             set.PutUInt(0);
             set.PutUInt(RedEnvelopeValue);
             set.PutUInt(0);
-            set.PutFloat(60f);
+            // the seconds between the client's shares of its location
+            set.PutFloat(10f);
             set.PutPerfixString(string.Empty);
             return set.ToArray();
         }
@@ -653,7 +664,7 @@ namespace GameServer
 
         /// <summary>
         /// The role's attributes in the order PlayerAttr.SerializeAttr reads them: its level, experience and
-        /// money, on line 1.
+        /// money, its guides (Guides.cs), on line 1.
         /// </summary>
         private static byte[] Attribute(Role role)
         {
@@ -675,15 +686,15 @@ namespace GameServer
             attr.PutUShort(0);
             attr.PutUInt(0);
             attr.PutInt(0);
-            attr.PutBool(false);
-            attr.PutBool(false);
-            attr.PutByte(0);
+            attr.PutBool(role.TeachGuideDone);
+            attr.PutBool(role.DanceAniDone);
+            attr.PutByte((byte)role.ProcGuideStep);
             attr.PutBool(false);
             attr.PutUInt(0);
             attr.PutInt(role.LineID);
             attr.PutPerfixString(World.LineName(role.LineID));
             attr.PutBool(true);
-            attr.PutUInt(0);
+            attr.PutUInt(role.GuideFlags);
             attr.PutBool(false);
             return attr.ToArray();
         }

@@ -73,21 +73,40 @@ static class Journey
     }
 
     /// <summary>
+    /// Types into an input what it is to hold, the keyboard's backspaces first taking out what it held (a
+    /// remembered account, a wrong password).
+    /// </summary>
+    public static void Retype(string path, string text)
+    {
+        GameObject input = TextScreen.Find(path);
+        UICamera.Type(input, new string('\b', input.GetComponent<UIInput>().text.Length) + text);
+        EngineHost.Step();
+    }
+
+    /// <summary>
+    /// The program reads its tables once; other tests put their own rows in, so the items and tips of res/
+    /// are read again.
+    /// </summary>
+    public static void LoadTables()
+    {
+        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
+        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+    }
+
+    /// <summary>
     /// Loads the first scene as start/ does, frames in real time.
     /// </summary>
     public static void StartGame()
     {
-        // The program reads its tables once; other tests put their own rows in.
-        ItemDataMgr.ParseItemData(File.OpenRead(Path.Combine(Application.dataPath, "Data/ItemData.txt")));
-        SystemTipsMgr.ParseSysTip(File.OpenRead(Path.Combine(Application.dataPath, "Data/SystemTips.txt")));
+        LoadTables();
         EngineHost.RealTime = true;
         Application.LoadLevel("Start");
         EngineHost.Step();
     }
 
     /// <summary>
-    /// Leaves the game: the player's data goes as at a logout, the scene is emptied and frames run in game
-    /// time again. Other tests' guide step goes too, as a new start has none.
+    /// Leaves the game: the player's data goes as at a logout, the windows and the scene are emptied and frames
+    /// run in game time again. Other tests' guide step goes too, as a new start has none.
     /// </summary>
     public static void End()
     {
@@ -99,6 +118,7 @@ static class Journey
             MainLogic.DestroyMainPlayerData();
         }
         NewGuideData.ClearNewGuideStep();
+        UIMgr.DestoryAllUI();
         EngineHost.Reset();
     }
 }

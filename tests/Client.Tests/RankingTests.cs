@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
@@ -65,6 +66,8 @@ public class RankingTests
         UIMgr.DestoryAllUI();
         UICoroutine.InitUICoroutine();
         MainCoroutine.InitMainCoroutine();
+        // the entries' items are read by the item table
+        Journey.LoadTables();
         SystemTipsMgr.ParseSysTip(new MemoryStream(Encoding.UTF8.GetBytes("Key\tContent\nRanking_OutOfRanking\tNot ranked\n")));
         ClientResourcesMgr.InitGameLoader();
         IEnumerator show = UIMgr.ShowUIAsync(UIFlag.UI_Ranking, null);

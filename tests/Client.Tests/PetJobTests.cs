@@ -1,0 +1,249 @@
+using System.Collections.Generic;
+using System.IO;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Logic;
+using UnityEngine;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// The pet jobs as a user goes them, from the world's pets building against the server stand-in.
+/// </summary>
+public class PetJobTests
+{
+    /// <summary>
+    /// The program reads its tables once; other tests put their own pet rows in.
+    /// </summary>
+    static void LoadPetTables()
+    {
+        foreach (KeyValuePair<string, System.Action<Stream>> table in new Dictionary<string, System.Action<Stream>>
+        {
+            { "PetQuality.txt", PetMgr.ParsePetQualityData }, { "PetAttribute.txt", PetMgr.ParsePetAttributeData },
+            { "PetFeedItem.txt", PetMgr.ParsePetFeedItemData }, { "PetEgg.txt", PetMgr.ParsePetEggData },
+        })
+        {
+            using (Stream stream = File.OpenRead(Path.Combine(Application.dataPath, "Data", table.Key)))
+            {
+                table.Value(stream);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The world's sign-in board opened at entry: the first day signed for its gold, the board closed.
+    /// </summary>
+    internal static void SignIn()
+    {
+        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_Signin OnClickCloseBtn");
+    }
+
+    /// <summary>
+    /// The first pet of the pet system chosen (its information shown) and carried, back in the pet room.
+    /// </summary>
+    static void CarryFirstPet()
+    {
+        Do("press PetRoom OnClickPetSystem");
+        Assert.True(WaitFor("UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox"), Show("UI_PetSystem"));
+        Do("click UI_PetSystem/List/Pets/Grid/Cell0/Item0/m_CheckBox");
+        Assert.True(WaitForText("m_LabelNewName  label \"Kitty\""), Show("UI_PetSystem"));
+        Assert.Contains("m_LabelAttribute  label \"Fire\"", Show("UI_PetSystem"));
+        Do("press UI_PetSystem/Info/CarryBtn OnClick");
+        Assert.True(WaitForText("label \"Your pet follows you now.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_PetSystem/CloseBtn OnClick");
+    }
+
+    /// <summary>
+    /// One of the pet mall's items (its items tab; the n-th goods, from 1) bought with gold.
+    /// </summary>
+    static void BuyPetItem(string name, int n)
+    {
+        Do("press PetRoom OnClickMall");
+        Assert.True(WaitFor("UI_PetMall/Store/ItemTab"), Show());
+        Do("press UI_PetMall/Store/ItemTab OnClick");
+        Assert.True(WaitForText("m_txtName  label \"" + name + "\""), Show("UI_PetMall"));
+        Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone)" + (n > 1 ? "#" + n : "") + " OnClick");
+        Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_PetMall/CloseBtn OnClick");
+    }
+
+    /// <summary>
+    /// A new role in the pet room: the sign-in's gold, the guide's egg and the way to the hatched pet.
+    /// </summary>
+    internal static void HatchGuideEgg()
+    {
+        LoadPetTables();
+        SignIn();
+        Do("press World OnPetsClick");
+        Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
+        Do("press UI_PetRoom/HelpBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Do("press UI_PetRoom/HelpCloseBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Assert.True(WaitForText("m_LabelItemName  label \"Cat Egg\""), Show());
+        Do("press UI_PetGuide/TipsWithIcon/OKBtn OnClick");
+        Do("press UI_PetGuide/BoxCollider OnClick");
+        Do("press PetRoom OnClickHatch");
+        Assert.True(WaitForText("m_LabelName  label \"Cat Egg\""), Show());
+        Do("click UI_PetHatchEgg/List/Grid/Cell0/Eggs/Egg(Clone)");
+        Assert.True(WaitForText("label \"Takes 00:05\""), Show());
+        Do("press PetRoom OnClickHatchBeginHatch");
+        Do("press TipsBox/Box/BtnYes OnClick");
+        // the incubator counts the egg's seconds down in the frame loop, then the server has it hatched
+        Assert.True(EngineHost.RunUntil(() => Show("PetRoom").Contains("m_GridCountDown/2  sprite maohao") && !Show("PetRoom").Contains("m_GridCountDown/4  sprite 0"), 10f), Show("PetRoom"));
+        Assert.True(EngineHost.RunUntil(() => Show("PetRoom").Contains("m_GridCountDown/4  sprite 0"), 20f), Show("PetRoom"));
+        EngineHost.Run(1.5f);
+        Do("press PetRoom OnClickOpenEgg");
+        Assert.True(WaitForText("label \"Kitty has hatched!\""), Show());
+        Do("press UI_PetHatchEgg/OpenEgg/SureBtn OnClick");
+        Do("press UI_PetHatchEgg/CloseBtn OnClick");
+    }
+
+    [Fact]
+    public void AHatchedPetIsChosenInThePetSystemAndFollowsItsRoleWithItsName()
+    {
+        try
+        {
+            EnterWorld("Keeper");
+            HatchGuideEgg();
+            CarryFirstPet();
+            Do("press UI_PetRoom/BackBtn OnClick");
+            Assert.True(WaitForText("m_PetTitle(Clone)/m_NameLabel  label \"Kitty\""), Show());
+            Assert.Contains("m_LabelName  label \"[00ff00]Keeper[-]\"", Show("MainPlayer"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The carried pet's dance skill trained twice from the sign-in's gold (less the hatching's), then refused
+    /// by the server once the gold is short.
+    /// </summary>
+    [Fact]
+    public void TrainingASkillIsPaidFromTheRolesGoldAndRefusedWhenItIsShort()
+    {
+        try
+        {
+            EnterWorld("Trainer");
+            HatchGuideEgg();
+            CarryFirstPet();
+            Do("press PetRoom OnClickSkill");
+            Assert.True(WaitForText("m_LabelMoneyCount  label \"20\""), Show("UI_PetSkillTraining"));
+            for (int level = 2; level <= 3; ++level)
+            {
+                Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+                Assert.True(WaitForText("m_LabelCurLevel  label \"Level " + level + "\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+            }
+            Assert.Equal(30u, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+            Assert.Contains("label \"Not enough gold: 10 more. Train anyway?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Not enough gold to train this skill.\""), Show());
+            Assert.Equal(30u, CommonLogicData.MainPlayer.RoleAttr.Money);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The pet mall lists the mall's eggs; one bought with the sign-in's gold is among the eggs to hatch.
+    /// </summary>
+    [Fact]
+    public void AnEggBoughtInThePetMallIsListedForHatching()
+    {
+        try
+        {
+            EnterWorld("EggBuyer");
+            LoadPetTables();
+            SignIn();
+            uint gold = CommonLogicData.MainPlayer.RoleAttr.Money;
+            Do("press World OnPetsClick");
+            Assert.True(WaitFor("UI_PetRoom/HelpBtn"), Show());
+            Do("press PetRoom OnClickMall");
+            Assert.True(WaitForText("m_txtName  label \"Dog Egg\""), Show("UI_PetMall"));
+            Assert.Contains("m_txtName  label \"Cat Egg\"", Show("UI_PetMall"));
+            Do("press UI_PetMall/Store/List/Grid/Cell0/Items/Item(Clone) OnClick");
+            Assert.True(WaitForText("m_txtPay  label \"Costs 30 gold\""), Show("UI_PetMall"));
+            Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
+            Assert.Equal(gold - 30, CommonLogicData.MainPlayer.RoleAttr.Money);
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetMall/CloseBtn OnClick");
+            Do("press PetRoom OnClickHatch");
+            Assert.True(WaitForText("m_LabelName  label \"Cat Egg\""), Show("UI_PetHatchEgg"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The carried pet's feeding lists no food at first; two biscuits bought in the pet mall, fed one at a time,
+    /// raise the pet's experience and then its level to its quality's top. Improving its quality then takes a
+    /// quality stone: refused without one, done with one bought in the mall.
+    /// </summary>
+    [Fact]
+    public void FoodRaisesTheCarriedPetToItsTopLevelAndAStoneImprovesItsQuality()
+    {
+        try
+        {
+            EnterWorld("Feeder");
+            HatchGuideEgg();
+            CarryFirstPet();
+            Do("press PetRoom OnClickFeeding");
+            Assert.True(WaitForText("label \"You have no food for experience: buy some in the pet mall.\""), Show("UI_PetFeeding"));
+            Do("press UI_PetFeeding/CloseBtn OnClick");
+
+            BuyPetItem("Pet Biscuit", 1);
+            BuyPetItem("Pet Biscuit", 1);
+
+            Do("press PetRoom OnClickFeeding");
+            Assert.True(WaitForText("m_LabelItemCount  label \"2\""), Show("UI_PetFeeding"));
+            string[] after = { "Experience 80/100", "Level 2" };
+            foreach (string shown in after)
+            {
+                Do("press UI_PetFeeding/List/Grid/Cell0/Items/Food(Clone) OnClick");
+                Do("press UI_PetFeeding/InputNum/ConfirmBtn OnClick");
+                Do("press UI_PetFeeding/FeedBtn OnClick");
+                Assert.True(WaitForText("label \"Your pet enjoyed it.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.True(WaitForText("label \"" + shown + "\""), Show("UI_PetFeeding"));
+            }
+            Do("press UI_PetFeeding/CloseBtn OnClick");
+
+            Do("press PetRoom OnClickQuality");
+            Assert.True(WaitForText("m_LabelMoneyCount  label \"20\""), Show("UI_PetImproveQuality"));
+            Do("press UI_PetImproveQuality/ImproveBtn OnClick");
+            Assert.Contains("label \"Improve Kitty from White to Green?\"", Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"You don't have enough quality stones.\""), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetImproveQuality/CloseBtn OnClick");
+            BuyPetItem("Quality Stone", 3);
+            Do("press PetRoom OnClickQuality");
+            Assert.True(WaitFor("UI_PetImproveQuality/ImproveBtn"), Show());
+            Do("press UI_PetImproveQuality/ImproveBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show("UI_PetImproveQuality"));
+            Assert.Contains("m_LabelQuality  label \"Green\"", Show("UI_PetImproveQuality/TipBox"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
