@@ -179,7 +179,7 @@ namespace GameServer
                 body.PutUShort((ushort)room.Guests.Count);
                 foreach (Role guest in room.Guests)
                 {
-                    AmusementMessages.PutPlayer(body, guest, guest.RoleID == room.HostID, Items(guest));
+                    AmusementMessages.PutPlayer(body, guest, (byte)(guest.RoleID == room.HostID ? 1 : 0), Items(guest));
                 }
                 body.PutUShort((ushort)(room.Devices.Count + room.Poses.Count));
                 foreach (KeyValuePair<uint, int> used in room.Devices)
@@ -351,7 +351,7 @@ namespace GameServer
                 return;
             }
             Reply enter = new Reply(GameMsgType.MSG_S2C_EnterAmusementPlayer);
-            AmusementMessages.PutPlayer(enter.Body, role, false, Items(role));
+            AmusementMessages.PutPlayer(enter.Body, role, 0, Items(role));
             lock (room)
             {
                 SendRoom(room, enter);

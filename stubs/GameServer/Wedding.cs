@@ -183,7 +183,7 @@ namespace GameServer
                 byte type = (byte)(role.RoleID == room.GroomID ? WeddingPlayerType.Groom : (role.RoleID == room.BrideID ? WeddingPlayerType.Bride : WeddingPlayerType.Guest));
                 room.Types[role.RoleID] = type;
                 Reply enter = new Reply(GameMsgType.MSG_S2C_EnterWeddingPlayer);
-                WeddingMessages.PutPlayer(enter.Body, role, type, Items(role));
+                AmusementMessages.PutPlayer(enter.Body, role, type, Items(role));
                 SendWeddingRoom(room, enter);
                 room.Guests.Add(role);
                 role.WeddingRoom = room;
@@ -212,7 +212,7 @@ namespace GameServer
             body.PutUShort((ushort)room.Guests.Count);
             foreach (Role guest in room.Guests)
             {
-                WeddingMessages.PutPlayer(body, guest, room.Types[guest.RoleID], Items(guest));
+                AmusementMessages.PutPlayer(body, guest, room.Types[guest.RoleID], Items(guest));
             }
             return reply;
         }

@@ -132,16 +132,17 @@ namespace GameServer
     public static class AmusementMessages
     {
         /// <summary>
-        /// A guest as AmusementPlayer.doDecode reads it: at the entry point, walking, on no vehicle,
-        /// in its clothes, without a pet.
+        /// A guest as AmusementPlayer.doDecode reads it (and WeddingRoomPlayer, whose part, a
+        /// WeddingPlayerType, stands where the host flag does): at the entry point, walking, on no
+        /// vehicle, in its clothes, without a pet.
         /// </summary>
-        public static void PutPlayer(NetWriteBuffer DataOut, Role role, bool isHost, byte[] items)
+        public static void PutPlayer(NetWriteBuffer DataOut, Role role, byte part, byte[] items)
         {
             DataOut.PutUInt(role.RoleID);
             DataOut.PutPerfixString(role.Name);
             DataOut.PutByte(role.Sex);
             DataOut.PutByte(0);
-            DataOut.PutBool(isHost);
+            DataOut.PutByte(part);
             DataOut.PutBool(false);
             DataOut.PutUShort(0);
             DataOut.PutFloat(0f);

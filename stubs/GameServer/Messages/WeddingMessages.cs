@@ -56,34 +56,6 @@ namespace GameServer
 
     public static class WeddingMessages
     {
-        /// <summary>
-        /// A guest as WeddingRoomPlayer.doDecode reads it: at the door, walking, on no vehicle, in its
-        /// clothes, without a pet.
-        /// </summary>
-        public static void PutPlayer(NetWriteBuffer DataOut, Role role, byte type, byte[] items)
-        {
-            DataOut.PutUInt(role.RoleID);
-            DataOut.PutPerfixString(role.Name);
-            DataOut.PutByte(role.Sex);
-            DataOut.PutByte(0);
-            DataOut.PutByte(type);
-            DataOut.PutBool(false);
-            DataOut.PutUShort(0);
-            DataOut.PutFloat(0f);
-            DataOut.PutFloat(0f);
-            DataOut.PutFloat(0f);
-            DataOut.PutFloat(0f);
-            DataOut.PutByte(0);
-            DataOut.PutUInt(0);
-            DataOut.PutUInt(0);
-            DataOut.PutByte(0);
-            DataOut.PutUShort((ushort)items.Length);
-            DataOut.PutBytes(items);
-            DataOut.PutUShort(2);
-            DataOut.PutUShort(0);
-            DataOut.PutBool(false);
-        }
-
         public static Reply Prepare(uint time, string lineName, uint roomID)
         {
             Reply reply = new Reply(GameMsgType.MSG_S2C_NotifyWeddingPerpare);
