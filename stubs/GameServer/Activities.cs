@@ -208,7 +208,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each record in the order GameMsg_S2C_GetAllActivitiesInfoSuc reads them; the studio share is closed.
+        /// Each record in the order GameMsg_S2C_GetAllActivitiesInfoSuc reads them.
         /// </summary>
         private void WriteActivities(NetWriteBuffer DataOut, ActivityBoard board, DateTime now)
         {
@@ -311,7 +311,12 @@ namespace GameServer
             DataOut.PutPerfixString("Share a photo from the mall for a gift.");
             DataOut.PutPerfixString("Share");
 
-            DataOut.PutByte(0);
+            PutCommon(DataOut, ActivityType.StudioShare, false, 3, "activity_studio");
+            DataOut.PutBool(true);
+            DataOut.PutBool(false);
+            DataOut.PutPerfixString("Studio pictures");
+            DataOut.PutPerfixString("Share a picture taken in your studio for a gift.");
+            DataOut.PutPerfixString("Share");
 
             PutCommon(DataOut, ActivityType.MedalUseMoney, false, 40, "activity_medal");
             DataOut.PutUInt(start);
@@ -340,6 +345,8 @@ namespace GameServer
                 DataOut.PutInt(board.Bought);
                 DataOut.PutBool(board.Taken(ActivityType.MedalBuyPackage, i));
             }
+
+            PutCommon(DataOut, ActivityType.RedEnvelope, false, 2, "activity_envelope");
         }
 
         /// <summary>

@@ -222,7 +222,6 @@ namespace GameServer
         {
             Add(GameMsgType.MSG_C2S_Chat, () => new GameMsg_C2S_Chat(), (s, m) => s.OnChat((GameMsg_C2S_Chat)m));
             Add(GameMsgType.MSG_C2S_GetTempListPlayerOnlineInfo, () => new GameMsg_C2S_Byte(GameMsgType.MSG_C2S_GetTempListPlayerOnlineInfo), (s, m) => s.OnGetTempList((GameMsg_C2S_Byte)m));
-            Add(GameMsgType.MSG_C2S_GetCanGetRedEnevlopeNum, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetCanGetRedEnevlopeNum), (s, m) => s.Send(new GameMsg_S2C_UInt(GameMsgType.MSG_S2C_UpdateRedEnvelopeNum, 0)));
             Add(GameMsgType.MSG_C2S_FindPlayer, () => new GameMsg_C2S_FindPlayer(), (s, m) => s.OnFindPlayer((GameMsg_C2S_FindPlayer)m));
             AddRoleRequest(GameMsgType.MSG_C2S_SendFriendApply, (s, m) => s.OnSendFriendApply(m));
             AddRoleRequest(GameMsgType.MSG_C2S_AddBlackFriend, (s, m) => s.OnAddBlackFriend(m));

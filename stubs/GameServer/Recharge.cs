@@ -369,7 +369,8 @@ namespace GameServer
 
         /// <summary>
         /// The platform's billing notice that a payment of the payment string's account (account_server, as
-        /// the client hands it to the platform) was paid: its role gets the points. False for no such role.
+        /// the client hands it to the platform) was paid: its role gets the points, its dance group a red
+        /// envelope. False for no such role.
         /// </summary>
         public bool PaymentNotice(string payment, int points)
         {
@@ -392,6 +393,7 @@ namespace GameServer
             {
                 Recharge(account.Role, points, new int[2], new List<RoleItem>(), out _);
             }
+            RechargeEnvelope(account.Role, points);
             return true;
         }
     }

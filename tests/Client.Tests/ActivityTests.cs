@@ -186,7 +186,7 @@ public class ActivityTests
         PutOpen(w, ActivityType.MedalUseMoney, 9);
         w.PutUInt(0); w.PutUInt(0); w.PutPerfixString("Medal"); w.PutPerfixString(""); w.PutInt(50);
         w.PutUShort(1); w.PutByte(2); w.PutInt(40); w.PutUShort(0); w.PutBool(false);
-        PutClosed(w, 1);            // buy items for a medal
+        PutClosed(w, 2);            // buy items for a medal, red envelopes
         AllActivityData.SetAllActivities(Decode<GameMsg_S2C_GetAllActivitiesInfoSuc>(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, w));
 
         Assert.Equal(new byte[] { ActivityType.MedalUseMoney, ActivityType.ItemReward },

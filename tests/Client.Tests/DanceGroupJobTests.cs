@@ -14,7 +14,7 @@ public class DanceGroupJobTests
     /// The role signs in for gold, opens the hall and creates its group (tests share the server: each names its own), buying the group card the create
     /// panel asks for; returns the group's id.
     /// </summary>
-    static uint CreateGroup(string name)
+    internal static uint CreateGroup(string name)
     {
         PetJobTests.SignIn();
         Do("press World OnFirmClick");
@@ -43,7 +43,7 @@ public class DanceGroupJobTests
     /// <summary>
     /// The peer applies; the leader accepts it from the group's applications.
     /// </summary>
-    static void AcceptApplicant(Peer peer, uint groupID)
+    internal static void AcceptApplicant(Peer peer, uint groupID)
     {
         peer.Send(new GameMsg_C2S_RequestEnterDanceGroup { m_nGroupID = groupID });
         Assert.Equal(0, peer.Receive<GameMsg_S2C_RequestEnterDanceGroupResult>(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult).m_nResult);

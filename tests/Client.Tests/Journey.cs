@@ -134,6 +134,7 @@ class Peer : IDisposable
     readonly List<GameMsgBase> m_Received = new List<GameMsgBase>();
 
     public uint RoleID;
+    public readonly string Account;
 
     /// <summary>
     /// A new account with a role of that name, in the world.
@@ -143,7 +144,8 @@ class Peer : IDisposable
         m_Client = new TcpClient("127.0.0.1", LoopbackServer.Start());
         m_Stream = m_Client.GetStream();
         m_Stream.ReadTimeout = 10000;
-        Send(new GameMsg_C2S_CreateAccount { m_strAccount = "peer_" + roleName.ToLowerInvariant() + "_" + Guid.NewGuid().ToString("N"), m_arPwd = XQMD5.getMd5Hash("secret1") });
+        Account = "peer_" + roleName.ToLowerInvariant() + "_" + Guid.NewGuid().ToString("N");
+        Send(new GameMsg_C2S_CreateAccount { m_strAccount = Account, m_arPwd = XQMD5.getMd5Hash("secret1") });
         Receive(GameMsgType.MSG_S2C_RequireCreateRole);
         Send(new GameMsg_C2S_CreateRole { m_strRoleName = roleName, m_nSex = 1 });
         RoleID = Receive<GameMsg_S2C_CreateRoleSuc>(GameMsgType.MSG_S2C_CreateRoleSuc).GetPacketBuffer("Attribute").GetUInt();

@@ -23,6 +23,7 @@ namespace LoveDance.Client.Network
         public CMallShareActivityInfo m_StudioShareInfo = new CMallShareActivityInfo(ActivityType.StudioShare);
         public CumulativeSpendForMedalActivityInfo m_MedalSpendInfo = new CumulativeSpendForMedalActivityInfo();
         public BuyItemGotMedalActivityInfo m_MedalBuyItemInfo = new BuyItemGotMedalActivityInfo();
+        public RedEnvelopeActivityInfo m_RedEnvelopeInfo = new RedEnvelopeActivityInfo();
 
         public GameMsg_S2C_GetAllActivitiesInfoSuc()
             : base((int)GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc)
@@ -46,6 +47,7 @@ namespace LoveDance.Client.Network
             m_StudioShareInfo.doDecode(DataIn);
             m_MedalSpendInfo.doDecode(DataIn);
             m_MedalBuyItemInfo.doDecode(DataIn);
+            m_RedEnvelopeInfo.doDecode(DataIn);
 
             return true;
         }

@@ -24,6 +24,7 @@ namespace LoveDance.Client.Logic.Activity
         public static CMallShareActivityInfo m_StudioShareActivitiInfo = new CMallShareActivityInfo(ActivityType.StudioShare);
         public static CumulativeSpendForMedalActivityInfo m_MedalSpendActivitiInfo = new CumulativeSpendForMedalActivityInfo();
         public static BuyItemGotMedalActivityInfo m_MedalBuyItemActivitiInfo = new BuyItemGotMedalActivityInfo();
+        public static RedEnvelopeActivityInfo m_RedEnvelopeActivityInfo = new RedEnvelopeActivityInfo();
         public static FestivalFreeGiftInfo m_FreeGiftInfo = new FestivalFreeGiftInfo();
         public static FestivalWishInfo m_WishInfo = new FestivalWishInfo();
         public static FestivalActivityInfo m_BlessInfo = new FestivalActivityInfo();
@@ -42,11 +43,12 @@ namespace LoveDance.Client.Logic.Activity
             m_StudioShareActivitiInfo = msg.m_StudioShareInfo;
             m_MedalSpendActivitiInfo = msg.m_MedalSpendInfo;
             m_MedalBuyItemActivitiInfo = msg.m_MedalBuyItemInfo;
+            m_RedEnvelopeActivityInfo = msg.m_RedEnvelopeInfo;
 
             m_AllActList.Clear();
             CActivityCommonInfo[] all = new CActivityCommonInfo[] { m_ChargeRewardInfo, m_ItemRewardInfo, m_PlainTextInfo,
                 m_HourlyOnlineInfo, m_OnLineTimeInfo, m_ProprietaryInfo, m_SpendRewardInfo, m_MallShareActivitiInfo, m_StudioShareActivitiInfo,
-                m_MedalSpendActivitiInfo, m_MedalBuyItemActivitiInfo };
+                m_MedalSpendActivitiInfo, m_MedalBuyItemActivitiInfo, m_RedEnvelopeActivityInfo };
             for (int i = 0; i < all.Length; i++)
             {
                 if (all[i].IsShowActivity())
