@@ -308,6 +308,11 @@ public partial class MainLogic : NetMonoBehaviour
     {
         MsgBoxData.AddMsg(MsgBoxInfoType.Message, UIFlag.UI_RedEnvelope, null, null);
     }
+
+    private void ShowGuideDialog(string npcImage, string content)
+    {
+        UIMgr.ShowUISync(UIFlag.UI_GuideDialog, new string[] { npcImage, content });
+    }
     
     private void OnSyncVehicleState(GameMsgBase msg)
     {

@@ -141,6 +141,7 @@ public partial class MainLogic : NetMonoBehaviour
         Messenger<string, string>.AddListener("AUCTION_BID_NOTICE", OnShowAuctionBidNotice);
 
         Messenger<string>.AddListener("OnNewRedEnvelopeNotice", NewRedEnvelopeNotice);
+        Messenger<string, string>.AddListener("NewGuide_ShowGuideDialog", ShowGuideDialog);
         Messenger<uint, byte>.AddListener("SYNC_VEHICLE_PASSENGER_ANIMATION", SyncVehiclePassengerAni);
 
     }
@@ -152,6 +153,7 @@ public partial class MainLogic : NetMonoBehaviour
         Messenger<string, string>.RemoveListener("AUCTION_BID_NOTICE", OnShowAuctionBidNotice);
 
         Messenger<string>.RemoveListener("OnNewRedEnvelopeNotice", NewRedEnvelopeNotice);
+        Messenger<string, string>.RemoveListener("NewGuide_ShowGuideDialog", ShowGuideDialog);
         Messenger<uint, byte>.RemoveListener("SYNC_VEHICLE_PASSENGER_ANIMATION", SyncVehiclePassengerAni);
     }
 

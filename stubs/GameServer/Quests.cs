@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using LoveDance.Client.Data.Quest;
+using LoveDance.Client.Logic.NewGuide;
 using LoveDance.Client.Network;
 
 namespace GameServer
@@ -28,6 +29,13 @@ namespace GameServer
         public uint Count;
         public uint Exp;
         public Reward Reward;
+        /// <summary>
+        /// The guide step the quest drives (None: no guide), its NPC and what the NPC says at its start and end.
+        /// </summary>
+        public NewGuideStep Guide;
+        public string GuideNpc;
+        public string GuideStart;
+        public string GuideEnd;
 
         public static readonly List<QuestRow> All = Load();
 
@@ -47,6 +55,13 @@ namespace GameServer
                 quest.Count = uint.Parse(row[7]);
                 quest.Exp = uint.Parse(row[8]);
                 quest.Reward = new Reward(int.Parse(row[9]), int.Parse(row[10]), ParseItems(row.Length > 11 ? row[11] : string.Empty));
+                if (row.Length > 15 && row[12].Length > 0)
+                {
+                    quest.Guide = (NewGuideStep)Enum.Parse(typeof(NewGuideStep), row[12]);
+                    quest.GuideNpc = row[13];
+                    quest.GuideStart = row[14];
+                    quest.GuideEnd = row[15];
+                }
                 rows.Add(quest);
             }
             return rows;
@@ -68,7 +83,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The record as CQuestDocNew.doDecode reads it: no lucky reward, no guide step, one condition.
+        /// The record as CQuestDocNew.doDecode reads it: no lucky reward, its guide step if any, one condition.
         /// </summary>
         public void Encode(NetWriteBuffer DataOut)
         {
@@ -106,7 +121,20 @@ namespace GameServer
             }
             DataOut.PutUShort(0);
             DataOut.PutUShort(0);
-            DataOut.PutBool(false);
+            DataOut.PutBool(Guide != NewGuideStep.None);
+            if (Guide != NewGuideStep.None)
+            {
+                DataOut.PutByte((byte)Guide);
+                DataOut.PutUShort(0);
+                DataOut.PutInt(0);
+                DataOut.PutPerfixString(string.Empty);
+                DataOut.PutBool(false);
+                DataOut.PutPerfixString(string.Empty);
+                DataOut.PutPerfixString(GuideNpc);
+                DataOut.PutPerfixString(GuideStart);
+                DataOut.PutPerfixString(GuideNpc);
+                DataOut.PutPerfixString(GuideEnd);
+            }
             DataOut.PutUShort(1);
             DataOut.PutByte((byte)Complete);
             DataOut.PutUInt(Param);
@@ -278,11 +306,7 @@ namespace GameServer
                     states.PutByte((byte)role.Quests.State(quest, role));
                     if (role.Quests.Tell(quest, role))
                     {
-                        NetWriteBuffer change = new NetWriteBuffer();
-                        change.PutUShort(quest.ID);
-                        PutProgress(change, quest, role);
-                        change.PutPerfixString(string.Empty);
-                        changes.Add(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_QuestStateChange, change));
+                        changes.Add(QuestChange(quest, role));
                     }
                 }
             }
@@ -291,6 +315,43 @@ namespace GameServer
                 Send(change);
             }
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_GetQuestStateRes, states));
+        }
+
+        private static GameMsgBase QuestChange(QuestRow quest, Role role)
+        {
+            NetWriteBuffer change = new NetWriteBuffer();
+            change.PutUShort(quest.ID);
+            PutProgress(change, quest, role);
+            change.PutPerfixString(string.Empty);
+            return new GameMsg_S2C_Body(GameMsgType.MSG_S2C_QuestStateChange, change);
+        }
+
+        /// <summary>
+        /// Each open quest whose progress moved since the client last heard, told as the role's doings move it (the
+        /// sign-in).
+        /// </summary>
+        public void TellQuestChanges()
+        {
+            Role role = Role;
+            if (role == null)
+            {
+                return;
+            }
+            List<GameMsgBase> changes = new List<GameMsgBase>();
+            lock (m_World.Lock)
+            {
+                foreach (QuestRow quest in QuestBoard.Open(role.Level))
+                {
+                    if (role.Quests.Tell(quest, role))
+                    {
+                        changes.Add(QuestChange(quest, role));
+                    }
+                }
+            }
+            foreach (GameMsgBase change in changes)
+            {
+                Send(change);
+            }
         }
 
         /// <summary>

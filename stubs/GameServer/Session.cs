@@ -386,6 +386,7 @@ namespace GameServer
                 ChangeMoney(Money_Type.MBbind, (int)day.BindCoin);
             }
             Log.Write(m_strPeer + ": " + role.Name + " signed day " + msg.m_nDayId);
+            TellQuestChanges();
         }
 
         private void OnGetFestivalFreeGiftInfo()

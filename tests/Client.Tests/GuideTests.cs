@@ -1,11 +1,12 @@
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.NewGuide;
 using UnityEngine;
 using Xunit;
 using static Journey;
 
 /// <summary>
 /// Guides from the start: the settings' guides tab starts a mode's teaching, whose end tells the server the
-/// role's teaching is done and goes back to the world.
+/// role's teaching is done and goes back to the world; the guide step of a quest (res/Data/Quest.txt).
 /// </summary>
 public class GuideTests
 {
@@ -33,6 +34,45 @@ public class GuideTests
             Assert.True(WaitFor("UI_AllGameSetting/CloseBtn"), Show());
             Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.CompleteTeachGuide; }, 10f));
             Assert.Null(TextScreen.Find("UI_GuideOsu"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The sign-in quest's guide: its NPC speaks when the world comes back, the sign-in done its arrow points
+    /// at the fresher gifts, and the quest's reward ends the step (the quest window closed) and takes the arrow away.
+    /// </summary>
+    [Fact]
+    public void TheSignInQuestsGuideSpeaksPointsOnAndEndsWithTheQuestsReward()
+    {
+        try
+        {
+            EnterWorld("Newbie");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitForText("m_Content  label \"Welcome! Sign in on the sign-in board each day for a gift.\""), Show());
+            Assert.Equal(NewGuideStep.GuideGetWelfare, NewGuideData.m_CurrentGuideStep);
+            Do("click UI_GuideDialog/Box");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_GuideDialog") == null; }, 10f), Show());
+
+            Do("press UI_World/m_ShortCutArea OnClickSigninBtn");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(WaitForText("UI_World/m_NewGuideFresherRewardDock/Arrow/T2B  sprite guide_arrow_t2b"), Show("UI_World"));
+
+            Do("press UI_World/PersonalBoard/m_BoardControl OnClickQuestBtn");
+            Assert.True(WaitFor("UI_Quest/Data/m_BtnGetReward"), Show());
+            Do("click UI_Quest/Data/m_BtnGetReward");
+            Assert.True(WaitFor("UI_RewardLevUp"), Show());
+            Do("press UI_Quest OnClick_Close");
+            Assert.Equal(NewGuideStep.None, NewGuideData.m_CurrentGuideStep);
+            Assert.DoesNotContain("Arrow/T2B", Show("UI_World"));
         }
         finally
         {
