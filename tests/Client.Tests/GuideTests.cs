@@ -79,4 +79,35 @@ public class GuideTests
             End();
         }
     }
+
+    /// <summary>
+    /// The item bag's guide from its help: a bubble per step (FunctionGuide), the second hung at the search
+    /// button, which the server keeps as the bag's guide seen; the close button stops it.
+    /// </summary>
+    [Fact]
+    public void TheBagsGuideStepsFromItsHelpAndTheServerKeepsItSeen()
+    {
+        try
+        {
+            EnterWorld("Packer");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
+            Assert.True(WaitFor("UI_ItemBag/m_HelpCtrl"), Show());
+            Do("press UI_ItemBag OnClickHelp");
+            Do("click UI_ItemBag/m_HelpCtrl/m_Content/GuideBtn");
+            Assert.True(WaitForText("FunctionGuide/Content/m_txtData  label \"This is your bag"), Show());
+            Do("click FunctionGuide/Content/m_picBackGround");
+            Assert.True(WaitForText("m_GuideNodeBtnSearch/Content/m_txtData  label \"Looking for something?"), Show("UI_ItemBag"));
+            GameServer.Role role = GameServer.Program.World.FindRole("Packer");
+            Assert.True(EngineHost.RunUntil(delegate { return GameServer.Program.World.Locked(() => role.GuideFlags) == 1u; }, 10f));
+
+            Do("click FunctionGuide/CloseBtn");
+            Assert.DoesNotContain("m_txtData", Show("UI_ItemBag"));
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
