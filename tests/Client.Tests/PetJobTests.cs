@@ -37,6 +37,8 @@ public class PetJobTests
         Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
         Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
         Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        // the day's 100 gold follows the sign-in's answer
+        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money >= 100; }, 10f));
         Do("press TipsBox/Box/BtnOK OnClick");
         Do("press UI_Signin OnClickCloseBtn");
     }
