@@ -263,6 +263,10 @@ public partial class MainLogic : NetMonoBehaviour {
 			// Only a zero result updates the stored names.
 			if( m.m_nRes == 0 )
 			{
+				if( CommonLogicData.IsMainPlayer( m.m_nRoleId ) )
+				{
+					CommonLogicData.MainPlayer.RoleAttr.RoleName = m.m_str;
+				}
 				AmusementData.OnChangeName( m );
 				MyWeddingRoomData.OnChangeName( m );
 			}

@@ -713,6 +713,11 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
     // gene process
     void OnAddGene(GameMsgBase msg)
     {
+        GameMsg_S2C_AddGene nMsg = (GameMsg_S2C_AddGene)msg;
+        if (CommonLogicData.MainPlayer != null && CommonLogicData.MainPlayer.RoleGene != null)
+        {
+            CommonLogicData.MainPlayer.RoleGene.AllGene[nMsg.m_Gene.nGeneID] = nMsg.m_Gene;
+        }
         SetBuffIcon();
         if (m_bAlreadyShowInfo)
         {
@@ -722,6 +727,11 @@ public class PersonalBoard_MainControl : NetMonoBehaviour {
 
     void OnDelGene(GameMsgBase msg)
     {
+        GameMsg_S2C_DelGene nMsg = (GameMsg_S2C_DelGene)msg;
+        if (CommonLogicData.MainPlayer != null && CommonLogicData.MainPlayer.RoleGene != null)
+        {
+            CommonLogicData.MainPlayer.RoleGene.AllGene.Remove(nMsg.m_nGeneID);
+        }
         SetBuffIcon();
         if (m_bAlreadyShowInfo)
         {

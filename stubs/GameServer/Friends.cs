@@ -234,8 +234,10 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_GetBlackListOnlineInfo, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetBlackListOnlineInfo), (s, m) => s.OnGetBlackListOnlineInfo());
             AddMailRequests();
             AddCardRequests();
+            AddBoardRequests();
         }
 
+        static partial void AddBoardRequests();
         static partial void AddMailRequests();
         static partial void AddCardRequests();
 

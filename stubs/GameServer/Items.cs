@@ -401,6 +401,7 @@ namespace GameServer
             {
                 AddExp((uint)(exp * count));
             }
+            AddGenes(kind);
             if (World.VipCardDays(request.m_nItemID) > 0)
             {
                 uint money = Role.Money, ptBind = Role.PtBind;

@@ -565,6 +565,7 @@ namespace GameServer
             }
             SendMedals();
             SendQuests();
+            SendBuffs();
         }
 
         /// <summary>
@@ -585,7 +586,7 @@ namespace GameServer
             msg.m_Buffers["BGM"] = bgm.ToArray();
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
-            msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
+            msg.m_Buffers["Gene"] = Genes(role);
             msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
@@ -676,10 +677,10 @@ namespace GameServer
             attr.PutUInt(role.Money);
             attr.PutUInt(role.Pt);
             attr.PutUInt(role.PtBind);
-            attr.PutByte(0);
-            attr.PutBool(true);
-            attr.PutPerfixString(string.Empty);
-            attr.PutPerfixString(string.Empty);
+            attr.PutByte(role.Constellation);
+            attr.PutBool(role.CanChangeConstellation);
+            attr.PutPerfixString(role.Birthday);
+            attr.PutPerfixString(role.Signature);
             attr.PutByte(0);
             attr.PutUShort(0);
             attr.PutUInt(0);

@@ -106,7 +106,7 @@ public static class PlatformSdk
         billing(s_Payment);
     }
 
-    static void Answer(string key, string data)
+    internal static void Answer(string key, string data)
     {
         GameObject noticer = GameObject.Find("PT_ThirdNoticer");
         if (noticer != null)

@@ -1,7 +1,8 @@
 // Stand-in of the Unity engine: the bridge to the Android Java VM. There is no VM on this platform
 // (Application.platform is not Android): a call to the platform SDK's class reaches its stand-in
 // (Platform/PlatformSdk.cs), the activity (UnityPlayer.currentActivity) answers the device's location
-// (getJingwei: the setting ENGINE_LOCATION, "x#y", none where it is not set), every other call reaches
+// (getJingwei: the setting ENGINE_LOCATION, "x#y", none where it is not set) and reaches its camera and date
+// picker (Platform/DeviceActivity.cs), every other call reaches
 // nothing and answers the default value.
 using System;
 
@@ -38,6 +39,10 @@ namespace UnityEngine
             if (m_ClassName == Activity && methodName == "getJingwei")
             {
                 return Environment.GetEnvironmentVariable("ENGINE_LOCATION") ?? string.Empty;
+            }
+            if (m_ClassName == Activity)
+            {
+                return DeviceActivity.Call(methodName, args);
             }
             return m_ClassName == PlatformSdk.ClassName ? PlatformSdk.Call(methodName, args) : null;
         }

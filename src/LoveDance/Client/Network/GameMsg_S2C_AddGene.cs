@@ -1,10 +1,12 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The handlers act on the message type alone; the body is empty.
+    /// A gene the main role now holds.
     /// </summary>
     public class GameMsg_S2C_AddGene : GameMsgBase
     {
+        public LoveDance.Client.Network.Gene.GeneData m_Gene = new LoveDance.Client.Network.Gene.GeneData();
+
         public GameMsg_S2C_AddGene()
             : base((int)GameMsgType.MSG_S2C_AddGene)
         {
@@ -12,6 +14,7 @@ namespace LoveDance.Client.Network
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_Gene.doDecode(DataIn);
             return true;
         }
 

@@ -1,10 +1,12 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The handlers act on the message type alone; the body is empty.
+    /// A gene the main role no longer holds.
     /// </summary>
     public class GameMsg_S2C_DelGene : GameMsgBase
     {
+        public ushort m_nGeneID = 0;
+
         public GameMsg_S2C_DelGene()
             : base((int)GameMsgType.MSG_S2C_DelGene)
         {
@@ -12,6 +14,7 @@ namespace LoveDance.Client.Network
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_nGeneID = DataIn.GetUShort();
             return true;
         }
 

@@ -56,6 +56,7 @@ namespace LoveDance.Client.Logic.Ress
             ShaderExtendLoader.InitShaderExtendLoader(AssetDir("Shader/"), AssetWWWDir("Shader/"), InAssetDir("Shader/"), InAssetWWWDir("Shader/"), "Shader/");
             PetEggLoader.InitPetEggLoader(AssetDir("PetEgg/"), AssetWWWDir("PetEgg/"), InAssetDir("PetEgg/"), InAssetWWWDir("PetEgg/"), "PetEgg/");
             PetLoader.InitPetLoader(AssetDir("Pet/"), AssetWWWDir("Pet/"), InAssetDir("Pet/"), InAssetWWWDir("Pet/"), string.Empty, "Pet/");
+            PhotoLoader.InitPhotoLoader(CommonValue.ImageDir, "file://" + CommonValue.ImageDir);
             AnimationLoader.InitAnimationLoader(AssetDir("Animation/"), AssetWWWDir("Animation/"), InAssetDir("Animation/"), InAssetWWWDir("Animation/"), "Animation/", AssetDir("Data/"), InAssetDir("Data/"));
 
             if (s_UIExtra == null)

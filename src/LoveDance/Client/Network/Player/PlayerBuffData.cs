@@ -10,6 +10,11 @@ namespace LoveDance.Client.Network.Player
     {
         private static readonly List<GeneData> s_BuffList = new List<GeneData>();
 
+        public static List<GeneData> BuffList
+        {
+            get { return s_BuffList; }
+        }
+
         public static void SerializeBuffData(List<GeneData> buffList)
         {
             s_BuffList.Clear();

@@ -1,0 +1,101 @@
+using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Mall;
+using UnityEngine;
+using Xunit;
+using static Journey;
+
+/// <summary>
+/// The personal board from the start: its name change, buffs and photo; the mail and the message box.
+/// </summary>
+public class BoardJobTests
+{
+    const string Board = "UI_World/PersonalBoard/m_BoardControl";
+    const string Person = Board + "/m_PersonInfo";
+
+    /// <summary>
+    /// A patron with the festival's 100 gold gives the player the goods (their first option each).
+    /// </summary>
+    static void GiveGoods(string patronName, params uint[] goods)
+    {
+        using (Peer patron = new Peer(patronName))
+        {
+            patron.Send(new GameMsg_C2S_GetFestivalGift { m_Index = 1 });
+            patron.Receive<GameMsg_S2C_RefreshMoney>(GameMsgType.MSG_S2C_RefreshMoney);
+            GameMSG_C2S_MALL_BEASKED_SEND send = new GameMSG_C2S_MALL_BEASKED_SEND { nDestRoleID = CommonLogicData.MainPlayer.RoleAttr.RoleID };
+            foreach (uint type in goods)
+            {
+                send.AddGood(new PeddleGood { m_nType = type });
+            }
+            patron.Send(send);
+            Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
+        }
+    }
+
+    static void OpenBoard()
+    {
+        Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
+        Assert.True(WaitFor(Person + "/NameBtn"), Show("UI_World/PersonalBoard"));
+    }
+
+    static void Answer(string tips)
+    {
+        Assert.True(WaitForText("label \"" + tips + "\""), Show("TipsBox"));
+        Do("press TipsBox/Box/BtnOK OnClick");
+    }
+
+    /// <summary>
+    /// With a name card (the name refused while empty) the board renames the role; a Sparkle Card used from
+    /// the bag gives the buff the board and the buff window show; the camera's photo is uploaded and shown.
+    /// </summary>
+    [Fact]
+    public void TheBoardRenamesShowsTheBuffAndUploadsThePhoto()
+    {
+        try
+        {
+            EnterWorld("Boarder");
+            GiveGoods("BoardPatron", 31003, 32102);
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            OpenBoard();
+            Do("press " + Person + " OnClickNameBtn");
+            Do("press " + Person + "/m_ChangeName OnClickConfirmBtn");
+            Answer("Please enter a name for your role.");
+            Do("type " + Person + "/m_ChangeName/m_InputName Boarded");
+            Do("press " + Person + "/m_ChangeName OnClickConfirmBtn");
+            Answer("Your name has been changed.");
+            Assert.Contains("m_PersonInfo/m_LabelName  label \"Boarded\"", Show(Person));
+
+            Do("press " + Board + " OnClickBagBtn");
+            Assert.True(WaitFor("UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone)"), Show());
+            Do("press UI_ItemBag OnClickSearch");
+            Do("type UI_ItemBag/Search/m_inputText Sparkle");
+            Do("press UI_ItemBag/Search OnConfirmClick");
+            Assert.True(WaitForText("m_ItemName  label \"Sparkle Card\""), Show("UI_ItemBag"));
+            Do("press UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone) OnClickItem");
+            Assert.True(WaitFor("TipsBox/Box/BtnYes"), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleGene.AllGene.ContainsKey(3); }, 10f));
+            Do("press UI_ItemBag OnClickReturn");
+            Assert.True(WaitFor("UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard"), Show());
+            OpenBoard();
+            Assert.Contains("m_SpriteBuff2  sprite buff_special", Show(Person));
+            Do("press " + Person + " OnClickBuffBtn");
+            Assert.True(WaitForText("m_LabelBuffs  label \"Special clothes: level 1\""), Show("UI_PlayerBuff"));
+            Do("press UI_PlayerBuff OnClickCloseBtn");
+
+            Do("press " + Person + " OnClickChangePhoto");
+            Assert.True(WaitFor("UI_PhotoUpload/m_BtnChoose"), Show());
+            Do("press UI_PhotoUpload OnClickChooseBtn");
+            Answer("Your photo has been uploaded.");
+            Do("press UI_PhotoUpload OnClickCloseBtn");
+            OpenBoard();
+            Assert.True(WaitFor(Person + "/m_TexturePhoto"), Show(Person));
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
