@@ -566,6 +566,7 @@ namespace GameServer
             SendMedals();
             SendQuests();
             SendBuffs();
+            SendUnreadMails();
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Mail;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Mail;
 using LoveDance.Client.Network.Mall;
 using UnityEngine;
 using Xunit;
@@ -92,6 +94,55 @@ public class BoardJobTests
             Do("press UI_PhotoUpload OnClickCloseBtn");
             OpenBoard();
             Assert.True(WaitFor(Person + "/m_TexturePhoto"), Show(Person));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// From the board's mail button: a mail without a receiver is refused, one to another role reaches its
+    /// box; that role's answer is listed, read and deleted.
+    /// </summary>
+    [Fact]
+    public void AMailIsWrittenToAnotherRoleAndItsAnswerReadAndDeleted()
+    {
+        try
+        {
+            EnterWorld("Mailer");
+            using (Peer peer = new Peer("MailFriend"))
+            {
+                Assert.Equal(0, peer.Receive<GameMsg_S2C_UnReadMail>(GameMsgType.MSG_S2C_UnReadMail).m_nMailCount);
+                Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+                Do("press UI_Signin OnClickCloseBtn");
+                Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+                Do("press " + Board + " OnClickMailBtn");
+                Assert.True(WaitFor("UI_Mail/WriteBtn"), Show());
+                Do("press UI_Mail OnClickWriteBtn");
+                Assert.True(WaitFor("UI_MailWriter/SendBtn"), Show());
+                Do("press UI_MailWriter OnClickSendBtn");
+                Answer("Type the name of the role to mail.");
+                Do("type UI_MailWriter/m_InputReceiver MailFriend");
+                Do("type UI_MailWriter/m_InputTitle Hello");
+                Do("type UI_MailWriter/m_InputContent See you at the dance.");
+                Do("press UI_MailWriter OnClickSendBtn");
+                Answer("Your mail has been sent.");
+                Assert.Equal(1, peer.Receive<GameMsg_S2C_UnReadMail>(GameMsgType.MSG_S2C_UnReadMail).m_nMailCount);
+
+                peer.Send(new GameMsg_C2S_SendMail { m_strReceiverName = "Mailer", m_strTitle = "Re: Hello", m_strContent = "Yes, at eight." });
+                Assert.Equal(string.Empty, peer.Receive<GameMsg_S2C_SendMailResult>(GameMsgType.MSG_S2C_SendMailResult).m_strError);
+            }
+            Assert.True(EngineHost.RunUntil(delegate { return MailData.HasUnReadMail(); }, 10f));
+            Do("press UI_Mail OnClickCloseBtn");
+            Do("press " + Board + " OnClickMailBtn");
+            Assert.True(WaitForText("m_LabelTitle  label \"Re: Hello\""), Show("UI_Mail"));
+            Assert.Contains("m_LabelSender  label \"MailFriend\"", Show("UI_Mail/List"));
+            Do("click UI_Mail/List/Panel/Grid/Item(Clone)");
+            Assert.True(WaitForText("Read/m_LabelContent  label \"Yes, at eight.\""), Show("UI_Mail"));
+            Do("press UI_Mail OnClickDeleteBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Mail/List/Panel/Grid/Item(Clone)") == null; }, 10f), Show("UI_Mail"));
+            Assert.False(MailData.HasUnReadMail());
         }
         finally
         {

@@ -29,6 +29,8 @@ namespace LoveDance.Client.Network
             Register(GameMsgType.MSG_S2C_GetMailBox, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailBox.CreateMsg);
             Register(GameMsgType.MSG_S2C_GetMailInfo, LoveDance.Client.Network.Mail.GameMsg_S2C_GetMailInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_UnReadMail, LoveDance.Client.Network.Mail.GameMsg_S2C_UnReadMail.CreateMsg);
+            Register(GameMsgType.MSG_S2C_SendMailResult, LoveDance.Client.Network.Mail.GameMsg_S2C_SendMailResult.CreateMsg);
+            Register(GameMsgType.MSG_S2C_DeleteMailResult, LoveDance.Client.Network.Mail.GameMsg_S2C_DeleteMailResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_PERSON_BOARD_INFO_RESULT, GameMsg_S2C_GetPersonInfoResult.CreateMsg);
             Register(GameMsgType.MSG_S2C_UpdateVIPInfo, GameMsg_S2C_UpdateVIPInfo.CreateMsg);
             Register(GameMsgType.MSG_S2C_GainUCVIPRewardSuc, GameMsg_S2C_GetUCVIPRewardSuc.CreateMsg);

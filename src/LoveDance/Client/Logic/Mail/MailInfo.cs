@@ -1,3 +1,5 @@
+using LoveDance.Client.Network;
+
 namespace LoveDance.Client.Logic.Mail
 {
     /// <summary>
@@ -6,5 +8,12 @@ namespace LoveDance.Client.Logic.Mail
     /// </summary>
     public class MailInfo : MailBaseInfo
     {
+        public string m_strContent = string.Empty;
+
+        public override void doDecode(NetReadBuffer DataIn)
+        {
+            base.doDecode(DataIn);
+            m_strContent = DataIn.GetPerfixString();
+        }
     }
 }

@@ -25,6 +25,8 @@ namespace LoveDance.Client.Logic.Mail
 
             // Updata new mail count
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UnReadMail, OnUpdateMailCount);
+
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DeleteMailResult, OnDeleteMail);
         }
 
         public static MailLogic CreateLogic(NetMsgObserver netObserver)
@@ -51,6 +53,11 @@ namespace LoveDance.Client.Logic.Mail
             {
                 MailData.AddMail(castMsg.aMailInfo.m_nMailID, castMsg.aMailInfo);
             }
+        }
+
+        private void OnDeleteMail(GameMsgBase msg)
+        {
+            MailData.RemoveMail(((GameMsg_S2C_DeleteMailResult)msg).m_nMailID);
         }
 
         private void OnUpdateMailCount(GameMsgBase msg)
