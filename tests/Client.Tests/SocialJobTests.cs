@@ -4,6 +4,7 @@ using LoveDance.Client.Logic.Friend;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Network.Friend;
+using LoveDance.Client.Network.Medal;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -98,10 +99,17 @@ public class SocialJobTests
             EnterWorld("Viewer");
             using (Peer peer = new Peer("Shown"))
             {
+                peer.Send(new GameMsg_C2S_Medal_GetConditionReward { m_nMedalID = 4 });
+                peer.Send(new GameMsg_C2S_Medal_Exchange { m_nMedalID = 4 });
+                peer.Receive(GameMsgType.MSG_S2C_Medal_Exchange);
                 FindByName("Shown");
                 Do("press UI_Friend/friendUI_OptionList OnClickViewCard");
                 Assert.True(WaitForText("UI_InfoCard/m_PlayerName  label \"Shown\""), Show());
                 Assert.Contains("m_PlayerLev  label \"Lv 1\"", Show("UI_InfoCard"));
+                Assert.True(WaitForText("Shown/Medal0/m_Icon  sprite medal_new"), Show("UI_InfoCard"));
+                Do("press UI_InfoCard/m_InfomationControl OnShowImageClickEvent");
+                Assert.True(WaitFor("UI_PhotoScan/m_GoNoPhoto"), Show());
+                Do("press UI_PhotoScan OnClickCloseBtn");
                 Do("press UI_InfoCard OnClickAddFriendBtn");
                 Assert.True(WaitForText("UI_Friend_Apply/m_LabelName  label \"Shown\""), Show());
                 Do("press UI_Friend_Apply OnClickClose");

@@ -279,8 +279,8 @@ namespace GameServer
 {
     /// <summary>
     /// Another role's card (the client's PlayerCardInfo): its name, sex, level and experience, the line it
-    /// is on, the clothes it wears, no dance group, couple, wishes, achievements or medals, its items as at
-    /// login, no genes and no pet.
+    /// is on, the clothes it wears, no dance group, couple, wishes or achievements, the medals it wears, its
+    /// items as at login, no genes and no pet.
     /// </summary>
     public class GameMsg_S2C_OtherPlayerInfo : GameMsgBase
     {
@@ -330,8 +330,9 @@ namespace GameServer
             DataOut.PutUShort(0);
             DataOut.PutUShort(0);
             DataOut.PutUInt(0);
-            DataOut.PutUShort(0);
-            DataOut.PutUShort(0);
+            // the medals it wears, as worn and as shown
+            Medal.PutWorn(DataOut, m_Role);
+            Medal.PutWorn(DataOut, m_Role);
             DataOut.PutUShort((ushort)m_Items.Length);
             DataOut.PutBytes(m_Items);
             DataOut.PutUShort(2);
