@@ -7,7 +7,7 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class AmusementRoom
+    public partial class AmusementRoom
     {
         /// <summary>
         /// A room of the park: neither Other (no host) nor Constellation.
@@ -179,7 +179,7 @@ namespace GameServer
                 body.PutUShort((ushort)room.Guests.Count);
                 foreach (Role guest in room.Guests)
                 {
-                    AmusementMessages.PutPlayer(body, guest, guest.RoleID == room.HostID, Items(guest));
+                    AmusementMessages.PutPlayer(body, guest, (byte)(guest.RoleID == room.HostID ? 1 : 0), Items(guest));
                 }
                 body.PutUShort((ushort)(room.Devices.Count + room.Poses.Count));
                 foreach (KeyValuePair<uint, int> used in room.Devices)
@@ -351,7 +351,7 @@ namespace GameServer
                 return;
             }
             Reply enter = new Reply(GameMsgType.MSG_S2C_EnterAmusementPlayer);
-            AmusementMessages.PutPlayer(enter.Body, role, false, Items(role));
+            AmusementMessages.PutPlayer(enter.Body, role, 0, Items(role));
             lock (room)
             {
                 SendRoom(room, enter);
@@ -416,6 +416,7 @@ namespace GameServer
         {
             room.Devices[role.RoleID] = itemIndex;
             SendRoom(room, AmusementMessages.Action(1, role.RoleID, itemIndex, PartnerType(room, role.RoleID), isInviter));
+            OpenTimeEggTogether(role, room, itemIndex);
         }
     }
 }
