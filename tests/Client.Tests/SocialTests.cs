@@ -351,14 +351,22 @@ public class SocialTests
     {
         GameMsg_S2C_GetMailBox box = Receive<GameMsg_S2C_GetMailBox>(GameMsgType.MSG_S2C_GetMailBox, w =>
         {
+            // a mail: id, time, sender id and name, title, read (the whole first one: its text)
+            System.Action<long, int> mail = (id, time) =>
+            {
+                w.PutLong(id);
+                w.PutInt(time);
+                w.PutUInt(7);
+                w.PutPerfixString("Bob");
+                w.PutPerfixString("Hi");
+                w.PutBool(false);
+            };
             w.PutBool(true);
-            w.PutLong(2);
-            w.PutInt(2000);
+            mail(2, 2000);
+            w.PutPerfixString("Hello");
             w.PutUShort(2);
-            w.PutLong(1);
-            w.PutInt(1000);
-            w.PutLong(2);
-            w.PutInt(2000);
+            mail(1, 1000);
+            mail(2, 2000);
         });
         MailData.Init(box.aFirstMail, box.aMailMap);
 
