@@ -211,11 +211,13 @@ namespace GameServer
             AddBagRequests();
             AddRechargeRequests();
             AddHandbookRequests();
+            AddClothEffectRequests();
         }
 
         static partial void AddBagRequests();
         static partial void AddRechargeRequests();
         static partial void AddHandbookRequests();
+        static partial void AddClothEffectRequests();
 
         /// <summary>
         /// The mall's goods: all of them for the default mall, those listed for MALL_SOME.

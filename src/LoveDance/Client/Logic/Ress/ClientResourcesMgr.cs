@@ -31,7 +31,7 @@ namespace LoveDance.Client.Logic.Ress
         private static GameObject s_CommonUI = null;
 
         /// <summary>
-        /// The tables of the login (tips texts, loading hints) are loaded.
+        /// The tables of the login (tips texts, loading hints, items) are loaded.
         /// </summary>
         public static bool AlreadyInitRequiredRes
         {
@@ -75,7 +75,7 @@ namespace LoveDance.Client.Logic.Ress
         }
 
         /// <summary>
-        /// Loads the tables the login screens need (once).
+        /// Loads the tables the login screens and the login's answer need (once).
         /// </summary>
         public static IEnumerator LoadUIResource()
         {
@@ -89,6 +89,12 @@ namespace LoveDance.Client.Logic.Ress
                 yield return null;
             }
             itor = new LoadingTipsLoader().Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "LoadingTips.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            // the items of the role that a login enters the world with are read with it
+            itor = new StaticDataLoader(ItemDataMgr.ParseItemData).Load(AssetDir("Data/"), AssetWWWDir("Data/"), InAssetDir("Data/"), InAssetWWWDir("Data/"), "Data/", "ItemData.txt");
             while (itor.MoveNext())
             {
                 yield return null;
@@ -147,7 +153,6 @@ namespace LoveDance.Client.Logic.Ress
             // The tables, each read by its manager.
             foreach (KeyValuePair<System.Action<Stream>, string> table in new KeyValuePair<System.Action<Stream>, string>[]
             {
-                new KeyValuePair<System.Action<Stream>, string>(ItemDataMgr.ParseItemData, "ItemData.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(VehicleMgr.ParseVehicleData, "Vehicle.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData, "ClothEffect.txt"),
                 new KeyValuePair<System.Action<Stream>, string>(EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData, "ClothEffectSeal.txt"),
