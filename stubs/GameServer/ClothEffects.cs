@@ -1,14 +1,28 @@
 // Stand-in of the game server: cloth effects. A seal of res/Data/ClothEffectSeal.txt puts the effect it gives a
 // cloth's slot on a cloth of the role (the seal is used up); an effect of res/Data/ClothEffect.txt that has a next
-// level rises to it for its cost, money and items (the role keeps no handbook progress, so no discount).
+// level rises to it for its cost, money and items (the role keeps no handbook progress, so no discount). The
+// handbook's suits of effects are liked and disliked by each role once.
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
 namespace GameServer
 {
+    public partial class Role
+    {
+        /// <summary>
+        /// The cloth effect suits the role likes (suit id &lt;&lt; 8 | 1) or dislikes (| 2).
+        /// </summary>
+        public readonly HashSet<ulong> SuitStates = new HashSet<ulong>();
+    }
+
     public partial class World
     {
+        /// <summary>
+        /// Cloth effect suit to its like and dislike counts (index 1 and 2).
+        /// </summary>
+        private readonly Dictionary<uint, int[]> m_SuitCounts = new Dictionary<uint, int[]>();
+
         /// <summary>
         /// The errors of the cloth effect replies (ItemError_n): no such cloth, no seal of the role gives that
         /// effect, too few of the items it takes, no next level, too little money.
@@ -139,6 +153,42 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The role likes (1) or dislikes (2) the suit, or takes it back; each role counts once.
+        /// </summary>
+        public void SetSuitState(Role role, uint suit, byte type, bool state)
+        {
+            lock (m_Lock)
+            {
+                ulong key = ((ulong)suit << 8) | type;
+                if ((type == 1 || type == 2) && (state ? role.SuitStates.Add(key) : role.SuitStates.Remove(key)))
+                {
+                    if (!m_SuitCounts.ContainsKey(suit))
+                    {
+                        m_SuitCounts[suit] = new int[3];
+                    }
+                    m_SuitCounts[suit][type] += state ? 1 : -1;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The suit's like and dislike counts, and whether the role likes and dislikes it, as the client's
+        /// GameMsg_S2C_RequestClothEffectPersonalInfo reads them.
+        /// </summary>
+        public void PutSuitInfo(Role role, uint suit, NetWriteBuffer DataOut)
+        {
+            lock (m_Lock)
+            {
+                int[] counts;
+                m_SuitCounts.TryGetValue(suit, out counts);
+                DataOut.PutUInt((uint)(counts != null ? counts[1] : 0));
+                DataOut.PutUInt((uint)(counts != null ? counts[2] : 0));
+                DataOut.PutBool(role.SuitStates.Contains((ulong)suit << 8 | 1));
+                DataOut.PutBool(role.SuitStates.Contains((ulong)suit << 8 | 2));
+            }
+        }
+
+        /// <summary>
         /// Takes count from the stack (under m_Lock); the slot as it is then (empty once all are gone).
         /// </summary>
         private static RoleItem TakeLocked(Role role, RoleItem stack, ushort count)
@@ -159,6 +209,32 @@ namespace GameServer
         {
             Add(GameMsgType.MSG_C2S_ReplaceClothEffect, () => new GameMsg_C2S_ReplaceClothEffect(), (s, m) => s.OnReplaceClothEffect((GameMsg_C2S_ReplaceClothEffect)m));
             Add(GameMsgType.MSG_C2S_LevelUpEffect, () => new GameMsg_C2S_UseItem(GameMsgType.MSG_C2S_LevelUpEffect), (s, m) => s.OnLevelUpEffect((GameMsg_C2S_UseItem)m));
+            Add(GameMsgType.MSG_C2S_RequestClothEffectPersonalInfo, () => new GameMsg_C2S_UInt(GameMsgType.MSG_C2S_RequestClothEffectPersonalInfo), (s, m) => s.OnClothEffectPersonalInfo(((GameMsg_C2S_UInt)m).m_nValue));
+            Add(GameMsgType.MSG_C2S_RequestSetClothEffectState, () => new GameMsg_C2S_RequestSetCostumeState(GameMsgType.MSG_C2S_RequestSetClothEffectState), (s, m) => s.OnSetClothEffectState((GameMsg_C2S_RequestSetCostumeState)m));
+        }
+
+        private void OnClothEffectPersonalInfo(uint suit)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            Reply reply = new Reply(GameMsgType.MSG_S2C_RequestClothEffectPersonalInfo);
+            m_World.PutSuitInfo(Role, suit, reply.Body);
+            Send(reply);
+        }
+
+        /// <summary>
+        /// A like or dislike of a suit kept; the reply, which its handler only takes as done, has no body.
+        /// </summary>
+        private void OnSetClothEffectState(GameMsg_C2S_RequestSetCostumeState request)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            m_World.SetSuitState(Role, request.mHandbookId, request.mType, request.mState);
+            Send(new GameMsg_S2C_NoBody(GameMsgType.MSG_S2C_RequestSetClothEffectState));
         }
 
         /// <summary>

@@ -22,11 +22,7 @@ public class ClothEffectTests
     {
         try
         {
-            // other tests leave their own cloth effect rows
-            string data = Path.Combine(Application.dataPath, "Data");
-            EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData(File.OpenRead(Path.Combine(data, "ClothEffect.txt")));
-            EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData(File.OpenRead(Path.Combine(data, "ClothEffectSeal.txt")));
-            EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSuitData(File.OpenRead(Path.Combine(data, "ClothEffectSuit.txt")));
+            LoadClothEffectTables();
             EnterWorld("Sealer");
             Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
             Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
@@ -73,6 +69,45 @@ public class ClothEffectTests
     }
 
     /// <summary>
+    /// From the cloth effect window's library button, the handbook's suit of effects is previewed in a colour; a
+    /// like is kept by the server, whose count the preview shows when it opens again.
+    /// </summary>
+    [Fact]
+    public void TheHandbookPreviewsASuitWithTheLikesTheServerKeeps()
+    {
+        try
+        {
+            LoadClothEffectTables();
+            EnterWorld("Admirer");
+            Assert.True(WaitFor("UI_Signin"), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnClothEffectClick");
+            Assert.True(WaitFor("UI_ClothEffect"), Show());
+            Do("wait 1");
+            Do("press UI_ClothEffect OnClickLibrary");
+            Assert.True(WaitFor("UI_Handbook"), Show());
+            Do("press UI_Handbook OnShowClothEffect");
+            Assert.True(WaitFor("UI_Handbook/ClothEffect/Library/Grid/Cell0/Suit(Clone)"), Show("UI_Handbook"));
+            Do("press UI_Handbook/ClothEffect/Library/Grid/Cell0/Suit(Clone) OnClickEvent");
+            Assert.True(WaitForText("m_LabelSuitName  label \"Starlight\""), Show("UI_Handbook"));
+            Do("press UI_Handbook/ClothEffect/Library OnClickDetail");
+            Do("press UI_Handbook/ClothEffect/Detail/Rainbow/Red OnClickItem");
+            Assert.True(WaitForText("mLabelDesc  label \"A trail of stars follows each step.\""), Show("UI_Handbook"));
+            Assert.Contains("Level2/m_LabelLevel  label \"2\"", Show("UI_Handbook/ClothEffect/Preview"));
+            int likes = int.Parse(TextScreen.Find("UI_Handbook/ClothEffect/Preview/mLabelLikeAmount").GetComponent<UILabel>().text);
+            Do("press UI_Handbook/ClothEffect/Preview OnClickLike");
+            Do("wait 1");
+            Do("press UI_Handbook/ClothEffect/Preview OnClickClose");
+            Do("press UI_Handbook/ClothEffect/Detail/Rainbow/Red OnClickItem");
+            Assert.True(WaitForText("mLabelLikeAmount  label \"" + (likes + 1) + "\""), Show("UI_Handbook/ClothEffect/Preview"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The server refuses a level-up the role has too little gold for, and a seal effect that no seal of the
     /// role gives the cloth's slot (the seal's trouser effect on the top).
     /// </summary>
@@ -87,5 +122,17 @@ public class ClothEffectTests
             peer.Send(new GameMsg_C2S_ReplaceClothEffect { m_nClothColumn = column, m_nClothSlot = 0, m_nEffectId = 111 });
             Assert.Equal(2, peer.Receive<GameMsg_S2C_ReplaceClothEffectFail>(GameMsgType.MSG_S2C_ReplaceClothEffectFail).m_nError);
         }
+    }
+
+    /// <summary>
+    /// Other tests leave their own cloth effect rows: res/'s are read again.
+    /// </summary>
+    static void LoadClothEffectTables()
+    {
+        string data = Path.Combine(Application.dataPath, "Data");
+        EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectData(File.OpenRead(Path.Combine(data, "ClothEffect.txt")));
+        EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSealData(File.OpenRead(Path.Combine(data, "ClothEffectSeal.txt")));
+        EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectSuitData(File.OpenRead(Path.Combine(data, "ClothEffectSuit.txt")));
+        EffectInfoMgr.m_ClothEffectStaticDataMgr.ParseClothEffectColorData(File.OpenRead(Path.Combine(data, "ClothEffectColor.txt")));
     }
 }

@@ -82,7 +82,8 @@ namespace GameServer
     }
 
     /// <summary>
-    /// mType 1 like, 2 dislike, 3 collect; mState sets it or takes it back.
+    /// mType 1 like, 2 dislike, 3 collect; mState sets it or takes it back. MSG_C2S_RequestSetClothEffectState has
+    /// the same body (a cloth effect suit's like or dislike).
     /// </summary>
     public class GameMsg_C2S_RequestSetCostumeState : GameMsgBase
     {
@@ -90,8 +91,8 @@ namespace GameServer
         public byte mType;
         public bool mState;
 
-        public GameMsg_C2S_RequestSetCostumeState()
-            : base((int)GameMsgType.MSG_C2S_RequestSetCostumeState)
+        public GameMsg_C2S_RequestSetCostumeState(GameMsgType type = GameMsgType.MSG_C2S_RequestSetCostumeState)
+            : base((int)type)
         {
         }
 
