@@ -21,6 +21,7 @@ namespace GameServer
         public string Name;
         public string Password;
         public uint HostID;
+        public byte Type = ParkRoomType;
         public readonly List<Role> Guests = new List<Role>();
         /// <summary>
         /// The device each guest uses (none: absent) and the pose it strikes.
@@ -173,7 +174,7 @@ namespace GameServer
             body.PutPerfixString(room.Password);
             body.PutBool(room.HostID == Role.RoleID);
             body.PutByte(AmusementRoom.Capacity);
-            body.PutByte(AmusementRoom.ParkRoomType);
+            body.PutByte(room.Type);
             lock (room)
             {
                 body.PutUShort((ushort)room.Guests.Count);
@@ -350,6 +351,14 @@ namespace GameServer
                 Send(AmusementMessages.Error(GameMsgType.MSG_S2C_AmusementInviteResponseFail, "Amusement_RoomNotExist"));
                 return;
             }
+            JoinAmusementRoom(role, room);
+        }
+
+        /// <summary>
+        /// The role comes into the room: the guests learn of it, it gets the room.
+        /// </summary>
+        private void JoinAmusementRoom(Role role, AmusementRoom room)
+        {
             Reply enter = new Reply(GameMsgType.MSG_S2C_EnterAmusementPlayer);
             AmusementMessages.PutPlayer(enter.Body, role, false, Items(role));
             lock (room)

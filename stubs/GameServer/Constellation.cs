@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using LoveDance.Client.Network;
 
 namespace GameServer
 {
@@ -15,6 +16,10 @@ namespace GameServer
         public int ConstellationUses;
         public bool ConstellationEntered;
         public byte[] ConstellationAnswers;
+        /// <summary>
+        /// The role last matched with, until the two are in their room.
+        /// </summary>
+        public uint ConstellationPartner;
     }
 
     public partial class World
@@ -57,6 +62,8 @@ namespace GameServer
                     return null;
                 }
                 m_ConstellationLobby.Remove(partner);
+                role.ConstellationPartner = partner.RoleID;
+                partner.ConstellationPartner = role.RoleID;
                 role.ConstellationUses++;
                 partner.ConstellationUses++;
                 return null;
@@ -126,6 +133,31 @@ namespace GameServer
                 });
                 Log.Write(m_strPeer + ": " + role.Name + " matched with " + partner.Name + " by constellation");
             }
+        }
+
+        /// <summary>
+        /// The two matched go into one constellation room of the park (the first to ask makes it and hosts it).
+        /// </summary>
+        private void OnEnterConstellationRoom()
+        {
+            Role role = Role;
+            if (role == null || role.AmusementRoom != null || role.ConstellationPartner == 0)
+            {
+                Send(AmusementMessages.Error(GameMsgType.MSG_S2C_EnterAmusementRoomFail, "Amusement_RoomNotExist"));
+                return;
+            }
+            Role partner = m_World.FindRole(role.ConstellationPartner);
+            role.ConstellationPartner = 0;
+            AmusementRoom room = partner != null ? partner.AmusementRoom : null;
+            if (room != null && room.Type == (byte)AmusementRoomType.Constellation && room.HostID == partner.RoleID && room.Guests.Count == 1)
+            {
+                JoinAmusementRoom(role, room);
+                return;
+            }
+            room = m_World.CreateAmusementRoom(role, 1, 0, role.Name, string.Empty);
+            room.Type = (byte)AmusementRoomType.Constellation;
+            Log.Write(role.Name + " made constellation room " + room.RoomID);
+            Send(EnterAmusementRoom(room));
         }
 
         private void OnSendAnswer(GameMsg_C2S_SendAnswer request)

@@ -137,7 +137,19 @@ namespace GameServer
         /// </summary>
         public List<Role> LanternFriends(Role role)
         {
-            return new List<Role>();
+            List<Role> friends = new List<Role>();
+            lock (m_Lock)
+            {
+                foreach (uint id in role.Friends)
+                {
+                    Role friend = FindRole(id);
+                    if (friend != null)
+                    {
+                        friends.Add(friend);
+                    }
+                }
+            }
+            return friends;
         }
 
         public List<LanternStage> LanternZone(bool main, byte zone)
@@ -164,22 +176,31 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The story lines of a zone the role has not heard, or null.
+        /// The story lines of a zone (of a stage, for the story after a stage) the role has not heard, or null.
         /// </summary>
-        public List<string[]> LanternStory(Role role, bool main, byte zone, byte type)
+        public List<string[]> LanternStory(Role role, bool main, byte zone, byte type, byte stage = 0)
         {
+            if (type != (byte)LoveDance.Client.Common.LanternFrom.EndStory)
+            {
+                stage = 0;
+            }
             List<string[]> lines = new List<string[]>();
             foreach (string[] row in Tables.Rows("LanternStory.txt"))
             {
-                if ((row[0] == "1") == main && byte.Parse(row[1]) == zone && byte.Parse(row[2]) == type)
+                if ((row[0] == "1") == main && byte.Parse(row[1]) == zone && byte.Parse(row[2]) == type && byte.Parse(row[3]) == stage)
                 {
                     lines.Add(row);
                 }
             }
             lock (m_Lock)
             {
-                return lines.Count > 0 && !role.Lantern.StoriesHeard.Contains((main ? "M" : "T") + zone + "_" + type) ? lines : null;
+                return lines.Count > 0 && !role.Lantern.StoriesHeard.Contains(StoryKey(main, zone, type, stage)) ? lines : null;
             }
+        }
+
+        public static string StoryKey(bool main, byte zone, byte type, byte stage)
+        {
+            return (main ? "M" : "T") + zone + "_" + type + "_" + stage;
         }
     }
 
@@ -261,7 +282,8 @@ namespace GameServer
             {
                 return;
             }
-            List<string[]> lines = m_World.LanternStory(Role, request.m_IsMainStage, request.m_ZoneID, request.m_StoryType);
+            byte stage = request.m_StoryType == (byte)LoveDance.Client.Common.LanternFrom.EndStory ? request.m_StageID : (byte)0;
+            List<string[]> lines = m_World.LanternStory(Role, request.m_IsMainStage, request.m_ZoneID, request.m_StoryType, stage);
             if (lines == null)
             {
                 GameMsg_S2C_RequestLanternStoryFail fail = new GameMsg_S2C_RequestLanternStoryFail();
@@ -271,7 +293,7 @@ namespace GameServer
             }
             lock (m_World.LanternLock)
             {
-                Role.Lantern.StoriesHeard.Add((request.m_IsMainStage ? "M" : "T") + request.m_ZoneID + "_" + request.m_StoryType);
+                Role.Lantern.StoriesHeard.Add(World.StoryKey(request.m_IsMainStage, request.m_ZoneID, request.m_StoryType, stage));
             }
             Send(new GameMsg_S2C_RequestLanternStoryRes(request, lines));
         }
@@ -290,9 +312,10 @@ namespace GameServer
                 return;
             }
             byte error = 0;
+            RoleItem ticket;
             lock (m_World.LanternLock)
             {
-                RoleItem ticket = role.Items.Find(item => item.Type == LanternJourney.SweepTicket && item.Count > 0);
+                ticket = role.Items.Find(item => item.Type == LanternJourney.SweepTicket && item.Count > 0);
                 if (stage.Main ? role.Lantern.StarsOf(stage) < 3 : !m_World.LanternStageOpen(role, stage))
                 {
                     error = 1;
@@ -311,7 +334,7 @@ namespace GameServer
                 }
                 else
                 {
-                    ticket.Count--;
+                    ticket = m_World.UseItem(role, LanternJourney.SweepTicket);
                     role.Lantern.Crystals -= stage.Crystal;
                     role.Lantern.Sweeps[stage.Key] = role.Lantern.SweepsOf(stage) + 1;
                 }
@@ -323,8 +346,11 @@ namespace GameServer
                 Send(fail);
                 return;
             }
+            GameMsg_S2C_BatchRefreshItem refresh = new GameMsg_S2C_BatchRefreshItem();
+            refresh.m_Items.Add(ticket);
+            Send(refresh);
             Send(new GameMsg_S2C_QuickFinishParcloseSuc(stage, role.Lantern));
-            ChangeMoney(LoveDance.Client.Common.Money_Type.GoldCoin, stage.Money);
+            GiveReward(new Reward(stage.Money, 0, stage.Reward, 1));
         }
 
         /// <summary>
@@ -431,6 +457,172 @@ namespace GameServer
         {
             // not a VIP: no trades
             Send(new GameMsg_S2C_GetVipBuyCrystalInfoResult());
+        }
+    }
+
+    /// <summary>
+    /// A lantern stage played: the role alone in a lantern room that plays the stage's song; when it ends the
+    /// song, its marks against the stage's target give the stars (a star for the target, one more for each
+    /// target more, three at most) and, won, the stage's gold, item and a sweep ticket.
+    /// </summary>
+    public partial class World
+    {
+        private readonly Dictionary<GameRoom, LanternStage> m_LanternRooms = new Dictionary<GameRoom, LanternStage>();
+
+        /// <summary>
+        /// The role's new lantern room, the stage's vitality taken; null, and the tips key, where it can't enter.
+        /// </summary>
+        public GameRoom EnterLanternStage(Session session, LanternStage stage, out ushort error, out string errorKey)
+        {
+            Role role = session.Role;
+            error = 0;
+            errorKey = null;
+            if (stage == null || !LanternStageOpen(role, stage))
+            {
+                error = LoveDance.Client.Common.EnterStageFail.UnLock;
+                errorKey = "Lantern_StageLocked";
+                return null;
+            }
+            lock (m_Lock)
+            {
+                if (role.Lantern.Crystals < stage.Crystal)
+                {
+                    error = (ushort)LoveDance.Client.Common.ENetResultCode.NET_RESULT_VIT_NOT_ENOUGH;
+                    errorKey = "LanternZone_SweepError2";
+                    return null;
+                }
+                if (role.Room != null && m_LanternRooms.Remove(role.Room))
+                {
+                    m_Rooms.Remove(role.Room.ID);
+                    role.Room = null;
+                }
+                role.Lantern.Crystals -= stage.Crystal;
+                GameRoom room = CreateRoom(session, stage.StageName, string.Empty, LoveDance.Client.Common.CreateRoomType.Lantern);
+                room.Music = LanternSong(stage);
+                room.Mode = (LoveDance.Client.Common.SongMode)stage.Mode;
+                room.Level = (LoveDance.Client.Common.SongLevel)stage.Level;
+                room.Playing = true;
+                room.CheckKey = room.ID + "_" + room.Music;
+                room.Find(role.RoleID).ClearMatch();
+                m_LanternRooms[room] = stage;
+                return room;
+            }
+        }
+
+        /// <summary>
+        /// The song of the music board named as the stage's, else the board's first.
+        /// </summary>
+        static ushort LanternSong(LanternStage stage)
+        {
+            foreach (string[] row in Tables.Rows("Music.txt"))
+            {
+                if (row.Length > 1 && row[1] == stage.Song)
+                {
+                    return ushort.Parse(row[0]);
+                }
+            }
+            return MusicBoard.FirstSong();
+        }
+
+        /// <summary>
+        /// The target mark of a stage: the number in its target.
+        /// </summary>
+        public static uint LanternTarget(LanternStage stage)
+        {
+            uint target;
+            return uint.TryParse(new string(System.Array.FindAll(stage.Target.ToCharArray(), char.IsDigit)), out target) ? target : 0;
+        }
+
+        public static byte LanternStars(uint mark, uint target)
+        {
+            return (byte)(mark < target ? 0 : target == 0 ? 3 : System.Math.Min(3u, mark / target));
+        }
+
+        /// <summary>
+        /// A lantern room whose song has ended: its result is sent, the role paid and the room closed (true).
+        /// Under the lock.
+        /// </summary>
+        bool EndLanternStage(GameRoom room)
+        {
+            LanternStage stage;
+            if (!m_LanternRooms.TryGetValue(room, out stage))
+            {
+                return false;
+            }
+            m_LanternRooms.Remove(room);
+            m_Rooms.Remove(room.ID);
+            room.Playing = false;
+            RoomMember m = room.Dancers[0];
+            if (m == null)
+            {
+                return true;
+            }
+            m.Role.Room = null;
+            uint target = LanternTarget(stage);
+            byte stars = LanternStars(m.Mark, target);
+            bool won = stars > 0;
+            uint exp = won ? (uint)(10 * stars) : 0;
+            if (stars > m.Role.Lantern.StarsOf(stage))
+            {
+                m.Role.Lantern.Stars[stage.Key] = stars;
+            }
+            Reply end = new Reply(LoveDance.Client.Network.GameMsgType.MSG_S2C_LanternStageEnd);
+            end.Body.PutBool(won);
+            end.Body.PutByte(stars);
+            end.Body.PutUInt(exp);
+            end.Body.PutInt(won ? stage.Money : 0);
+            end.Body.PutBool(won && LanternStory(m.Role, stage.Main, stage.Zone, (byte)LoveDance.Client.Common.LanternFrom.EndStory, stage.Stage) != null);
+            Reward reward = won ? new Reward(stage.Money, 0, stage.Reward, 1, LanternJourney.SweepTicket, 1) : new Reward(0, 0);
+            reward.PutItems(end.Body);
+            end.Body.PutUShort(0);
+            end.Body.PutUShort(1);
+            end.Body.PutByte(0);
+            end.Body.PutPerfixString(m.Role.Name);
+            end.Body.PutUInt(m.Mark);
+            end.Body.PutUShort(1);
+            end.Body.PutPerfixString(stage.Target);
+            end.Body.PutUInt(target);
+            end.Body.PutUInt(m.Mark);
+            end.Body.PutBool(won);
+            m.Session.Send(end);
+            m.Session.GiveReward(reward);
+            m.Session.AddExp(exp);
+            Log.Write(m.Role.Name + " played lantern stage " + stage.StageName + ": " + m.Mark + " of " + target + ", " + stars + " stars");
+            return true;
+        }
+    }
+
+    public partial class Session
+    {
+        private void OnRequestEnterStage(GameMsg_C2S_RequestZoneStageInfo request)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            ushort error;
+            string errorKey;
+            GameRoom room = m_World.EnterLanternStage(this, FindLanternStage(request.m_IsMainStage, request.m_ZoneIndex, request.m_StageIndex), out error, out errorKey);
+            if (room == null)
+            {
+                Reply fail = new Reply(LoveDance.Client.Network.GameMsgType.MSG_S2C_EnterStageFail);
+                fail.Body.PutUShort(error);
+                fail.Body.PutPerfixString(errorKey);
+                Send(fail);
+                return;
+            }
+            byte[] stage = MusicBoard.Stage(room.Mode);
+            Reply enter = new Reply(LoveDance.Client.Network.GameMsgType.MSG_S2C_EnterStageSuc);
+            enter.Body.PutInt(Role.Lantern.Crystals);
+            enter.Body.PutInt(0);
+            enter.Body.PutByte(room.Scene);
+            enter.Body.PutUShort(room.Music);
+            enter.Body.PutByte((byte)room.Mode);
+            enter.Body.PutByte((byte)room.Level);
+            enter.Body.PutPerfixString(room.CheckKey);
+            enter.Body.PutUShort((ushort)stage.Length);
+            enter.Body.PutBytes(stage);
+            Send(enter);
         }
     }
 }

@@ -584,6 +584,10 @@ namespace GameServer
                     return;
                 }
             }
+            if (EndLanternStage(room) || StartHeartBeatSelect(room))
+            {
+                return;
+            }
             EndMatch(room);
         }
 
@@ -692,7 +696,7 @@ namespace GameServer
             }
             PutUShorts(w, combo);
             PutUInts(w, teamMark);
-            w.PutUShort(0);
+            PutHeartBeatMarks(w, room);
             room.Playing = false;
             foreach (RoomMember m in room.Members())
             {
@@ -712,6 +716,7 @@ namespace GameServer
                     Log.Write(d.Role.Name + " placed " + place[d.Pos] + " with " + d.Mark + ", got " + exp[d.Pos] + " experience and " + money[d.Pos] + " gold");
                 }
             }
+            OfferHeartBeatFriends(room);
         }
 
         static void PutUInts(NetWriteBuffer w, uint[] values)

@@ -1,6 +1,10 @@
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Encounter;
+using LoveDance.Client.Network.Friend;
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Notice;
+using UnityEngine;
 using Xunit;
 using static Journey;
 
@@ -12,7 +16,7 @@ public class MeetingTests
 {
     /// <summary>
     /// A role waits in the constellation lobby; the player enters it, is matched with that role, answers
-    /// the three questions and sees who its partner is.
+    /// the three questions and sees who its partner is; then the two are in one constellation room.
     /// </summary>
     [Fact]
     public void TheConstellationLobbyMatchesTwoRolesWhoAnswerItsQuestions()
@@ -32,6 +36,8 @@ public class MeetingTests
                 Do("click UI_ConstellationLobby/question/B");
                 Assert.True(WaitForText("m_MatchUI/m_otherName  label \"Leo\""), Show("UI_ConstellationLobby"));
                 Assert.Equal("Stella", leo.Receive<GameMsg_S2C_ConstellationMatchSuc>(GameMsgType.MSG_S2C_ConstellationMatchSuc).m_cMatchSucInfo.m_strRoleName);
+                leo.Send(new GameMsg_C2S_EnterConstellationRoom());
+                Assert.True(WaitForText("m_GuestCount  label \"2/8\""), Show());
             }
         }
         finally
@@ -94,6 +100,84 @@ public class MeetingTests
         finally
         {
             End();
+        }
+    }
+
+    /// <summary>
+    /// A main stage played from its zone: its rhythm song tapped on the first beat reaches the target, the score
+    /// window shows the win and its rewards (the stage's item and a sweep ticket) and the story after the stage is
+    /// told; the ticket then sweeps a themed stage, which gives that stage's rewards.
+    /// </summary>
+    [Fact]
+    public void ALanternStageWonGivesASweepTicketThatSweepsAThemedStage()
+    {
+        try
+        {
+            EnterWorld("Lantha");
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnLanternClick");
+            Assert.True(WaitFor("UI_LanternWorld/MainPlotBtn"), Show());
+            Do("press UI_LanternWorld OnClickMainPlotBtn");
+            Assert.True(WaitFor("UI_LanternWorld/m_LanternSection/Zone1"), Show("UI_LanternWorld"));
+            Do("click UI_LanternWorld/m_LanternSection/Zone1");
+            Assert.True(WaitFor("UI_LanternStory/SkipBtn"), Show());
+            Do("press UI_LanternStory OnClickSkipBtn");
+            Assert.True(WaitForText("m_LabelStageName  label \"Lake Shore\""), Show());
+            Do("click Stage(Clone)/m_StageBtn");
+            Assert.True(WaitForText("m_StageSong  label \"First Step\""), Show("UI_LanternZone"));
+            Do("click UI_LanternZone/m_StageInfo/NextBtn");
+            Assert.True(WaitFor("UI_LanternHelpProp/StartBtn"), Show());
+            Do("press UI_LanternHelpProp OnClickStartBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
+            Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current.CurrentTime >= 2.97f; }, 20f), Show());
+            Do("click RhythmMatch(Clone)/Touch");
+            Assert.True(WaitForText("m_NameLabel  label \"Sweep Ticket\"", 30f), Show());
+            Assert.Contains("m_MyScore  label \"500\"", Show("UI_LanternStageScore"));
+            Do("press UI_LanternStageScore OnClickCloseBtn");
+            Assert.True(WaitForText("The first lantern of the shore is alight!"), Show());
+            Do("press UI_LanternStory OnClickSkipBtn");
+            Assert.True(WaitFor("UI_LanternZone/ReturnBtn"), Show());
+            Do("press UI_LanternZone OnClickReturnBtn");
+            Do("press UI_LanternWorld OnClickThemedAreaBtn");
+            Assert.True(WaitForText("m_LblZones  label \"Spring Festival"), Show("UI_LanternWorld"));
+            Do("click UI_LanternWorld/m_LanternSection/Zone1");
+            Assert.True(WaitForText("m_LabelStageName  label \"Flower Fair\""), Show());
+            Do("click Stage(Clone)#2/m_StageBtn");
+            Assert.True(WaitForText("m_LblSweepTicket  label \"Sweep tickets: 1\""), Show("UI_LanternZone"));
+            Do("click UI_LanternZone/m_StageInfo/m_StageSweep/m_BtnSweep");
+            Assert.True(WaitForText("m_LblSweepTicket  label \"Sweep tickets: 0\""), Show("UI_LanternZone"));
+            Assert.Contains("m_OtherLabel  label \"x120\"", Show("UI_LanternZone/m_SweepReward"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The lantern's friends are the role's friends: vitality a friend gives waits in the other's list until it
+    /// is taken, once.
+    /// </summary>
+    [Fact]
+    public void VitalityAFriendGivesWaitsUntilTakenOnce()
+    {
+        using (Peer wick = new Peer("Wick"))
+        using (Peer wax = new Peer("Wax"))
+        {
+            wick.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = wax.RoleID });
+            wax.Receive(GameMsgType.MSG_S2C_FriendApplication);
+            wax.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = wick.RoleID });
+            wick.Send(new GameMsg_C2S_GiveVitToFriend { m_SendIdList = { wax.RoleID } });
+            Assert.Equal("Wick", wax.Receive<GameMsg_S2C_GiveVitToFriendNotice>(GameMsgType.MSG_S2C_GiveVitToFriendNotice).m_RoleName);
+            wax.Send(new GameMsg_C2S_GetFriendContactInfo());
+            LanternVitFriendInfo giver = wax.Receive<GameMsg_S2C_GetFriendContactInfoResult>(GameMsgType.MSG_S2C_GetFriendContactInfoResult).m_FriendList[0];
+            Assert.Equal(wick.RoleID, giver.m_nFriendRoleID);
+            Assert.Equal(2, giver.m_nGetVitNum);
+            wax.Send(new GameMsg_C2S_GetVitFromFrined { m_AcceptIdList = { wick.RoleID } });
+            Assert.Equal(new[] { wick.RoleID }, wax.Receive<GameMsg_S2C_GetVitFromFrined>(GameMsgType.MSG_S2C_GetVitFromFrined).m_AcceptSucIdList);
+            Assert.Equal(12, wax.Receive<GameMsg_S2C_CrystalRecover>(GameMsgType.MSG_S2C_CrystalRecover).m_CurCrystal);
+            wax.Send(new GameMsg_C2S_GetVitFromFrined { m_AcceptIdList = { wick.RoleID } });
+            Assert.Contains(wick.RoleID, wax.Receive<GameMsg_S2C_GetVitFromFrined>(GameMsgType.MSG_S2C_GetVitFromFrined).m_AcceptFailIdDic.Keys);
         }
     }
 }

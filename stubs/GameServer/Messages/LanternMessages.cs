@@ -315,7 +315,7 @@ namespace GameServer
             List<byte> npcs = new List<byte>();
             foreach (string[] line in m_Lines)
             {
-                byte npc = byte.Parse(line[3]);
+                byte npc = byte.Parse(line[4]);
                 if (npc != 0 && !npcs.Contains(npc))
                 {
                     npcs.Add(npc);
@@ -329,8 +329,8 @@ namespace GameServer
             DataOut.PutUShort((ushort)m_Lines.Count);
             foreach (string[] line in m_Lines)
             {
-                DataOut.PutByte(byte.Parse(line[3]));
-                DataOut.PutPerfixString(line[4]);
+                DataOut.PutByte(byte.Parse(line[4]));
+                DataOut.PutPerfixString(line[5]);
             }
             return true;
         }
