@@ -136,16 +136,16 @@ class Peer : IDisposable
     public uint RoleID;
 
     /// <summary>
-    /// A new account with a role of that name, in the world.
+    /// A new account with a role of that name and sex (1 male, 2 female), in the world.
     /// </summary>
-    public Peer(string roleName)
+    public Peer(string roleName, byte sex = 1)
     {
         m_Client = new TcpClient("127.0.0.1", LoopbackServer.Start());
         m_Stream = m_Client.GetStream();
         m_Stream.ReadTimeout = 10000;
         Send(new GameMsg_C2S_CreateAccount { m_strAccount = "peer_" + roleName.ToLowerInvariant() + "_" + Guid.NewGuid().ToString("N"), m_arPwd = XQMD5.getMd5Hash("secret1") });
         Receive(GameMsgType.MSG_S2C_RequireCreateRole);
-        Send(new GameMsg_C2S_CreateRole { m_strRoleName = roleName, m_nSex = 1 });
+        Send(new GameMsg_C2S_CreateRole { m_strRoleName = roleName, m_nSex = sex });
         RoleID = Receive<GameMsg_S2C_CreateRoleSuc>(GameMsgType.MSG_S2C_CreateRoleSuc).GetPacketBuffer("Attribute").GetUInt();
     }
 

@@ -1,9 +1,14 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Notice;
+using LoveDance.Client.Network.Room;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -178,6 +183,71 @@ public class MeetingTests
             Assert.Equal(12, wax.Receive<GameMsg_S2C_CrystalRecover>(GameMsgType.MSG_S2C_CrystalRecover).m_CurCrystal);
             wax.Send(new GameMsg_C2S_GetVitFromFrined { m_AcceptIdList = { wick.RoleID } });
             Assert.Contains(wick.RoleID, wax.Receive<GameMsg_S2C_GetVitFromFrined>(GameMsgType.MSG_S2C_GetVitFromFrined).m_AcceptFailIdDic.Keys);
+        }
+    }
+
+    /// <summary>
+    /// When every dancer of a heart-beat room has ended the song each chooses a partner; two who chose each
+    /// other make a team, the one left the other, each team gets its marks and the two are offered as friends.
+    /// </summary>
+    [Fact]
+    public void HeartBeatDancersWhoChooseEachOtherMakeATeamAndAreOfferedAsFriends()
+    {
+        using (Peer romeo = new Peer("Romeo"))
+        using (Peer julia = new Peer("Julia", 2))
+        using (Peer paris = new Peer("Paris"))
+        {
+            string stage = Path.Combine(Application.dataPath, "Data", "Stage", "Mode5.txt");
+            bool made = !File.Exists(stage);
+            if (made)
+            {
+                File.Copy(Path.Combine(Application.dataPath, "Data", "Stage", "Mode6.txt"), stage);
+            }
+            try
+            {
+                romeo.Send(new GameMsg_C2S_CreateRoom { m_strRoomName = "Balcony", m_nRoomType = (byte)CreateRoomType.Normal });
+                uint roomID = romeo.Receive<GameMsg_S2C_CreateRoomSuc>(GameMsgType.MSG_S2C_CreateRoomSuc).m_RoomInfo.m_nRoomID;
+                foreach (Peer guest in new[] { julia, paris })
+                {
+                    guest.Send(new GameMsg_C2S_EnterRoom { m_nRoomID = roomID });
+                    guest.Receive(GameMsgType.MSG_S2C_CreateRoomSuc);
+                    guest.Send(new GameMsg_C2S_ChangeRoleRoomState { m_RoomType = (byte)CreateRoomType.Normal, m_nRoleRoomState = (byte)RoleRoomState.Ready });
+                }
+                romeo.Send(new GameMsg_C2S_ChangeMusicInfo { m_nScene = 1, m_nMusic = 1, m_nMode = (byte)SongMode.HeartBeat, m_nLevel = 1 });
+                romeo.Send(new GameMsg_C2S_StartRoom());
+                foreach (Peer dancer in new[] { romeo, julia, paris })
+                {
+                    dancer.Receive(GameMsgType.MSG_S2C_PrepareRoom);
+                    dancer.Send(new GameMsg_C2S_LoadingStartRoomProgress { m_nRate = 100 });
+                }
+                romeo.Send(new GameMsg_C2S_ReportRoundMark { m_nRound = 1, m_nMark = 800, m_lstRoundRank = { (byte)BeatResultRank.Perfect } });
+                foreach (Peer dancer in new[] { romeo, julia, paris })
+                {
+                    dancer.Send(new GameMsg_C2S_EndRoom());
+                }
+                julia.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = paris.RoleID + 100 });
+                julia.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = romeo.RoleID });
+                romeo.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = julia.RoleID });
+                paris.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = julia.RoleID });
+
+                List<HeartBeatTeamInfo> teams = julia.Receive<GameMsg_S2C_EndToSelectPartner>(GameMsgType.MSG_S2C_EndToSelectPartner).m_HBTeamInfo;
+                Assert.True(teams[0].m_SelectEachOther);
+                Assert.Equal(new[] { romeo.RoleID, julia.RoleID }.OrderBy(id => id), teams[0].m_TeamMember.OrderBy(id => id));
+                Assert.Equal(new[] { paris.RoleID }, teams[1].m_TeamMember);
+                Assert.False(teams[1].m_SelectEachOther);
+                HeartBeatMarkInfo left = julia.Receive<GameMsg_S2C_EndRoomSuc>(GameMsgType.MSG_S2C_EndRoomSuc).m_HeartBeatMarkInfo[0];
+                Assert.Equal(800, left.m_HeartBeatTeamMark);
+                Assert.Equal(2, left.m_HeartBeatMark);
+                Assert.Equal("Romeo", julia.Receive<GameMsg_S2C_HeartBeatMakeFriend>(GameMsgType.MSG_S2C_HeartBeatMakeFriend).m_PartnerName);
+                Assert.Equal("Julia", romeo.Receive<GameMsg_S2C_HeartBeatMakeFriend>(GameMsgType.MSG_S2C_HeartBeatMakeFriend).m_PartnerName);
+            }
+            finally
+            {
+                if (made)
+                {
+                    File.Delete(stage);
+                }
+            }
         }
     }
 }
