@@ -59,7 +59,7 @@ public class SocialJobTests
     {
         try
         {
-            EnterWorld("Asker");
+            EnterWorld("Seeker");
             using (Peer peer = new Peer("Friendly"))
             {
                 FindByName("Friendly");
@@ -67,7 +67,7 @@ public class SocialJobTests
                 Assert.True(WaitFor("UI_Friend_Apply"), Show());
                 Do("press UI_Friend_Apply OnClickSend");
                 GameMsg_S2C_FriendApplication asked = peer.Receive<GameMsg_S2C_FriendApplication>(GameMsgType.MSG_S2C_FriendApplication);
-                Assert.Equal("Asker", asked.m_FriendInfo.m_strName);
+                Assert.Equal("Seeker", asked.m_FriendInfo.m_strName);
                 peer.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = asked.m_FriendInfo.m_nRoleID });
                 Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInFriendList(peer.RoleID); }, 10f));
 
