@@ -50,9 +50,11 @@ namespace GameServer
         public const int HeartBeatSelectTime = 10;
 
         /// <summary>
-        /// The rooms in select time: each dancer's choice (0 while it has none).
+        /// The heart-beat rooms whose dancers choose: each dancer's choice (0 while it has none), and those whose
+        /// select time runs (every dancer has ended the song).
         /// </summary>
         private readonly Dictionary<GameRoom, Dictionary<uint, uint>> m_HeartBeatChoices = new Dictionary<GameRoom, Dictionary<uint, uint>>();
+        private readonly HashSet<GameRoom> m_HeartBeatSelecting = new HashSet<GameRoom>();
         private readonly Dictionary<GameRoom, List<HeartBeatGroup>> m_HeartBeatTeams = new Dictionary<GameRoom, List<HeartBeatGroup>>();
 
         /// <summary>
@@ -65,17 +67,12 @@ namespace GameServer
             {
                 return false;
             }
-            if (!m_HeartBeatChoices.ContainsKey(room))
+            if (!HeartBeatChoices(room).ContainsValue(0))
             {
-                Dictionary<uint, uint> choices = new Dictionary<uint, uint>();
-                foreach (RoomMember d in room.Dancers)
-                {
-                    if (d != null)
-                    {
-                        choices[d.Role.RoleID] = 0;
-                    }
-                }
-                m_HeartBeatChoices[room] = choices;
+                EndHeartBeatSelect(room);
+            }
+            else if (m_HeartBeatSelecting.Add(room))
+            {
                 Timer timer = null;
                 timer = new Timer(delegate
                 {
@@ -90,23 +87,44 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A dancer's choice of partner, a dancer of the other sex in its room in select time; the last choice
-        /// ends the select time.
+        /// Each dancer's choice, made when the first dancer chooses. Under the lock.
+        /// </summary>
+        Dictionary<uint, uint> HeartBeatChoices(GameRoom room)
+        {
+            Dictionary<uint, uint> choices;
+            if (!m_HeartBeatChoices.TryGetValue(room, out choices))
+            {
+                choices = new Dictionary<uint, uint>();
+                foreach (RoomMember d in room.Dancers)
+                {
+                    if (d != null)
+                    {
+                        choices[d.Role.RoleID] = 0;
+                    }
+                }
+                m_HeartBeatChoices[room] = choices;
+            }
+            return choices;
+        }
+
+        /// <summary>
+        /// A dancer's choice of partner once it has ended the song, a dancer of the other sex in its heart-beat
+        /// room; the last choice in select time ends it.
         /// </summary>
         public void SelectPartner(RoomMember m, uint partnerID)
         {
             lock (m_Lock)
             {
                 GameRoom room = m.Role.Room;
-                Dictionary<uint, uint> choices;
                 RoomMember partner = room != null ? room.Find(partnerID) : null;
-                if (room == null || !m_HeartBeatChoices.TryGetValue(room, out choices) || !choices.ContainsKey(m.Role.RoleID)
+                if (room == null || room.Mode != SongMode.HeartBeat || !room.Playing || !m.Ended || m_HeartBeatTeams.ContainsKey(room)
                     || partner == null || partner.Type != RoleRoomType.Dancer || partner.Role.Sex == m.Role.Sex)
                 {
                     return;
                 }
+                Dictionary<uint, uint> choices = HeartBeatChoices(room);
                 choices[m.Role.RoleID] = partnerID;
-                if (!choices.ContainsValue(0))
+                if (!choices.ContainsValue(0) && m_HeartBeatSelecting.Contains(room))
                 {
                     EndHeartBeatSelect(room);
                 }
@@ -124,6 +142,7 @@ namespace GameServer
                 return;
             }
             m_HeartBeatChoices.Remove(room);
+            m_HeartBeatSelecting.Remove(room);
             List<HeartBeatGroup> teams = HeartBeatTeams(room, choices);
             m_HeartBeatTeams[room] = teams;
             Reply teamInfo = new Reply(GameMsgType.MSG_S2C_EndToSelectPartner);
