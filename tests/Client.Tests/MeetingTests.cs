@@ -172,6 +172,7 @@ public class MeetingTests
             wick.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = wax.RoleID });
             wax.Receive(GameMsgType.MSG_S2C_FriendApplication);
             wax.Send(new GameMsg_C2S_AcceptApplication { m_nRoleID = wick.RoleID });
+            wick.Receive(GameMsgType.MSG_S2C_NotifyHasBeenAccepted);
             wick.Send(new GameMsg_C2S_GiveVitToFriend { m_SendIdList = { wax.RoleID } });
             Assert.Equal("Wick", wax.Receive<GameMsg_S2C_GiveVitToFriendNotice>(GameMsgType.MSG_S2C_GiveVitToFriendNotice).m_RoleName);
             wax.Send(new GameMsg_C2S_GetFriendContactInfo());
