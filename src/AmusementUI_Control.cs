@@ -1047,7 +1047,7 @@ public class AmusementUI_Control : UIWnd
         // tip key to pick the matching text.
         if (rcvMsg.m_nErrorType != 0)
         {
-            string tipsStr = SystemTips.GetTipsContent("Vehicle_ReplyCarpoolRes_", new string[] { string.Empty, rcvMsg.m_nErrorType.ToString() });
+            string tipsStr = SystemTips.GetTipsContent("Vehicle_ReplyCarpoolRes_" + rcvMsg.m_nErrorType.ToString());
             TipsBoxMgr.ShowOKTipsBox(tipsStr, null);
         }
     }

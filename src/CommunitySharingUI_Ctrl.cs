@@ -184,8 +184,8 @@ public class CommunitySharingUI_Ctrl : UIWnd
                 Debug.LogWarning("Save screenShot image failed." + e);
             }
 
-            // All share buttons and their background are hidden when the Share switch is on.
-            if (SystemManager.SysMgr.m_functionSwitchDic[(ushort)FunctionSwitch.Share])
+            // All share buttons and their background are hidden when the Share switch is off.
+            if (!SystemManager.SysMgr.GetFunctionState(FunctionSwitch.Share))
             {
                 m_BtnQzone.gameObject.SetActive(false);
                 m_BtnSina.gameObject.SetActive(false);

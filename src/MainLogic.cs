@@ -616,6 +616,7 @@ public partial class MainLogic : NetMonoBehaviour
         shareuiFlag += "&";
         shareuiFlag += ShareData.ExData;
         ShareData.ExData = string.Empty;
+        PCommonLogic.RegisterMessageCallback(ShareSuc);
         PShareLogic.Share2MicroBlog(filePath, shareContent, platform, shareuiFlag);
     }
 

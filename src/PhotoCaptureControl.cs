@@ -343,6 +343,8 @@ public class PhotoCaptureControl : NetMonoBehaviour
         {
             m_FinishCB();
         }
+
+        _ShowCaptureEffect();
     }
 
     private void _SetPhotoIcon(string spriteName)

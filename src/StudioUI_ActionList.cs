@@ -43,6 +43,7 @@ public class StudioUI_ActionList : MonoBehaviour
             itemData.StudioGroupActionInfo = groupActionList[i];
             m_ItemGrid.AddData(itemData);
         }
+        m_ItemGrid.RefreshGrid();
     }
 }
 

@@ -102,6 +102,8 @@ namespace GameServer
                 Add(msgType, () => new GameMsg_C2S_Couple(msgType), (s, m) => s.OnCouple((GameMsg_C2S_Couple)m));
             }
             AddAmusementRequests();
+            AddStudioRequests();
+            AddVehicleRequests();
         }
 
         private void OnCouple(GameMsg_C2S_Couple request)

@@ -11,7 +11,7 @@ using static Journey;
 /// Couples, weddings and divorce, the studio, the amusement park, time eggs and vehicles, between the
 /// player and a second role (Peer) at the same server stand-in.
 /// </summary>
-public class CoupleTests
+public partial class CoupleTests
 {
     /// <summary>
     /// Bob's room in the park: the player takes the invitation from the message box and comes in.

@@ -94,6 +94,17 @@ static class Journey
     }
 
     /// <summary>
+    /// Reads a table of res/Data again (the program reads its tables once; other tests put their own rows in).
+    /// </summary>
+    public static void LoadTable(string table, Action<Stream> parse)
+    {
+        using (Stream stream = File.OpenRead(Path.Combine(Application.dataPath, "Data", table)))
+        {
+            parse(stream);
+        }
+    }
+
+    /// <summary>
     /// Loads the first scene as start/ does, frames in real time.
     /// </summary>
     public static void StartGame()

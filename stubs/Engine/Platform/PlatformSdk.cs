@@ -4,6 +4,7 @@
 // PT_ThirdNoticer. Its settings are res/PlatformSdk.txt (Key=Value lines): ResDownloadDir, the folder
 // (under res/, or a full path) that stands for the resource download server. It is also the payment stand-in:
 // a payment is answered unpaid (the console says so) unless a test's own call (PayNext) makes the next one paid.
+// Its sharing class (share2MicroBlog) shares a photo whose file is there and answers the share done.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -11,6 +12,7 @@ using UnityEngine;
 public static class PlatformSdk
 {
     public const string ClassName = "com.ixlefen.common.inface.SDKManager";
+    public const string ShareClassName = "com.ixlefen.share.IxlefenShareWeiBoInterface";
 
     /// <summary>
     /// The client's PEventMessage values that the SDK answers.
@@ -70,6 +72,9 @@ public static class PlatformSdk
                 return ResDownloadUrl();
             case "getNetworkType":
                 return "1";
+            case "share2MicroBlog":
+                Share(args);
+                return null;
         }
         return null;
     }
@@ -104,6 +109,22 @@ public static class PlatformSdk
         }
         Debug.Log("PlatformSdk: the payment of " + s_Payment + " was paid");
         billing(s_Payment);
+    }
+
+    /// <summary>
+    /// Shares the photo (path, text, platform, the game's "flag&amp;data") where its file is there, and hands
+    /// the client the flag back under ShareSuc, as the share's platform answers a share done.
+    /// </summary>
+    static void Share(object[] args)
+    {
+        string path = args.Length > 3 ? args[0] as string : null;
+        if (path == null || !File.Exists(path))
+        {
+            Debug.Log("PlatformSdk: no photo to share");
+            return;
+        }
+        Debug.Log("PlatformSdk: " + Path.GetFileName(path) + " shared on platform " + args[2] + ": " + args[1]);
+        Answer("ShareSuc", args[3] as string);
     }
 
     static void Answer(string key, string data)

@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine: the bridge to the Android Java VM. There is no VM on this platform
 // (Application.platform is not Android): a call to the platform SDK's class reaches its stand-in
-// (Platform/PlatformSdk.cs), the activity (UnityPlayer.currentActivity) answers the device's location
+// and to its sharing class (Platform/PlatformSdk.cs), the activity (UnityPlayer.currentActivity) answers the device's location
 // (getJingwei: the setting ENGINE_LOCATION, "x#y", none where it is not set), every other call reaches
 // nothing and answers the default value.
 using System;
@@ -39,7 +39,7 @@ namespace UnityEngine
             {
                 return Environment.GetEnvironmentVariable("ENGINE_LOCATION") ?? string.Empty;
             }
-            return m_ClassName == PlatformSdk.ClassName ? PlatformSdk.Call(methodName, args) : null;
+            return m_ClassName == PlatformSdk.ClassName || m_ClassName == PlatformSdk.ShareClassName ? PlatformSdk.Call(methodName, args) : null;
         }
 
         public void Call(string methodName, params object[] args)
