@@ -8,7 +8,7 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class Couple
+    public partial class Couple
     {
         public uint PairID;
         public Role First;
@@ -88,6 +88,16 @@ namespace GameServer
                 pair.First.Couple = null;
                 pair.Second.Couple = null;
             }
+            EndWeddingRoom(pair);
+        }
+
+        public void Marry(Couple pair)
+        {
+            lock (m_Lock)
+            {
+                pair.Married = true;
+                pair.WeddingDate = Couple.Now();
+            }
         }
     }
 
@@ -104,6 +114,9 @@ namespace GameServer
             AddAmusementRequests();
             AddStudioRequests();
             AddVehicleRequests();
+            AddWeddingRequests();
+            AddDivorceRequests();
+            AddTimeEggRequests();
         }
 
         private void OnCouple(GameMsg_C2S_Couple request)

@@ -386,6 +386,7 @@ namespace GameServer
                 ChangeMoney(Money_Type.MBbind, (int)day.BindCoin);
             }
             Log.Write(m_strPeer + ": " + role.Name + " signed day " + msg.m_nDayId);
+            TellQuestChanges();
         }
 
         private void OnGetFestivalFreeGiftInfo()
@@ -552,19 +553,22 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size; then its medals.
+        /// mall's goods and its dance group; and the bag's size and its time eggs; then its medals.
         /// </summary>
         private void SendWorldData()
         {
             SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
+            SendEggs(Role, null);
             lock (m_World.GroupLock)
             {
                 Send(MyDanceGroup(m_Account.Role, 0));
             }
             SendMedals();
             SendQuests();
+            SendBuffs();
+            SendUnreadMails();
         }
 
         /// <summary>
@@ -585,16 +589,17 @@ namespace GameServer
             msg.m_Buffers["BGM"] = bgm.ToArray();
             msg.m_Buffers["Attribute"] = Attribute(role);
             msg.m_Buffers["Item"] = Items(role);
-            msg.m_Buffers["Gene"] = new byte[] { 0, 0 };
+            msg.m_Buffers["Gene"] = Genes(role);
             msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
+            msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
-            // the festival runs (FestivalData: 0 seconds to its start)
+            // the seconds to the festival's start (FestivalData)
             NetWriteBuffer festival = new NetWriteBuffer();
-            festival.PutInt(0);
+            festival.PutInt(FestivalBoard.SecondsToStart);
             msg.m_Buffers["AllActivitiesConfig"] = festival.ToArray();
             return msg;
         }
@@ -637,7 +642,7 @@ namespace GameServer
             set.PutUInt(0);
             set.PutUShort(0);
             set.PutUInt(0);
-            set.PutUInt(0);
+            set.PutUInt(RedEnvelopeValue);
             set.PutUInt(0);
             // the seconds between the client's shares of its location
             set.PutFloat(10f);
@@ -676,10 +681,10 @@ namespace GameServer
             attr.PutUInt(role.Money);
             attr.PutUInt(role.Pt);
             attr.PutUInt(role.PtBind);
-            attr.PutByte(0);
-            attr.PutBool(true);
-            attr.PutPerfixString(string.Empty);
-            attr.PutPerfixString(string.Empty);
+            attr.PutByte(role.Constellation);
+            attr.PutBool(role.CanChangeConstellation);
+            attr.PutPerfixString(role.Birthday);
+            attr.PutPerfixString(role.Signature);
             attr.PutByte(0);
             attr.PutUShort(0);
             attr.PutUInt(0);

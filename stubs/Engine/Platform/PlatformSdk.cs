@@ -127,7 +127,7 @@ public static class PlatformSdk
         Answer("ShareSuc", args[3] as string);
     }
 
-    static void Answer(string key, string data)
+    internal static void Answer(string key, string data)
     {
         GameObject noticer = GameObject.Find("PT_ThirdNoticer");
         if (noticer != null)
