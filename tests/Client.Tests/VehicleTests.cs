@@ -1,3 +1,4 @@
+using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Amusement;
@@ -39,6 +40,7 @@ public partial class CoupleTests
     {
         try
         {
+            LoadTable("Vehicle.txt", VehicleMgr.ParseVehicleData);
             EnterWorld("Driver");
             PetJobTests.SignIn();
             using (Peer hitcher = new Peer("Hitcher"))
@@ -89,6 +91,7 @@ public partial class CoupleTests
     {
         try
         {
+            LoadTable("Vehicle.txt", VehicleMgr.ParseVehicleData);
             EnterTheWorld("Walker");
             using (Peer owner = new Peer("Scooterist"))
             {
