@@ -213,6 +213,8 @@ public class MeetingTests
                     guest.Send(new GameMsg_C2S_EnterRoom { m_nRoomID = roomID });
                     guest.Receive(GameMsgType.MSG_S2C_CreateRoomSuc);
                     guest.Send(new GameMsg_C2S_ChangeRoleRoomState { m_RoomType = (byte)CreateRoomType.Normal, m_nRoleRoomState = (byte)RoleRoomState.Ready });
+                    // each connection is served on its own: the host starts once it has seen the guest ready
+                    romeo.Receive(GameMsgType.MSG_S2C_ChangeRoleRoomStateSuc);
                 }
                 romeo.Send(new GameMsg_C2S_ChangeMusicInfo { m_nScene = 1, m_nMusic = 1, m_nMode = (byte)SongMode.HeartBeat, m_nLevel = 1 });
                 romeo.Send(new GameMsg_C2S_StartRoom());

@@ -222,7 +222,7 @@ public class RankingTests
 
     static List<string> Names(Peer peer, ERankingDetailType tab, byte typeId)
     {
-        peer.Send(new GameMsg_C2S_GetRankingDatas { CurrentPage = 0, PageSize = 100, RankingDetailType = (byte)tab, TypeId = typeId });
+        peer.Send(new GameMsg_C2S_GetRankingDatas { CurrentPage = 0, PageSize = 1000, RankingDetailType = (byte)tab, TypeId = typeId });
         return peer.Receive<GameMsg_S2C_GetRankingDatasSuc>(GameMsgType.MSG_S2C_GetRankingDatasSuc).RankingDatas.ConvertAll(entry => entry.PersonInfos[0].RoleName);
     }
 
