@@ -11,7 +11,7 @@ public static partial class UIMgr
 	/// <summary>
 	/// Loads the match of the room's song: the stage scene of the room's scene
 	/// (res/Levels/Stage_SCENE.view), the song (by the music board), the match of the song's mode
-	/// (the prefab Match/RhythmMatch, Match/RainbowMatch or Match/AuditionMatch) prepared with the
+	/// (the prefab Match/RhythmMatch, Match/RainbowMatch, Match/AuditionMatch, Match/TaiguMatch...) prepared with the
 	/// stage the server sent, and the mode's window; then tells the server the load is complete,
 	/// and the match starts when the server starts the room.
 	/// </summary>
@@ -32,6 +32,10 @@ public static partial class UIMgr
 			case SongMode.Audition:
 				matchName = "AuditionMatch";
 				matchWnd = UIFlag.UI_Audition;
+				break;
+			case SongMode.Taiko:
+				matchName = "TaiguMatch";
+				matchWnd = UIFlag.UI_TaiGu;
 				break;
 			default:
 				Debug.LogError("UIMgr LoadMatch, no match for song mode " + RoomData.PlaySongMode);

@@ -142,4 +142,30 @@ public class DanceTests
             End();
         }
     }
+
+    /// <summary>
+    /// The first taigu ball is red: the red pad struck as it crosses the check point scores; the red pad on the blue
+    /// ball that follows is a miss.
+    /// </summary>
+    [Fact]
+    public void TaiguScoresThePadOfTheBallsColour()
+    {
+        try
+        {
+            StartSong("Drummer", 5);
+            WaitMatchTime(2.97f);
+            Do("click TaiguMatch(Clone)/Pads/Red");
+            ShowsMarks("TaiguMatch(Clone)");
+            string marks = Show("TaiguMatch(Clone)/MarkBoard");
+            WaitMatchTime(3.97f);
+            Do("click TaiguMatch(Clone)/Pads/Red");
+            Assert.Equal(marks, Show("TaiguMatch(Clone)/MarkBoard"));
+            ShowsResults("100", 1, 0, 0, 0, 5);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
