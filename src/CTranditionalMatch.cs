@@ -1,78 +1,224 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Network;
 using UnityEngine;
 
 /// <summary>
-/// Judges the traditional mode's drum: a beat's input sequence (its operator) is shown until the
-/// beat's time, the drum hit is judged by its offset from that time (TranditionalResult), and no
-/// hit within the range ends the beat as a miss.
+/// The traditional match. At each round's start its input sequence shows: a ball a step (one
+/// TranditionalSingleOp each), tapped to complete it (the animation tells OnOpStepOver). The drum
+/// struck on the round's last slot closes the round: with every step done it is judged by its
+/// offset from that time (TranditionalResult), else it is a miss; no strike within the range ends
+/// the round as a miss.
 /// </summary>
-public class CTranditionalMatch : MonoBehaviour
+public class CTranditionalMatch : CMatchBase
 {
 	[SerializeField]
 	private TranditionalDrumBeat m_DrumBeat;
 	/// <summary>
-	/// Seconds from the beat time a hit still counts (the bad window).
+	/// Seconds from the beat time a strike still counts (the bad window).
 	/// </summary>
 	[SerializeField]
 	private float m_CheckRange = 0.26f;
+	[SerializeField]
+	private CMatchMarkBoard m_MarkBoard;
+	[SerializeField]
+	private CTranditionalAnimation m_Animation;
+	[SerializeField]
+	private CTranditionalSound m_Sound;
+	[SerializeField]
+	private TranditionalBall m_BallPreb;
+	[SerializeField]
+	private Transform m_BallParent;
+	[SerializeField]
+	private float m_BallSpace = 100f;
+	[SerializeField]
+	private GameObject m_btnQuitRoom;
 
+	private CTranditionalStageInfo m_StageInfo = new CTranditionalStageInfo();
 	private TranditionalResult m_Result = new TranditionalResult();
-	private TranditionalOperator m_CurOp;
+	private List<TranditionalSingleOp> m_RoundOps = new List<TranditionalSingleOp>();
+	private List<int> m_StepsOver = new List<int>();
+	private int m_Round;
 	private float m_BeatTime;
-	private int m_BallCount;
-	private float m_Time;
+	private bool m_bRoundOpen;
+	private bool m_bDancer;
+	private bool m_bMatchOpen;
+	private float m_ShowResultDelayTime;
+
+	public override CMatchStageInfo StageInfo
+	{
+		get { return m_StageInfo; }
+	}
 
 	public TranditionalResult Result
 	{
 		get { return m_Result; }
 	}
 
-	void Awake()
+	protected CMatchMarkBoard MarkBoard
 	{
-		m_Result.InitResult(m_CheckRange);
+		get { return m_MarkBoard; }
 	}
 
-	void Update()
+	protected float ShowResultDelayTime
 	{
-		m_Time += Time.deltaTime;
-		if (m_CurOp != null)
+		get { return m_ShowResultDelayTime; }
+	}
+
+	public override void OnAwake()
+	{
+		base.OnAwake();
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
+		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
+	}
+
+	public override void SetShowResultDelayTime(float delayTime)
+	{
+		m_ShowResultDelayTime = delayTime;
+	}
+
+	public override void OnUpdate()
+	{
+		base.OnUpdate();
+		if (m_bRoundOpen && CurrentTime > m_BeatTime + m_CheckRange)
 		{
-			m_CurOp.OnUpdate();
-			if (m_Time > m_BeatTime + m_CheckRange)
+			m_Result.AddRoundMiss(m_RoundOps.Count);
+			FinishRound();
+		}
+	}
+
+	protected virtual void OnMatchPrepare(bool isDancer)
+	{
+		m_bDancer = isDancer;
+		m_MarkBoard.InitBoard();
+		m_Result.InitResult(m_CheckRange);
+		m_DrumBeat.gameObject.SetActive(isDancer);
+		m_btnQuitRoom.SetActive(!isDancer);
+
+		AddSongEvents();
+		if (isDancer)
+		{
+			float roundTime = m_StageInfo.RoundTime;
+			for (int round = 0; round < m_StageInfo.RoundInfoList.Count; round++)
 			{
-				m_Result.AddRoundMiss(m_BallCount);
-				FinishBeat();
+				CTranditionalRoundInfo info = m_StageInfo.RoundInfoList[round];
+				if (info.BallCount > 0)
+				{
+					float roundBegin = m_StageInfo.mOffset + round * roundTime;
+					TimeLineElement tle = new TimeLineElement();
+					tle.m_functionName = "OnTranditionalRound";
+					tle.m_Time = roundBegin;
+					tle.pushParam(round + 1);
+					tle.pushParam(roundBegin + roundTime * (info.BallList.Count - 1) / info.BallList.Count);
+					AddEvent(tle);
+				}
 			}
 		}
 	}
 
-	/// <summary>
-	/// Shows the beat's input sequence of ballCount balls, to be closed by a drum hit at beatTime
-	/// (seconds from now).
-	/// </summary>
-	public void SetBeat(TranditionalOperator op, float beatTime, int ballCount)
+	void OnMatchBegin()
 	{
-		m_CurOp = op;
-		m_Time = 0f;
-		m_BeatTime = beatTime;
-		m_BallCount = ballCount;
-		op.Prepare();
-		op.Enable();
+		m_bMatchOpen = true;
+	}
+
+	/// <summary>
+	/// The round's input sequence shows, its balls a step each.
+	/// </summary>
+	void OnTranditionalRound(TimeLineElement tle)
+	{
+		m_Round = (int)tle.GetParamByIndex(0);
+		m_BeatTime = (float)tle.GetParamByIndex(1);
+		m_RoundOps.Clear();
+		m_StepsOver.Clear();
+		int balls = m_StageInfo.RoundInfoList[m_Round - 1].BallCount;
+		for (int step = 0; step < balls; step++)
+		{
+			TranditionalBall ball = (TranditionalBall)Instantiate(m_BallPreb);
+			ball.transform.parent = m_BallParent;
+			ball.transform.localPosition = new Vector3(step * m_BallSpace, 0f, 0f);
+			ball.ClickCount = 1;
+			TranditionalSingleOp op = new TranditionalSingleOp();
+			op.OpElement = ball;
+			op.OpStep = step;
+			op.Ani = m_Animation;
+			op.Sound = m_Sound;
+			op.Prepare();
+			op.Enable();
+			m_RoundOps.Add(op);
+		}
+		m_bRoundOpen = true;
+	}
+
+	/// <summary>
+	/// A step of the round's sequence is done (sent by the animation).
+	/// </summary>
+	void OnOpStepOver(int step)
+	{
+		if (m_bRoundOpen && !m_StepsOver.Contains(step))
+		{
+			m_StepsOver.Add(step);
+		}
 	}
 
 	void OnDrumBeat()
 	{
 		m_DrumBeat.PlayDrumBeating();
-		if (m_CurOp != null)
+		if (!m_bRoundOpen)
 		{
-			m_Result.AddRoundCheck(m_Time - m_BeatTime, m_BallCount);
-			FinishBeat();
+			return;
+		}
+		if (m_StepsOver.Count == m_RoundOps.Count)
+		{
+			m_Result.AddRoundCheck(CurrentTime - m_BeatTime, m_RoundOps.Count);
+		}
+		else
+		{
+			m_Result.AddRoundMiss(m_RoundOps.Count);
+		}
+		FinishRound();
+	}
+
+	void FinishRound()
+	{
+		m_bRoundOpen = false;
+		BeatResultRank rank = (BeatResultRank)m_Result.LatestRoundRank.Value;
+		foreach (TranditionalSingleOp op in m_RoundOps)
+		{
+			GameObject ball = op.OpElement.gameObject;
+			op.Finish(rank);
+			Destroy(ball);
+		}
+		List<WrappedInt> ranks = new List<WrappedInt>();
+		ranks.Add(m_Result.LatestRoundRank);
+		ReportRoundMark(m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestRoundRank.Value, ranks, m_MarkBoard);
+	}
+
+	protected virtual void OnMatchEnd(TimeLineElement tle)
+	{
+		if (m_bMatchOpen)
+		{
+			m_bMatchOpen = false;
+			EndSong(m_bDancer);
 		}
 	}
 
-	void FinishBeat()
+	void OnSyncRoundMark(GameMsgBase msg)
 	{
-		TranditionalOperator op = m_CurOp;
-		m_CurOp = null;
-		op.Finish((BeatResultRank)m_Result.LatestRoundRank.Value);
+		SyncRoundMark(msg, m_MarkBoard);
+	}
+
+	protected virtual void OnRoomEnd(GameMsgBase msg)
+	{
+		if (m_bMatchOpen)
+		{
+			m_bMatchOpen = false;
+			ClearMusic();
+		}
+		ShowRoomEnd(UIFlag.UI_Tranditional, m_ShowResultDelayTime);
+	}
+
+	void OnClick_QuitRoom()
+	{
+		OnQuitRoom();
 	}
 }

@@ -37,6 +37,10 @@ public static partial class UIMgr
 				matchName = "TaiguMatch";
 				matchWnd = UIFlag.UI_TaiGu;
 				break;
+			case SongMode.Tradition:
+				matchName = "TranditionalMatch";
+				matchWnd = UIFlag.UI_Tranditional;
+				break;
 			default:
 				Debug.LogError("UIMgr LoadMatch, no match for song mode " + RoomData.PlaySongMode);
 				yield break;

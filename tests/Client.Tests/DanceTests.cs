@@ -168,4 +168,33 @@ public class DanceTests
             End();
         }
     }
+
+    /// <summary>
+    /// The first traditional round's two balls tapped, the drum struck on the round's last slot scores the round;
+    /// the drum struck with the second round's ball untapped is a miss.
+    /// </summary>
+    [Fact]
+    public void TraditionalScoresTheDrumAfterTheRoundsBalls()
+    {
+        try
+        {
+            StartSong("Traditionalist", 6);
+            WaitMatchTime(2.1f);
+            Do("click TranditionalMatch(Clone)/Balls/Ball(Clone)");
+            Do("click TranditionalMatch(Clone)/Balls/Ball(Clone)#2");
+            WaitMatchTime(3.47f);
+            Do("click TranditionalMatch(Clone)/Drum");
+            ShowsMarks("TranditionalMatch(Clone)");
+            string marks = Show("TranditionalMatch(Clone)/MarkBoard");
+            WaitMatchTime(5.47f);
+            Do("click TranditionalMatch(Clone)/Drum");
+            Assert.Equal(marks, Show("TranditionalMatch(Clone)/MarkBoard"));
+            ShowsResults("900", 1, 0, 0, 0, 3);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
 }

@@ -120,36 +120,6 @@ public class MatchTests
 		Assert.Equal(OUS_DIRECTION.eOUS_DIRECTION_DOWN, COsuStageInfo.CalDirection(Vector2.zero, new Vector2(0f, 5f), true));
 	}
 
-	class BeatOp : TranditionalOperator
-	{
-		public BeatResultRank Rank = BeatResultRank.None;
-		public bool Enabled;
-		public override void Enable() { Enabled = true; }
-		public override void Prepare() { }
-		public override void Finish(BeatResultRank rank) { Rank = rank; }
-		public override void OnElementPress(TranditionalElement e, bool bPress) { }
-	}
-
-	[Fact]
-	public void TraditionalDrumHitIsJudgedAgainstTheBeatTime()
-	{
-		EngineHost.Reset();
-		CTranditionalMatch match = ((GameObject)Object.Instantiate(Resources.Load("Match/TranditionalMatch", typeof(GameObject)))).GetComponent<CTranditionalMatch>();
-
-		BeatOp hit = new BeatOp();
-		match.SetBeat(hit, 1f, 2);
-		Assert.True(hit.Enabled);
-		EngineHost.Run(0.9f);
-		match.gameObject.SendMessage("OnDrumBeat", null);
-		Assert.Equal(BeatResultRank.Cool, hit.Rank);
-
-		BeatOp late = new BeatOp();
-		match.SetBeat(late, 0.5f, 2);
-		EngineHost.Run(1f);
-		Assert.Equal(BeatResultRank.Miss, late.Rank);
-		Assert.Equal(0, match.Result.LatestRoundMark.Value);
-	}
-
 	[Fact]
 	public void MusicBoardLoadsTheSongsByID()
 	{
