@@ -88,7 +88,7 @@ public class GuideOsuSlideMono : MonoBehaviour
 			{
 				m_IsPress = false;
 				OUS_DIRECTION dragDir = COsuStageInfo.CalDirection(m_PressPosition, UICamera.currentTouch.pos, false);
-				if(IsSuc(dragDir, m_Direction))
+				if(COsuStageInfo.IsSlideSuc(dragDir, m_Direction))
 				{
 					m_ClickCollider.enabled = false;
 					
@@ -129,36 +129,6 @@ public class GuideOsuSlideMono : MonoBehaviour
 		
 		gameObject.SetActive(false);
 		yield break;
-	}
-
-	/// <summary>
-	/// A swipe counts if it is the target direction or one of its neighbours. UP and LEFTUP are
-	/// listed by hand; the others use the enum values either side.
-	/// </summary>
-	private bool IsSuc(OUS_DIRECTION srcDir, OUS_DIRECTION desDir)
-	{
-		if(desDir == OUS_DIRECTION.eOUS_DIRECTION_UP)
-		{
-			if(srcDir == OUS_DIRECTION.eOUS_DIRECTION_UP || srcDir == OUS_DIRECTION.eOUS_DIRECTION_RIGHTUP || srcDir == OUS_DIRECTION.eOUS_DIRECTION_LEFTUP)
-			{
-				return true;
-			}
-		}
-		else if(desDir == OUS_DIRECTION.eOUS_DIRECTION_LEFTUP)
-		{
-			if(srcDir == OUS_DIRECTION.eOUS_DIRECTION_UP || srcDir == OUS_DIRECTION.eOUS_DIRECTION_LEFTUP || srcDir == OUS_DIRECTION.eOUS_DIRECTION_LEFT)
-			{
-				return true;
-			}
-		}
-		else
-		{
-			if(srcDir == desDir || (srcDir == desDir - 1) || (srcDir == desDir + 1))
-			{
-				return true;
-			}
-		}
-		return false;
 	}
 
 }

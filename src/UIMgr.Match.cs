@@ -41,6 +41,14 @@ public static partial class UIMgr
 				matchName = "TranditionalMatch";
 				matchWnd = UIFlag.UI_Tranditional;
 				break;
+			case SongMode.Osu:
+				matchName = "OsuMatch";
+				matchWnd = UIFlag.UI_Osu;
+				break;
+			case SongMode.SuperOsu:
+				matchName = "OsuMatch";
+				matchWnd = UIFlag.UI_SuperOsu;
+				break;
 			default:
 				Debug.LogError("UIMgr LoadMatch, no match for song mode " + RoomData.PlaySongMode);
 				yield break;

@@ -197,4 +197,33 @@ public class DanceTests
             End();
         }
     }
+
+    /// <summary>
+    /// Super osu: the first bubble tapped on its beat scores; the slide bubble that follows (up) slid down is a miss,
+    /// the next (right) slid right scores.
+    /// </summary>
+    [Fact]
+    public void SuperOsuScoresABubbleTouchedOnItsBeatAndSlidTowardsItsArrow()
+    {
+        try
+        {
+            StartSong("Bubbler", 4);
+            WaitMatchTime(2.97f);
+            Do("click OsuMatch(Clone)/Bubbles/Tap(Clone)");
+            ShowsMarks("OsuMatch(Clone)");
+            string marks = Show("OsuMatch(Clone)/MarkBoard");
+            WaitMatchTime(3.97f);
+            Do("drag OsuMatch(Clone)/Bubbles/Slide(Clone) 0 -50");
+            Assert.Equal(marks, Show("OsuMatch(Clone)/MarkBoard"));
+            WaitMatchTime(4.97f);
+            Do("drag OsuMatch(Clone)/Bubbles/Slide(Clone) 50 0");
+            Assert.NotEqual(marks, Show("OsuMatch(Clone)/MarkBoard"));
+            ShowsResults("", 2, 0, 0, 0, 4);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in of the device's screen and touch: the host reads text commands between frames (show, press, click,
-// type, key, wait, quit) and prints what the active widgets show.
+// drag, type, key, wait, quit) and prints what the active widgets show.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,6 +62,14 @@ public static class TextScreen
                     output.WriteLine("the tap reaches nothing at " + arg);
                 }
                 break;
+            case "drag":
+                string[] by = (words.Length > 2 ? words[2] : "0 0").Split(' ');
+                System.Globalization.CultureInfo number = System.Globalization.CultureInfo.InvariantCulture;
+                if (!UICamera.Drag(go, new Vector2(float.Parse(by[0], number), float.Parse(by[1], number))))
+                {
+                    output.WriteLine("the drag reaches nothing at " + arg);
+                }
+                break;
             case "type":
                 if (!UICamera.Type(go, words.Length > 2 ? words[2] : string.Empty))
                 {
@@ -77,7 +85,7 @@ public static class TextScreen
             case "quit":
                 return false;
             default:
-                output.WriteLine("commands: show [PATH], press PATH FUNCTION, click PATH, type PATH TEXT, key NAME, wait SECONDS, quit");
+                output.WriteLine("commands: show [PATH], press PATH FUNCTION, click PATH, drag PATH DX DY, type PATH TEXT, key NAME, wait SECONDS, quit");
                 break;
         }
         return true;

@@ -2,8 +2,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Nothing touches the screen here: the host taps an object with Click and types with Type, and the
-/// messages go out as NGUI sends them.
+/// Nothing touches the screen here: the host taps an object with Click, drags it with Drag and types with
+/// Type, and the messages go out as NGUI sends them.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
@@ -142,6 +142,26 @@ public class UICamera : MonoBehaviour
         selectedObject = go;
         Notify(go, "OnPress", false);
         Notify(go, "OnClick", null);
+        End();
+        return true;
+    }
+
+    /// <summary>
+    /// The host's drag from the object by (dx, dy) pixels: OnPress(true), OnDrag with the delta (the touch
+    /// moved by it), OnPress(false).
+    /// </summary>
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!Begin(go))
+        {
+            return false;
+        }
+        currentTouch.pressed = go;
+        Notify(go, "OnPress", true);
+        currentTouch.pos += delta;
+        currentTouch.delta = delta;
+        Notify(go, "OnDrag", delta);
+        Notify(go, "OnPress", false);
         End();
         return true;
     }
