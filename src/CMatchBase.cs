@@ -364,7 +364,7 @@ public abstract partial class CMatchBase : NetMonoBehaviour
 
 	/// <summary>
 	/// The room's end (EndRoomSuc): the dancers' end actions (the winner: first place, or of the
-	/// winning team), the local player's cheer, and after the delay the results over the mode's
+	/// winning team, or heart-beat team), the local player's cheer, and after the delay the results over the mode's
 	/// window.
 	/// </summary>
 	protected void ShowRoomEnd(UIFlag matchWnd, float delay)
@@ -385,6 +385,10 @@ public abstract partial class CMatchBase : NetMonoBehaviour
 				continue;
 			}
 			bool isWin = RoomData.DanceMode == RoomDanceMode.SINGLE ? playerInfo.MarkInfo.Place == 1 : RoomData.IsWinnerTeam(playerInfo);
+			if (RoomData.PlaySongMode == SongMode.HeartBeat)
+			{
+				isWin = RoomData.IsHeartBeatWinner((byte)playerInfo.HBTeam);
+			}
 			player.gameObject.SendMessage("OnEndAction", isWin, SendMessageOptions.DontRequireReceiver);
 			if (CommonLogicData.IsMainPlayer(playerInfo.RoleID))
 			{

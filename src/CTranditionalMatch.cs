@@ -8,7 +8,7 @@ using UnityEngine;
 /// TranditionalSingleOp each), tapped to complete it (the animation tells OnOpStepOver). The drum
 /// struck on the round's last slot closes the round: with every step done it is judged by its
 /// offset from that time (TranditionalResult), else it is a miss; no strike within the range ends
-/// the round as a miss.
+/// the round as a miss. The heart-beat match (CHeartBeatMatch) is danced so too.
 /// </summary>
 public class CTranditionalMatch : CMatchBase
 {
@@ -55,14 +55,17 @@ public class CTranditionalMatch : CMatchBase
 		get { return m_Result; }
 	}
 
-	protected CMatchMarkBoard MarkBoard
+	protected bool IsDancer
 	{
-		get { return m_MarkBoard; }
+		get { return m_bDancer; }
 	}
 
-	protected float ShowResultDelayTime
+	/// <summary>
+	/// From the server's start to the song's end.
+	/// </summary>
+	protected bool IsMatchOpen
 	{
-		get { return m_ShowResultDelayTime; }
+		get { return m_bMatchOpen; }
 	}
 
 	public override void OnAwake()
@@ -116,7 +119,7 @@ public class CTranditionalMatch : CMatchBase
 		}
 	}
 
-	void OnMatchBegin()
+	protected virtual void OnMatchBegin()
 	{
 		m_bMatchOpen = true;
 	}
@@ -207,14 +210,14 @@ public class CTranditionalMatch : CMatchBase
 		SyncRoundMark(msg, m_MarkBoard);
 	}
 
-	protected virtual void OnRoomEnd(GameMsgBase msg)
+	void OnRoomEnd(GameMsgBase msg)
 	{
 		if (m_bMatchOpen)
 		{
 			m_bMatchOpen = false;
 			ClearMusic();
 		}
-		ShowRoomEnd(UIFlag.UI_Tranditional, m_ShowResultDelayTime);
+		ShowRoomEnd(RoomData.PlaySongMode == SongMode.HeartBeat ? UIFlag.UI_HeartBeat : UIFlag.UI_Tranditional, m_ShowResultDelayTime);
 	}
 
 	void OnClick_QuitRoom()

@@ -10,10 +10,10 @@ public static partial class UIMgr
 {
 	/// <summary>
 	/// Loads the match of the room's song: the stage scene of the room's scene
-	/// (res/Levels/Stage_SCENE.view), the song (by the music board), the match of the song's mode
-	/// (the prefab Match/RhythmMatch, Match/RainbowMatch, Match/AuditionMatch, Match/TaiguMatch...) prepared with the
-	/// stage the server sent, and the mode's window; then tells the server the load is complete,
-	/// and the match starts when the server starts the room.
+	/// (res/Levels/Stage_SCENE.view), the song (by the music board), the mode's window and the match
+	/// of the song's mode (the prefab Match/RhythmMatch, Match/RainbowMatch, Match/TaiguMatch...; the
+	/// heart-beat's is in its window) prepared with the stage the server sent; then tells the server
+	/// the load is complete, and the match starts when the server starts the room.
 	/// </summary>
 	public static IEnumerator LoadMatch(byte[] stageInfo)
 	{
@@ -49,6 +49,11 @@ public static partial class UIMgr
 				matchName = "OsuMatch";
 				matchWnd = UIFlag.UI_SuperOsu;
 				break;
+			case SongMode.HeartBeat:
+				// The heart-beat match is part of its window.
+				matchName = null;
+				matchWnd = UIFlag.UI_HeartBeat;
+				break;
 			default:
 				Debug.LogError("UIMgr LoadMatch, no match for song mode " + RoomData.PlaySongMode);
 				yield break;
@@ -72,14 +77,22 @@ public static partial class UIMgr
 			yield return null;
 		}
 
-		GameObject match = (GameObject)Object.Instantiate(Resources.Load("Match/" + matchName, typeof(GameObject)));
-		match.GetComponent<CMatchBase>().PrepareMatch(stageInfo, music.audioClip, RoomData.SelfRoomType == RoleRoomType.Dancer);
-
 		itor = ShowUIAsync(matchWnd);
 		while (itor.MoveNext())
 		{
 			yield return null;
 		}
+
+		CMatchBase match;
+		if (matchName != null)
+		{
+			match = ((GameObject)Object.Instantiate(Resources.Load("Match/" + matchName, typeof(GameObject)))).GetComponent<CMatchBase>();
+		}
+		else
+		{
+			match = GetUIWnd(matchWnd).GetComponentInChildren<CMatchBase>();
+		}
+		match.PrepareMatch(stageInfo, music.audioClip, RoomData.SelfRoomType == RoleRoomType.Dancer);
 
 		GameMsg_C2S_LoadingStartRoomProgress progress = new GameMsg_C2S_LoadingStartRoomProgress();
 		progress.m_nRate = 100;

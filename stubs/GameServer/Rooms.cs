@@ -31,6 +31,13 @@ namespace GameServer
         public readonly ushort[] Ranks = new ushort[(int)BeatResultRank.MAX];
         public int Combo;
         public int MaxCombo;
+        /// <summary>
+        /// Heart beat: the dancer's heart points, its team (a HeartBeatTeam, by seat until the partners are
+        /// chosen) and the partner it chose.
+        /// </summary>
+        public int Heart;
+        public byte HeartTeam;
+        public uint Partner;
 
         public void ClearMatch()
         {
@@ -40,6 +47,9 @@ namespace GameServer
             Combo = 0;
             MaxCombo = 0;
             Array.Clear(Ranks, 0, Ranks.Length);
+            Heart = 0;
+            HeartTeam = (byte)(Pos % 2 + HeartBeatTeam.LEFT);
+            Partner = 0;
         }
     }
 
@@ -59,6 +69,10 @@ namespace GameServer
         public RoomDanceMode DanceMode = RoomDanceMode.SINGLE;
         public uint HostID;
         public bool Playing;
+        /// <summary>
+        /// Heart beat: the song is over and the dancers choose their partners.
+        /// </summary>
+        public bool Selecting;
         public string CheckKey = string.Empty;
         public readonly RoomMember[] Dancers = new RoomMember[Seats];
         public readonly RoomMember[] Audience = new RoomMember[Seats];
@@ -537,6 +551,10 @@ namespace GameServer
                 sync.Body.PutUShort((ushort)m.Combo);
                 sync.Body.PutByte(keyRank);
                 room.SendAll(sync, m);
+                if (room.Mode == SongMode.HeartBeat)
+                {
+                    UpdateHeartBeat(room, m, keyRank);
+                }
             }
         }
 
@@ -573,7 +591,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// When every dancer has ended the song, ranks them.
+        /// When every dancer has ended the song, ranks them (in heart beat, once the partners are chosen).
         /// </summary>
         void CheckMatch(GameRoom room)
         {
@@ -583,6 +601,11 @@ namespace GameServer
                 {
                     return;
                 }
+            }
+            if (room.Mode == SongMode.HeartBeat)
+            {
+                StartSelectPartner(room);
+                return;
             }
             EndMatch(room);
         }
@@ -692,7 +715,7 @@ namespace GameServer
             }
             PutUShorts(w, combo);
             PutUInts(w, teamMark);
-            w.PutUShort(0);
+            PutHeartBeatMarks(w, room);
             room.Playing = false;
             foreach (RoomMember m in room.Members())
             {
@@ -835,6 +858,7 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_ReportEffectChange, () => new GameMsg_C2S_ReportEffectChange(), (s, m) => s.OnReportEffectChange((GameMsg_C2S_ReportEffectChange)m));
             Add(GameMsgType.MSG_C2S_QuitMarkAward, () => new GameMsg_C2S_RoomBytes(GameMsgType.MSG_C2S_QuitMarkAward, 1), (s, m) => { });
             Add(GameMsgType.MSG_C2S_EndRoom, () => new GameMsg_C2S_RoomBytes(GameMsgType.MSG_C2S_EndRoom, 1), (s, m) => s.OnEndRoom());
+            Add(GameMsgType.MSG_C2S_SelectPartner, () => new GameMsg_C2S_SelectPartner(), (s, m) => s.OnSelectPartner(((GameMsg_C2S_SelectPartner)m).m_PartnerID));
         }
 
         /// <summary>

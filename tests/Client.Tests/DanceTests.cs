@@ -1,5 +1,8 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Room;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -59,13 +62,16 @@ public class DanceTests
     }
 
     /// <summary>
-    /// Back in the room from the results, with the song's gold.
+    /// Back in the room from the results, with the song's gold; then out of it (the room closes, leaving the lobby's
+    /// list to the other tests).
     /// </summary>
-    static void BackToTheRoom()
+    static void BackToTheRoom(int gold = 10)
     {
-        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 10; }, 10f));
+        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == gold; }, 10f));
         Do("press UI_Score OnBackClick");
         Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+        Do("press UI_Room ClickLobbyBtn");
+        Assert.True(WaitFor("UI_Lobby/m_PageLabel"), Show());
     }
 
     /// <summary>
@@ -220,6 +226,62 @@ public class DanceTests
             Assert.NotEqual(marks, Show("OsuMatch(Clone)/MarkBoard"));
             ShowsResults("", 2, 0, 0, 0, 4);
             BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Heart beat, a girl and a boy (Peer) in a room: danced as the traditional, a round of the girl's fills her
+    /// team's heart; at the song's end the two choose each other, become one team (its heart value the bonus higher)
+    /// and the results show the teams.
+    /// </summary>
+    [Fact]
+    public void HeartBeatPartnersWhoChooseEachOtherMakeOneTeam()
+    {
+        try
+        {
+            LobbyTests.EnterLobby("Sweetheart");
+            Do("press UI_Lobby OnCreateBtnClick");
+            Do("press UI_Lobby/CreateRoom OnConfirmClick");
+            Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+            using (Peer beau = new Peer("Beau"))
+            {
+                beau.Send(new GameMsg_C2S_TryEnterRoom { m_nRoomID = RoomData.RoomID });
+                beau.Receive(GameMsgType.MSG_S2C_CreateRoomSuc);
+                beau.Send(new GameMsg_C2S_ChangeRoleRoomState { m_RoomType = (byte)CreateRoomType.Normal, m_nRoleRoomState = (byte)RoleRoomState.Ready });
+                Assert.True(EngineHost.RunUntil(delegate { RoomPlayer p = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1); return p != null && p.RoleState == RoleRoomState.Ready; }, 10f));
+                Do("press UI_Room OnClickSetBtn");
+                Assert.True(WaitFor("UI_MusicChoose/m_LblMode"), Show());
+                Do("press UI_MusicChoose OnClickNextMode");
+                Do("press UI_MusicChoose OnClickConfirmBtn");
+                Assert.True(EngineHost.RunUntil(delegate { return RoomData.ChoosedSongID != 0; }, 10f), Show());
+                Do("press UI_Room/m_StartArea OnClickStartBtn");
+                beau.Receive(GameMsgType.MSG_S2C_PrepareRoom);
+                beau.Send(new GameMsg_C2S_LoadingStartRoomProgress { m_nRate = 100 });
+                beau.Send(new GameMsg_C2S_EndRoom());
+                Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
+
+                WaitMatchTime(2.1f);
+                Do("click UI_HeartBeat/Match/Balls/Ball(Clone)");
+                Do("click UI_HeartBeat/Match/Balls/Ball(Clone)#2");
+                WaitMatchTime(3.47f);
+                Do("click UI_HeartBeat/Match/Drum");
+                Assert.True(WaitForText("HeartMark/Left/D1  sprite num_1"), Show("UI_HeartBeat/Match/HeartMark"));
+
+                Assert.True(WaitFor("UI_HeartBeat/Match/Select/Boy0"), Show());
+                Assert.Null(TextScreen.Find("UI_HeartBeat/Match/Select/Girl0"));
+                Do("click UI_HeartBeat/Match/Select/Boy0");
+                beau.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                Assert.True(WaitFor("UI_Score/HeartBeat/m_WinHeartValue", 30f), Show());
+                Assert.True(RoomData.GetHeartBeatTeamList()[0].m_SelectEachOther);
+                string results = Show("UI_Score/HeartBeat");
+                Assert.Contains("m_WinHeartValue  label \"60\"", results);
+                Assert.Contains("Win1/m_RoleName  label \"Beau\"", results);
+                BackToTheRoom(20);
+            }
         }
         finally
         {

@@ -179,6 +179,22 @@ namespace GameServer
         }
     }
 
+    public class GameMsg_C2S_SelectPartner : GameMsgBase
+    {
+        public uint m_PartnerID;
+
+        public GameMsg_C2S_SelectPartner()
+            : base((int)GameMsgType.MSG_C2S_SelectPartner)
+        {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_PartnerID = DataIn.GetUInt();
+            return true;
+        }
+    }
+
     /// <summary>
     /// A request of a few bytes (seat type and position, a state, a team...), read in order.
     /// </summary>
