@@ -1,14 +1,16 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Network;
 using UnityEngine;
 
 /// <summary>
 /// The traditional match. At each round's start its input sequence shows: a ball a step (one
-/// TranditionalSingleOp each), tapped to complete it (the animation tells OnOpStepOver). The drum
-/// struck on the round's last slot closes the round: with every step done it is judged by its
-/// offset from that time (TranditionalResult), else it is a miss; no strike within the range ends
-/// the round as a miss. The heart-beat match (CHeartBeatMatch) is danced so too.
+/// TranditionalSingleOp each, the guide's hand on it while the guide setting is on), tapped to
+/// complete it (the animation tells OnOpStepOver). The drum struck on the round's last slot closes
+/// the round: with every step done it is judged by its offset from that time (TranditionalResult),
+/// else it is a miss; no strike within the range ends the round as a miss. The heart-beat match
+/// (CHeartBeatMatch) is danced so too.
 /// </summary>
 public class CTranditionalMatch : CMatchBase
 {
@@ -145,6 +147,7 @@ public class CTranditionalMatch : CMatchBase
 			op.OpStep = step;
 			op.Ani = m_Animation;
 			op.Sound = m_Sound;
+			op.HasGuide = PlayerSetting.GuideRadio;
 			op.Prepare();
 			op.Enable();
 			m_RoundOps.Add(op);
