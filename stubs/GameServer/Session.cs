@@ -386,6 +386,7 @@ namespace GameServer
                 ChangeMoney(Money_Type.MBbind, (int)day.BindCoin);
             }
             Log.Write(m_strPeer + ": " + role.Name + " signed day " + msg.m_nDayId);
+            TellQuestChanges();
         }
 
         private void OnGetFestivalFreeGiftInfo()
@@ -552,13 +553,14 @@ namespace GameServer
 
         /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
-        /// mall's goods and its dance group; and the bag's size; then its medals.
+        /// mall's goods and its dance group; and the bag's size and its time eggs; then its medals.
         /// </summary>
         private void SendWorldData()
         {
             SendFriendData();
             Send(AllMallGoods());
             Send(BagConfig());
+            SendEggs(Role, null);
             lock (m_World.GroupLock)
             {
                 Send(MyDanceGroup(m_Account.Role, 0));
@@ -591,10 +593,11 @@ namespace GameServer
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
             msg.m_Buffers["SystemSetting"] = SystemSetting();
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
+            msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
-            // the festival runs (FestivalData: 0 seconds to its start)
+            // the seconds to the festival's start (FestivalData)
             NetWriteBuffer festival = new NetWriteBuffer();
-            festival.PutInt(0);
+            festival.PutInt(FestivalBoard.SecondsToStart);
             msg.m_Buffers["AllActivitiesConfig"] = festival.ToArray();
             return msg;
         }
@@ -637,7 +640,7 @@ namespace GameServer
             set.PutUInt(0);
             set.PutUShort(0);
             set.PutUInt(0);
-            set.PutUInt(0);
+            set.PutUInt(RedEnvelopeValue);
             set.PutUInt(0);
             // the seconds between the client's shares of its location
             set.PutFloat(10f);

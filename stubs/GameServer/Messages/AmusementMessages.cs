@@ -92,7 +92,7 @@ namespace GameServer
         public uint RoleID;
         public bool Accept;
         public string Words = string.Empty;
-        public List<uint> Goods = new List<uint>();
+        public List<KeyValuePair<uint, byte>> Goods = new List<KeyValuePair<uint, byte>>();
 
         public static AmusementAction Decode(NetReadBuffer DataIn)
         {
@@ -119,8 +119,8 @@ namespace GameServer
                     for (int i = 0; i < count; ++i)
                     {
                         // a good: its item type, its index in the mall and how it is paid
-                        action.Goods.Add(DataIn.GetUInt());
-                        DataIn.GetByte();
+                        uint item = DataIn.GetUInt();
+                        action.Goods.Add(new KeyValuePair<uint, byte>(item, DataIn.GetByte()));
                         DataIn.GetByte();
                     }
                     break;
@@ -132,16 +132,17 @@ namespace GameServer
     public static class AmusementMessages
     {
         /// <summary>
-        /// A guest as AmusementPlayer.doDecode reads it: at the entry point, walking, on no vehicle,
-        /// in its clothes, without a pet.
+        /// A guest as AmusementPlayer.doDecode reads it (and WeddingRoomPlayer, whose part, a
+        /// WeddingPlayerType, stands where the host flag does): at the entry point, walking, on no
+        /// vehicle, in its clothes, without a pet.
         /// </summary>
-        public static void PutPlayer(NetWriteBuffer DataOut, Role role, bool isHost, byte[] items)
+        public static void PutPlayer(NetWriteBuffer DataOut, Role role, byte part, byte[] items)
         {
             DataOut.PutUInt(role.RoleID);
             DataOut.PutPerfixString(role.Name);
             DataOut.PutByte(role.Sex);
             DataOut.PutByte(0);
-            DataOut.PutBool(isHost);
+            DataOut.PutByte(part);
             DataOut.PutBool(false);
             DataOut.PutUShort(0);
             DataOut.PutFloat(0f);
