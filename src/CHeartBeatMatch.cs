@@ -1,3 +1,4 @@
+using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using UnityEngine;
 
@@ -26,6 +27,11 @@ public class CHeartBeatMatch : CTranditionalMatch
 	public bool IsShowWinner
 	{
 		get { return m_bShowWinner; }
+	}
+
+	protected override UIFlag MatchWnd
+	{
+		get { return UIFlag.UI_HeartBeat; }
 	}
 
 	public override void OnAwake()

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
@@ -185,25 +184,6 @@ public abstract partial class CMatchBase : NetMonoBehaviour
 	}
 
 	/// <summary>
-	/// The events of the song that every mode has: ready a round before the first round, go just
-	/// before it (where the clock is put back on the music), the dancers' preparing (four rounds
-	/// ahead where the music's start allows, else one), their dance from the stage's dance time and
-	/// the match's end at its match time.
-	/// </summary>
-	protected void AddSongEvents()
-	{
-		CMatchStageInfo stage = StageInfo;
-		float roundTime = stage.RoundTime;
-		AddCountDown(stage.mOffset - roundTime, MatchCountDown.Ready);
-		AddAdjustTime(stage.mOffset - roundTime);
-		AddCountDown(stage.mOffset - 0.3f, MatchCountDown.Go);
-		AddPrepareDance(stage.mOffset >= roundTime * 4f ? stage.mOffset - roundTime * 4f : stage.mOffset - roundTime);
-		AddStartDance(stage.mDanceTime);
-		AddMatchEnd(stage.mMatchTime);
-		OnQueueState(stage.mDanceTime, RoomData.PlaySongBPM / PlayerStageStyle.DefaultBpm);
-	}
-
-	/// <summary>
 	/// At this time the clock is put back on the music's own time.
 	/// </summary>
 	protected void AddAdjustTime(float time)
@@ -283,129 +263,6 @@ public abstract partial class CMatchBase : NetMonoBehaviour
 	protected void ShowSettleDown(bool show)
 	{
 		m_SettleDown.SetActive(show);
-	}
-
-	/// <summary>
-	/// Another dancer's round (SyncRoundMark): its mark on the board and the dancer's rank action.
-	/// </summary>
-	protected void SyncRoundMark(GameMsgBase msg, CMatchMarkBoard board)
-	{
-		GameMsg_S2C_SyncRoundMark roundMark = (GameMsg_S2C_SyncRoundMark)msg;
-		RoomData.ChangeMark(RoleRoomType.Dancer, roundMark.m_nDancerPos, roundMark.m_nRound, roundMark.m_nMark);
-		board.RefreshMark(roundMark.m_nDancerPos);
-		PlayerBase player = RoomData.GetRoomPlayerByPos(roundMark.m_nDancerPos);
-		if (player != null)
-		{
-			player.gameObject.SendMessage("OnRankAction", (BeatResultRank)roundMark.m_nRank, SendMessageOptions.DontRequireReceiver);
-		}
-	}
-
-	/// <summary>
-	/// The local dancer's mark of the round so far, kept and shown.
-	/// </summary>
-	protected void ShowOwnMark(int round, int mark, CMatchMarkBoard board)
-	{
-		if (RoomData.Me != null)
-		{
-			RoomData.Me.MarkInfo.ObtainMark(round, (uint)mark);
-			board.RefreshMark(RoomData.Me.RolePos);
-		}
-	}
-
-	/// <summary>
-	/// The local dancer's round: its mark kept and shown, the server told the mark and the ranks of
-	/// its beats, and the dancer's rank action.
-	/// </summary>
-	protected void ReportRoundMark(int round, int mark, int keyRank, List<WrappedInt> ranks, CMatchMarkBoard board)
-	{
-		if (RoomData.Me == null)
-		{
-			return;
-		}
-		ShowOwnMark(round, mark, board);
-
-		GameMsg_C2S_ReportRoundMark msg = new GameMsg_C2S_ReportRoundMark();
-		msg.m_nRound = (byte)round;
-		msg.m_nKeyRank = (byte)keyRank;
-		msg.m_nMark = (uint)mark;
-		msg.m_nRoomType = (byte)RoomData.RoomType;
-		foreach (WrappedInt rank in ranks)
-		{
-			msg.m_lstRoundRank.Add((byte)rank.Value);
-		}
-		msg.m_strMD5Code = RoomData.CheckKey;
-		NetworkMgr.SendMsg(msg);
-
-		PlayerBase player = CommonLogicData.MainPlayer;
-		if (player != null)
-		{
-			player.gameObject.SendMessage("OnRankAction", (BeatResultRank)keyRank, SendMessageOptions.DontRequireReceiver);
-		}
-	}
-
-	/// <summary>
-	/// The song is over here: the music stops and a dancer tells the server, which ends the room
-	/// when every dancer has (the results wait behind the settle-down banner).
-	/// </summary>
-	protected void EndSong(bool isDancer)
-	{
-		ClearMusic();
-		if (RoomData.HasQuit)
-		{
-			BackToLobby();
-			return;
-		}
-		if (isDancer)
-		{
-			NetworkMgr.SendMsg(new GameMsg_C2S_EndRoom() { m_nRoomType = (byte)RoomData.RoomType });
-		}
-		ShowSettleDown(true);
-	}
-
-	/// <summary>
-	/// The room's end (EndRoomSuc): the dancers' end actions (the winner: first place, or of the
-	/// winning team, or heart-beat team), the local player's cheer, and after the delay the results over the mode's
-	/// window.
-	/// </summary>
-	protected void ShowRoomEnd(UIFlag matchWnd, float delay)
-	{
-		if (RoomData.HasQuit)
-		{
-			BackToLobby();
-			return;
-		}
-		ShowSettleDown(false);
-		List<RoomPlayer> players = new List<RoomPlayer>();
-		for (int pos = 0; pos < 4; pos++)
-		{
-			RoomPlayer playerInfo = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, pos);
-			PlayerBase player = RoomData.GetRoomPlayerByPos(pos);
-			if (playerInfo == null || player == null)
-			{
-				continue;
-			}
-			bool isWin = RoomData.DanceMode == RoomDanceMode.SINGLE ? playerInfo.MarkInfo.Place == 1 : RoomData.IsWinnerTeam(playerInfo);
-			if (RoomData.PlaySongMode == SongMode.HeartBeat)
-			{
-				isWin = RoomData.IsHeartBeatWinner((byte)playerInfo.HBTeam);
-			}
-			player.gameObject.SendMessage("OnEndAction", isWin, SendMessageOptions.DontRequireReceiver);
-			if (CommonLogicData.IsMainPlayer(playerInfo.RoleID))
-			{
-				player.gameObject.SendMessage("OnEndCheer", isWin ? m_WinClip : m_LoseClip, SendMessageOptions.DontRequireReceiver);
-			}
-			if (playerInfo.MarkInfo.Place > 0)
-			{
-				players.Add(playerInfo);
-			}
-		}
-		MainCoroutine.mainCoroutine.StartCoroutine(ShowResult(players, matchWnd, delay));
-	}
-
-	static IEnumerator ShowResult(List<RoomPlayer> players, UIFlag matchWnd, float delay)
-	{
-		yield return new WaitForSeconds(delay);
-		UIMgr.ShowUISync(UIFlag.UI_Score, players, matchWnd);
 	}
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Network;
 using UnityEngine;
 
 /// <summary>
@@ -11,7 +10,7 @@ using UnityEngine;
 /// as the rainbow's, CRainbowBeatResult); a bubble not touched by then is missed. The last bubble
 /// of a round reports the round's mark.
 /// </summary>
-public class COsuMatch : CMatchBase
+public class COsuMatch : CRoundMarkMatch
 {
 	class Bubble
 	{
@@ -24,8 +23,6 @@ public class COsuMatch : CMatchBase
 		public bool m_bPressed;
 	}
 
-	[SerializeField]
-	private CMatchMarkBoard m_MarkBoard;
 	[SerializeField]
 	private RhythmCombo m_Combo;
 	[SerializeField]
@@ -44,31 +41,19 @@ public class COsuMatch : CMatchBase
 	/// </summary>
 	[SerializeField]
 	private float m_CheckRange = 0.26f;
-	[SerializeField]
-	private GameObject m_btnQuitRoom;
 
 	private COsuStageInfo m_StageInfo = new COsuStageInfo();
 	private CRainbowBeatResult m_Result = new CRainbowBeatResult();
 	private List<Bubble> m_Bubbles = new List<Bubble>();
-	private bool m_bDancer;
-	private bool m_bMatchOpen;
-	private float m_ShowResultDelayTime;
 
 	public override CMatchStageInfo StageInfo
 	{
 		get { return m_StageInfo; }
 	}
 
-	public override void OnAwake()
+	protected override UIFlag MatchWnd
 	{
-		base.OnAwake();
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
-	}
-
-	public override void SetShowResultDelayTime(float delayTime)
-	{
-		m_ShowResultDelayTime = delayTime;
+		get { return RoomData.PlaySongMode == SongMode.SuperOsu ? UIFlag.UI_SuperOsu : UIFlag.UI_Osu; }
 	}
 
 	public override void OnUpdate()
@@ -80,15 +65,11 @@ public class COsuMatch : CMatchBase
 		}
 	}
 
-	void OnMatchPrepare(bool isDancer)
+	protected override void OnMatchPrepare(bool isDancer)
 	{
-		m_bDancer = isDancer;
-		m_MarkBoard.InitBoard();
+		base.OnMatchPrepare(isDancer);
 		m_Result.InitResult(m_CheckRange);
 		m_Combo.ComboCount = 0;
-		m_btnQuitRoom.SetActive(!isDancer);
-
-		AddSongEvents();
 		if (isDancer)
 		{
 			float roundTime = m_StageInfo.RoundTime;
@@ -115,11 +96,6 @@ public class COsuMatch : CMatchBase
 				}
 			}
 		}
-	}
-
-	void OnMatchBegin()
-	{
-		m_bMatchOpen = true;
 	}
 
 	/// <summary>
@@ -158,7 +134,7 @@ public class COsuMatch : CMatchBase
 
 	bool InCheckRange(Bubble bubble)
 	{
-		return m_bMatchOpen && m_Bubbles.Contains(bubble) && m_Result.InCheckRange(CurrentTime - bubble.m_BeatTime);
+		return IsMatchOpen && m_Bubbles.Contains(bubble) && m_Result.InCheckRange(CurrentTime - bubble.m_BeatTime);
 	}
 
 	void OnTapBubble(Bubble bubble)
@@ -203,41 +179,12 @@ public class COsuMatch : CMatchBase
 		{
 			m_Result.AddBeatMiss();
 		}
-		ShowOwnMark(bubble.m_Round, m_Result.LatestRoundMark.Value, m_MarkBoard);
+		ShowOwnMark(bubble.m_Round, m_Result.LatestRoundMark.Value);
 		if (bubble.m_bKey)
 		{
-			ReportRoundMark(bubble.m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestBeatRank.Value, m_Result.LatestRoundRank, m_MarkBoard);
+			ReportRoundMark(bubble.m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestBeatRank.Value, m_Result.LatestRoundRank);
 			m_Result.StartNewRound();
 		}
 		m_Combo.ComboCount = m_Result.ComboCount.Value;
-	}
-
-	void OnMatchEnd(TimeLineElement tle)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			EndSong(m_bDancer);
-		}
-	}
-
-	void OnSyncRoundMark(GameMsgBase msg)
-	{
-		SyncRoundMark(msg, m_MarkBoard);
-	}
-
-	void OnRoomEnd(GameMsgBase msg)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			ClearMusic();
-		}
-		ShowRoomEnd(RoomData.PlaySongMode == SongMode.SuperOsu ? UIFlag.UI_SuperOsu : UIFlag.UI_Osu, m_ShowResultDelayTime);
-	}
-
-	void OnClick_QuitRoom()
-	{
-		OnQuitRoom();
 	}
 }

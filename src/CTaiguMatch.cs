@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Network;
 using UnityEngine;
 
 /// <summary>
@@ -10,10 +9,8 @@ using UnityEngine;
 /// other pad is a miss, and a ball past the edge is missed. The beats are scored as the rainbow's
 /// (CRainbowBeatResult: the combo raises them); the last ball of a round reports the round's mark.
 /// </summary>
-public class CTaiguMatch : CMatchBase
+public class CTaiguMatch : CRoundMarkMatch
 {
-	[SerializeField]
-	private CMatchMarkBoard m_MarkBoard;
 	[SerializeField]
 	private CTaiguSound m_Sound;
 	[SerializeField]
@@ -33,39 +30,27 @@ public class CTaiguMatch : CMatchBase
 	private Transform m_BallParent;
 	[SerializeField]
 	private GameObject m_Pads;
-	[SerializeField]
-	private GameObject m_btnQuitRoom;
 
 	private CTaiguStageInfo m_StageInfo = new CTaiguStageInfo();
 	private CRainbowBeatResult m_Result = new CRainbowBeatResult();
 	private List<TaiguDrumBall> m_Balls = new List<TaiguDrumBall>();
 	private List<float> m_BeatTimes = new List<float>();
 	private float m_BallSpeed;
-	private bool m_bDancer;
-	private bool m_bMatchOpen;
-	private float m_ShowResultDelayTime;
 
 	public override CMatchStageInfo StageInfo
 	{
 		get { return m_StageInfo; }
 	}
 
-	public override void OnAwake()
+	protected override UIFlag MatchWnd
 	{
-		base.OnAwake();
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
-	}
-
-	public override void SetShowResultDelayTime(float delayTime)
-	{
-		m_ShowResultDelayTime = delayTime;
+		get { return UIFlag.UI_TaiGu; }
 	}
 
 	public override void OnUpdate()
 	{
 		base.OnUpdate();
-		if (!IsStart || !m_bDancer)
+		if (!IsStart || !IsDancer)
 		{
 			return;
 		}
@@ -82,16 +67,13 @@ public class CTaiguMatch : CMatchBase
 		}
 	}
 
-	void OnMatchPrepare(bool isDancer)
+	protected override void OnMatchPrepare(bool isDancer)
 	{
-		m_bDancer = isDancer;
-		m_MarkBoard.InitBoard();
+		base.OnMatchPrepare(isDancer);
 		m_Result.InitResult(Mathf.Abs(m_CheckEdgeRight.position.x - m_CheckPos.position.x));
 		m_Combo.ComboCount = 0;
 		m_Pads.SetActive(isDancer);
-		m_btnQuitRoom.SetActive(!isDancer);
 
-		AddSongEvents();
 		float roundTime = m_StageInfo.RoundTime;
 		float moveTime = roundTime / m_StageInfo.mKSpeed;
 		m_BallSpeed = Mathf.Abs(m_CheckPos.position.x - m_BeginPos.position.x) / moveTime;
@@ -127,11 +109,6 @@ public class CTaiguMatch : CMatchBase
 		}
 	}
 
-	void OnMatchBegin()
-	{
-		m_bMatchOpen = true;
-	}
-
 	/// <summary>
 	/// A ball sets out from the begin point.
 	/// </summary>
@@ -161,7 +138,7 @@ public class CTaiguMatch : CMatchBase
 	/// </summary>
 	void OnDrumDown(TaiguBeatType beatType)
 	{
-		if (!m_bMatchOpen || m_Balls.Count == 0)
+		if (!IsMatchOpen || m_Balls.Count == 0)
 		{
 			return;
 		}
@@ -185,10 +162,10 @@ public class CTaiguMatch : CMatchBase
 		{
 			m_Result.AddBeatMiss();
 		}
-		ShowOwnMark(ball.RoundIndex, m_Result.LatestRoundMark.Value, m_MarkBoard);
+		ShowOwnMark(ball.RoundIndex, m_Result.LatestRoundMark.Value);
 		if (ball.IsKeyBall)
 		{
-			ReportRoundMark(ball.RoundIndex, m_Result.LatestRoundMark.Value, m_Result.LatestBeatRank.Value, m_Result.LatestRoundRank, m_MarkBoard);
+			ReportRoundMark(ball.RoundIndex, m_Result.LatestRoundMark.Value, m_Result.LatestBeatRank.Value, m_Result.LatestRoundRank);
 			m_Result.StartNewRound();
 		}
 		Destroy(ball.gameObject);
@@ -196,35 +173,6 @@ public class CTaiguMatch : CMatchBase
 		m_Combo.ComboCount = m_Result.ComboCount.Value;
 		m_Sound.SendMessage("OnBeatResult", (BeatResultRank)m_Result.LatestBeatRank.Value, SendMessageOptions.DontRequireReceiver);
 		m_Sound.SendMessage("OnBeatCombo", m_Result.ComboCount.Value, SendMessageOptions.DontRequireReceiver);
-	}
-
-	void OnMatchEnd(TimeLineElement tle)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			EndSong(m_bDancer);
-		}
-	}
-
-	void OnSyncRoundMark(GameMsgBase msg)
-	{
-		SyncRoundMark(msg, m_MarkBoard);
-	}
-
-	void OnRoomEnd(GameMsgBase msg)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			ClearMusic();
-		}
-		ShowRoomEnd(UIFlag.UI_TaiGu, m_ShowResultDelayTime);
-	}
-
-	void OnClick_QuitRoom()
-	{
-		OnQuitRoom();
 	}
 
 	/// <summary>

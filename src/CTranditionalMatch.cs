@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Network;
 using UnityEngine;
 
 /// <summary>
@@ -12,7 +11,7 @@ using UnityEngine;
 /// else it is a miss; no strike within the range ends the round as a miss. The heart-beat match
 /// (CHeartBeatMatch) is danced so too.
 /// </summary>
-public class CTranditionalMatch : CMatchBase
+public class CTranditionalMatch : CRoundMarkMatch
 {
 	[SerializeField]
 	private TranditionalDrumBeat m_DrumBeat;
@@ -21,8 +20,6 @@ public class CTranditionalMatch : CMatchBase
 	/// </summary>
 	[SerializeField]
 	private float m_CheckRange = 0.26f;
-	[SerializeField]
-	private CMatchMarkBoard m_MarkBoard;
 	[SerializeField]
 	private CTranditionalAnimation m_Animation;
 	[SerializeField]
@@ -33,8 +30,6 @@ public class CTranditionalMatch : CMatchBase
 	private Transform m_BallParent;
 	[SerializeField]
 	private float m_BallSpace = 100f;
-	[SerializeField]
-	private GameObject m_btnQuitRoom;
 
 	private CTranditionalStageInfo m_StageInfo = new CTranditionalStageInfo();
 	private TranditionalResult m_Result = new TranditionalResult();
@@ -43,43 +38,15 @@ public class CTranditionalMatch : CMatchBase
 	private int m_Round;
 	private float m_BeatTime;
 	private bool m_bRoundOpen;
-	private bool m_bDancer;
-	private bool m_bMatchOpen;
-	private float m_ShowResultDelayTime;
 
 	public override CMatchStageInfo StageInfo
 	{
 		get { return m_StageInfo; }
 	}
 
-	public TranditionalResult Result
+	protected override UIFlag MatchWnd
 	{
-		get { return m_Result; }
-	}
-
-	protected bool IsDancer
-	{
-		get { return m_bDancer; }
-	}
-
-	/// <summary>
-	/// From the server's start to the song's end.
-	/// </summary>
-	protected bool IsMatchOpen
-	{
-		get { return m_bMatchOpen; }
-	}
-
-	public override void OnAwake()
-	{
-		base.OnAwake();
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncRoundMark, OnSyncRoundMark);
-		NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EndRoomSuc, OnRoomEnd);
-	}
-
-	public override void SetShowResultDelayTime(float delayTime)
-	{
-		m_ShowResultDelayTime = delayTime;
+		get { return UIFlag.UI_Tranditional; }
 	}
 
 	public override void OnUpdate()
@@ -92,15 +59,11 @@ public class CTranditionalMatch : CMatchBase
 		}
 	}
 
-	protected virtual void OnMatchPrepare(bool isDancer)
+	protected override void OnMatchPrepare(bool isDancer)
 	{
-		m_bDancer = isDancer;
-		m_MarkBoard.InitBoard();
+		base.OnMatchPrepare(isDancer);
 		m_Result.InitResult(m_CheckRange);
 		m_DrumBeat.gameObject.SetActive(isDancer);
-		m_btnQuitRoom.SetActive(!isDancer);
-
-		AddSongEvents();
 		if (isDancer)
 		{
 			float roundTime = m_StageInfo.RoundTime;
@@ -119,11 +82,6 @@ public class CTranditionalMatch : CMatchBase
 				}
 			}
 		}
-	}
-
-	protected virtual void OnMatchBegin()
-	{
-		m_bMatchOpen = true;
 	}
 
 	/// <summary>
@@ -196,35 +154,6 @@ public class CTranditionalMatch : CMatchBase
 		}
 		List<WrappedInt> ranks = new List<WrappedInt>();
 		ranks.Add(m_Result.LatestRoundRank);
-		ReportRoundMark(m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestRoundRank.Value, ranks, m_MarkBoard);
-	}
-
-	protected virtual void OnMatchEnd(TimeLineElement tle)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			EndSong(m_bDancer);
-		}
-	}
-
-	void OnSyncRoundMark(GameMsgBase msg)
-	{
-		SyncRoundMark(msg, m_MarkBoard);
-	}
-
-	void OnRoomEnd(GameMsgBase msg)
-	{
-		if (m_bMatchOpen)
-		{
-			m_bMatchOpen = false;
-			ClearMusic();
-		}
-		ShowRoomEnd(RoomData.PlaySongMode == SongMode.HeartBeat ? UIFlag.UI_HeartBeat : UIFlag.UI_Tranditional, m_ShowResultDelayTime);
-	}
-
-	void OnClick_QuitRoom()
-	{
-		OnQuitRoom();
+		ReportRoundMark(m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestRoundRank.Value, ranks);
 	}
 }

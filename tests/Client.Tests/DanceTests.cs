@@ -56,6 +56,18 @@ public class DanceTests
         }
     }
 
+    /// <summary>
+    /// The two balls of the first traditional round tapped, the drum struck on the round's last slot.
+    /// </summary>
+    static void DanceTheFirstTraditionalRound(string match)
+    {
+        WaitMatchTime(2.1f);
+        Do("click " + match + "/Balls/Ball(Clone)");
+        Do("click " + match + "/Balls/Ball(Clone)#2");
+        WaitMatchTime(3.47f);
+        Do("click " + match + "/Drum");
+    }
+
     static void ShowsMarks(string match)
     {
         Assert.DoesNotContain("P0/Mark  label \"0\"", Show(match + "/MarkBoard"));
@@ -185,11 +197,7 @@ public class DanceTests
         try
         {
             StartSong("Traditionalist", 6);
-            WaitMatchTime(2.1f);
-            Do("click TranditionalMatch(Clone)/Balls/Ball(Clone)");
-            Do("click TranditionalMatch(Clone)/Balls/Ball(Clone)#2");
-            WaitMatchTime(3.47f);
-            Do("click TranditionalMatch(Clone)/Drum");
+            DanceTheFirstTraditionalRound("TranditionalMatch(Clone)");
             ShowsMarks("TranditionalMatch(Clone)");
             string marks = Show("TranditionalMatch(Clone)/MarkBoard");
             WaitMatchTime(5.47f);
@@ -264,11 +272,7 @@ public class DanceTests
                 beau.Send(new GameMsg_C2S_EndRoom());
                 Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
 
-                WaitMatchTime(2.1f);
-                Do("click UI_HeartBeat/Match/Balls/Ball(Clone)");
-                Do("click UI_HeartBeat/Match/Balls/Ball(Clone)#2");
-                WaitMatchTime(3.47f);
-                Do("click UI_HeartBeat/Match/Drum");
+                DanceTheFirstTraditionalRound("UI_HeartBeat/Match");
                 Assert.True(WaitForText("HeartMark/Left/D1  sprite num_1"), Show("UI_HeartBeat/Match/HeartMark"));
 
                 Assert.True(WaitFor("UI_HeartBeat/Match/Select/Boy0"), Show());
