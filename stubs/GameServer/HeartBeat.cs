@@ -1,124 +1,115 @@
-// Stand-in of the game server: the heart-beat match. Its dancers are in two teams, by seat while they dance;
-// a round of cool or better adds 10 to the dancer's heart points and every dancer learns the teams' heart values
-// and marks. At the song's end each dancer chooses a partner of the other sex; when all who can have chosen (or
-// after ten seconds) a mutual pair becomes one team (its heart value 50 higher), the teams are told, and the
-// dancers are ranked with the teams' marks.
+// Stand-in of the game server: the heart-beat part of a match. When every dancer of a heart-beat room has ended
+// the song, each chooses a partner of the other sex (select time, SelectTime seconds at most); then the dancers
+// are put in two teams, those who chose each other together, the team marks are sent and the room ends its match;
+// two who chose each other are each offered the other as a friend.
 using System.Collections.Generic;
-using System.Threading.Tasks;
+using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
 namespace GameServer
 {
+    /// <summary>
+    /// A heart-beat team: its members (two who chose each other first) and its marks.
+    /// </summary>
+    public class HeartBeatGroup
+    {
+        public byte ID;
+        public bool EachOther;
+        public readonly List<RoomMember> Members = new List<RoomMember>();
+
+        /// <summary>
+        /// The team's mark: its members' marks.
+        /// </summary>
+        public int Mark
+        {
+            get
+            {
+                int mark = 0;
+                Members.ForEach(m => mark += (int)m.Mark);
+                return mark;
+            }
+        }
+
+        /// <summary>
+        /// The team's heart points: its members' perfect beats, doubled for two who chose each other.
+        /// </summary>
+        public int HeartPoints
+        {
+            get
+            {
+                int points = 0;
+                Members.ForEach(m => points += m.Ranks[(int)BeatResultRank.Perfect]);
+                return EachOther ? points * 2 : points;
+            }
+        }
+    }
+
     public partial class World
     {
-        public const int HeartPerRound = 10;
-        public const int MutualHeart = 50;
-        public static int SelectPartnerSeconds = 10;
-
-        void UpdateHeartBeat(GameRoom room, RoomMember m, byte keyRank)
-        {
-            if (keyRank >= (byte)BeatResultRank.Cool)
-            {
-                m.Heart += HeartPerRound;
-            }
-            Reply update = new Reply(GameMsgType.MSG_S2C_UpdateHeartBeatMark);
-            PutHeartBeatMarks(update.Body, room);
-            room.SendAll(update);
-        }
+        public const int HeartBeatSelectTime = 10;
 
         /// <summary>
-        /// Each team with dancers: its heart value (its dancers' points, and the mutual pair's bonus) and mark.
+        /// The heart-beat rooms whose dancers choose: each dancer's choice (0 while it has none), and those whose
+        /// select time runs (every dancer has ended the song).
         /// </summary>
-        void PutHeartBeatMarks(NetWriteBuffer w, GameRoom room)
-        {
-            if (room.Mode != SongMode.HeartBeat)
-            {
-                w.PutUShort(0);
-                return;
-            }
-            List<byte> teams = HeartBeatTeams(room);
-            w.PutUShort((ushort)teams.Count);
-            foreach (byte team in teams)
-            {
-                int heart = IsMutualTeam(room, team) ? MutualHeart : 0;
-                uint mark = 0;
-                foreach (RoomMember d in room.Dancers)
-                {
-                    if (d != null && d.HeartTeam == team)
-                    {
-                        heart += d.Heart;
-                        mark += d.Mark;
-                    }
-                }
-                w.PutByte(team);
-                w.PutInt(heart);
-                w.PutInt((int)mark);
-            }
-        }
-
-        static List<byte> HeartBeatTeams(GameRoom room)
-        {
-            List<byte> teams = new List<byte>();
-            foreach (RoomMember d in room.Dancers)
-            {
-                if (d != null && !teams.Contains(d.HeartTeam))
-                {
-                    teams.Add(d.HeartTeam);
-                }
-            }
-            teams.Sort();
-            return teams;
-        }
-
-        static bool IsMutualTeam(GameRoom room, byte team)
-        {
-            List<RoomMember> members = new List<RoomMember>();
-            foreach (RoomMember d in room.Dancers)
-            {
-                if (d != null && d.HeartTeam == team)
-                {
-                    members.Add(d);
-                }
-            }
-            return members.Count == 2 && members[0].Partner == members[1].Role.RoleID && members[1].Partner == members[0].Role.RoleID;
-        }
+        private readonly Dictionary<GameRoom, Dictionary<uint, uint>> m_HeartBeatChoices = new Dictionary<GameRoom, Dictionary<uint, uint>>();
+        private readonly HashSet<GameRoom> m_HeartBeatSelecting = new HashSet<GameRoom>();
+        private readonly Dictionary<GameRoom, List<HeartBeatGroup>> m_HeartBeatTeams = new Dictionary<GameRoom, List<HeartBeatGroup>>();
 
         /// <summary>
-        /// Whether the dancer has a dancer of the other sex to choose.
+        /// A heart-beat room whose dancers have all ended the song opens its select time (true); the match ends
+        /// when every dancer has chosen or the time is up. Under the lock.
         /// </summary>
-        static bool CanSelect(GameRoom room, RoomMember m)
+        bool StartHeartBeatSelect(GameRoom room)
         {
-            foreach (RoomMember d in room.Dancers)
+            if (room.Mode != SongMode.HeartBeat || m_HeartBeatTeams.ContainsKey(room))
             {
-                if (d != null && d.Role.Sex != m.Role.Sex)
-                {
-                    return true;
-                }
+                return false;
             }
-            return false;
-        }
-
-        void StartSelectPartner(GameRoom room)
-        {
-            room.Selecting = true;
-            if (!CheckSelectPartner(room))
+            if (!HeartBeatChoices(room).ContainsValue(0))
             {
-                Task.Delay(SelectPartnerSeconds * 1000).ContinueWith(delegate
+                EndHeartBeatSelect(room);
+            }
+            else if (m_HeartBeatSelecting.Add(room))
+            {
+                Timer timer = null;
+                timer = new Timer(delegate
                 {
+                    timer.Dispose();
                     lock (m_Lock)
                     {
-                        if (room.Selecting)
-                        {
-                            FinishSelectPartner(room);
-                        }
+                        EndHeartBeatSelect(room);
                     }
-                });
+                }, null, HeartBeatSelectTime * 1000, Timeout.Infinite);
             }
+            return true;
         }
 
         /// <summary>
-        /// The dancer's choice of partner: a dancer of the other sex in its room, while the room chooses.
+        /// Each dancer's choice, made when the first dancer chooses. Under the lock.
+        /// </summary>
+        Dictionary<uint, uint> HeartBeatChoices(GameRoom room)
+        {
+            Dictionary<uint, uint> choices;
+            if (!m_HeartBeatChoices.TryGetValue(room, out choices))
+            {
+                choices = new Dictionary<uint, uint>();
+                foreach (RoomMember d in room.Dancers)
+                {
+                    if (d != null)
+                    {
+                        choices[d.Role.RoleID] = 0;
+                    }
+                }
+                m_HeartBeatChoices[room] = choices;
+            }
+            return choices;
+        }
+
+        /// <summary>
+        /// A dancer's choice of partner once it has ended the song, a dancer of the other sex in its heart-beat
+        /// room; the last choice in select time ends it.
         /// </summary>
         public void SelectPartner(RoomMember m, uint partnerID)
         {
@@ -126,88 +117,150 @@ namespace GameServer
             {
                 GameRoom room = m.Role.Room;
                 RoomMember partner = room != null ? room.Find(partnerID) : null;
-                if (room == null || !room.Selecting || m.Type != RoleRoomType.Dancer || partner == null || partner.Type != RoleRoomType.Dancer || partner.Role.Sex == m.Role.Sex)
+                if (room == null || room.Mode != SongMode.HeartBeat || !room.Playing || !m.Ended || m_HeartBeatTeams.ContainsKey(room)
+                    || partner == null || partner.Type != RoleRoomType.Dancer || partner.Role.Sex == m.Role.Sex)
                 {
                     return;
                 }
-                m.Partner = partnerID;
-                CheckSelectPartner(room);
+                Dictionary<uint, uint> choices = HeartBeatChoices(room);
+                choices[m.Role.RoleID] = partnerID;
+                if (!choices.ContainsValue(0) && m_HeartBeatSelecting.Contains(room))
+                {
+                    EndHeartBeatSelect(room);
+                }
             }
         }
 
         /// <summary>
-        /// Ends the choice when every dancer who can choose has; true when it did.
+        /// Makes the teams and sends them with their marks, then ends the match. Under the lock.
         /// </summary>
-        bool CheckSelectPartner(GameRoom room)
+        void EndHeartBeatSelect(GameRoom room)
         {
+            Dictionary<uint, uint> choices;
+            if (!m_HeartBeatChoices.TryGetValue(room, out choices))
+            {
+                return;
+            }
+            m_HeartBeatChoices.Remove(room);
+            m_HeartBeatSelecting.Remove(room);
+            List<HeartBeatGroup> teams = HeartBeatTeams(room, choices);
+            m_HeartBeatTeams[room] = teams;
+            Reply teamInfo = new Reply(GameMsgType.MSG_S2C_EndToSelectPartner);
+            teamInfo.Body.PutUShort((ushort)teams.Count);
+            foreach (HeartBeatGroup team in teams)
+            {
+                teamInfo.Body.PutByte(team.ID);
+                teamInfo.Body.PutBool(team.EachOther);
+                teamInfo.Body.PutUShort((ushort)team.Members.Count);
+                team.Members.ForEach(member => teamInfo.Body.PutUInt(member.Role.RoleID));
+            }
+            room.SendAll(teamInfo);
+            Reply marks = new Reply(GameMsgType.MSG_S2C_UpdateHeartBeatMark);
+            PutHeartBeatMarks(marks.Body, room);
+            room.SendAll(marks);
+            if (room.Playing)
+            {
+                CheckMatch(room);
+            }
+            m_HeartBeatTeams.Remove(room);
+        }
+
+        /// <summary>
+        /// Two dancers who chose each other make a team (at most two such teams); the others are put by seat,
+        /// a boy with a girl where they can, into the team with fewer members.
+        /// </summary>
+        static List<HeartBeatGroup> HeartBeatTeams(GameRoom room, Dictionary<uint, uint> choices)
+        {
+            List<HeartBeatGroup> teams = new List<HeartBeatGroup> { new HeartBeatGroup { ID = (byte)global::HeartBeatTeam.LEFT }, new HeartBeatGroup { ID = (byte)global::HeartBeatTeam.RIGHT } };
+            List<RoomMember> left = new List<RoomMember>();
             foreach (RoomMember d in room.Dancers)
             {
-                if (d != null && d.Partner == 0 && CanSelect(room, d))
+                if (d != null && room.Find(d.Role.RoleID) == d)
                 {
-                    return false;
+                    left.Add(d);
                 }
             }
-            FinishSelectPartner(room);
-            return true;
+            foreach (HeartBeatGroup team in teams)
+            {
+                RoomMember one = left.Find(d => choices.ContainsKey(d.Role.RoleID) && choices.ContainsKey(choices[d.Role.RoleID])
+                    && choices[choices[d.Role.RoleID]] == d.Role.RoleID && left.Exists(o => o.Role.RoleID == choices[d.Role.RoleID]));
+                if (one != null)
+                {
+                    RoomMember other = left.Find(o => o.Role.RoleID == choices[one.Role.RoleID]);
+                    team.EachOther = true;
+                    team.Members.Add(one);
+                    team.Members.Add(other);
+                    left.Remove(one);
+                    left.Remove(other);
+                }
+            }
+            foreach (RoomMember d in left)
+            {
+                HeartBeatGroup team = teams[0].Members.Count <= teams[1].Members.Count ? teams[0] : teams[1];
+                HeartBeatGroup free = teams.Find(t => !t.EachOther && !t.Members.Exists(o => o.Role.Sex == d.Role.Sex));
+                (free ?? team).Members.Add(d);
+            }
+            teams.RemoveAll(t => t.Members.Count == 0);
+            return teams;
         }
 
         /// <summary>
-        /// A mutual pair dances on as one team: the first's seat team, whose other dancer changes places with
-        /// the second. The teams are told, then the room's end.
+        /// The heart-beat marks of the room's teams as the client's HeartBeatMarkInfo list reads them (none
+        /// outside a heart-beat match).
         /// </summary>
-        void FinishSelectPartner(GameRoom room)
+        void PutHeartBeatMarks(NetWriteBuffer w, GameRoom room)
         {
-            room.Selecting = false;
-            foreach (RoomMember a in room.Dancers)
+            List<HeartBeatGroup> teams;
+            if (!m_HeartBeatTeams.TryGetValue(room, out teams))
             {
-                RoomMember b = a != null && a.Partner != 0 ? room.Find(a.Partner) : null;
-                if (b == null || b.Partner != a.Role.RoleID || b.Pos < a.Pos || b.HeartTeam == a.HeartTeam)
-                {
-                    continue;
-                }
-                foreach (RoomMember c in room.Dancers)
-                {
-                    if (c != null && c != a && c.HeartTeam == a.HeartTeam)
-                    {
-                        c.HeartTeam = b.HeartTeam;
-                    }
-                }
-                b.HeartTeam = a.HeartTeam;
+                w.PutUShort(0);
+                return;
             }
-            Reply teams = new Reply(GameMsgType.MSG_S2C_EndToSelectPartner);
-            List<byte> teamIDs = HeartBeatTeams(room);
-            teams.Body.PutUShort((ushort)teamIDs.Count);
-            foreach (byte team in teamIDs)
+            w.PutUShort((ushort)teams.Count);
+            foreach (HeartBeatGroup team in teams)
             {
-                List<uint> members = new List<uint>();
-                foreach (RoomMember d in room.Dancers)
+                w.PutByte(team.ID);
+                w.PutInt(team.HeartPoints);
+                w.PutInt(team.Mark);
+            }
+        }
+
+        /// <summary>
+        /// Each of two who chose each other is offered the other as a friend. Under the lock, after the match.
+        /// </summary>
+        void OfferHeartBeatFriends(GameRoom room)
+        {
+            List<HeartBeatGroup> teams;
+            if (!m_HeartBeatTeams.TryGetValue(room, out teams))
+            {
+                return;
+            }
+            foreach (HeartBeatGroup team in teams.FindAll(t => t.EachOther))
+            {
+                for (int i = 0; i < 2; ++i)
                 {
-                    if (d != null && d.HeartTeam == team)
-                    {
-                        members.Add(d.Role.RoleID);
-                    }
-                }
-                teams.Body.PutByte(team);
-                teams.Body.PutBool(IsMutualTeam(room, team));
-                teams.Body.PutUShort((ushort)members.Count);
-                foreach (uint id in members)
-                {
-                    teams.Body.PutUInt(id);
+                    Role partner = team.Members[1 - i].Role;
+                    Reply offer = new Reply(GameMsgType.MSG_S2C_HeartBeatMakeFriend);
+                    offer.Body.PutUInt(partner.RoleID);
+                    offer.Body.PutPerfixString(partner.Name);
+                    offer.Body.PutByte(partner.Sex);
+                    offer.Body.PutBool(partner.VipExpires > System.DateTime.Now);
+                    offer.Body.PutUShort(partner.VipLevel);
+                    team.Members[i].Session.Send(offer);
                 }
             }
-            room.SendAll(teams);
-            EndMatch(room);
         }
     }
 
     public partial class Session
     {
-        void OnSelectPartner(uint partnerID)
+        private void OnSelectPartner(GameMsg_C2S_SelectPartner request)
         {
-            RoomMember m = Member;
+            Role role = Role;
+            RoomMember m = role != null && role.Room != null ? role.Room.Find(role.RoleID) : null;
             if (m != null)
             {
-                m_World.SelectPartner(m, partnerID);
+                m_World.SelectPartner(m, request.m_PartnerID);
             }
         }
     }

@@ -31,13 +31,6 @@ namespace GameServer
         public readonly ushort[] Ranks = new ushort[(int)BeatResultRank.MAX];
         public int Combo;
         public int MaxCombo;
-        /// <summary>
-        /// Heart beat: the dancer's heart points, its team (a HeartBeatTeam, by seat until the partners are
-        /// chosen) and the partner it chose.
-        /// </summary>
-        public int Heart;
-        public byte HeartTeam;
-        public uint Partner;
 
         public void ClearMatch()
         {
@@ -47,9 +40,6 @@ namespace GameServer
             Combo = 0;
             MaxCombo = 0;
             Array.Clear(Ranks, 0, Ranks.Length);
-            Heart = 0;
-            HeartTeam = (byte)(Pos % 2 + HeartBeatTeam.LEFT);
-            Partner = 0;
         }
     }
 
@@ -69,10 +59,6 @@ namespace GameServer
         public RoomDanceMode DanceMode = RoomDanceMode.SINGLE;
         public uint HostID;
         public bool Playing;
-        /// <summary>
-        /// Heart beat: the song is over and the dancers choose their partners.
-        /// </summary>
-        public bool Selecting;
         public string CheckKey = string.Empty;
         public readonly RoomMember[] Dancers = new RoomMember[Seats];
         public readonly RoomMember[] Audience = new RoomMember[Seats];
@@ -551,10 +537,6 @@ namespace GameServer
                 sync.Body.PutUShort((ushort)m.Combo);
                 sync.Body.PutByte(keyRank);
                 room.SendAll(sync, m);
-                if (room.Mode == SongMode.HeartBeat)
-                {
-                    UpdateHeartBeat(room, m, keyRank);
-                }
             }
         }
 
@@ -591,7 +573,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// When every dancer has ended the song, ranks them (in heart beat, once the partners are chosen).
+        /// When every dancer has ended the song, ranks them.
         /// </summary>
         void CheckMatch(GameRoom room)
         {
@@ -602,9 +584,8 @@ namespace GameServer
                     return;
                 }
             }
-            if (room.Mode == SongMode.HeartBeat)
+            if (EndLanternStage(room) || StartHeartBeatSelect(room))
             {
-                StartSelectPartner(room);
                 return;
             }
             EndMatch(room);
@@ -735,6 +716,7 @@ namespace GameServer
                     Log.Write(d.Role.Name + " placed " + place[d.Pos] + " with " + d.Mark + ", got " + exp[d.Pos] + " experience and " + money[d.Pos] + " gold");
                 }
             }
+            OfferHeartBeatFriends(room);
         }
 
         static void PutUInts(NetWriteBuffer w, uint[] values)
@@ -858,7 +840,6 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_ReportEffectChange, () => new GameMsg_C2S_ReportEffectChange(), (s, m) => s.OnReportEffectChange((GameMsg_C2S_ReportEffectChange)m));
             Add(GameMsgType.MSG_C2S_QuitMarkAward, () => new GameMsg_C2S_RoomBytes(GameMsgType.MSG_C2S_QuitMarkAward, 1), (s, m) => { });
             Add(GameMsgType.MSG_C2S_EndRoom, () => new GameMsg_C2S_RoomBytes(GameMsgType.MSG_C2S_EndRoom, 1), (s, m) => s.OnEndRoom());
-            Add(GameMsgType.MSG_C2S_SelectPartner, () => new GameMsg_C2S_SelectPartner(), (s, m) => s.OnSelectPartner(((GameMsg_C2S_SelectPartner)m).m_PartnerID));
         }
 
         /// <summary>

@@ -242,9 +242,8 @@ public class DanceTests
     }
 
     /// <summary>
-    /// Heart beat, a girl and a boy (Peer) in a room: danced as the traditional, a round of the girl's fills her
-    /// team's heart; at the song's end the two choose each other, become one team (its heart value the bonus higher)
-    /// and the results show the teams.
+    /// Heart beat, a girl and a boy (Peer) in a room, danced as the traditional: at the song's end the two choose each
+    /// other and become one team, its heart value the girl's perfect round doubled, which the results show.
     /// </summary>
     [Fact]
     public void HeartBeatPartnersWhoChooseEachOtherMakeOneTeam()
@@ -273,7 +272,6 @@ public class DanceTests
                 Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
 
                 DanceTheFirstTraditionalRound("UI_HeartBeat/Match");
-                Assert.True(WaitForText("HeartMark/Left/D1  sprite num_1"), Show("UI_HeartBeat/Match/HeartMark"));
 
                 Assert.True(WaitFor("UI_HeartBeat/Match/Select/Boy0"), Show());
                 Assert.Null(TextScreen.Find("UI_HeartBeat/Match/Select/Girl0"));
@@ -282,7 +280,7 @@ public class DanceTests
                 Assert.True(WaitFor("UI_Score/HeartBeat/m_WinHeartValue", 30f), Show());
                 Assert.True(RoomData.GetHeartBeatTeamList()[0].m_SelectEachOther);
                 string results = Show("UI_Score/HeartBeat");
-                Assert.Contains("m_WinHeartValue  label \"60\"", results);
+                Assert.Contains("m_WinHeartValue  label \"2\"", results);
                 Assert.Contains("Win1/m_RoleName  label \"Beau\"", results);
                 BackToTheRoom(20);
             }
