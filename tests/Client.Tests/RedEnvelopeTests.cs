@@ -42,7 +42,7 @@ public class RedEnvelopeTests
                 Do("press UI_Activity OnActivateGift");
                 Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#12"), Show());
                 Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#12");
-                Assert.Contains("m_CanOpen  label \"Red envelopes you can open: 1\"", Show("UI_ActivityCenter/Envelope"));
+                Assert.True(WaitForText("Envelope/m_CanOpen  label \"Red envelopes you can open: 1\""), Show("UI_ActivityCenter"));
                 Do("click UI_ActivityCenter/Envelope/m_BtnOpen");
                 Assert.True(WaitForText("Card1/New/Sender  label \"From Donor\""), Show());
 
