@@ -6,11 +6,12 @@ using LoveDance.Client.Network.Room;
 using UnityEngine;
 
 /// <summary>
-/// Base of the match controllers (rhythm, rainbow, audition). It keeps the match timeline: the
-/// events the mode adds while preparing, sorted by time, and from the server's start each frame
-/// broadcasts the events that are due to the match object and its children (the mode's animation
-/// and sound), by m_functionName with the element as parameter. The clock is the match time in
-/// seconds from the start of the music, put back on the music's time at each adjust point.
+/// Base of the match controllers (rhythm, rainbow, audition, taigu, traditional, osu, heart beat).
+/// It keeps the match timeline: the events the mode adds while preparing, sorted by time, and from
+/// the server's start each frame broadcasts the events that are due to the match object and its
+/// children (the mode's animation and sound), by m_functionName with the element as parameter. The
+/// clock is the match time in seconds from the start of the music, put back on the music's time at
+/// each adjust point.
 /// </summary>
 public abstract partial class CMatchBase : NetMonoBehaviour
 {
