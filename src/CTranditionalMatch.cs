@@ -1,78 +1,159 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.Setting;
 using UnityEngine;
 
 /// <summary>
-/// Judges the traditional mode's drum: a beat's input sequence (its operator) is shown until the
-/// beat's time, the drum hit is judged by its offset from that time (TranditionalResult), and no
-/// hit within the range ends the beat as a miss.
+/// The traditional match. At each round's start its input sequence shows: a ball a step (one
+/// TranditionalSingleOp each, the guide's hand on it while the guide setting is on), tapped to
+/// complete it (the animation tells OnOpStepOver). The drum struck on the round's last slot closes
+/// the round: with every step done it is judged by its offset from that time (TranditionalResult),
+/// else it is a miss; no strike within the range ends the round as a miss. The heart-beat match
+/// (CHeartBeatMatch) is danced so too.
 /// </summary>
-public class CTranditionalMatch : MonoBehaviour
+public class CTranditionalMatch : CRoundMarkMatch
 {
 	[SerializeField]
 	private TranditionalDrumBeat m_DrumBeat;
 	/// <summary>
-	/// Seconds from the beat time a hit still counts (the bad window).
+	/// Seconds from the beat time a strike still counts (the bad window).
 	/// </summary>
 	[SerializeField]
 	private float m_CheckRange = 0.26f;
+	[SerializeField]
+	private CTranditionalAnimation m_Animation;
+	[SerializeField]
+	private CTranditionalSound m_Sound;
+	[SerializeField]
+	private TranditionalBall m_BallPreb;
+	[SerializeField]
+	private Transform m_BallParent;
+	[SerializeField]
+	private float m_BallSpace = 100f;
 
+	private CTranditionalStageInfo m_StageInfo = new CTranditionalStageInfo();
 	private TranditionalResult m_Result = new TranditionalResult();
-	private TranditionalOperator m_CurOp;
+	private List<TranditionalSingleOp> m_RoundOps = new List<TranditionalSingleOp>();
+	private List<int> m_StepsOver = new List<int>();
+	private int m_Round;
 	private float m_BeatTime;
-	private int m_BallCount;
-	private float m_Time;
+	private bool m_bRoundOpen;
 
-	public TranditionalResult Result
+	public override CMatchStageInfo StageInfo
 	{
-		get { return m_Result; }
+		get { return m_StageInfo; }
 	}
 
-	void Awake()
+	protected override UIFlag MatchWnd
 	{
-		m_Result.InitResult(m_CheckRange);
+		get { return UIFlag.UI_Tranditional; }
 	}
 
-	void Update()
+	public override void OnUpdate()
 	{
-		m_Time += Time.deltaTime;
-		if (m_CurOp != null)
+		base.OnUpdate();
+		if (m_bRoundOpen && CurrentTime > m_BeatTime + m_CheckRange)
 		{
-			m_CurOp.OnUpdate();
-			if (m_Time > m_BeatTime + m_CheckRange)
+			m_Result.AddRoundMiss(m_RoundOps.Count);
+			FinishRound();
+		}
+	}
+
+	protected override void OnMatchPrepare(bool isDancer)
+	{
+		base.OnMatchPrepare(isDancer);
+		m_Result.InitResult(m_CheckRange);
+		m_DrumBeat.gameObject.SetActive(isDancer);
+		if (isDancer)
+		{
+			float roundTime = m_StageInfo.RoundTime;
+			for (int round = 0; round < m_StageInfo.RoundInfoList.Count; round++)
 			{
-				m_Result.AddRoundMiss(m_BallCount);
-				FinishBeat();
+				CTranditionalRoundInfo info = m_StageInfo.RoundInfoList[round];
+				if (info.BallCount > 0)
+				{
+					float roundBegin = m_StageInfo.mOffset + round * roundTime;
+					TimeLineElement tle = new TimeLineElement();
+					tle.m_functionName = "OnTranditionalRound";
+					tle.m_Time = roundBegin;
+					tle.pushParam(round + 1);
+					tle.pushParam(roundBegin + roundTime * (info.BallList.Count - 1) / info.BallList.Count);
+					AddEvent(tle);
+				}
 			}
 		}
 	}
 
 	/// <summary>
-	/// Shows the beat's input sequence of ballCount balls, to be closed by a drum hit at beatTime
-	/// (seconds from now).
+	/// The round's input sequence shows, its balls a step each.
 	/// </summary>
-	public void SetBeat(TranditionalOperator op, float beatTime, int ballCount)
+	void OnTranditionalRound(TimeLineElement tle)
 	{
-		m_CurOp = op;
-		m_Time = 0f;
-		m_BeatTime = beatTime;
-		m_BallCount = ballCount;
-		op.Prepare();
-		op.Enable();
+		m_Round = (int)tle.GetParamByIndex(0);
+		m_BeatTime = (float)tle.GetParamByIndex(1);
+		m_RoundOps.Clear();
+		m_StepsOver.Clear();
+		int balls = m_StageInfo.RoundInfoList[m_Round - 1].BallCount;
+		for (int step = 0; step < balls; step++)
+		{
+			TranditionalBall ball = (TranditionalBall)Instantiate(m_BallPreb);
+			ball.transform.parent = m_BallParent;
+			ball.transform.localPosition = new Vector3(step * m_BallSpace, 0f, 0f);
+			ball.ClickCount = 1;
+			TranditionalSingleOp op = new TranditionalSingleOp();
+			op.OpElement = ball;
+			op.OpStep = step;
+			op.Ani = m_Animation;
+			op.Sound = m_Sound;
+			op.HasGuide = PlayerSetting.GuideRadio;
+			op.Prepare();
+			op.Enable();
+			m_RoundOps.Add(op);
+		}
+		m_bRoundOpen = true;
+	}
+
+	/// <summary>
+	/// A step of the round's sequence is done (sent by the animation).
+	/// </summary>
+	void OnOpStepOver(int step)
+	{
+		if (m_bRoundOpen && !m_StepsOver.Contains(step))
+		{
+			m_StepsOver.Add(step);
+		}
 	}
 
 	void OnDrumBeat()
 	{
 		m_DrumBeat.PlayDrumBeating();
-		if (m_CurOp != null)
+		if (!m_bRoundOpen)
 		{
-			m_Result.AddRoundCheck(m_Time - m_BeatTime, m_BallCount);
-			FinishBeat();
+			return;
 		}
+		if (m_StepsOver.Count == m_RoundOps.Count)
+		{
+			m_Result.AddRoundCheck(CurrentTime - m_BeatTime, m_RoundOps.Count);
+		}
+		else
+		{
+			m_Result.AddRoundMiss(m_RoundOps.Count);
+		}
+		FinishRound();
 	}
 
-	void FinishBeat()
+	void FinishRound()
 	{
-		TranditionalOperator op = m_CurOp;
-		m_CurOp = null;
-		op.Finish((BeatResultRank)m_Result.LatestRoundRank.Value);
+		m_bRoundOpen = false;
+		BeatResultRank rank = (BeatResultRank)m_Result.LatestRoundRank.Value;
+		foreach (TranditionalSingleOp op in m_RoundOps)
+		{
+			GameObject ball = op.OpElement.gameObject;
+			op.Finish(rank);
+			Destroy(ball);
+		}
+		List<WrappedInt> ranks = new List<WrappedInt>();
+		ranks.Add(m_Result.LatestRoundRank);
+		ReportRoundMark(m_Round, m_Result.LatestRoundMark.Value, m_Result.LatestRoundRank.Value, ranks);
 	}
 }

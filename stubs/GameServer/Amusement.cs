@@ -7,7 +7,7 @@ using LoveDance.Client.Network;
 
 namespace GameServer
 {
-    public class AmusementRoom
+    public partial class AmusementRoom
     {
         /// <summary>
         /// A room of the park: neither Other (no host) nor Constellation.
@@ -21,6 +21,7 @@ namespace GameServer
         public string Name;
         public string Password;
         public uint HostID;
+        public byte Type = ParkRoomType;
         public readonly List<Role> Guests = new List<Role>();
         /// <summary>
         /// The device each guest uses (none: absent) and the pose it strikes.
@@ -173,13 +174,13 @@ namespace GameServer
             body.PutPerfixString(room.Password);
             body.PutBool(room.HostID == Role.RoleID);
             body.PutByte(AmusementRoom.Capacity);
-            body.PutByte(AmusementRoom.ParkRoomType);
+            body.PutByte(room.Type);
             lock (room)
             {
                 body.PutUShort((ushort)room.Guests.Count);
                 foreach (Role guest in room.Guests)
                 {
-                    AmusementMessages.PutPlayer(body, guest, guest.RoleID == room.HostID, Items(guest));
+                    AmusementMessages.PutPlayer(body, guest, (byte)(guest.RoleID == room.HostID ? 1 : 0), Items(guest));
                 }
                 body.PutUShort((ushort)(room.Devices.Count + room.Poses.Count));
                 foreach (KeyValuePair<uint, int> used in room.Devices)
@@ -350,8 +351,16 @@ namespace GameServer
                 Send(AmusementMessages.Error(GameMsgType.MSG_S2C_AmusementInviteResponseFail, "Amusement_RoomNotExist"));
                 return;
             }
+            JoinAmusementRoom(role, room);
+        }
+
+        /// <summary>
+        /// The role comes into the room: the guests learn of it, it gets the room.
+        /// </summary>
+        private void JoinAmusementRoom(Role role, AmusementRoom room)
+        {
             Reply enter = new Reply(GameMsgType.MSG_S2C_EnterAmusementPlayer);
-            AmusementMessages.PutPlayer(enter.Body, role, false, Items(role));
+            AmusementMessages.PutPlayer(enter.Body, role, 0, Items(role));
             lock (room)
             {
                 SendRoom(room, enter);
@@ -416,6 +425,7 @@ namespace GameServer
         {
             room.Devices[role.RoleID] = itemIndex;
             SendRoom(room, AmusementMessages.Action(1, role.RoleID, itemIndex, PartnerType(room, role.RoleID), isInviter));
+            OpenTimeEggTogether(role, room, itemIndex);
         }
     }
 }

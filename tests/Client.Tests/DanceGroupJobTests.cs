@@ -44,7 +44,7 @@ public class DanceGroupJobTests
     /// <summary>
     /// The peer applies; the leader accepts it from the group's applications.
     /// </summary>
-    static void AcceptApplicant(Peer peer, uint groupID)
+    internal static void AcceptApplicant(Peer peer, uint groupID)
     {
         peer.Send(new GameMsg_C2S_RequestEnterDanceGroup { m_nGroupID = groupID });
         Assert.Equal(0, peer.Receive<GameMsg_S2C_RequestEnterDanceGroupResult>(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult).m_nResult);

@@ -1,5 +1,8 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.Room;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -53,19 +56,34 @@ public class DanceTests
         }
     }
 
+    /// <summary>
+    /// The two balls of the first traditional round tapped, the drum struck on the round's last slot.
+    /// </summary>
+    static void DanceTheFirstTraditionalRound(string match)
+    {
+        WaitMatchTime(2.1f);
+        Do("click " + match + "/Balls/Ball(Clone)");
+        Do("click " + match + "/Balls/Ball(Clone)#2");
+        WaitMatchTime(3.47f);
+        Do("click " + match + "/Drum");
+    }
+
     static void ShowsMarks(string match)
     {
         Assert.DoesNotContain("P0/Mark  label \"0\"", Show(match + "/MarkBoard"));
     }
 
     /// <summary>
-    /// Back in the room from the results, with the song's gold.
+    /// Back in the room from the results, with the song's gold; then out of it (the room closes, leaving the lobby's
+    /// list to the other tests).
     /// </summary>
-    static void BackToTheRoom()
+    static void BackToTheRoom(int gold = 10)
     {
-        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 10; }, 10f));
+        Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == gold; }, 10f));
         Do("press UI_Score OnBackClick");
         Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+        Do("press UI_Room ClickLobbyBtn");
+        Assert.True(WaitFor("UI_Lobby/m_PageLabel"), Show());
     }
 
     /// <summary>
@@ -136,6 +154,136 @@ public class DanceTests
             ShowsResults("");
             Assert.Contains("m_MyMiss  label \"3\"", Show("UI_Score"));
             BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The first taigu ball is red: the red pad struck as it crosses the check point scores; the red pad on the blue
+    /// ball that follows is a miss.
+    /// </summary>
+    [Fact]
+    public void TaiguScoresThePadOfTheBallsColour()
+    {
+        try
+        {
+            StartSong("Drummer", 5);
+            WaitMatchTime(2.97f);
+            Do("click TaiguMatch(Clone)/Pads/Red");
+            ShowsMarks("TaiguMatch(Clone)");
+            string marks = Show("TaiguMatch(Clone)/MarkBoard");
+            WaitMatchTime(3.97f);
+            Do("click TaiguMatch(Clone)/Pads/Red");
+            Assert.Equal(marks, Show("TaiguMatch(Clone)/MarkBoard"));
+            ShowsResults("100", 1, 0, 0, 0, 5);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The first traditional round's two balls tapped, the drum struck on the round's last slot scores the round;
+    /// the drum struck with the second round's ball untapped is a miss.
+    /// </summary>
+    [Fact]
+    public void TraditionalScoresTheDrumAfterTheRoundsBalls()
+    {
+        try
+        {
+            StartSong("Traditionalist", 6);
+            DanceTheFirstTraditionalRound("TranditionalMatch(Clone)");
+            ShowsMarks("TranditionalMatch(Clone)");
+            string marks = Show("TranditionalMatch(Clone)/MarkBoard");
+            WaitMatchTime(5.47f);
+            Do("click TranditionalMatch(Clone)/Drum");
+            Assert.Equal(marks, Show("TranditionalMatch(Clone)/MarkBoard"));
+            ShowsResults("900", 1, 0, 0, 0, 3);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Super osu: the first bubble tapped on its beat scores; the slide bubble that follows (up) slid down is a miss,
+    /// the next (right) slid right scores.
+    /// </summary>
+    [Fact]
+    public void SuperOsuScoresABubbleTouchedOnItsBeatAndSlidTowardsItsArrow()
+    {
+        try
+        {
+            StartSong("Bubbler", 4);
+            WaitMatchTime(2.97f);
+            Do("click OsuMatch(Clone)/Bubbles/Tap(Clone)");
+            ShowsMarks("OsuMatch(Clone)");
+            string marks = Show("OsuMatch(Clone)/MarkBoard");
+            WaitMatchTime(3.97f);
+            Do("drag OsuMatch(Clone)/Bubbles/Slide(Clone) 0 -50");
+            Assert.Equal(marks, Show("OsuMatch(Clone)/MarkBoard"));
+            WaitMatchTime(4.97f);
+            Do("drag OsuMatch(Clone)/Bubbles/Slide(Clone) 50 0");
+            Assert.NotEqual(marks, Show("OsuMatch(Clone)/MarkBoard"));
+            ShowsResults("", 2, 0, 0, 0, 4);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Heart beat, a girl and a boy (Peer) in a room, danced as the traditional: at the song's end the two choose each
+    /// other and become one team, its heart value the girl's perfect round doubled, which the results show.
+    /// </summary>
+    [Fact]
+    public void HeartBeatPartnersWhoChooseEachOtherMakeOneTeam()
+    {
+        try
+        {
+            LobbyTests.EnterLobby("Sweetheart");
+            Do("press UI_Lobby OnCreateBtnClick");
+            Do("press UI_Lobby/CreateRoom OnConfirmClick");
+            Assert.True(WaitFor("UI_Room/m_StartArea/m_StartBtn"), Show());
+            using (Peer beau = new Peer("Beau"))
+            {
+                beau.Send(new GameMsg_C2S_TryEnterRoom { m_nRoomID = RoomData.RoomID });
+                beau.Receive(GameMsgType.MSG_S2C_CreateRoomSuc);
+                beau.Send(new GameMsg_C2S_ChangeRoleRoomState { m_RoomType = (byte)CreateRoomType.Normal, m_nRoleRoomState = (byte)RoleRoomState.Ready });
+                Assert.True(EngineHost.RunUntil(delegate { RoomPlayer p = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1); return p != null && p.RoleState == RoleRoomState.Ready; }, 10f));
+                Do("press UI_Room OnClickSetBtn");
+                Assert.True(WaitFor("UI_MusicChoose/m_LblMode"), Show());
+                Do("press UI_MusicChoose OnClickNextMode");
+                Do("press UI_MusicChoose OnClickConfirmBtn");
+                Assert.True(EngineHost.RunUntil(delegate { return RoomData.ChoosedSongID != 0; }, 10f), Show());
+                Do("press UI_Room/m_StartArea OnClickStartBtn");
+                beau.Receive(GameMsgType.MSG_S2C_PrepareRoom);
+                beau.Send(new GameMsg_C2S_LoadingStartRoomProgress { m_nRate = 100 });
+                beau.Send(new GameMsg_C2S_EndRoom());
+                Assert.True(EngineHost.RunUntil(delegate { return CMatchBase.Current != null && CMatchBase.Current.IsStart; }, 20f), Show());
+
+                DanceTheFirstTraditionalRound("UI_HeartBeat/Match");
+
+                Assert.True(WaitFor("UI_HeartBeat/Match/Select/Boy0"), Show());
+                Assert.Null(TextScreen.Find("UI_HeartBeat/Match/Select/Girl0"));
+                Do("click UI_HeartBeat/Match/Select/Boy0");
+                beau.Send(new GameMsg_C2S_SelectPartner { m_PartnerID = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                Assert.True(WaitFor("UI_Score/HeartBeat/m_WinHeartValue", 30f), Show());
+                Assert.True(RoomData.GetHeartBeatTeamList()[0].m_SelectEachOther);
+                string results = Show("UI_Score/HeartBeat");
+                Assert.Contains("m_WinHeartValue  label \"2\"", results);
+                Assert.Contains("Win1/m_RoleName  label \"Beau\"", results);
+                BackToTheRoom(20);
+            }
         }
         finally
         {
