@@ -37,6 +37,7 @@ namespace GameServer
         public uint Created;
         public readonly List<GroupMember> Members = new List<GroupMember>();
         public readonly List<uint> Applicants = new List<uint>();
+        public int CeremonyCount;
 
         public const ushort MaxMembers = 30;
         public const uint MaxResource = 1000;
@@ -120,7 +121,7 @@ namespace GameServer
             w.PutUInt(Created);
             w.PutUInt(0);
             w.PutUInt(0);
-            w.PutInt(0);
+            w.PutInt(CeremonyCount);
             w.PutUInt(0);
         }
 
@@ -218,7 +219,11 @@ namespace GameServer
             AddGroup(GameMsgType.MSG_C2S_RequestEnterDanceGroup, (s, r, q) => s.OnApplyDanceGroup(r, q.GetUInt()));
             AddGroup(GameMsgType.MSG_C2S_CancelRequestEnterDanceGroup, (s, r, q) => s.OnCancelApply(r, q.GetUInt()));
             AddGroup(GameMsgType.MSG_C2S_ReplyRequestEnterDanceGroup, (s, r, q) => s.OnReplyApply(r, q.GetUInt(), q.GetBool()));
-            AddGroup(GameMsgType.MSG_C2S_RequestMyDanceGroup, (s, r, q) => s.Send(s.MyDanceGroup(r, q.GetInt())));
+            AddGroup(GameMsgType.MSG_C2S_RequestMyDanceGroup, (s, r, q) =>
+            {
+                s.Send(s.MyDanceGroup(r, q.GetInt()));
+                s.SendCeremonyState(r);
+            });
             AddGroup(GameMsgType.MSG_C2S_ExitDanceGroup, (s, r, q) => s.OnExitDanceGroup(r));
             AddGroup(GameMsgType.MSG_C2S_DismissDanceGroup, (s, r, q) => s.OnDismissDanceGroup(r));
             AddGroup(GameMsgType.MSG_C2S_ChangeDanceGroupLeader, (s, r, q) => s.OnChangeLeader(r, q.GetUInt()));

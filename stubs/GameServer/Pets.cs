@@ -290,11 +290,13 @@ namespace GameServer
             AddPetCare();
             AddDanceGroupRequests();
             AddChallengeRequests();
+            AddCeremonyRequests();
         }
 
         static partial void AddPetCare();
         static partial void AddDanceGroupRequests();
         static partial void AddChallengeRequests();
+        static partial void AddCeremonyRequests();
 
         private delegate void RoleHandler(Session session, Role role, NetReadBuffer request);
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DanceGroup;
+using LoveDance.Client.Network.DanceGroupCeremony;
 using Xunit;
 using static Journey;
 
@@ -173,7 +174,51 @@ public class DanceGroupJobTests
             Assert.True(WaitForText("GetReward/List/Panel/Grid/Item(Clone)/m_LabelStorey  label \"Stage 1\""), Show("UI_DanceGroupChallenge"));
             Do("press UI_DanceGroupChallenge/GetReward/List/Panel/Grid/Item(Clone)/TakeBtn OnClick");
             Assert.True(EngineHost.RunUntil(() => CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(31012) == 2, 10f), Show());
-            Assert.DoesNotContain("m_LabelStorey", Show("UI_DanceGroupChallenge/GetReward"));
+            Assert.True(EngineHost.RunUntil(() => !Show("UI_DanceGroupChallenge/GetReward").Contains("m_LabelStorey"), 10f), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// The leader opens the ceremony room from the group's window and holds a ceremony (free the first time); a
+    /// new member enters it and the leader, its start refused without a rookie, picks the member as one.
+    /// </summary>
+    [Fact]
+    public void TheLeaderHoldsACeremonyAndPicksANewMemberAsItsRookie()
+    {
+        try
+        {
+            EnterWorld("Celebrant");
+            uint group = CreateGroup("Revelers");
+            using (Peer peer = new Peer("Newcomer"))
+            {
+                AcceptApplicant(peer, group);
+                Do("click UI_MyDanceGroup/Tabs/InfoTab");
+                Do("press UI_MyDanceGroup/Info/CeremonyBtn OnClick");
+                Assert.True(WaitForText("m_LabelCeremonyTips  label \"No ceremony is arranged. The leader or a vice leader can hold one.\""), Show());
+                Do("press UI_DanceGroupCeremonyRoom/ApplyBtn OnClick");
+                Do("press TipsBox/Box/BtnYes OnClick");
+                Assert.True(WaitForText("label \"The ceremony is on: guests may enter.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                peer.Send(new GameMsg_C2S_RequestEnterCeremony());
+                Assert.Equal(0, peer.Receive<GameMsg_S2C_EnterCeremonyRes>(GameMsgType.MSG_S2C_EnterCeremonyRes).m_nErrorType);
+                Do("press UI_DanceGroupCeremonyRoom/StartBtn OnClick");
+                Do("press TipsBox/Box/BtnYes OnClick");
+                Assert.True(WaitForText("label \"Pick a rookie first.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Do("press UI_DanceGroupCeremonyRoom/GuestBtn OnClick");
+                Assert.True(WaitForText("label \"Newcomer\""), Show("UI_DanceGroupCeremonyRoom"));
+                Do("click UI_DanceGroupCeremonyRoom/Guests/Grid/Item(Clone)");
+                Do("press UI_DanceGroupCeremonyRoom/Options/m_BtnSetRookie OnClick");
+                Do("press UI_DanceGroupCeremonyRoom/SetRookie/ConfirmBtn OnClick");
+                Assert.True(WaitForText("label \"The rookie is set.\""), Show());
+                Do("press TipsBox/Box/BtnOK OnClick");
+                Assert.True(peer.Receive<GameMsg_S2C_SyncCeremonyRookie>(GameMsgType.MSG_S2C_SyncCeremonyRookie).m_bIsRookie);
+                Assert.True(WaitForText("m_LabelGuestCount  label \"1/8\""), Show("UI_DanceGroupCeremonyRoom"));
+            }
         }
         finally
         {

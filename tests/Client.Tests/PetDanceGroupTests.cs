@@ -263,7 +263,7 @@ public class DanceGroupCeremonyTests
         w.PutByte(3);
         wnd.SendMessage("OnSetCeremonyRookieRes", Decode<GameMsg_S2C_SetCeremonyRookieRes>(GameMsgType.MSG_S2C_SetCeremonyRookieRes, w));
         Assert.True(panel.gameObject.activeSelf);
-        Assert.Equal("Ceremony_SetRookieRes_3", TipsText());
+        Assert.Equal(SystemTips.GetTipsContent("Ceremony_SetRookieRes_3"), TipsText());
         w = new NetWriteBuffer();
         w.PutByte(0);
         wnd.SendMessage("OnSetCeremonyRookieRes", Decode<GameMsg_S2C_SetCeremonyRookieRes>(GameMsgType.MSG_S2C_SetCeremonyRookieRes, w));
@@ -277,7 +277,7 @@ public class DanceGroupCeremonyTests
         DanceGroup_CeremonyRoomWnd wnd = EnterRoom(8);
         wnd.RequestSetPlayerRookie(9, "Nine");
         Assert.False(wnd.transform.Find("SetRookie").gameObject.activeSelf);
-        Assert.Equal("Ceremony_MaxRookie", TipsText());
+        Assert.Equal(SystemTips.GetTipsContent("Ceremony_MaxRookie"), TipsText());
     }
 
     // A rookie writes its introduction: the letter opens with what it last wrote, closes once saved.
