@@ -213,7 +213,8 @@ namespace GameServer
         /// </summary>
         private void OnQuitCeremony(Role role, uint roleID, uint kickerID, byte quitTo)
         {
-            GroupCeremony ceremony = RunningCeremony(role);
+            DanceGroup group = m_World.FindGroup(role.GroupID);
+            GroupCeremony ceremony = group != null ? m_World.Ceremony(group.ID) : null;
             if (ceremony == null || !ceremony.Guests.Remove(roleID))
             {
                 SendTo(roleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_QuitCeremonyRes, w => PutQuit(w, 1, 0, 0, quitTo)));
@@ -299,7 +300,7 @@ namespace GameServer
 
         /// <summary>
         /// The holder starts the ceremony (errors: 1 not the holder, 2 no rookie): every guest is told its rookies,
-        /// who are welcomed; the group's ceremony is over.
+        /// who are welcomed; the group's ceremony is over, its guests leave the hall as they go.
         /// </summary>
         private void OnStartCeremony(Role role)
         {
@@ -330,7 +331,6 @@ namespace GameServer
             }
             ceremony.Welcomed.AddRange(ceremony.Rookies.Keys);
             ceremony.State = DanceGroup_Ceremony_State.Ceremony_NoCeremony;
-            ceremony.Guests.Clear();
         }
     }
 }

@@ -184,10 +184,11 @@ public class DanceGroupJobTests
 
     /// <summary>
     /// The leader opens the ceremony room from the group's window and holds a ceremony (free the first time); a
-    /// new member enters it and the leader, its start refused without a rookie, picks the member as one.
+    /// new member enters it and the leader, its start refused without a rookie, picks the member as one, sees it in
+    /// the record and starts the ceremony, whose hall shows the rookie's praises.
     /// </summary>
     [Fact]
-    public void TheLeaderHoldsACeremonyAndPicksANewMemberAsItsRookie()
+    public void TheLeaderHoldsACeremonyWhoseRookieIsANewMember()
     {
         try
         {
@@ -218,6 +219,15 @@ public class DanceGroupJobTests
                 Do("press TipsBox/Box/BtnOK OnClick");
                 Assert.True(peer.Receive<GameMsg_S2C_SyncCeremonyRookie>(GameMsgType.MSG_S2C_SyncCeremonyRookie).m_bIsRookie);
                 Assert.True(WaitForText("m_LabelGuestCount  label \"1/8\""), Show("UI_DanceGroupCeremonyRoom"));
+                Do("press UI_DanceGroupCeremonyRoom/RecordBtn OnClick");
+                Assert.True(WaitForText("UI_DanceGroupCeremonyRecord/m_LabelRecord  label \"1. Newcomer\""), Show());
+                Do("press UI_DanceGroupCeremonyRecord/CloseBtn OnClick");
+                Do("press UI_DanceGroupCeremonyRoom/StartBtn OnClick");
+                Do("press TipsBox/Box/BtnYes OnClick");
+                Assert.Equal(1, peer.Receive<GameMsg_S2C_StartCeremonyRes>(GameMsgType.MSG_S2C_StartCeremonyRes).m_ListRookieInfos.Count);
+                Assert.True(WaitForText("m_LabelPraiseList  label \"Newcomer: 0 praises\"", 20f), Show());
+                Do("press UI_DanceGroupCeremony/LeaveBtn OnClick");
+                Assert.True(WaitFor("World", 20f), Show());
             }
         }
         finally
