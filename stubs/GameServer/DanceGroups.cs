@@ -508,6 +508,7 @@ namespace GameServer
             if (result == 0)
             {
                 Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_SendMyDanceGroup, w => group.Encode(w)));
+                SendCeremonyState(role);
             }
             Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_CreateDanceGroupResult, w => w.PutByte(result)));
         }

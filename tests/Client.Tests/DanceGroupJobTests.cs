@@ -201,6 +201,7 @@ public class DanceGroupJobTests
                 Do("press UI_MyDanceGroup/Info/CeremonyBtn OnClick");
                 Assert.True(WaitForText("m_LabelCeremonyTips  label \"No ceremony is arranged. The leader or a vice leader can hold one.\""), Show());
                 Do("press UI_DanceGroupCeremonyRoom/ApplyBtn OnClick");
+                Assert.Contains("label \"Hold a ceremony for free?\"", Show("TipsBox"));
                 Do("press TipsBox/Box/BtnYes OnClick");
                 Assert.True(WaitForText("label \"The ceremony is on: guests may enter.\""), Show());
                 Do("press TipsBox/Box/BtnOK OnClick");
