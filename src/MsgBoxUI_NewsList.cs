@@ -46,9 +46,25 @@ public class MsgBoxUI_NewsList : NetMonoBehaviour
 		}
 	}
 
+	void Awake()
+	{
+		NetObserver.AddNetMsgProcessor(GameMsgType.Msg_S2C_InfoCenterGetIDRes, OnInfoCenterGetIDRes);
+	}
+
 	void Start()
 	{
 		Loading = false;
+	}
+
+	/// <summary>
+	/// The texts asked for have come (MainLogic keeps them): the shown page is built.
+	/// </summary>
+	void OnInfoCenterGetIDRes(GameMsgBase msg)
+	{
+		if (gameObject.activeInHierarchy && m_curNewsUnit != null)
+		{
+			RefreshNewsList();
+		}
 	}
 
 	public void InitNewsList( int nPage )

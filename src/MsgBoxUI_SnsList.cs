@@ -47,9 +47,25 @@ public class MsgBoxUI_SnsList : NetMonoBehaviour
 		}
 	}
 
+	void Awake()
+	{
+		NetObserver.AddNetMsgProcessor(GameMsgType.Msg_S2C_InfoCenterGetIDRes, OnInfoCenterGetIDRes);
+	}
+
 	void Start()
 	{
 		Loading = false;
+	}
+
+	/// <summary>
+	/// The texts asked for have come (MainLogic keeps them): the shown page is built.
+	/// </summary>
+	void OnInfoCenterGetIDRes(GameMsgBase msg)
+	{
+		if (gameObject.activeInHierarchy && m_curSnsUnit != null)
+		{
+			RefreshSnsList();
+		}
 	}
 
 	public void InitSnsList( int nPage )

@@ -234,9 +234,11 @@ namespace GameServer
             AddMailRequests();
             AddCardRequests();
             AddBoardRequests();
+            AddInfoCenterRequests();
         }
 
         static partial void AddBoardRequests();
+        static partial void AddInfoCenterRequests();
         static partial void AddMailRequests();
         static partial void AddCardRequests();
 

@@ -597,6 +597,7 @@ namespace GameServer
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
+            msg.m_Buffers["Notification"] = InfoCenterKeys();
             // the seconds to the festival's start (FestivalData)
             NetWriteBuffer festival = new NetWriteBuffer();
             festival.PutInt(FestivalBoard.SecondsToStart);

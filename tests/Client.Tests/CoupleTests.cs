@@ -278,8 +278,10 @@ public class CoupleTests
                 Assert.True(WaitForText("m_LabelRingName  label \"Gold Ring\""), Show("UI_World/PersonalBoard"));
                 Do("press UI_World/PersonalBoard/m_BoardControl/m_WeddingInfo OnClickSeparateBtn");
                 Assert.True(WaitFor("UI_Divorce/Fingerprint"), Show());
+                Assert.True(WaitForText("m_BubbleTips/m_BubbleText  label \"Press your thumb here.\""), Show("UI_Divorce/Fingerprint"));
                 Do("press UI_Divorce/Fingerprint OnPressedFingerprint");
                 Assert.True(WaitForText("Ask for a divorce?"), Show());
+                Assert.DoesNotContain("m_BubbleText", Show("UI_Divorce/Fingerprint"));
                 Do("click TipsBox/Box/BtnYes");
                 Assert.True(WaitForText("Dia asked Rex for a divorce."), Show("UI_Divorce"));
                 Assert.Equal(MediaInvitationOpType.MIOT_Divorce, (MediaInvitationOpType)rex.Receive<GameMsg_S2C_ReciveDivorceAction>(GameMsgType.MSG_S2C_ReciveDivorceAction).m_ActInfo.m_ActionType);

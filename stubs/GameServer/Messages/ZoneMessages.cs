@@ -321,8 +321,8 @@ namespace GameServer
     }
 
     /// <summary>
-    /// The announcements' version and rows of res/Data/Announcement.txt (index, title, content, hot), no
-    /// link and no icons.
+    /// The announcements' version and rows of res/Data/Announcement.txt (index, title, content, hot, link),
+    /// no icons.
     /// </summary>
     public class GameMsg_S2C_UpdateAnnouncement : GameMsgBase
     {
@@ -343,7 +343,7 @@ namespace GameServer
                 DataOut.PutByte(byte.Parse(row[0]));
                 DataOut.PutPerfixString(row[1]);
                 DataOut.PutPerfixString(row[2]);
-                DataOut.PutByte(0);
+                DataOut.PutByte(byte.Parse(row[4]));
                 DataOut.PutBool(row[3] == "1");
                 DataOut.PutUShort(0);
             }

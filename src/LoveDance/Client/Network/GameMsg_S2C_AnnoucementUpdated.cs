@@ -1,7 +1,8 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// The announcements the client holds are current; the body is empty.
+    /// The announcements the client holds are current; the body is empty (ActivityControl.OnGetOldAnnounce
+    /// reads nothing of it).
     /// </summary>
     public class GameMsg_S2C_AnnoucementUpdated : GameMsgBase
     {

@@ -1,7 +1,8 @@
 namespace LoveDance.Client.Network
 {
     /// <summary>
-    /// Notice with an empty body.
+    /// The role's couple was deleted from the other side; its handlers (MainLogic's and the personal board's
+    /// NotifyBeSeparated) read no field of it, so no body is decoded.
     /// </summary>
     public class GameMsg_S2C_NotifyBeDeleted : GameMsgBase
     {
