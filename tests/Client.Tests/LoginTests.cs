@@ -61,7 +61,7 @@ public class LoginTests
         Transform bubble = GameObject.Find("BubbleTips").transform;
         Transform tips = node.transform.Find("m_BubbleTips");
         Assert.True(tips.gameObject.activeSelf);
-        Assert.Equal("Tap here", bubble.Find("m_BubbleText").GetComponent<UILabel>().text);
+        Assert.Equal("Tap here", tips.Find("m_BubbleText").GetComponent<UILabel>().text);
         Assert.Equal(new Vector3(70, -90, 0), bubble.Find("m_BubbleEnd").localPosition);
 
         DynamicPrefabMgr.Instance.BubbleTips.Detach();
