@@ -62,7 +62,7 @@ public class ActivityTests
         w.PutUShort(1); w.PutByte((byte)Quest_Complete_Type.Quest_Complete_MatchMusicEnd); w.PutUInt(0); w.PutUInt(5);
     }
 
-    public static void LoadQuests()
+    internal static void LoadQuests()
     {
         QuestData.ClearQuestStaticBinData();
         QuestData.ClearQuestCache();
