@@ -411,4 +411,29 @@ public partial class CoupleTests
             End();
         }
     }
+
+    /// <summary>
+    /// The player refuses Bob's couple request with a reason, which Bob is told.
+    /// </summary>
+    [Fact]
+    public void ThePlayerRefusesBobsRequestWithAReason()
+    {
+        try
+        {
+            EnterTheWorld("Roz");
+            using (Peer bob = new Peer("Bob"))
+            {
+                bob.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                OpenNotice(": to be a couple");
+                Do("press UI_Couple_Accept OnClickRefuseBtn");
+                Do("type UI_Couple_Accept/Refuse/m_InputReason busy");
+                Do("press UI_Couple_Accept/Refuse OnClickSendBtn");
+                Assert.Equal("busy", bob.Receive<GameMsg_S2C_GetCoupleReply>(GameMsgType.MSG_S2C_GetCoupleReply).m_Reason);
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
