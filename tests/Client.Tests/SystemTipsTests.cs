@@ -39,4 +39,23 @@ public class SystemTipsTests
         Assert.Equal("Old_Key", SystemTips.GetTipsContent("Old_Key"));
         Assert.Equal("Line one\nLine two", SystemTips.GetTipsContent("New_Key"));
     }
+
+    /// <summary>
+    /// Keys the jobs show that once had no row in the program's tips (res/Data/SystemTips.txt).
+    /// </summary>
+    [Fact]
+    public void TheJobsKeysHaveRowsInTheProgramsTips()
+    {
+        Journey.LoadTables();
+        string keys = "MsgBox_UI_AskForBy MsgBox_UI_Invitee MsgBox_UI_HeartBeatMakeFriend SpendReward_MySpendOnlyM Couple_WordNotMarry "
+            + "Couple_DateNotMarry MyWish_ConfirmDelete DanceGroup_Title_0 RoomEndReward_Title RoomEndReward_Conent LanternZone_VitSendFail TimeEgg_Rebate";
+        for (int i = 1; i <= 9; ++i)
+        {
+            keys += " Wedding_Subtitle_" + i;
+        }
+        foreach (string key in keys.Split(' '))
+        {
+            Assert.True(SystemTips.HasTips(key), key);
+        }
+    }
 }
