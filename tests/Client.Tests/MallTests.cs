@@ -262,6 +262,44 @@ public class MallTests
     }
 
     /// <summary>
+    /// Asked by another role for the Curly Hair, the player opens the request from the message box and pays
+    /// for it from the sign-in's gold: it goes into the asker's bag.
+    /// </summary>
+    [Fact]
+    public void TheAskedPlayerPaysFromTheMessageBox()
+    {
+        try
+        {
+            EnterWorld("Payer");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_Signin OnClickCloseBtn");
+            using (Peer asker = new Peer("Asker"))
+            {
+                GameMsg_C2S_MallAskFor ask = new GameMsg_C2S_MallAskFor { strDestRoleName = "Payer", strInfo = "for me?" };
+                ask.m_listGoods.Add(new PeddleGood { m_nType = 20002 });
+                asker.Send(ask);
+                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 20f), Show());
+                Do("click MsgBoxBtn");
+                Assert.True(WaitForText("Asker asks you to buy goods for them."), Show("UI_MsgBox"));
+                Do("click UI_MsgBox/m_Normal/m_MsgBoxList/m_ItemGrid/Notice(Clone)");
+                Do("click UI_MsgBox/m_Normal/m_MsgOptionListObj/m_OptionOpenObj");
+                Assert.True(WaitForText("m_GoodsList  label \"Curly Hair\""), Show());
+                Do("press UI_AskForBy OnClickSend");
+                GameMsg_S2C_BatchRefreshItem given = asker.Receive<GameMsg_S2C_BatchRefreshItem>(GameMsgType.MSG_S2C_BatchRefreshItem);
+                Assert.Equal(20002u, given.m_ListRefreshItemInfo[0].m_ItemBase.m_ItemInfo.m_nType);
+                Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.Money == 50; }, 10f));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A new role given Exp Potions (the goods' option potions, of 1 or 5) and the Curly Hair by a patron,
     /// in its bag opened from the mall.
     /// </summary>
