@@ -618,8 +618,8 @@ namespace GameServer
 
         /// <summary>
         /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
-        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, no
-        /// heart-beat effects.
+        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, the
+        /// guide's song (the music board's first), no heart-beat effects.
         /// </summary>
         private static byte[] SystemSetting()
         {
@@ -638,7 +638,7 @@ namespace GameServer
             set.PutInt(0);
             set.PutByte(0);
             set.PutUInt(0);
-            set.PutPerfixString(string.Empty);
+            set.PutPerfixString(new List<string[]>(Tables.Rows("Music.txt"))[0][2]);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutUShort(0);

@@ -1,3 +1,4 @@
+using System.IO;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.NewGuide;
 using UnityEngine;
@@ -16,6 +17,7 @@ public class GuideTests
         try
         {
             EnterWorld("Pupil");
+            StringWriter errors = LogErrors();
             Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
             Do("press UI_Signin OnClickCloseBtn");
             Do("click UI_World/IconBox");
@@ -34,6 +36,7 @@ public class GuideTests
             Assert.True(WaitFor("UI_AllGameSetting/CloseBtn"), Show());
             Assert.True(EngineHost.RunUntil(delegate { return CommonLogicData.MainPlayer.RoleAttr.CompleteTeachGuide; }, 10f));
             Assert.Null(TextScreen.Find("UI_GuideOsu"));
+            Assert.DoesNotContain("[Exception]", errors.ToString());
         }
         finally
         {

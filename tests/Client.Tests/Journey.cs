@@ -73,6 +73,16 @@ static class Journey
     }
 
     /// <summary>
+    /// The errors and exceptions logged from now until the next start ("[Exception] ..." a line).
+    /// </summary>
+    public static StringWriter LogErrors()
+    {
+        StringWriter errors = new StringWriter();
+        Application.RegisterLogCallback(delegate (string text, string trace, LogType type) { if (type == LogType.Error || type == LogType.Exception) errors.WriteLine("[" + type + "] " + text); });
+        return errors;
+    }
+
+    /// <summary>
     /// Types into an input what it is to hold, the keyboard's backspaces first taking out what it held (a
     /// remembered account, a wrong password).
     /// </summary>
