@@ -1,3 +1,4 @@
+using System.IO;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Friend;
@@ -97,6 +98,7 @@ public class SocialJobTests
         try
         {
             EnterWorld("Viewer");
+            StringWriter errors = LogErrors();
             using (Peer peer = new Peer("Shown"))
             {
                 peer.Send(new GameMsg_C2S_Medal_GetConditionReward { m_nMedalID = 4 });
@@ -115,6 +117,10 @@ public class SocialJobTests
                 Do("press UI_Friend_Apply OnClickClose");
                 Do("press UI_InfoCard OnClickChatBtn");
                 Assert.True(WaitForText("m_PrivateNameLabel  label \"Shown:\""), Show("UI_Chat"));
+                Do("press UI_InfoCard OnClickMedalBtn");
+                Do("wait 1");
+                Assert.DoesNotContain("[Exception]", errors.ToString());
+                Assert.DoesNotContain("couldn't be started", errors.ToString());
             }
         }
         finally

@@ -231,11 +231,12 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            IEnumerator routine = Messages.Call(this, methodName, value) as IEnumerator;
-            if (routine == null)
+            // As Unity does, a method that is no iterator is called and starts nothing.
+            bool found;
+            IEnumerator routine = Messages.Call(this, methodName, value, out found) as IEnumerator;
+            if (!found)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
             }
             return Coroutines.Start(this, routine, methodName);
         }
