@@ -1,3 +1,4 @@
+using System.IO;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic.TimeEgg;
@@ -268,6 +269,7 @@ public partial class CoupleTests
         try
         {
             EnterTheWorld("Dia");
+            StringWriter errors = LogErrors();
             using (Peer rex = new Peer("Rex"))
             {
                 MarryPeer(rex);
@@ -291,6 +293,7 @@ public partial class CoupleTests
                 rex.Receive(GameMsgType.MSG_S2C_NotifyBeSeparated);
                 Assert.True(EngineHost.RunUntil(delegate { return !CoupleData.m_HasCouple; }, 10f), Show());
                 Assert.True(WaitForText("Rex agreed to the divorce."), Show("UI_Divorce"));
+                Assert.DoesNotContain("[Exception]", errors.ToString());
             }
         }
         finally
