@@ -1,8 +1,10 @@
 // Stand-in of the game server: weddings. A couple's wedding room is made when one of them first enters it
 // from the hall (both are told its number); others enter it by its number and password. The couple set
 // the guests' parts, kick guests and change the password; guests give red envelopes (paid in points) to
-// the couple; either of the couple starts the wedding when both are there, and they are married.
+// the couple; either of the couple starts the wedding when both are there, and they are married. When the
+// room's time is up the couple are told the wedding is over and the room is no longer theirs.
 using System.Collections.Generic;
+using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Wedding;
@@ -16,11 +18,13 @@ namespace GameServer
         /// </summary>
         public const int Capacity = 8;
         /// <summary>
-        /// Seconds the room waits for its wedding, as the room's clock shows them.
+        /// Seconds the room waits for its wedding from its making, as the room's clock counts them down.
         /// </summary>
         public const uint WaitSeconds = 3600;
 
         public uint RoomID;
+        public uint Made = Couple.Now();
+        public Timer TimeUp;
         public string Name;
         public string Password = string.Empty;
         public Couple Pair;
@@ -35,6 +39,12 @@ namespace GameServer
         public bool IsHost(uint roleID)
         {
             return roleID == GroomID || roleID == BrideID;
+        }
+
+        public uint Remain()
+        {
+            uint passed = Couple.Now() - Made;
+            return passed < WaitSeconds ? WaitSeconds - passed : 0;
         }
     }
 
@@ -149,6 +159,7 @@ namespace GameServer
                 {
                     Log.Write(role.Name + " made wedding room " + room.RoomID);
                     SendBoth(role.Couple, WeddingMessages.Prepare(Couple.Now(), World.LineName(role.LineID), room.RoomID));
+                    room.TimeUp = new Timer(delegate { EndWedding(room); }, null, WeddingRoom.WaitSeconds * 1000, Timeout.Infinite);
                 }
             }
             else
@@ -208,13 +219,36 @@ namespace GameServer
             body.PutPerfixString(room.Password);
             body.PutBool(room.IsHost(Role.RoleID));
             body.PutByte((byte)MyWedding_Type.MyWedding_Normal);
-            body.PutUInt(room.Pair.Married ? 0 : WeddingRoom.WaitSeconds);
+            body.PutUInt(room.Pair.Married ? 0 : room.Remain());
             body.PutUShort((ushort)room.Guests.Count);
             foreach (Role guest in room.Guests)
             {
                 AmusementMessages.PutPlayer(body, guest, room.Types[guest.RoleID], Items(guest));
             }
             return reply;
+        }
+
+        /// <summary>
+        /// The room's time is up (where it is still the couple's): the couple are told the wedding is over, those
+        /// in the room that it is no longer valid (no couple in it; they stay until they leave).
+        /// </summary>
+        private void EndWedding(WeddingRoom room)
+        {
+            room.TimeUp.Dispose();
+            if (room.Pair.WeddingRoom != room)
+            {
+                return;
+            }
+            m_World.EndWeddingRoom(room.Pair);
+            lock (room)
+            {
+                room.GroomID = room.BrideID = 0;
+                Reply state = new Reply(GameMsgType.MSG_S2C_WeddingRoomStateChanged);
+                state.Body.PutBool(false);
+                SendWeddingRoom(room, state);
+            }
+            SendBoth(room.Pair, WeddingMessages.Prepare(0, string.Empty, room.RoomID));
+            Log.Write("wedding room " + room.RoomID + " is over");
         }
 
         private void SendWeddingRoom(WeddingRoom room, GameMsgBase msg)

@@ -208,7 +208,8 @@ public partial class CoupleTests
 
     /// <summary>
     /// A guest's way into another couple's room: none without a couple of one's own, none by a wrong
-    /// password; in, the couple gives the guest a part, and red envelopes want the points to pay them.
+    /// password; in, the couple gives the guest a part, and red envelopes want the points to pay them; the
+    /// room's clock counts down from its making.
     /// </summary>
     [Fact]
     public void AGuestComesInByThePasswordAndTakesAPart()
@@ -251,6 +252,8 @@ public partial class CoupleTests
                 Do("press UI_SendRedEnvelope OnClickSend");
                 Do("click TipsBox/Box/BtnYes");
                 Assert.True(WaitForText("You have not enough M."), Show());
+                lou.Send(new GameMsg_C2S_EnterWeddingRoom());
+                Assert.InRange(lou.Receive<GameMsg_S2C_EnterWeddingRoomSuc>(GameMsgType.MSG_S2C_EnterWeddingRoomSuc).m_RoomInfo.m_nWeddingTimeRemain, 3000u, 3599u);
             }
         }
         finally
