@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Network.Item;
 
 /// <summary>
@@ -10,8 +11,9 @@ public class ActivityUI_MedalBuyPackage : ActivityUI_StagePanel
 {
     public void InitMedalBuyPackage()
     {
-        SetTexts(string.Empty, string.Empty, 0, 0);
-        List<BuyItemGotMedalRewardData> stages = AllActivityData.m_MedalBuyItemActivitiInfo.m_listReward;
+        BuyItemGotMedalActivityInfo info = AllActivityData.m_MedalBuyItemActivitiInfo;
+        SetTexts(info.m_strTitle, info.m_strContent, 0, 0);
+        List<BuyItemGotMedalRewardData> stages = info.m_listReward;
         for (int i = 0; i < stages.Count; i++)
         {
             byte index = (byte)i;

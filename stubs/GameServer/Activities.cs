@@ -82,7 +82,7 @@ namespace GameServer
         /// </summary>
         public int Spent;
         /// <summary>
-        /// Items the role bought in the mall for the medal package (none are sold here).
+        /// Goods the role bought in the mall (AddMedalBought counts them), for the medal package.
         /// </summary>
         public int Bought;
         public int Charged;
@@ -338,6 +338,8 @@ namespace GameServer
             }
 
             PutCommon(DataOut, ActivityType.MedalBuyPackage, false, 35, "activity_medalbuy");
+            DataOut.PutPerfixString("Medals for buying");
+            DataOut.PutPerfixString("Buy goods in the mall for a medal.");
             DataOut.PutUShort((ushort)ActivityBoard.MedalBuyCounts.Length);
             for (int i = 0; i < ActivityBoard.MedalBuyCounts.Length; ++i)
             {
@@ -589,6 +591,24 @@ namespace GameServer
                 AddMedal(medal);
             }
             Send(new GameMsg_S2C_Level(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, level, true));
+        }
+
+        /// <summary>
+        /// Goods the role bought in the mall, told against each stage of the medal package.
+        /// </summary>
+        private void AddMedalBought(Role role, int count)
+        {
+            lock (m_World.Lock)
+            {
+                role.Activity.Bought += count;
+            }
+            for (int i = 0; i < ActivityBoard.MedalBuyCounts.Length; ++i)
+            {
+                Reply reply = new Reply(GameMsgType.MSG_S2C_UpdateBuyItemGotMedalCurrentCount);
+                reply.Body.PutInt(i);
+                reply.Body.PutInt(role.Activity.Bought);
+                Send(reply);
+            }
         }
 
         private void OnGetBuyItemMedalReward(byte index)

@@ -300,6 +300,7 @@ namespace GameServer
             }
             result.m_strReturn = "Goods_Pay_OK";
             SendMoneyChanges(role, money, pt, ptBind);
+            AddMedalBought(role, goods.Count);
             Log.Write(m_strPeer + ": " + role.Name + " paid for " + goods.Count + " goods");
             SendItems(changed);
         }
@@ -417,6 +418,7 @@ namespace GameServer
                 return;
             }
             SendMoneyChanges(Role, money, pt, ptBind);
+            AddMedalBought(Role, goods.Count);
             Session askerSession = m_World.FindSession(asker.RoleID);
             if (askerSession != null)
             {

@@ -262,6 +262,31 @@ public class MallTests
     }
 
     /// <summary>
+    /// The goods bought count in the activity centre's medal package, whose panel has its title.
+    /// </summary>
+    [Fact]
+    public void GoodsBoughtCountTowardsTheMedalPackage()
+    {
+        try
+        {
+            EnterWorld("Collector");
+            SignInAndBuy();
+            Do("press UI_Mall OnClick_Return");
+            Do("press World OnNoticeClick");
+            Assert.True(WaitFor("UI_Activity"), Show());
+            Do("press UI_Activity OnActivateGift");
+            Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6"), Show());
+            Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
+            Assert.True(WaitForText("MedalBuy/m_Title  label \"Medals for buying\""), Show("UI_ActivityCenter"));
+            Assert.Contains("m_Condition  label \"2/1\"", Show("UI_ActivityCenter/MedalBuy"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A new role given Exp Potions (the goods' option potions, of 1 or 5) and the Curly Hair by a patron,
     /// in its bag opened from the mall.
     /// </summary>

@@ -4,10 +4,12 @@ using LoveDance.Client.Network.Item;
 namespace LoveDance.Client.Network.Activity
 {
     /// <summary>
-    /// Buy-items-for-a-medal: its steps, by index.
+    /// Buy-items-for-a-medal: its title, text and steps, by index.
     /// </summary>
     public class BuyItemGotMedalActivityInfo : CActivityCommonInfo
     {
+        public string m_strTitle = string.Empty;
+        public string m_strContent = string.Empty;
         public List<BuyItemGotMedalRewardData> m_listReward = new List<BuyItemGotMedalRewardData>();
 
         public override void doDecode(NetReadBuffer DataIn)
@@ -15,6 +17,8 @@ namespace LoveDance.Client.Network.Activity
             base.doDecode(DataIn);
             if (this.CheckSelfActivityType())
             {
+                m_strTitle = DataIn.GetPerfixString();
+                m_strContent = DataIn.GetPerfixString();
                 m_listReward.Clear();
                 ushort length = DataIn.GetUShort();
                 for (int n = 0; n < length; n++)
