@@ -453,10 +453,14 @@ namespace GameServer
             Send(new GameMsg_S2C_CrystalRecover(role.Lantern.Crystals));
         }
 
+        /// <summary>
+        /// The crystal trades of the role's VIP level, while it is a VIP.
+        /// </summary>
         private void OnGetVipBuyCrystalInfo()
         {
-            // not a VIP: no trades
-            Send(new GameMsg_S2C_GetVipBuyCrystalInfoResult());
+            Role role = Role;
+            VipPrivilege level = role != null && role.VipExpires > System.DateTime.Now ? World.VipPrivileges.Find(l => l.Level == role.VipLevel) : null;
+            Send(new GameMsg_S2C_GetVipBuyCrystalInfoResult { m_nMaxCount = level != null ? level.BuyVitCount : 0 });
         }
     }
 

@@ -81,6 +81,7 @@ namespace GameServer
         public int NameColor;
         public bool CanKick;
         public ushort MaxFriends;
+        public ushort BuyVitCount;
         public int Money;
         public uint[][] Items;
 
@@ -103,7 +104,7 @@ namespace GameServer
             DataOut.PutBool(false);
             DataOut.PutBool(false);
             DataOut.PutUShort(MaxFriends);
-            DataOut.PutUShort(0);
+            DataOut.PutUShort(BuyVitCount);
             DataOut.PutUShort(0);
             DataOut.PutInt(Money);
             World.PutRewards(DataOut, Items);
@@ -140,7 +141,7 @@ namespace GameServer
                 {
                     Level = ushort.Parse(row[0]), Exp = int.Parse(row[1]), DailyBindPoints = int.Parse(row[2]), DailyItems = ItemList(row[3]),
                     ExpRateBonus = ushort.Parse(row[4]), NameColor = int.Parse(row[5]), CanKick = row[6] == "1",
-                    MaxFriends = ushort.Parse(row[7]), Money = int.Parse(row[8]), Items = ItemList(row[9]),
+                    MaxFriends = ushort.Parse(row[7]), Money = int.Parse(row[8]), Items = ItemList(row[9]), BuyVitCount = ushort.Parse(row[10]),
                 });
             }
             foreach (string[] row in Tables.Rows("VipCard.txt"))

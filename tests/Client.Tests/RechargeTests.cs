@@ -64,8 +64,8 @@ public class RechargeTests
     }
 
     /// <summary>
-    /// A VIP card too dear is refused, one paid makes the role VIP 1 (its level's reward told); the day's
-    /// growth is refused before and taken once after.
+    /// A VIP card too dear is refused, one paid makes the role VIP 1 (its level's reward told, its lantern
+    /// crystal trades allowed); the day's growth is refused before and taken once after.
     /// </summary>
     [Fact]
     public void AVipCardIsPaidForAndTheDaysGrowthTakenOnce()
@@ -85,6 +85,8 @@ public class RechargeTests
             Assert.True(info.m_bValid && info.m_bCanGetGrowth);
             Assert.Equal(1, info.m_nLevel);
             Assert.Equal(1, vip.Receive<GameMSG_S2C_LevelUpReward>(GameMsgType.MSG_S2C_LevelUpReward).m_nVIPLevel);
+            vip.Send(new GameMsg_C2S_GetVipBuyCrystalInfo());
+            Assert.Equal(2, vip.Receive<LoveDance.Client.Network.Lantern.GameMsg_S2C_GetVipBuyCrystalInfoResult>(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult).m_CrystalTradeVipMaxCount);
 
             vip.Send(new GameMSG_C2S_GetVIPExpReward());
             Assert.Equal(10, vip.Receive<GameMSG_S2C_GetVIPExpRewardSuc>(GameMsgType.MSG_S2C_GetVIPExpRewardSuc).m_nBindMB);

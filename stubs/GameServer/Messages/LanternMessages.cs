@@ -382,10 +382,12 @@ namespace GameServer
     }
 
     /// <summary>
-    /// Not a VIP: no crystal trades.
+    /// The crystal trades the role's VIP level allows a day, and those made today (none: the client sends no trade).
     /// </summary>
     public class GameMsg_S2C_GetVipBuyCrystalInfoResult : GameMsgBase
     {
+        public int m_nMaxCount;
+
         public GameMsg_S2C_GetVipBuyCrystalInfoResult()
             : base((int)GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult)
         {
@@ -393,7 +395,7 @@ namespace GameServer
 
         public override bool doEncode(NetWriteBuffer DataOut)
         {
-            DataOut.PutInt(0);
+            DataOut.PutInt(m_nMaxCount);
             DataOut.PutInt(0);
             return true;
         }
