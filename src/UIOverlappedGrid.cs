@@ -51,15 +51,11 @@ public class UIOverlappedGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the current page's cell without asking for its data.
+    /// Shows the current page's cell again and asks for its data anew (a hidden cell let its items go).
     /// </summary>
     public void ShowGrid()
     {
-        UIOverlappedCell cell = GetCell(m_nCurIndex);
-        if (cell != null)
-        {
-            ShowCell(cell);
-        }
+        SelectCurrent();
     }
 
     /// <summary>

@@ -152,4 +152,34 @@ public class LobbyTests
             End();
         }
     }
+
+    /// <summary>
+    /// Seven rooms make two pages: a drag on the list turns to the second; the lobby opened again lists the rooms.
+    /// </summary>
+    [Fact]
+    public void ADragTurnsTheLobbysPageAndTheLobbyOpenedAgainListsTheRooms()
+    {
+        System.Collections.Generic.List<Peer> hosts = new System.Collections.Generic.List<Peer>();
+        try
+        {
+            for (int i = 0; i < 7; i++)
+            {
+                hosts.Add(new Peer("PageHost" + i));
+                CreateRoom(hosts[i], "Paged room " + i, string.Empty);
+            }
+            EnterLobby("PageTurner");
+            Assert.True(WaitForText("m_PageLabel  label \"1/2\""), Show("UI_Lobby"));
+            Do("drag UI_Lobby/m_RoomList/Grid -100 0");
+            Assert.True(WaitForText("m_PageLabel  label \"2/2\"") && WaitForText("label \"Paged room 6\""), Show("UI_Lobby"));
+            Do("press UI_Lobby OnBackBtnClick");
+            Assert.True(WaitFor("UI_World"), Show());
+            Do("press World OnHallClick");
+            Assert.True(WaitForText("label \"Paged room 6\""), Show());
+        }
+        finally
+        {
+            hosts.ForEach(host => host.Dispose());
+            End();
+        }
+    }
 }
