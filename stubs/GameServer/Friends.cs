@@ -431,8 +431,12 @@ namespace GameServer
                 return;
             }
             Send(new GameMsg_S2C_UInt(GameMsgType.MSG_S2C_RemoveBlackListSuc, other.RoleID));
+            Send(new Reply(GameMsgType.MSG_S2C_UpdateBlackListResult));
         }
 
+        /// <summary>
+        /// The black list with each role's state now; the friend window lists it anew when told the list changed.
+        /// </summary>
         private void OnGetBlackListOnlineInfo()
         {
             if (Role == null)
@@ -442,6 +446,7 @@ namespace GameServer
             GameMsg_S2C_FriendList reply = new GameMsg_S2C_FriendList(GameMsgType.MSG_S2C_GetBlackListOnlineInfoSuc);
             reply.m_Entries.AddRange(m_World.Entries(Role, r => r.BlackList));
             Send(reply);
+            Send(new Reply(GameMsgType.MSG_S2C_UpdateBlackListResult));
         }
     }
 }

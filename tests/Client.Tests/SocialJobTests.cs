@@ -218,4 +218,32 @@ public class SocialJobTests
             End();
         }
     }
+
+    /// <summary>
+    /// The black list tab clicked after the role went on the black list lists it, and takes it off.
+    /// </summary>
+    [Fact]
+    public void TheBlackListTabListsARoleBlackListedBefore()
+    {
+        try
+        {
+            EnterWorld("Shunner");
+            using (Peer peer = new Peer("Shunned"))
+            {
+                FindByName("Shunned");
+                Do("press UI_Friend/friendUI_OptionList OnClickAddBlack");
+                Do("click TipsBox/Box/BtnYes");
+                Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInBlackList(peer.RoleID); }, 10f));
+                Do("click UI_Friend/Tabs/blackFriendCheckBox");
+                Assert.True(WaitForText("m_FriendList/m_Grid/Role(Clone)/m_Name  label \"Shunned\""), Show("UI_Friend"));
+                Do("click UI_Friend/m_FriendListDragPanel/m_FriendList/m_Grid/Role(Clone)");
+                Do("press UI_Friend/friendUI_OptionList OnClickRemove");
+                Assert.True(EngineHost.RunUntil(delegate { return !Show("UI_Friend/m_FriendListDragPanel").Contains("Shunned"); }, 10f), Show("UI_Friend"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
