@@ -350,4 +350,27 @@ public class WorldTests
             }
         }
     }
+
+    /// <summary>
+    /// The settings' location sharing checkbox turns the sharing off on the server.
+    /// </summary>
+    [Fact]
+    public void TheLocationSharingCheckboxTurnsTheSharingOff()
+    {
+        try
+        {
+            EnterWorld("Hider");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("click UI_World/IconBox");
+            Do("click UI_World/IconBox/Box/SettingBtn");
+            Assert.True(WaitFor("UI_AllGameSetting/m_GameSetting/m_chkOpenLBS"), Show());
+            Do("click UI_AllGameSetting/m_GameSetting/m_chkOpenLBS");
+            Assert.True(EngineHost.RunUntil(delegate { return PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.LBS] == 0; }, 10f), Show("UI_AllGameSetting"));
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
