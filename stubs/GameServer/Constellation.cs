@@ -125,10 +125,10 @@ namespace GameServer
                 Task.Delay(World.ConstellationMatchDelay).ContinueWith(delegate
                 {
                     Session other = m_World.FindSession(partner.RoleID);
-                    Send(new GameMsg_S2C_ConstellationMatchSuc(partner));
+                    Send(new GameMsg_S2C_ConstellationMatchSuc(partner, role));
                     if (other != null)
                     {
-                        other.Send(new GameMsg_S2C_ConstellationMatchSuc(role));
+                        other.Send(new GameMsg_S2C_ConstellationMatchSuc(role, partner));
                     }
                 });
                 Log.Write(m_strPeer + ": " + role.Name + " matched with " + partner.Name + " by constellation");

@@ -21,6 +21,7 @@ namespace GameServer
     {
         public uint RoleID;
         public string Name;
+        public Role Role;
         public DanceGroupTitle Title;
         public uint Contribution;
     }
@@ -67,8 +68,7 @@ namespace GameServer
             w.PutPerfixString(Name);
             w.PutUShort(Level);
             w.PutPerfixString(Leader != null ? Leader.Name : string.Empty);
-            w.PutBool(false);
-            w.PutUShort(0);
+            (Leader != null ? Leader.Role : new Role()).PutVip(w);
             w.PutUShort((ushort)Members.Count);
             w.PutUShort(MaxMembers);
             w.PutUInt(Honor);
@@ -135,8 +135,7 @@ namespace GameServer
             w.PutByte((byte)member.Title);
             w.PutByte(0);
             w.PutUInt(member.Contribution);
-            w.PutBool(false);
-            w.PutUShort(0);
+            member.Role.PutVip(w);
         }
     }
 
@@ -195,7 +194,7 @@ namespace GameServer
             group.Logo = logo;
             group.Profile = profile ?? string.Empty;
             group.Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            group.Members.Add(new GroupMember { RoleID = role.RoleID, Name = role.Name, Title = DanceGroupTitle.Leader });
+            group.Members.Add(new GroupMember { RoleID = role.RoleID, Name = role.Name, Role = role, Title = DanceGroupTitle.Leader });
             m_Groups.Add(group);
             role.GroupID = group.ID;
             role.AppliedGroups.Clear();
@@ -576,7 +575,7 @@ namespace GameServer
                 applicant.AppliedGroups.Remove(group.ID);
                 if (allow)
                 {
-                    GroupMember joined = new GroupMember { RoleID = applicantID, Name = applicant.Name, Title = DanceGroupTitle.Member };
+                    GroupMember joined = new GroupMember { RoleID = applicantID, Name = applicant.Name, Role = applicant, Title = DanceGroupTitle.Member };
                     foreach (GroupMember member in group.Members)
                     {
                         SendTo(member.RoleID, new GameMsg_S2C_Body(GameMsgType.MSG_S2C_AddDanceGroupMember, w => DanceGroup.EncodeMember(w, joined)));

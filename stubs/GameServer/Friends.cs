@@ -258,8 +258,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The friends with their online state and the black list, which the client waits for at login;
-        /// the role's friends are told it came online.
+        /// The friends with their online state and the black list, which the client waits for at login, and
+        /// the applications still waiting for its answer; the role's friends are told it came online.
         /// </summary>
         private void SendFriendData()
         {
@@ -269,6 +269,10 @@ namespace GameServer
             GameMsg_S2C_FriendList black = new GameMsg_S2C_FriendList(GameMsgType.MSG_S2C_BlackList);
             black.m_Entries.AddRange(m_World.Entries(Role, r => r.BlackList));
             Send(black);
+            foreach (FriendEntry applicant in m_World.Entries(Role, r => r.Applicants))
+            {
+                Send(new GameMsg_S2C_FriendEntry(GameMsgType.MSG_S2C_FriendApplication, applicant));
+            }
             NotifyFriends();
         }
 

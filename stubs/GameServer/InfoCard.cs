@@ -20,6 +20,11 @@ namespace GameServer
             GameMsg_S2C_OtherPlayerInfo reply = new GameMsg_S2C_OtherPlayerInfo();
             reply.m_Role = other;
             reply.m_Items = Items(other);
+            reply.m_Genes = m_World.Locked(() => Genes(other));
+            lock (m_World.GroupLock)
+            {
+                reply.m_Group = m_World.FindGroup(other.GroupID);
+            }
             Send(reply);
         }
     }

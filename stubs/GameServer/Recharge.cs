@@ -29,6 +29,15 @@ namespace GameServer
         /// The handbook states the role set: costume id (shifted 8) with the state (1 like, 2 dislike, 3 collect).
         /// </summary>
         public readonly HashSet<ulong> CostumeStates = new HashSet<ulong>();
+
+        /// <summary>
+        /// The VIP as a role's entries carry it: in force, and its level.
+        /// </summary>
+        public void PutVip(NetWriteBuffer DataOut)
+        {
+            DataOut.PutBool(VipExpires > DateTime.Now);
+            DataOut.PutUShort(VipLevel);
+        }
     }
 
     /// <summary>

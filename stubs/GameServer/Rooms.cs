@@ -176,8 +176,7 @@ namespace GameServer
             w.PutByte((byte)m.State);
             w.PutByte((byte)m.Team);
             w.PutBool(m.Role.RoleID == HostID);
-            w.PutBool(false);
-            w.PutUShort(0);
+            m.Role.PutVip(w);
             byte[] items = Session.RoleItems(m.Role);
             w.PutUShort((ushort)items.Length);
             w.PutBytes(items);
@@ -1158,8 +1157,7 @@ namespace GameServer
                 reply.Body.PutPerfixString(s.Role.Name);
                 reply.Body.PutUShort(s.Role.Level);
                 reply.Body.PutByte(s.Role.Sex);
-                reply.Body.PutBool(false);
-                reply.Body.PutUShort(0);
+                s.Role.PutVip(reply.Body);
             }
             Send(reply);
         }
@@ -1179,8 +1177,7 @@ namespace GameServer
                     Reply notice = new Reply(GameMsgType.MSG_S2C_InviteeNotice);
                     notice.Body.PutUInt(m.Role.RoleID);
                     notice.Body.PutPerfixString(m.Role.Name);
-                    notice.Body.PutBool(false);
-                    notice.Body.PutUShort(0);
+                    m.Role.PutVip(notice.Body);
                     notice.Body.PutUInt(m.Role.Room.ID);
                     notice.Body.PutByte((byte)m.Role.Room.Mode);
                     s.Send(notice);

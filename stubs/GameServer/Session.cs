@@ -518,18 +518,18 @@ namespace GameServer
         /// </summary>
         private void OnGetRankingDatas(GameMsg_C2S_GetRankingDatas request)
         {
-            List<KeyValuePair<Role, uint>> ranked = m_World.RankRoles(request.TypeId, (ERankingDetailType)request.RankingDetailType, DateTime.Now);
+            List<KeyValuePair<Role[], uint>> ranked = m_World.RankRoles(request.TypeId, (ERankingDetailType)request.RankingDetailType, DateTime.Now);
             GameMsg_S2C_GetRankingDatasSuc reply = new GameMsg_S2C_GetRankingDatasSuc();
             reply.Total = (ushort)ranked.Count;
             reply.CurrentPage = request.CurrentPage;
-            reply.MyRanking = (ushort)(ranked.FindIndex(entry => entry.Key == Role) + 1);
+            reply.MyRanking = (ushort)(ranked.FindIndex(entry => Array.IndexOf(entry.Key, Role) >= 0) + 1);
             int first = request.CurrentPage * request.PageSize;
             reply.FirstRank = (ushort)(first + 1);
             for (int i = first; i < ranked.Count && i < first + request.PageSize; ++i)
             {
                 reply.Roles.Add(ranked[i].Key);
                 reply.Values.Add(ranked[i].Value);
-                reply.ItemPackets.Add(Items(ranked[i].Key));
+                reply.ItemPackets.Add(Array.ConvertAll(ranked[i].Key, Items));
             }
             Send(reply);
         }

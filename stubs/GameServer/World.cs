@@ -350,28 +350,32 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The roles of a leaderboard's tab, best first, each with its value: the days they signed in this week
-        /// (from Monday), last week, or ever (Active); ties by age (role id). The single-role board (type 1)
-        /// alone ranks roles; the stand-in keeps nothing for the others.
+        /// The entries of a leaderboard's tab, best first, each with its value: the days they signed in this week
+        /// (from Monday), last week, or ever (Active); ties by age (the first role's id). The single-role board
+        /// (type 1) ranks roles, the couples' board (type 4) couples by the days of both; the stand-in keeps
+        /// nothing for the others.
         /// </summary>
-        public List<KeyValuePair<Role, uint>> RankRoles(byte typeId, ERankingDetailType tab, System.DateTime now)
+        public List<KeyValuePair<Role[], uint>> RankRoles(byte typeId, ERankingDetailType tab, System.DateTime now)
         {
-            List<KeyValuePair<Role, uint>> ranked = new List<KeyValuePair<Role, uint>>();
-            if (typeId != 1)
-            {
-                return ranked;
-            }
+            List<KeyValuePair<Role[], uint>> ranked = new List<KeyValuePair<Role[], uint>>();
             System.DateTime monday = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
+            System.Func<Role, int> days = role => tab == ERankingDetailType.CurrentWeek ? role.Signin.SignedBetween(monday, monday.AddDays(7))
+                : (tab == ERankingDetailType.LastWeek ? role.Signin.SignedBetween(monday.AddDays(-7), monday) : role.Signin.Signed);
             lock (m_Lock)
             {
                 foreach (Role role in m_Roles.Values)
                 {
-                    int days = tab == ERankingDetailType.CurrentWeek ? role.Signin.SignedBetween(monday, monday.AddDays(7))
-                        : (tab == ERankingDetailType.LastWeek ? role.Signin.SignedBetween(monday.AddDays(-7), monday) : role.Signin.Signed);
-                    ranked.Add(new KeyValuePair<Role, uint>(role, (uint)days));
+                    if (typeId == 1)
+                    {
+                        ranked.Add(new KeyValuePair<Role[], uint>(new Role[] { role }, (uint)days(role)));
+                    }
+                    else if (typeId == 4 && role.Couple != null && role.Couple.First == role)
+                    {
+                        ranked.Add(new KeyValuePair<Role[], uint>(new Role[] { role, role.Couple.Second }, (uint)(days(role) + days(role.Couple.Second))));
+                    }
                 }
             }
-            ranked.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : a.Key.RoleID.CompareTo(b.Key.RoleID));
+            ranked.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : a.Key[0].RoleID.CompareTo(b.Key[0].RoleID));
             return ranked;
         }
 

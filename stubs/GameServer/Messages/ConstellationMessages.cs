@@ -105,11 +105,13 @@ namespace GameServer
     public class GameMsg_S2C_ConstellationMatchSuc : GameMsgBase
     {
         private readonly Role m_Partner;
+        private readonly Role m_Role;
 
-        public GameMsg_S2C_ConstellationMatchSuc(Role partner)
+        public GameMsg_S2C_ConstellationMatchSuc(Role partner, Role role)
             : base((int)GameMsgType.MSG_S2C_ConstellationMatchSuc)
         {
             m_Partner = partner;
+            m_Role = role;
         }
 
         public override bool doEncode(NetWriteBuffer DataOut)
@@ -117,9 +119,8 @@ namespace GameServer
             DataOut.PutUInt(m_Partner.RoleID);
             DataOut.PutPerfixString(m_Partner.Name);
             DataOut.PutUShort(m_Partner.Level);
-            // the stand-in's roles are all of the first constellation, as their attributes say
-            DataOut.PutByte(0);
-            DataOut.PutInt(World.ConstellationMatchRate(0, 0));
+            DataOut.PutByte(m_Partner.Constellation);
+            DataOut.PutInt(World.ConstellationMatchRate(m_Role.Constellation, m_Partner.Constellation));
             DataOut.PutPerfixString(string.Empty);
             List<string[]> questions = new List<string[]>(Tables.Rows("ConstellationQuestion.txt"));
             DataOut.PutUShort((ushort)questions.Count);

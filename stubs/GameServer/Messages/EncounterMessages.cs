@@ -5,8 +5,8 @@ using LoveDance.Client.Network;
 namespace GameServer
 {
     /// <summary>
-    /// The encounter room: its two guests (the first hosts), players who walk, with their items and no
-    /// genes, dance group or pet.
+    /// The encounter room: its two guests (the first hosts), players who walk, with their VIP and items and
+    /// no genes, dance group or pet.
     /// </summary>
     public class GameMsg_S2C_RequestEncounterMatchSuc : GameMsgBase
     {
@@ -35,8 +35,7 @@ namespace GameServer
                 DataOut.PutUShort(0);
                 DataOut.PutBool(i == 0);
                 DataOut.PutByte(0);
-                DataOut.PutBool(false);
-                DataOut.PutUShort(0);
+                m_Guests[i].PutVip(DataOut);
                 DataOut.PutByte(0);
                 DataOut.PutUShort((ushort)m_Items[i].Length);
                 DataOut.PutBytes(m_Items[i]);

@@ -28,9 +28,9 @@ namespace GameServer
     }
 
     /// <summary>
-    /// A page of single-role entries from rank FirstRank on: rank, the value it is ranked by, then the role
-    /// as CRankingPlayerInfo reads it (not a VIP, no transform, no genes,
-    /// no pet).
+    /// A page of entries (a role, or a couple with the role shown as the girl) from rank FirstRank on: rank,
+    /// the value it is ranked by, then each role as CRankingPlayerInfo reads it (its VIP, no transform, no
+    /// genes, no pet).
     /// </summary>
     public class GameMsg_S2C_GetRankingDatasSuc : GameMsgBase
     {
@@ -38,9 +38,9 @@ namespace GameServer
         public ushort Total;
         public ushort CurrentPage;
         public ushort FirstRank;
-        public readonly List<Role> Roles = new List<Role>();
+        public readonly List<Role[]> Roles = new List<Role[]>();
         public readonly List<uint> Values = new List<uint>();
-        public readonly List<byte[]> ItemPackets = new List<byte[]>();
+        public readonly List<byte[][]> ItemPackets = new List<byte[][]>();
 
         public GameMsg_S2C_GetRankingDatasSuc()
             : base((int)GameMsgType.MSG_S2C_GetRankingDatasSuc)
@@ -55,22 +55,25 @@ namespace GameServer
             DataOut.PutUShort((ushort)Roles.Count);
             for (int i = 0; i < Roles.Count; ++i)
             {
+                Couple pair = Roles[i][0].Couple;
                 DataOut.PutUShort((ushort)(FirstRank + i));
-                DataOut.PutUInt(0);
+                DataOut.PutUInt(Roles[i].Length > 1 && pair != null ? pair.SmallRoleID : 0);
                 DataOut.PutUInt(Values[i]);
-                DataOut.PutUShort(1);
-                DataOut.PutUInt(Roles[i].RoleID);
-                DataOut.PutPerfixString(Roles[i].Name);
-                DataOut.PutByte(Roles[i].Sex);
-                DataOut.PutByte(0);
-                DataOut.PutBool(false);
-                DataOut.PutUShort(0);
-                DataOut.PutUShort(0);
-                DataOut.PutUShort((ushort)ItemPackets[i].Length);
-                DataOut.PutBytes(ItemPackets[i]);
-                DataOut.PutUShort(2);
-                DataOut.PutUShort(0);
-                DataOut.PutBool(false);
+                DataOut.PutUShort((ushort)Roles[i].Length);
+                for (int j = 0; j < Roles[i].Length; ++j)
+                {
+                    DataOut.PutUInt(Roles[i][j].RoleID);
+                    DataOut.PutPerfixString(Roles[i][j].Name);
+                    DataOut.PutByte(Roles[i][j].Sex);
+                    DataOut.PutByte(0);
+                    Roles[i][j].PutVip(DataOut);
+                    DataOut.PutUShort(0);
+                    DataOut.PutUShort((ushort)ItemPackets[i][j].Length);
+                    DataOut.PutBytes(ItemPackets[i][j]);
+                    DataOut.PutUShort(2);
+                    DataOut.PutUShort(0);
+                    DataOut.PutBool(false);
+                }
             }
             return true;
         }

@@ -159,8 +159,7 @@ namespace GameServer
             DataOut.PutPerfixString(Role.Name);
             DataOut.PutByte(Role.Sex);
             DataOut.PutUShort(Role.Level);
-            DataOut.PutBool(false);
-            DataOut.PutUShort(0);
+            Role.PutVip(DataOut);
             DataOut.PutByte(Relation);
             if (withOnline)
             {
@@ -278,14 +277,16 @@ namespace GameServer
 namespace GameServer
 {
     /// <summary>
-    /// Another role's card (the client's PlayerCardInfo): its name, sex, level and experience, the line it
-    /// is on, the clothes it wears, no dance group, couple, wishes or achievements, the medals it wears, its
-    /// items as at login, no genes and no pet.
+    /// Another role's card (the client's PlayerCardInfo): its name, sex, VIP, constellation, level and
+    /// experience, signature, the line it is on, its dance group and couple, the clothes it wears, its wishes,
+    /// no achievements, the medals it wears, its items as at login, its genes and no pet.
     /// </summary>
     public class GameMsg_S2C_OtherPlayerInfo : GameMsgBase
     {
         public Role m_Role;
+        public DanceGroup m_Group;
         public byte[] m_Items;
+        public byte[] m_Genes;
 
         public GameMsg_S2C_OtherPlayerInfo()
             : base((int)GameMsgType.MSG_S2C_OtherPlayerInfo)
@@ -297,23 +298,23 @@ namespace GameServer
             DataOut.PutUInt(m_Role.RoleID);
             DataOut.PutPerfixString(m_Role.Name);
             DataOut.PutByte(m_Role.Sex);
+            m_Role.PutVip(DataOut);
             DataOut.PutByte(0);
-            DataOut.PutUShort(0);
-            DataOut.PutByte(0);
-            DataOut.PutByte(0);
+            DataOut.PutByte(m_Role.Constellation);
             DataOut.PutUShort(m_Role.Level);
             DataOut.PutUInt(m_Role.Exp);
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutPerfixString("1");
+            DataOut.PutPerfixString(m_Role.Signature);
+            DataOut.PutPerfixString(World.LineName(m_Role.LineID));
             DataOut.PutInt(0);
             DataOut.PutByte(0);
-            DataOut.PutUInt(0);
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutUInt(0);
-            DataOut.PutPerfixString(string.Empty);
-            DataOut.PutUInt(0);
-            DataOut.PutUInt(0);
-            DataOut.PutUInt(0);
+            DataOut.PutUInt(m_Group != null ? m_Group.ID : 0);
+            DataOut.PutPerfixString(m_Group != null ? m_Group.Name : string.Empty);
+            Couple pair = m_Role.Couple;
+            DataOut.PutUInt(pair != null ? pair.Partner(m_Role.RoleID) : 0);
+            DataOut.PutPerfixString(pair != null ? pair.Other(m_Role).Name : string.Empty);
+            DataOut.PutUInt(pair != null ? pair.Date : 0);
+            DataOut.PutUInt(pair != null ? pair.WeddingDate : 0);
+            DataOut.PutUInt(pair != null ? pair.SmallRoleID : 0);
             List<uint> equips = new List<uint>();
             foreach (RoleItem item in m_Role.Items)
             {
@@ -327,7 +328,11 @@ namespace GameServer
             {
                 DataOut.PutUInt(type);
             }
-            DataOut.PutUShort(0);
+            DataOut.PutUShort((ushort)m_Role.Wishes.Count);
+            foreach (uint wish in m_Role.Wishes)
+            {
+                DataOut.PutUInt(wish);
+            }
             DataOut.PutUShort(0);
             DataOut.PutUInt(0);
             // the medals it wears, as worn and as shown
@@ -335,8 +340,8 @@ namespace GameServer
             Medal.PutWorn(DataOut, m_Role);
             DataOut.PutUShort((ushort)m_Items.Length);
             DataOut.PutBytes(m_Items);
-            DataOut.PutUShort(2);
-            DataOut.PutUShort(0);
+            DataOut.PutUShort((ushort)m_Genes.Length);
+            DataOut.PutBytes(m_Genes);
             DataOut.PutBool(false);
             return true;
         }
