@@ -5,6 +5,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Medal;
+using LoveDance.Client.Network.Player;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -102,10 +103,15 @@ public class SocialJobTests
                 peer.Send(new GameMsg_C2S_Medal_GetConditionReward { m_nMedalID = 4 });
                 peer.Send(new GameMsg_C2S_Medal_Exchange { m_nMedalID = 4 });
                 peer.Receive(GameMsgType.MSG_S2C_Medal_Exchange);
+                peer.Send(new GameMsg_C2S_ChangeSignature { m_strChangeSignature = "hello world" });
+                peer.Send(new GameMsg_C2S_ChangeConstellation { m_szYear = "2000", m_szMonth = "8", m_szDay = "1" });
+                peer.Receive(GameMsgType.MSG_S2C_ChangeConstellationRes);
                 FindByName("Shown");
                 Do("press UI_Friend/friendUI_OptionList OnClickViewCard");
                 Assert.True(WaitForText("UI_InfoCard/m_PlayerName  label \"Shown\""), Show());
                 Assert.Contains("m_PlayerLev  label \"Lv 1\"", Show("UI_InfoCard"));
+                Assert.Contains("m_PlayerConstellation  label \"Leo\"", Show("UI_InfoCard"));
+                Assert.Contains("m_PlayerSign  label \"hello world\"", Show("UI_InfoCard"));
                 Assert.True(WaitForText("Shown/Medal0/m_Icon  sprite medal_new"), Show("UI_InfoCard"));
                 Do("press UI_InfoCard/m_InfomationControl OnShowImageClickEvent");
                 Assert.True(WaitFor("UI_PhotoScan/m_GoNoPhoto"), Show());
@@ -212,6 +218,35 @@ public class SocialJobTests
             Do("type UI_Chat/m_TxtInput news 3");
             Do("press UI_Chat OnSendBtnSubmit");
             Assert.True(WaitForText("label \"You have no big horn. Buy one now?\""), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// An application to a role that is off line waits for it: at its next login its message box holds it.
+    /// </summary>
+    [Fact]
+    public void AnApplicationToARoleOffLineReachesItsMessageBoxAtItsLogin()
+    {
+        try
+        {
+            string account = EnterWorld("Away");
+            uint away = CommonLogicData.MainPlayerID;
+            End();
+            using (Peer peer = new Peer("Knocker"))
+            {
+                peer.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = away });
+                peer.Receive(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC);
+                StartGame();
+                Assert.True(EngineHost.RunUntil(delegate { return UIMgr.IsUIShowing(UIFlag.UI_OwnLogin); }, 20f), Show());
+                Retype("UI_OwnLogin/m_InputAccount", account);
+                Retype("UI_OwnLogin/m_InputPwd", "secret1");
+                Do("press UI_OwnLogin OnLoginBtnClick");
+                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetMsgBoxList().Exists(m => m.m_strTxt == "Knocker"); }, 30f), Show());
+            }
         }
         finally
         {
