@@ -8,6 +8,7 @@ using LoveDance.Client.Network.Encounter;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Notice;
+using LoveDance.Client.Network.Player;
 using LoveDance.Client.Network.Room;
 using UnityEngine;
 using Xunit;
@@ -21,7 +22,8 @@ public class MeetingTests
 {
     /// <summary>
     /// A role waits in the constellation lobby; the player enters it, is matched with that role, answers
-    /// the three questions and sees who its partner is; then the two are in one constellation room.
+    /// the three questions and sees who its partner is, its constellation and how well the two fit (Aries and
+    /// Leo, four signs apart); then the two are in one constellation room.
     /// </summary>
     [Fact]
     public void TheConstellationLobbyMatchesTwoRolesWhoAnswerItsQuestions()
@@ -31,6 +33,7 @@ public class MeetingTests
             EnterWorld("Stella");
             using (Peer leo = new Peer("Leo"))
             {
+                leo.Send(new GameMsg_C2S_ChangeConstellation { m_szYear = "2000", m_szMonth = "8", m_szDay = "1" });
                 leo.Send(new GameMsg_C2S_EnterConstellationLobby());
                 Do("press UI_Signin OnClickCloseBtn");
                 Do("press World OnConstellationClick");
@@ -40,7 +43,11 @@ public class MeetingTests
                 Do("click UI_ConstellationLobby/question/C");
                 Do("click UI_ConstellationLobby/question/B");
                 Assert.True(WaitForText("m_MatchUI/m_otherName  label \"Leo\""), Show("UI_ConstellationLobby"));
-                Assert.Equal("Stella", leo.Receive<GameMsg_S2C_ConstellationMatchSuc>(GameMsgType.MSG_S2C_ConstellationMatchSuc).m_cMatchSucInfo.m_strRoleName);
+                Assert.Contains("m_MatchUI/m_otherConstellation  label \"Leo\"", Show("UI_ConstellationLobby"));
+                Assert.Contains("m_MatchUI/m_matchRateShi  sprite zudui_shuzi_6", Show("UI_ConstellationLobby"));
+                ConstellationMatchSucInfo match = leo.Receive<GameMsg_S2C_ConstellationMatchSuc>(GameMsgType.MSG_S2C_ConstellationMatchSuc).m_cMatchSucInfo;
+                Assert.Equal("Stella", match.m_strRoleName);
+                Assert.Equal(68, match.m_nMatchRate);
                 leo.Send(new GameMsg_C2S_EnterConstellationRoom());
                 Assert.True(WaitForText("m_GuestCount  label \"2/8\""), Show());
             }

@@ -8,6 +8,7 @@ using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Ress;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Couple;
 using LoveDance.Client.Network.Login;
 using LoveDance.Client.Network.Ranking;
 using LoveDance.Client.Network.SignIn;
@@ -228,7 +229,7 @@ public class RankingTests
 
     /// <summary>
     /// Each tab ranks by its own days: a sign-in today counts this week and ever, not last week, where the
-    /// older role comes first; the couples' board lists no single roles.
+    /// older role comes first; the couples' board ranks the two as a couple by the days of both.
     /// </summary>
     [Fact]
     public void EachTabRanksByItsOwnDays()
@@ -245,7 +246,14 @@ public class RankingTests
             }
             List<string> lastWeek = Names(early, ERankingDetailType.LastWeek, 1);
             Assert.True(lastWeek.IndexOf("Early") < lastWeek.IndexOf("Late"));
-            Assert.Empty(Names(early, ERankingDetailType.CurrentWeek, 4));
+            early.Send(new GameMsg_C2S_SendCoupleApply { m_RoleId = late.RoleID });
+            late.Receive(GameMsgType.MSG_S2C_GetCoupleApply);
+            late.Send(new GameMsg_C2S_AcceptCoupleApply { m_RoleId = early.RoleID });
+            late.Receive(GameMsgType.MSG_S2C_AcceptCoupleRequestSuc);
+            early.Send(new GameMsg_C2S_GetRankingDatas { CurrentPage = 0, PageSize = 1000, RankingDetailType = (byte)ERankingDetailType.CurrentWeek, TypeId = 4 });
+            CRankingDataInfo pair = early.Receive<GameMsg_S2C_GetRankingDatasSuc>(GameMsgType.MSG_S2C_GetRankingDatasSuc).RankingDatas.Find(entry => entry.PersonInfos[0].RoleName == "Early");
+            Assert.Equal("Late", pair.PersonInfos[1].RoleName);
+            Assert.Equal(1u, pair.Value);
         }
     }
 }
