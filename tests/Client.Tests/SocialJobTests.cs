@@ -6,6 +6,7 @@ using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Medal;
 using LoveDance.Client.Network.Player;
+using LoveDance.Client.Network.VIP;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -100,6 +101,8 @@ public class SocialJobTests
             EnterWorld("Viewer");
             using (Peer peer = new Peer("Shown"))
             {
+                peer.Send(new GameMsg_C2S_GetFestivalGift { m_Index = 1 });
+                peer.Send(new GameMsg_C2S_RequestBuyVip { m_nVipCardID = 31005 });
                 peer.Send(new GameMsg_C2S_Medal_GetConditionReward { m_nMedalID = 4 });
                 peer.Send(new GameMsg_C2S_Medal_Exchange { m_nMedalID = 4 });
                 peer.Receive(GameMsgType.MSG_S2C_Medal_Exchange);
@@ -112,6 +115,7 @@ public class SocialJobTests
                 Assert.Contains("m_PlayerLev  label \"Lv 1\"", Show("UI_InfoCard"));
                 Assert.Contains("m_PlayerConstellation  label \"Leo\"", Show("UI_InfoCard"));
                 Assert.Contains("m_PlayerSign  label \"hello world\"", Show("UI_InfoCard"));
+                Assert.Contains("m_spriteVIPLevel  sprite vip_1", Show("UI_InfoCard"));
                 Assert.True(WaitForText("Shown/Medal0/m_Icon  sprite medal_new"), Show("UI_InfoCard"));
                 Do("press UI_InfoCard/m_InfomationControl OnShowImageClickEvent");
                 Assert.True(WaitFor("UI_PhotoScan/m_GoNoPhoto"), Show());
