@@ -6,6 +6,8 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Medal;
+using LoveDance.Client.Network.Player;
+using LoveDance.Client.Network.VIP;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -101,13 +103,21 @@ public class SocialJobTests
             StringWriter errors = LogErrors();
             using (Peer peer = new Peer("Shown"))
             {
+                peer.Send(new GameMsg_C2S_GetFestivalGift { m_Index = 1 });
+                peer.Send(new GameMsg_C2S_RequestBuyVip { m_nVipCardID = 31005 });
                 peer.Send(new GameMsg_C2S_Medal_GetConditionReward { m_nMedalID = 4 });
                 peer.Send(new GameMsg_C2S_Medal_Exchange { m_nMedalID = 4 });
                 peer.Receive(GameMsgType.MSG_S2C_Medal_Exchange);
+                peer.Send(new GameMsg_C2S_ChangeSignature { m_strChangeSignature = "hello world" });
+                peer.Send(new GameMsg_C2S_ChangeConstellation { m_szYear = "2000", m_szMonth = "8", m_szDay = "1" });
+                peer.Receive(GameMsgType.MSG_S2C_ChangeConstellationRes);
                 FindByName("Shown");
                 Do("press UI_Friend/friendUI_OptionList OnClickViewCard");
                 Assert.True(WaitForText("UI_InfoCard/m_PlayerName  label \"Shown\""), Show());
                 Assert.Contains("m_PlayerLev  label \"Lv 1\"", Show("UI_InfoCard"));
+                Assert.Contains("m_PlayerConstellation  label \"Leo\"", Show("UI_InfoCard"));
+                Assert.Contains("m_PlayerSign  label \"hello world\"", Show("UI_InfoCard"));
+                Assert.Contains("m_spriteVIPLevel  sprite vip_1", Show("UI_InfoCard"));
                 Assert.True(WaitForText("Shown/Medal0/m_Icon  sprite medal_new"), Show("UI_InfoCard"));
                 Do("press UI_InfoCard/m_InfomationControl OnShowImageClickEvent");
                 Assert.True(WaitFor("UI_PhotoScan/m_GoNoPhoto"), Show());
@@ -245,6 +255,35 @@ public class SocialJobTests
                 Do("click UI_Friend/m_FriendListDragPanel/m_FriendList/m_Grid/Role(Clone)");
                 Do("press UI_Friend/friendUI_OptionList OnClickRemove");
                 Assert.True(EngineHost.RunUntil(delegate { return !Show("UI_Friend/m_FriendListDragPanel").Contains("Shunned"); }, 10f), Show("UI_Friend"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// An application to a role that is off line waits for it: at its next login its message box holds it.
+    /// </summary>
+    [Fact]
+    public void AnApplicationToARoleOffLineReachesItsMessageBoxAtItsLogin()
+    {
+        try
+        {
+            string account = EnterWorld("Away");
+            uint away = CommonLogicData.MainPlayerID;
+            End();
+            using (Peer peer = new Peer("Knocker"))
+            {
+                peer.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = away });
+                peer.Receive(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC);
+                StartGame();
+                Assert.True(EngineHost.RunUntil(delegate { return UIMgr.IsUIShowing(UIFlag.UI_OwnLogin); }, 20f), Show());
+                Retype("UI_OwnLogin/m_InputAccount", account);
+                Retype("UI_OwnLogin/m_InputPwd", "secret1");
+                Do("press UI_OwnLogin OnLoginBtnClick");
+                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetMsgBoxList().Exists(m => m.m_strTxt == "Knocker"); }, 30f), Show());
             }
         }
         finally
