@@ -143,7 +143,11 @@ public class ItemBag_ItemUnit : UIOverlappedCell {
 
     public void RefresItemDetialInfo()
     {
-        // This throws if InitItems has not yet created the cache.
+        // An answer (the cool-downs) may come before InitItems has created the cache: nothing is shown yet.
+        if (m_ItemCache == null)
+        {
+            return;
+        }
         int count = m_ItemCache.ItemList.Count;
         for (int i=0; i<count; ++i)
         {

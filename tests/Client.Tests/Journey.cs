@@ -73,6 +73,22 @@ static class Journey
     }
 
     /// <summary>
+    /// The exceptions logged from now on (the engine logs what a script throws and runs on) until the next start.
+    /// </summary>
+    public static List<string> Thrown()
+    {
+        List<string> thrown = new List<string>();
+        Application.RegisterLogCallback(delegate (string text, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception)
+            {
+                thrown.Add(text + "\n" + stackTrace);
+            }
+        });
+        return thrown;
+    }
+
+    /// <summary>
     /// Types into an input what it is to hold, the keyboard's backspaces first taking out what it held (a
     /// remembered account, a wrong password).
     /// </summary>

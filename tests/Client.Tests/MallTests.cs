@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
@@ -258,6 +259,32 @@ public class MallTests
             fan.Send(new GameMsg_C2S_RequestSetCostumeState { mHandbookId = costume, mType = 1, mState = false });
             fan.Receive(GameMsgType.MSG_S2C_RequestSetCostumeState);
             Assert.Equal(0, Likes(fan, costume));
+        }
+    }
+
+    /// <summary>
+    /// The bag opened from the personal board: the cool-downs' answer comes before its page's items, and
+    /// nothing throws.
+    /// </summary>
+    [Fact]
+    public void TheBagOpensAlthoughTheCoolDownsComeFirst()
+    {
+        try
+        {
+            EnterWorld("Opener");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            List<string> thrown = Thrown();
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
+            Assert.True(WaitFor("UI_ItemBag"), Show());
+            // the answer is in before the next frame, as from a server near by
+            System.Threading.Thread.Sleep(500);
+            Assert.True(WaitForText("m_ItemName  label \"Star Blouse\""), Show("UI_ItemBag"));
+            Assert.Empty(thrown);
+        }
+        finally
+        {
+            End();
         }
     }
 
