@@ -289,6 +289,31 @@ public class MallTests
     }
 
     /// <summary>
+    /// A goods that is no cloth (the Exp Potion) tapped in the mall keeps its card's goods.
+    /// </summary>
+    [Fact]
+    public void AGoodsThatIsNoClothIsTapped()
+    {
+        try
+        {
+            EnterWorld("Taster");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
+            Do("press UI_Mall OnActivateProp");
+            Assert.True(WaitForText("m_labelTitle  label \"Exp Potion\""), Show("UI_Mall"));
+            List<string> thrown = Thrown();
+            Do("press UI_Mall/Goods/Cell0/Item(Clone)#1 OnClickGoods");
+            Assert.Empty(thrown);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A new role given Exp Potions (the goods' option potions, of 1 or 5) and the Curly Hair by a patron,
     /// in its bag opened from the mall.
     /// </summary>

@@ -68,12 +68,11 @@ namespace LoveDance.Client.Network.Mall
         }
 
         /// <summary>
-        /// The goods again (the mall's goods or the sex shown changed), on the page shown.
+        /// The cards of the page shown refresh their buttons (a goods tried on or taken off, the cart bought).
         /// </summary>
         public void RefreshList()
         {
-            Rebuild();
-            GetComponent<UIOverlappedGrid>().ReInitGrid();
+            GetComponent<UIOverlappedGrid>().RefreshCell();
         }
 
         /// <summary>
