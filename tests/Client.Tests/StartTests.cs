@@ -75,6 +75,26 @@ public class StartTests
     }
 
     /// <summary>
+    /// A key name the text screen does not know is answered with a line, and the game goes on.
+    /// </summary>
+    [Fact]
+    public void AKeyTheScreenDoesNotKnowIsAnswered()
+    {
+        try
+        {
+            LoopbackServer.Start();
+            StartGame();
+            StringWriter output = new StringWriter();
+            Assert.True(TextScreen.Execute("key Backspace", output));
+            Assert.Equal("no key Backspace", output.ToString().Trim());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The board takes one day a calendar day: the next is refused with why (Signin_FailError1).
     /// </summary>
     [Fact]

@@ -77,7 +77,13 @@ public static class TextScreen
                 }
                 break;
             case "key":
-                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                KeyCode key;
+                if (!Enum.TryParse(arg, true, out key))
+                {
+                    output.WriteLine("no key " + arg);
+                    break;
+                }
+                Input.PressKey(key);
                 break;
             case "wait":
                 EngineHost.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
