@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -85,6 +86,7 @@ public class MsgBoxJobTests
         try
         {
             EnterWorld("Storer");
+            List<string> thrown = Thrown();
             Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
             Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
             Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
@@ -101,6 +103,8 @@ public class MsgBoxJobTests
             Do("press TipsBox/Box/BtnYes OnClick");
             Assert.True(WaitForText("ToastTips/m_LblTips  label \"The storage has more room now.\""), Show());
             Assert.True(WaitForText("m_LabelStoreCount  label \"0/15\""), Show("UI_ItemBag/Store"));
+            Assert.True(EngineHost.RunUntil(delegate { return Show("ToastTips").Length == 0; }, 3f), Show("ToastTips"));
+            Assert.Empty(thrown);
         }
         finally
         {

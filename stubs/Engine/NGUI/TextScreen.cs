@@ -154,6 +154,12 @@ public static class TextScreen
             {
                 continue;
             }
+            // a panel faded out draws nothing
+            UIPanel panel = NGUITools.FindInParents<UIPanel>(go);
+            if (panel != null && panel.alpha == 0f)
+            {
+                continue;
+            }
             List<string> shown = new List<string>();
             UIInput input = go.GetComponent<UIInput>();
             if (input != null)
