@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
@@ -300,6 +302,32 @@ public class MallTests
     }
 
     /// <summary>
+    /// The bag opened from the personal board: the cool-downs' answer comes before its page's items, and
+    /// nothing throws.
+    /// </summary>
+    [Fact]
+    public void TheBagOpensAlthoughTheCoolDownsComeFirst()
+    {
+        try
+        {
+            EnterWorld("Opener");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            StringWriter errors = LogErrors();
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
+            Assert.True(WaitFor("UI_ItemBag"), Show());
+            // the answer is in before the next frame, as from a server near by
+            System.Threading.Thread.Sleep(500);
+            Assert.True(WaitForText("m_ItemName  label \"Star Blouse\""), Show("UI_ItemBag"));
+            Assert.DoesNotContain("[Exception]", errors.ToString());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The goods bought count in the activity centre's medal package, whose panel has its title.
     /// </summary>
     [Fact]
@@ -317,6 +345,31 @@ public class MallTests
             Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
             Assert.True(WaitForText("MedalBuy/m_Title  label \"Medals for buying\""), Show("UI_ActivityCenter"));
             Assert.Contains("m_Condition  label \"2/1\"", Show("UI_ActivityCenter/MedalBuy"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// A goods that is no cloth (the Exp Potion) tapped in the mall keeps its card's goods.
+    /// </summary>
+    [Fact]
+    public void AGoodsThatIsNoClothIsTapped()
+    {
+        try
+        {
+            EnterWorld("Taster");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
+            Do("press UI_Mall OnActivateProp");
+            Assert.True(WaitForText("m_labelTitle  label \"Exp Potion\""), Show("UI_Mall"));
+            StringWriter errors = LogErrors();
+            Do("press UI_Mall/Goods/Cell0/Item(Clone)#1 OnClickGoods");
+            Assert.DoesNotContain("[Exception]", errors.ToString());
         }
         finally
         {

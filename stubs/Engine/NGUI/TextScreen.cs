@@ -77,7 +77,13 @@ public static class TextScreen
                 }
                 break;
             case "key":
-                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                KeyCode key;
+                if (!Enum.TryParse(arg, true, out key))
+                {
+                    output.WriteLine("no key " + arg);
+                    break;
+                }
+                Input.PressKey(key);
                 break;
             case "wait":
                 EngineHost.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
@@ -145,6 +151,12 @@ public static class TextScreen
         {
             string p = Path(go);
             if (path != null && p != path && !p.StartsWith(path + "/") && !p.Contains("/" + path + "/") && !p.EndsWith("/" + path))
+            {
+                continue;
+            }
+            // a panel faded out draws nothing
+            UIPanel panel = NGUITools.FindInParents<UIPanel>(go);
+            if (panel != null && panel.alpha == 0f)
             {
                 continue;
             }
