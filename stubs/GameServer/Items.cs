@@ -53,6 +53,7 @@ namespace GameServer
     /// </summary>
     public class ItemKind
     {
+        public uint ID;
         public byte Class;
         public byte EquipType;
         public byte SubType;
@@ -92,6 +93,7 @@ namespace GameServer
             foreach (string[] row in Tables.Rows("ItemData.txt"))
             {
                 ItemKind kind = new ItemKind();
+                kind.ID = uint.Parse(row[0]);
                 kind.Class = byte.Parse(row[5]);
                 kind.EquipType = byte.Parse(row[6]);
                 kind.SubType = byte.Parse(row[7]);
@@ -385,14 +387,14 @@ namespace GameServer
                 Send(new GameMsg_S2C_UseItemFailed());
                 return;
             }
-            Log.Write(m_strPeer + ": " + Role.Name + " used " + count + " of item " + request.m_nItemID + " at " + request.m_nColumn + "/" + request.m_nIndex);
+            Log.Write(m_strPeer + ": " + Role.Name + " used " + count + " of item " + kind.ID + " at " + request.m_nColumn + "/" + request.m_nIndex);
             GameMsg_S2C_RefreshItem refresh = new GameMsg_S2C_RefreshItem();
             refresh.m_Item = slot;
             Send(refresh);
             if (count > 1 || request.m_nMsgType == (ushort)GameMsgType.MSG_C2S_UseMutipleItem)
             {
                 GameMsg_S2C_UseMutipleItemSuc suc = new GameMsg_S2C_UseMutipleItemSuc();
-                suc.m_nItemID = request.m_nItemID;
+                suc.m_nItemID = kind.ID;
                 suc.m_nCount = count;
                 Send(suc);
             }
@@ -402,11 +404,11 @@ namespace GameServer
                 AddExp((uint)(exp * count));
             }
             AddGenes(kind);
-            if (World.VipCardDays(request.m_nItemID) > 0)
+            if (World.VipCardDays(kind.ID) > 0)
             {
                 uint money = Role.Money, ptBind = Role.PtBind;
                 List<RoleItem> changed = new List<RoleItem>();
-                List<VipPrivilege> reached = m_World.AddVipDays(Role, World.VipCardDays(request.m_nItemID) * count, System.DateTime.Now, changed);
+                List<VipPrivilege> reached = m_World.AddVipDays(Role, World.VipCardDays(kind.ID) * count, System.DateTime.Now, changed);
                 SendVipChanges(Role, reached, changed, money, ptBind);
             }
         }

@@ -593,7 +593,7 @@ namespace GameServer
             msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
-            msg.m_Buffers["SystemSetting"] = SystemSetting();
+            msg.m_Buffers["SystemSetting"] = SystemSetting(role);
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
@@ -618,10 +618,10 @@ namespace GameServer
 
         /// <summary>
         /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
-        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, no
-        /// heart-beat effects.
+        /// res/Data/FunctionSwitch.txt, recharge open and its first recharge while the role has not recharged,
+        /// walking, no experience card, no heart-beat effects.
         /// </summary>
-        private static byte[] SystemSetting()
+        private static byte[] SystemSetting(Role role)
         {
             NetWriteBuffer set = new NetWriteBuffer();
             List<string[]> switches = new List<string[]>(Tables.Rows("FunctionSwitch.txt"));
@@ -632,7 +632,7 @@ namespace GameServer
                 set.PutBool(row[1] == "1");
             }
             set.PutBool(true);
-            set.PutBool(true);
+            set.PutBool(role.Recharged == 0);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutInt(0);

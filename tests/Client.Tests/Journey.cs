@@ -73,6 +73,20 @@ static class Journey
     }
 
     /// <summary>
+    /// Starts the game again and logs the account (of EnterWorld) in: its role in the world.
+    /// </summary>
+    public static void LogIn(string account, string roleName)
+    {
+        End();
+        StartGame();
+        Assert.True(WaitFor("UI_OwnLogin/m_InputAccount"), Show());
+        Retype("UI_OwnLogin/m_InputAccount", account);
+        Retype("UI_OwnLogin/m_InputPwd", "secret1");
+        Do("press UI_OwnLogin OnLoginBtnClick");
+        Assert.True(WaitForText("label \"[00ff00]" + roleName + "[-]\"", 30f), Show());
+    }
+
+    /// <summary>
     /// Types into an input what it is to hold, the keyboard's backspaces first taking out what it held (a
     /// remembered account, a wrong password).
     /// </summary>

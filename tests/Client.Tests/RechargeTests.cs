@@ -1,7 +1,11 @@
 using System.IO;
+using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Item;
+using LoveDance.Client.Network.Mall;
+using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Network.VIP;
 using UnityEngine;
 using Xunit;
@@ -92,6 +96,42 @@ public class RechargeTests
             vip.Send(new GameMSG_C2S_GetVIPExpReward());
             info = vip.Receive<GameMsg_S2C_UpdateVIPInfo>(GameMsgType.MSG_S2C_UpdateVIPInfo).m_vipInfo;
             Assert.Equal(10, info.m_nExp);
+        }
+    }
+
+    /// <summary>
+    /// A role that has recharged is told at its next login that its first recharge is no longer open.
+    /// </summary>
+    [Fact]
+    public void AtLoginTheFirstRechargeIsClosedOnceTheRoleHasRecharged()
+    {
+        try
+        {
+            string account = EnterWorld("Returner");
+            Assert.True(GameServer.Program.World.PaymentNotice(account + "_1", 100));
+            LogIn(account, "Returner");
+            Assert.False(SystemManager.SysMgr.m_FirstRechargeOpen);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// A VIP card bought in the mall and used from the bag makes the role a VIP.
+    /// </summary>
+    [Fact]
+    public void AVipCardUsedFromTheBagMakesTheRoleAVip()
+    {
+        using (Peer vip = new Peer("CardUser"))
+        {
+            vip.Send(new GameMsg_C2S_GetFestivalGift { m_Index = 1 });
+            GameMsg_C2S_MallBuy buy = new GameMsg_C2S_MallBuy();
+            buy.AddGood(new PeddleGood { m_nType = 31005, m_nPayType = 3 });
+            vip.Send(buy);
+            vip.Send(new GameMsg_C2S_UseItem { nColumn = (ushort)Item_Column.ItemBagColumn_Expandable, nIndex = 2 });
+            Assert.True(vip.Receive<GameMsg_S2C_UpdateVIPInfo>(GameMsgType.MSG_S2C_UpdateVIPInfo).m_vipInfo.m_bValid);
         }
     }
 }
