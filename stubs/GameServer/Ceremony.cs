@@ -300,7 +300,7 @@ namespace GameServer
 
         /// <summary>
         /// The holder starts the ceremony (errors: 1 not the holder, 2 no rookie): every guest is told its rookies,
-        /// who are welcomed; the group's ceremony is over, its guests leave the hall as they go.
+        /// who are welcomed; the group's ceremony is over (its members told), its guests leave the hall as they go.
         /// </summary>
         private void OnStartCeremony(Role role)
         {
@@ -331,6 +331,10 @@ namespace GameServer
             }
             ceremony.Welcomed.AddRange(ceremony.Rookies.Keys);
             ceremony.State = DanceGroup_Ceremony_State.Ceremony_NoCeremony;
+            foreach (GroupMember member in m_World.FindGroup(role.GroupID).Members)
+            {
+                SendTo(member.RoleID, CeremonyState(ceremony));
+            }
         }
     }
 }

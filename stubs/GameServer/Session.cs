@@ -564,6 +564,7 @@ namespace GameServer
             lock (m_World.GroupLock)
             {
                 Send(MyDanceGroup(m_Account.Role, 0));
+                SendCeremonyState(m_Account.Role);
             }
             SendMedals();
             SendQuests();

@@ -185,14 +185,15 @@ public class DanceGroupJobTests
     /// <summary>
     /// The leader opens the ceremony room from the group's window and holds a ceremony (free the first time); a
     /// new member enters it and the leader, its start refused without a rookie, picks the member as one, sees it in
-    /// the record and starts the ceremony, whose hall shows the rookie's praises.
+    /// the record and starts the ceremony, whose hall shows the rookie's praises; back in the world, the room has no
+    /// ceremony, and at the next login the price of the next is known.
     /// </summary>
     [Fact]
     public void TheLeaderHoldsACeremonyWhoseRookieIsANewMember()
     {
         try
         {
-            EnterWorld("Celebrant");
+            string account = EnterWorld("Celebrant");
             uint group = CreateGroup("Revelers");
             using (Peer peer = new Peer("Newcomer"))
             {
@@ -229,7 +230,18 @@ public class DanceGroupJobTests
                 Assert.True(WaitForText("m_LabelPraiseList  label \"Newcomer: 0 praises\"", 20f), Show());
                 Do("press UI_DanceGroupCeremony/LeaveBtn OnClick");
                 Assert.True(WaitFor("World", 20f), Show());
+                Do("wait 3");
+                Do("press World OnFirmClick");
+                Assert.True(WaitFor("UI_DanceGroupHall/m_MyGroupBtn"), Show());
+                Do("press UI_DanceGroupHall/m_MyGroupBtn OnClick");
+                Assert.True(WaitFor("UI_MyDanceGroup/Info/CeremonyBtn"), Show());
+                Do("press UI_MyDanceGroup/Info/CeremonyBtn OnClick");
+                Assert.True(WaitForText("m_LabelCeremonyTips  label \"No ceremony is arranged."), Show());
             }
+            // a new start of the program knows no price until the server tells it at login
+            DanceGroupCeremonyData.m_nCeremonyMoneyCount = 0;
+            LogIn(account, "Celebrant");
+            Assert.Equal(100u, DanceGroupCeremonyData.m_nCeremonyMoneyCount);
         }
         finally
         {
