@@ -1,7 +1,7 @@
 // Stand-in of the game server: cloth effects. A seal of res/Data/ClothEffectSeal.txt puts the effect it gives a
 // cloth's slot on a cloth of the role (the seal is used up); an effect of res/Data/ClothEffect.txt that has a next
-// level rises to it for its cost, money and items (the role keeps no handbook progress, so no discount). The
-// handbook's suits of effects are liked and disliked by each role once.
+// level rises to it for its cost, money and items (its discount once the role's handbook progress on its suit is
+// whole). The handbook's suits of effects are liked and disliked by each role once.
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
@@ -127,8 +127,9 @@ namespace GameServer
                 {
                     return ClothEffectTopLevel;
                 }
+                int cost = SuitProgress(role, row[3]) >= 100 ? 9 : 7;
                 List<KeyValuePair<RoleItem, ushort>> items = new List<KeyValuePair<RoleItem, ushort>>();
-                foreach (string pair in row[8].Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries))
+                foreach (string pair in row[cost + 1].Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] kv = pair.Split(':');
                     RoleItem stack = role.Items.Find(item => item.Type == uint.Parse(kv[0]) && item.Count >= ushort.Parse(kv[1]));
@@ -138,7 +139,7 @@ namespace GameServer
                     }
                     items.Add(new KeyValuePair<RoleItem, ushort>(stack, ushort.Parse(kv[1])));
                 }
-                if (!ChangeMoney(role, (Money_Type)int.Parse(row[6]), -int.Parse(row[7])))
+                if (!ChangeMoney(role, (Money_Type)int.Parse(row[6]), -int.Parse(row[cost])))
                 {
                     return ClothEffectNoMoney;
                 }
@@ -149,6 +150,46 @@ namespace GameServer
                 cloth.EffectId = uint.Parse(row[5]);
                 changed.Add(cloth);
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// The role's handbook progress on the suit, in hundredths: the share of the suit's cloth types (of
+        /// ClothEffect.txt) on which a cloth of the role carries an effect of the suit.
+        /// </summary>
+        public static ushort SuitProgress(Role role, string suit)
+        {
+            HashSet<string> types = new HashSet<string>(), carried = new HashSet<string>();
+            foreach (string[] row in s_ClothEffects.Values)
+            {
+                if (row[3] == suit)
+                {
+                    types.Add(row[2]);
+                    if (role.Items.Exists(item => item.EffectId == uint.Parse(row[0])))
+                    {
+                        carried.Add(row[2]);
+                    }
+                }
+            }
+            return (ushort)(carried.Count * 100 / types.Count);
+        }
+
+        /// <summary>
+        /// The role's progress on each suit of ClothEffect.txt, as PlayerItem.SerializeItem reads it (no colour's).
+        /// </summary>
+        public static void PutSuitProgress(Role role, NetWriteBuffer w)
+        {
+            HashSet<string> suits = new HashSet<string>();
+            foreach (string[] row in s_ClothEffects.Values)
+            {
+                suits.Add(row[3]);
+            }
+            w.PutUShort((ushort)suits.Count);
+            foreach (string suit in suits)
+            {
+                w.PutUInt(uint.Parse(suit));
+                w.PutUShort(SuitProgress(role, suit));
+                w.PutBytes(new byte[2 * LoveDance.Client.Logic.ClothEffect.ClothEffectSevenColorProgress.ColorCount]);
             }
         }
 

@@ -653,7 +653,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's items as PlayerItem.SerializeItem reads them, then no cloth effect suit progress.
+        /// The role's items as PlayerItem.SerializeItem reads them, then its cloth effect suits' progress.
         /// </summary>
         private static byte[] Items(Role role)
         {
@@ -663,7 +663,7 @@ namespace GameServer
             {
                 item.Encode(items);
             }
-            items.PutUShort(0);
+            World.PutSuitProgress(role, items);
             return items.ToArray();
         }
 

@@ -69,8 +69,9 @@ public class ClothEffectTests
     }
 
     /// <summary>
-    /// From the cloth effect window's library button, the handbook's suit of effects is previewed in a colour; a
-    /// like is kept by the server, whose count the preview shows when it opens again.
+    /// From the cloth effect window's library button, the handbook's suit of effects (half of its cloth types
+    /// carried: the blouse's) is previewed in a colour; a like is kept by the server, whose count the preview shows
+    /// when it opens again.
     /// </summary>
     [Fact]
     public void TheHandbookPreviewsASuitWithTheLikesTheServerKeeps()
@@ -88,6 +89,7 @@ public class ClothEffectTests
             Assert.True(WaitFor("UI_Handbook"), Show());
             Do("press UI_Handbook OnShowClothEffect");
             Assert.True(WaitFor("UI_Handbook/ClothEffect/Library/Grid/Cell0/Suit(Clone)"), Show("UI_Handbook"));
+            Assert.Contains("Cell0/Suit(Clone)/m_LabelProcess  label \"50%\"", Show("UI_Handbook/ClothEffect/Library"));
             Do("press UI_Handbook/ClothEffect/Library/Grid/Cell0/Suit(Clone) OnClickEvent");
             Assert.True(WaitForText("m_LabelSuitName  label \"Starlight\""), Show("UI_Handbook"));
             Do("press UI_Handbook/ClothEffect/Library OnClickDetail");
