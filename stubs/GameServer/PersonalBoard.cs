@@ -1,6 +1,6 @@
 // Stand-in of the game server: the personal board's requests. A name change takes a name card (item
 // 31003); the signature, the birthday and its constellation (changed once), the wishes and the genes are
-// kept with the role.
+// kept with the role; the partner it shows is told as the role is (what it wears, its genes, its pet).
 using System;
 using System.Collections.Generic;
 using LoveDance.Client.Network;
@@ -70,6 +70,42 @@ namespace GameServer
             Add(GameMsgType.MSG_C2S_ChangeConstellation, () => new GameMsg_C2S_ChangeConstellation(), (s, m) => s.OnChangeConstellation((GameMsg_C2S_ChangeConstellation)m));
             Add(GameMsgType.MSG_C2S_GetDesireList, () => new GameMsg_C2S_NoBody(GameMsgType.MSG_C2S_GetDesireList), (s, m) => s.OnGetDesireList());
             Add(GameMsgType.MSG_C2S_RemoveDesireItem, () => new GameMsg_C2S_UInt(GameMsgType.MSG_C2S_RemoveDesireItem), (s, m) => s.OnRemoveDesireItem(((GameMsg_C2S_UInt)m).m_nValue));
+            AddRoleRequest(GameMsgType.MSG_C2S_GetPersonInfo, (s, m) => s.OnGetPersonInfo(m));
+        }
+
+        /// <summary>
+        /// A role (the partner) as the board shows it, as PersonInfo.doDecode reads it: what it wears, its genes
+        /// and its carried pet.
+        /// </summary>
+        private void OnGetPersonInfo(Role other)
+        {
+            if (other == null)
+            {
+                return;
+            }
+            RolePet pet = other.FindPet(other.CarryPetID);
+            Send(new GameMsg_S2C_Body(GameMsgType.MSG_S2C_PERSON_BOARD_INFO_RESULT, w =>
+            {
+                w.PutUInt(other.RoleID);
+                w.PutPerfixString(other.Name);
+                w.PutByte(other.Sex);
+                w.PutByte(0);
+                byte[] items = Items(other);
+                w.PutUShort((ushort)items.Length);
+                w.PutBytes(items);
+                byte[] genes = m_World.Locked(() => Genes(other));
+                w.PutUShort((ushort)genes.Length);
+                w.PutBytes(genes);
+                w.PutBool(pet != null);
+                if (pet != null)
+                {
+                    pet.EncodeShort(w);
+                    w.PutUInt(pet.ID);
+                    w.PutByte((byte)pet.DanceSkills.Count);
+                    w.PutByte((byte)pet.FightSkills.Count);
+                    pet.EncodeSkills(w);
+                }
+            }));
         }
 
         /// <summary>

@@ -411,4 +411,31 @@ public partial class CoupleTests
             End();
         }
     }
+
+    /// <summary>
+    /// The personal board of a role with a couple shows the partner as the server tells it (its loading ends).
+    /// </summary>
+    [Fact]
+    public void ThePersonalBoardShowsThePartner()
+    {
+        try
+        {
+            EnterTheWorld("Pia");
+            using (Peer peer = new Peer("Partner"))
+            {
+                peer.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+                OpenNotice(": to be a couple");
+                Do("press UI_Couple_Accept OnClickAgreeBtn");
+                Assert.True(WaitForText(" are a couple now."), Show());
+                Do("click TipsBox/Box/BtnOK");
+                Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
+                Assert.True(WaitFor("UI_World/PersonalBoard/m_ShowControl/m_SpriteLoading"), Show("UI_World/PersonalBoard"));
+                Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_World/PersonalBoard/m_ShowControl/m_SpriteLoading") == null; }, 10f), Show("UI_World/PersonalBoard"));
+            }
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
