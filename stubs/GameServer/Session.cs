@@ -564,6 +564,7 @@ namespace GameServer
             lock (m_World.GroupLock)
             {
                 Send(MyDanceGroup(m_Account.Role, 0));
+                SendCeremonyState(m_Account.Role);
             }
             SendMedals();
             SendQuests();
@@ -593,7 +594,7 @@ namespace GameServer
             msg.m_Buffers["MusicBoard"] = MusicBoard.Board();
             msg.m_Buffers["VIP"] = Vip(role);
             msg.m_Buffers["ClothGroup"] = ClothGroups(role);
-            msg.m_Buffers["SystemSetting"] = SystemSetting();
+            msg.m_Buffers["SystemSetting"] = SystemSetting(role);
             msg.m_Buffers["Couple"] = CoupleMessages.Packet(role);
             msg.m_Buffers["Divorce"] = DivorceMessages.Packet(role);
             msg.m_Buffers["Pet"] = PetCommonInfo(role);
@@ -618,10 +619,10 @@ namespace GameServer
 
         /// <summary>
         /// The server's settings as SystemManager.LoadSystemSetInfo reads them: the function switches of
-        /// res/Data/FunctionSwitch.txt, recharge and its first recharge open, walking, no experience card, the
-        /// guide's song (the music board's first), no heart-beat effects.
+        /// res/Data/FunctionSwitch.txt, recharge open and its first recharge while the role has not recharged,
+        /// walking, no experience card, the guide's song (the music board's first), no heart-beat effects.
         /// </summary>
-        private static byte[] SystemSetting()
+        private static byte[] SystemSetting(Role role)
         {
             NetWriteBuffer set = new NetWriteBuffer();
             List<string[]> switches = new List<string[]>(Tables.Rows("FunctionSwitch.txt"));
@@ -632,7 +633,7 @@ namespace GameServer
                 set.PutBool(row[1] == "1");
             }
             set.PutBool(true);
-            set.PutBool(true);
+            set.PutBool(role.Recharged == 0);
             set.PutByte(0);
             set.PutUInt(0);
             set.PutInt(0);
@@ -652,7 +653,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's items as PlayerItem.SerializeItem reads them, then no cloth effect suit progress.
+        /// The role's items as PlayerItem.SerializeItem reads them, then its cloth effect suits' progress.
         /// </summary>
         private static byte[] Items(Role role)
         {
@@ -662,7 +663,7 @@ namespace GameServer
             {
                 item.Encode(items);
             }
-            items.PutUShort(0);
+            World.PutSuitProgress(role, items);
             return items.ToArray();
         }
 
