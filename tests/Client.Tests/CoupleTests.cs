@@ -427,7 +427,7 @@ public partial class CoupleTests
         try
         {
             EnterTheWorld("Roz");
-            using (Peer bob = new Peer("Bob"))
+            using (Peer bob = new Peer("Bobby"))
             {
                 bob.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
                 OpenNotice(": to be a couple");
