@@ -278,11 +278,7 @@ public class SocialJobTests
             {
                 peer.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = away });
                 peer.Receive(GameMsgType.MSG_S2C_SENDFRIENDAPPLYSUC);
-                StartGame();
-                Assert.True(EngineHost.RunUntil(delegate { return UIMgr.IsUIShowing(UIFlag.UI_OwnLogin); }, 20f), Show());
-                Retype("UI_OwnLogin/m_InputAccount", account);
-                Retype("UI_OwnLogin/m_InputPwd", "secret1");
-                Do("press UI_OwnLogin OnLoginBtnClick");
+                LogIn(account, "Away");
                 Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetMsgBoxList().Exists(m => m.m_strTxt == "Knocker"); }, 30f), Show());
             }
         }
