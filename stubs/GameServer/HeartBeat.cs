@@ -244,8 +244,7 @@ namespace GameServer
                     offer.Body.PutUInt(partner.RoleID);
                     offer.Body.PutPerfixString(partner.Name);
                     offer.Body.PutByte(partner.Sex);
-                    offer.Body.PutBool(partner.VipExpires > System.DateTime.Now);
-                    offer.Body.PutUShort(partner.VipLevel);
+                    partner.PutVip(offer.Body);
                     team.Members[i].Session.Send(offer);
                 }
             }

@@ -64,17 +64,25 @@ public partial class CoupleTests
     }
 
     /// <summary>
+    /// The peer asks the player to be a couple and the player agrees from the message box.
+    /// </summary>
+    static void AgreeToPeersApply(Peer peer)
+    {
+        peer.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
+        OpenNotice(": to be a couple");
+        Do("press UI_Couple_Accept OnClickAgreeBtn");
+        Assert.True(WaitForText(" are a couple now."), Show());
+        Do("click TipsBox/Box/BtnOK");
+    }
+
+    /// <summary>
     /// The peer asks the player to be a couple (the player agrees from the message box), both come into
     /// their wedding room from the hall and the peer starts the wedding; the player ends in the world.
     /// </summary>
     static void MarryPeer(Peer peer)
     {
-        peer.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
-        OpenNotice(": to be a couple");
-        Do("press UI_Couple_Accept OnClickAgreeBtn");
+        AgreeToPeersApply(peer);
         peer.Receive(GameMsgType.MSG_S2C_GetCoupleReply);
-        Assert.True(WaitForText(" are a couple now."), Show());
-        Do("click TipsBox/Box/BtnOK");
         Do("press World OnWeddingClick");
         Assert.True(WaitFor("UI_WeddingHall"), Show());
         Do("press UI_WeddingHall OnClickMyWeddingBtn");
@@ -454,11 +462,7 @@ public partial class CoupleTests
             EnterTheWorld("Pia");
             using (Peer peer = new Peer("Partner"))
             {
-                peer.Send(new GameMsg_C2S_SendCoupleApply() { m_RoleId = CommonLogicData.MainPlayer.RoleAttr.RoleID });
-                OpenNotice(": to be a couple");
-                Do("press UI_Couple_Accept OnClickAgreeBtn");
-                Assert.True(WaitForText(" are a couple now."), Show());
-                Do("click TipsBox/Box/BtnOK");
+                AgreeToPeersApply(peer);
                 Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
                 Assert.True(WaitFor("UI_World/PersonalBoard/m_ShowControl/m_SpriteLoading"), Show("UI_World/PersonalBoard"));
                 Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_World/PersonalBoard/m_ShowControl/m_SpriteLoading") == null; }, 10f), Show("UI_World/PersonalBoard"));
