@@ -237,7 +237,7 @@ public class VIPUI_BuyCard : NetMonoBehaviour
         {
             CVIPInfo vipInfo = VIPData.Instance.VIPInfo;
             System.DateTime dt = CommonFunc.GetDateTimeByInt64From1970(vipInfo.m_nExpiredTime);
-            string strContent = SystemTips.GetTipsContent("VIP_BuyVIP_Success",new string[]{string.Empty, m_lblTitleText.text, vipInfo.m_nLevel.ToString(), dt.ToString("yyyy-MM-dd hh:mm")});
+            string strContent = SystemTips.GetTipsContent("VIP_BuyVIP_Success",new string[]{string.Empty, m_lblTitleText.text, vipInfo.m_nLevel.ToString(), dt.ToString("yyyy-MM-dd HH:mm")});
             TipsBoxMgr.ShowOKTipsBox(strContent, HideUIOnly);
 
             m_bIsBuyVip = true;
@@ -255,7 +255,7 @@ public class VIPUI_BuyCard : NetMonoBehaviour
 
             CVIPInfo vipInfo = VIPData.Instance.VIPInfo;
             System.DateTime dt = CommonFunc.GetDateTimeByInt64From1970(vipInfo.m_nExpiredTime);
-            string strContent = SystemTips.GetTipsContent("VIP_BuyVIP_Success",new string[]{string.Empty, m_lblTitleText.text, vipInfo.m_nLevel.ToString(), dt.ToString("yyyy-MM-dd hh:mm")});
+            string strContent = SystemTips.GetTipsContent("VIP_BuyVIP_Success",new string[]{string.Empty, m_lblTitleText.text, vipInfo.m_nLevel.ToString(), dt.ToString("yyyy-MM-dd HH:mm")});
             TipsBoxMgr.ShowOKTipsBox(strContent, HideUIOnly);
         }
         else

@@ -102,6 +102,37 @@ public class RechargeTests
     }
 
     /// <summary>
+    /// The purchase tip tells the card's end on the 24-hour clock, as the VIP window does: a VIP until 23:00
+    /// that buys the 7-day card is VIP until 23:00 a week later.
+    /// </summary>
+    [Fact]
+    public void TheVipPurchaseTipTellsTheEndOnTheTwentyFourHourClock()
+    {
+        try
+        {
+            EnterWorld("Hourly29");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(WaitForText("Signed in"), Show("TipsBox"));
+            GameServer.Role role = GameServer.Program.World.FindRole("Hourly29");
+            System.DateTime end = System.DateTime.Today.AddDays(2).AddHours(23);
+            GameServer.Program.World.Locked(() => role.VipExpires = end);
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press UI_World/m_ShortCutArea OnClickVipBtn");
+            Assert.True(WaitFor("UI_VIP"), Show());
+            Do("press UI_VIP OnClick_BuyVIP");
+            Do("press UI_VIP/BuyCard OnConfirmClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("VIP 1 until " + end.AddDays(7).ToString("yyyy-MM-dd") + " 23:00."), Show("TipsBox"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A role that has recharged is told at its next login that its first recharge is no longer open.
     /// </summary>
     [Fact]
