@@ -338,6 +338,8 @@ namespace GameServer
             }
 
             PutCommon(DataOut, ActivityType.MedalBuyPackage, false, 35, "activity_medalbuy");
+            DataOut.PutUInt(start);
+            DataOut.PutUInt(end);
             DataOut.PutPerfixString("Medals for buying");
             DataOut.PutPerfixString("Buy goods in the mall for a medal.");
             DataOut.PutUShort((ushort)ActivityBoard.MedalBuyCounts.Length);

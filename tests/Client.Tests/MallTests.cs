@@ -353,6 +353,33 @@ public class MallTests
     }
 
     /// <summary>
+    /// The medal package shows its time; its first stage taken is told, and the stage shows taken.
+    /// </summary>
+    [Fact]
+    public void AMedalPackageStageTakenIsToldAndShownTaken()
+    {
+        try
+        {
+            EnterWorld("Medal29Buyer");
+            SignInAndBuy();
+            Do("press UI_Mall OnClick_Return");
+            Do("press World OnNoticeClick");
+            Assert.True(WaitFor("UI_Activity"), Show());
+            Do("press UI_Activity OnActivateGift");
+            Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6"), Show());
+            Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
+            Assert.True(WaitForText("MedalBuy/m_Time  label \"From "), Show("UI_ActivityCenter"));
+            Do("click UI_ActivityCenter/MedalBuy/Panel/Grid/Stage(Clone)#1/m_BtnGet");
+            Assert.True(WaitForText("label \"You took the medal for buying.\""), Show("TipsBox"));
+            Assert.DoesNotContain("Stage(Clone)#1/m_BtnGet", Show("UI_ActivityCenter/MedalBuy"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// A goods that is no cloth (the Exp Potion) tapped in the mall keeps its card's goods.
     /// </summary>
     [Fact]

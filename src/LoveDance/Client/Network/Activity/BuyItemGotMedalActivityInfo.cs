@@ -4,10 +4,12 @@ using LoveDance.Client.Network.Item;
 namespace LoveDance.Client.Network.Activity
 {
     /// <summary>
-    /// Buy-items-for-a-medal: its title, text and steps, by index.
+    /// Buy-items-for-a-medal: its time, title, text and steps, by index.
     /// </summary>
     public class BuyItemGotMedalActivityInfo : CActivityCommonInfo
     {
+        public uint m_nOpenTime = 0;
+        public uint m_nCloseTime = 0;
         public string m_strTitle = string.Empty;
         public string m_strContent = string.Empty;
         public List<BuyItemGotMedalRewardData> m_listReward = new List<BuyItemGotMedalRewardData>();
@@ -17,6 +19,8 @@ namespace LoveDance.Client.Network.Activity
             base.doDecode(DataIn);
             if (this.CheckSelfActivityType())
             {
+                m_nOpenTime = DataIn.GetUInt();
+                m_nCloseTime = DataIn.GetUInt();
                 m_strTitle = DataIn.GetPerfixString();
                 m_strContent = DataIn.GetPerfixString();
                 m_listReward.Clear();
