@@ -626,8 +626,8 @@ namespace GameServer
 
         /// <summary>
         /// The dancers ranked by their marks (a tie shares the place); each gets 20 experience and 10 gold for
-        /// each dancer it beat or tied, and 10 of each for dancing. All learn the results and the room waits for
-        /// its next song, every guest not ready.
+        /// each dancer it beat or tied, and 10 of each for dancing, which it is told as its reward (the Experience and
+        /// Gold items of ItemData). All learn the results and the room waits for its next song, every guest not ready.
         /// </summary>
         void EndMatch(GameRoom room)
         {
@@ -704,6 +704,15 @@ namespace GameServer
                 if (m.Type == RoleRoomType.Dancer)
                 {
                     m.State = m.Role.RoleID == room.HostID ? RoleRoomState.Ready : RoleRoomState.Wait;
+                }
+            }
+            foreach (RoomMember d in room.Dancers)
+            {
+                if (d != null)
+                {
+                    Reply reward = new Reply(GameMsgType.MSG_S2C_RoomReward);
+                    new Reward(0, 0, 30004, exp[d.Pos], 30001, money[d.Pos]).PutItems(reward.Body);
+                    d.Session.Send(reward);
                 }
             }
             room.SendAll(end);

@@ -108,6 +108,27 @@ public class DanceTests
     }
 
     /// <summary>
+    /// The match's experience and gold open the reward window over the results.
+    /// </summary>
+    [Fact]
+    public void TheMatchsRewardOpensOverTheResults()
+    {
+        try
+        {
+            StartSong("Reward29Dancer", 0);
+            Assert.True(WaitForText("label \"Dance reward\"", 40f), Show());
+            string reward = Show("UI_Reward");
+            Assert.Contains("label \"Experience\"", reward);
+            Assert.Contains("label \"Gold\"", reward);
+            BackToTheRoom();
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The first rainbow ball is red: the red drum tapped as it crosses the check point scores; the blue drum on the
     /// yellow ball that follows is a miss.
     /// </summary>
