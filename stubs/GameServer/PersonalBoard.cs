@@ -13,7 +13,7 @@ namespace GameServer
         public string Signature = string.Empty;
         public string Birthday = string.Empty;
         /// <summary>
-        /// The constellation (0 Aries ... 11 Pisces) and whether the role may still change it.
+        /// The constellation (0 Aquarius ... 11 Capricorn) and whether the role may still change it.
         /// </summary>
         public byte Constellation;
         public bool CanChangeConstellation = true;
@@ -50,14 +50,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The constellation of a birthday (0 Aries from 21 March, ... 9 Capricorn, 10 Aquarius from 20 January,
-        /// 11 Pisces), by the first day of the sign that starts in each month.
+        /// The constellation of a birthday (0 Aquarius from 20 January, 1 Pisces, 2 Aries, ... 11 Capricorn), as the
+        /// client's change window numbers them, by the first day of the sign that starts in each month.
         /// </summary>
         public static byte ConstellationOf(int month, int day)
         {
             int[] firstDays = { 20, 19, 21, 20, 21, 22, 23, 23, 23, 24, 23, 22 };
             int sign = day >= firstDays[month - 1] ? month - 1 : month - 2;
-            return (byte)((sign + 12 - 2) % 12);
+            return (byte)((sign + 12) % 12);
         }
     }
 

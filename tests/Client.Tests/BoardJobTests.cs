@@ -102,6 +102,42 @@ public class BoardJobTests
     }
 
     /// <summary>
+    /// A birthday of 15 August picked in the change window shows Leo's sign there (xingzuo_8); the board shows
+    /// the same sign at the next login.
+    /// </summary>
+    [Fact]
+    public void TheBoardShowsTheSignTheChangeWindowShowed()
+    {
+        try
+        {
+            System.Environment.SetEnvironmentVariable("ENGINE_BIRTHDAY", "2000-08-15");
+            string account = EnterWorld("Star29");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            OpenBoard();
+            Do("press " + Person + " OnClickConstellationBtn");
+            Assert.True(WaitFor("UI_ChangeConstellation/m_IconCons"), Show());
+            Do("press UI_ChangeConstellation OnChangeConstellation");
+            Assert.True(WaitForText("m_IconCons  sprite xingzuo_8"), Show("UI_ChangeConstellation"));
+            Do("press UI_ChangeConstellation OnSecondChangeConstellation");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Answer("Your constellation has been changed.");
+            LogIn(account, "Star29");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            OpenBoard();
+            Assert.Contains("m_SpriteConstellation  sprite xingzuo_8", Show(Person));
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("ENGINE_BIRTHDAY", null);
+            End();
+        }
+    }
+
+    /// <summary>
     /// From the board's mail button: a mail without a receiver is refused, one to another role reaches its
     /// box; that role's answer is listed, read and deleted.
     /// </summary>

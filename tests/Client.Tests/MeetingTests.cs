@@ -22,8 +22,8 @@ public class MeetingTests
 {
     /// <summary>
     /// A role waits in the constellation lobby; the player enters it, is matched with that role, answers
-    /// the three questions and sees who its partner is, its constellation and how well the two fit (Aries and
-    /// Leo, four signs apart); then the two are in one constellation room.
+    /// the three questions and sees who its partner is, its constellation and how well the two fit (Aquarius
+    /// and Leo, six signs apart); then the two are in one constellation room.
     /// </summary>
     [Fact]
     public void TheConstellationLobbyMatchesTwoRolesWhoAnswerItsQuestions()
@@ -44,10 +44,10 @@ public class MeetingTests
                 Do("click UI_ConstellationLobby/question/B");
                 Assert.True(WaitForText("m_MatchUI/m_otherName  label \"Leo\""), Show("UI_ConstellationLobby"));
                 Assert.Contains("m_MatchUI/m_otherConstellation  label \"Leo\"", Show("UI_ConstellationLobby"));
-                Assert.Contains("m_MatchUI/m_matchRateShi  sprite zudui_shuzi_6", Show("UI_ConstellationLobby"));
+                Assert.Contains("m_MatchUI/m_matchRateShi  sprite zudui_shuzi_5", Show("UI_ConstellationLobby"));
                 ConstellationMatchSucInfo match = leo.Receive<GameMsg_S2C_ConstellationMatchSuc>(GameMsgType.MSG_S2C_ConstellationMatchSuc).m_cMatchSucInfo;
                 Assert.Equal("Stella", match.m_strRoleName);
-                Assert.Equal(68, match.m_nMatchRate);
+                Assert.Equal(52, match.m_nMatchRate);
                 leo.Send(new GameMsg_C2S_EnterConstellationRoom());
                 Assert.True(WaitForText("m_GuestCount  label \"2/8\""), Show());
             }
