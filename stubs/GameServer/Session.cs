@@ -552,6 +552,49 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The role gone off line leaves its park room, studio, wedding room and ceremony as each one's leave does
+        /// (the others in it are told; the role, gone, is not), and the constellation lobby and the encounter queue.
+        /// </summary>
+        public void LeaveRooms(Role role)
+        {
+            AmusementRoom park = role.AmusementRoom;
+            if (park != null)
+            {
+                lock (park)
+                {
+                    uint newHost = m_World.LeaveAmusementRoom(role);
+                    SendRoom(park, AmusementMessages.QuitPlayer(role.RoleID, newHost, park.Password));
+                }
+            }
+            List<KeyValuePair<Session, GameMsgBase>> sends = new List<KeyValuePair<Session, GameMsgBase>>();
+            lock (m_World.Lock)
+            {
+                if (role.Studio != null)
+                {
+                    LeaveStudio(role, role.Studio, sends);
+                }
+            }
+            foreach (KeyValuePair<Session, GameMsgBase> send in sends)
+            {
+                send.Key.Send(send.Value);
+            }
+            WeddingRoom wedding = role.WeddingRoom;
+            if (wedding != null)
+            {
+                lock (wedding)
+                {
+                    LeaveWeddingRoom(role, wedding);
+                }
+            }
+            lock (m_World.GroupLock)
+            {
+                OnQuitCeremony(role, role.RoleID, 0, 0);
+            }
+            m_World.QuitConstellationLobby(role);
+            m_World.CancelEncounter(role);
+        }
+
+        /// <summary>
         /// What the client waits for before the role enters the world: its friends and black list, the
         /// mall's goods and its dance group; and the bag's size and its time eggs; then its medals.
         /// </summary>

@@ -135,6 +135,7 @@ namespace GameServer
 
         public void SetOffline(Session session)
         {
+            bool left = false;
             lock (m_Lock)
             {
                 LeaveRoom(session);
@@ -142,7 +143,13 @@ namespace GameServer
                 if (session.Role != null && m_Online.TryGetValue(session.Role.RoleID, out online) && online == session)
                 {
                     m_Online.Remove(session.Role.RoleID);
+                    left = true;
                 }
+            }
+            // the other rooms' leaves lock the room before the world, as their own requests do: outside this lock
+            if (left)
+            {
+                session.LeaveRooms(session.Role);
             }
         }
 

@@ -171,6 +171,33 @@ public partial class CoupleTests
             End();
         }
     }
+
+    /// <summary>
+    /// A role whose connection ends in a park room has left it: at its next login the hall makes it a room.
+    /// </summary>
+    [Fact]
+    public void ARoleOffLineInAParkRoomMakesARoomAtItsNextLogin()
+    {
+        try
+        {
+            Peer park = new Peer("Park29", 2);
+            park.Send(new GameMsg_C2S_RequestCreateAmusementRoom() { m_SceneID = 1, m_RoomName = "Park29's" });
+            park.Receive(GameMsgType.MSG_S2C_RequestCreateAmusementRoomSuc);
+            park.Dispose();
+            LogIn(park.Account, "Park29");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnAmusementClick");
+            Assert.True(WaitFor("UI_AmusementHall/Grid/Scene1"), Show());
+            Do("click UI_AmusementHall/Grid/Scene1");
+            Assert.True(WaitForText("m_GuestCount  label \"1/8\""), Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
     /// <summary>
     /// The couple's wedding: from the world's wedding building the player (the bride) makes the
     /// couple's room, the groom comes in, the player starts the wedding, and they are married in the
