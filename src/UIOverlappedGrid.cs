@@ -70,14 +70,16 @@ public class UIOverlappedGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Told by a cell which page it shows and how many pages there are.
+    /// Told by a cell which page it shows and how many pages there are; a current page past them (an empty
+    /// list has its one page) is brought back to the last.
     /// </summary>
     public void SyncCell(int nCellIndex, int nCellCount)
     {
         m_nCellCount = nCellCount;
-        if (m_nCurIndex >= m_nCellCount && m_nCellCount > 0)
+        int nPageCount = m_nCellCount > 0 ? m_nCellCount : 1;
+        if (m_nCurIndex >= nPageCount)
         {
-            m_nCurIndex = m_nCellCount - 1;
+            m_nCurIndex = nPageCount - 1;
             SelectCurrent();
         }
     }

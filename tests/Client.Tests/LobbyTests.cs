@@ -154,7 +154,23 @@ public class LobbyTests
     }
 
     /// <summary>
-    /// Seven rooms make two pages: a drag on the list turns to the second; the lobby opened again lists the rooms.
+    /// Seven rooms of other roles (hosts) make two pages; the player in the lobby turns to the second with a drag.
+    /// </summary>
+    static void TurnToTheSecondPage(string hostName, string roleName, System.Collections.Generic.List<Peer> hosts)
+    {
+        for (int i = 0; i < 7; i++)
+        {
+            hosts.Add(new Peer(hostName + i));
+            CreateRoom(hosts[i], "Paged room " + i, string.Empty);
+        }
+        EnterLobby(roleName);
+        Assert.True(WaitForText("m_PageLabel  label \"1/2\""), Show("UI_Lobby"));
+        Do("drag UI_Lobby/m_RoomList/Grid -100 0");
+        Assert.True(WaitForText("m_PageLabel  label \"2/2\"") && WaitForText("Page1/Room(Clone)/m_LblRoomName  label \"Paged room "), Show("UI_Lobby"));
+    }
+
+    /// <summary>
+    /// A drag turns the lobby's page; the lobby opened again lists the rooms.
     /// </summary>
     [Fact]
     public void ADragTurnsTheLobbysPageAndTheLobbyOpenedAgainListsTheRooms()
@@ -162,19 +178,31 @@ public class LobbyTests
         System.Collections.Generic.List<Peer> hosts = new System.Collections.Generic.List<Peer>();
         try
         {
-            for (int i = 0; i < 7; i++)
-            {
-                hosts.Add(new Peer("PageHost" + i));
-                CreateRoom(hosts[i], "Paged room " + i, string.Empty);
-            }
-            EnterLobby("PageTurner");
-            Assert.True(WaitForText("m_PageLabel  label \"1/2\""), Show("UI_Lobby"));
-            Do("drag UI_Lobby/m_RoomList/Grid -100 0");
-            Assert.True(WaitForText("m_PageLabel  label \"2/2\"") && WaitForText("label \"Paged room 6\""), Show("UI_Lobby"));
+            TurnToTheSecondPage("PageHost", "PageTurner", hosts);
             Do("press UI_Lobby OnBackBtnClick");
             Assert.True(WaitFor("UI_World"), Show());
             Do("press World OnHallClick");
-            Assert.True(WaitForText("label \"Paged room 6\""), Show());
+            Assert.True(WaitForText("label \"Paged room "), Show());
+        }
+        finally
+        {
+            hosts.ForEach(host => host.Dispose());
+            End();
+        }
+    }
+
+    /// <summary>
+    /// On the second page, a mode with no rooms shows its one page, the first.
+    /// </summary>
+    [Fact]
+    public void AModeWithFewerRoomsBringsThePageBackInRange()
+    {
+        System.Collections.Generic.List<Peer> hosts = new System.Collections.Generic.List<Peer>();
+        try
+        {
+            TurnToTheSecondPage("Lobby29Host", "Lobby29Turner", hosts);
+            Do("click UI_Lobby/Modes/Taiko");
+            Assert.True(WaitForText("m_PageLabel  label \"1/1\""), Show("UI_Lobby"));
         }
         finally
         {

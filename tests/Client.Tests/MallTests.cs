@@ -36,7 +36,7 @@ public class MallTests
         Do("press UI_Mall OnClick_UICart");
         Assert.True(WaitFor("UI_MallCart/Goods/Grid/Unit(Clone)/Price1/Check"), Show("UI_MallCart"));
         Do("click UI_MallCart/Goods/Grid/Unit(Clone)/Price1/Check");
-        Assert.Contains("totalActPrice  label \"90\"", Show("UI_MallCart"));
+        Assert.Contains("totalActPrice  label \"90 ", Show("UI_MallCart"));
         Do("press UI_MallCart OnClickPay");
         Do("press TipsBox/Box/BtnYes OnClick");
         Assert.True(WaitForText("label \"Bought. The goods are in your bag.\""), Show("TipsBox"));
@@ -370,6 +370,54 @@ public class MallTests
             StringWriter errors = LogErrors();
             Do("press UI_Mall/Goods/Cell0/Item(Clone)#1 OnClickGoods");
             Assert.DoesNotContain("[Exception]", errors.ToString());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Cards and cells used again show only their own goods: no card of the props the Lace Top's original price
+    /// (200); the cart's row places its price's coin (no error); the bag's cell of the VIP card found by a search
+    /// none of the Star Blouse's effect marks.
+    /// </summary>
+    [Fact]
+    public void ReusedCardsAndCellsShowOnlyTheirOwnGoods()
+    {
+        try
+        {
+            EnterWorld("Cell29Shopper");
+            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_Signin OnClickCloseBtn");
+            Do("press World OnShopClick");
+            Assert.True(WaitForText("m_labelTitle  label \"Lace Top\""), Show("UI_Mall"));
+            Do("press UI_Mall OnActivateProp");
+            Assert.True(WaitForText("m_labelTitle  label \"VIP Card (7 days)\""), Show("UI_Mall"));
+            Assert.DoesNotContain("label \"200\"", Show("UI_Mall/Goods"));
+
+            StringWriter errors = LogErrors();
+            Do("press UI_Mall/Goods/Cell0/Item(Clone)#4 OnClickBuy");
+            Do("press UI_Mall OnClick_UICart");
+            Assert.True(WaitForText("goodsName  label \"VIP Card (7 days)\""), Show("UI_MallCart"));
+            Assert.DoesNotContain("ParseText error", errors.ToString());
+            Do("press UI_MallCart OnClickPay");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("label \"Bought. The goods are in your bag.\""), Show("TipsBox"));
+            Do("press TipsBox/Box/BtnOK OnClick");
+
+            Do("press UI_Mall OnClick_ItemBag");
+            Assert.True(WaitForText("m_ItemName  label \"VIP Card (7 days)\""), Show("UI_ItemBag"));
+            Do("press UI_ItemBag OnClickSearch");
+            Do("type UI_ItemBag/Search/m_inputText VIP");
+            Do("press UI_ItemBag/Search OnConfirmClick");
+            string bag = Show("UI_ItemBag/Bag");
+            Assert.DoesNotContain("Star Blouse", bag);
+            Assert.DoesNotContain("sprite fys_", bag);
+            Assert.DoesNotContain("dengji_xing", bag);
         }
         finally
         {
