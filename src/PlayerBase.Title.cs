@@ -13,6 +13,12 @@ public partial class PlayerBase
 			if (m_RoleTitle != null && RoleAttr != null)
 			{
 				m_RoleTitle.SetPlayerName(RoleAttr.RoleName, CommonLogicData.IsMainPlayer(RoleAttr.RoleID));
+				if (CommonLogicData.IsMainPlayer(RoleAttr.RoleID))
+				{
+					// the group the server sent at login, before the plate was made
+					m_RoleTitle.SetDanceGroup(MyDanceGroupData.m_MyGroupInfo.m_strGroupName, MyDanceGroupData.m_MyPosition,
+						(byte)MyDanceGroupData.m_MyGroupInfo.m_nBadge, (byte)MyDanceGroupData.m_MyGroupInfo.m_nEffect);
+				}
 			}
 		}
 		if (m_ChatBubble == null && GlobalValue.s_ChatBubble != null)

@@ -84,6 +84,39 @@ public class DanceGroupJobTests
     }
 
     /// <summary>
+    /// At a new login the plates of the leader and of a member still carry the group, and the member's board
+    /// shows its dance group tab.
+    /// </summary>
+    [Fact]
+    public void ANewLoginKeepsTheGroupOnThePlateAndTheBoard()
+    {
+        try
+        {
+            string account = EnterWorld("Grp29Lead");
+            uint groupID = CreateGroup("Grp29Band");
+            string member;
+            using (Peer peer = new Peer("Grp29Member"))
+            {
+                AcceptApplicant(peer, groupID);
+                member = peer.Account;
+            }
+            LogIn(account, "Grp29Lead");
+            Assert.True(WaitForText("m_LabelDanceGroup  label \"Grp29Band Leader\""), Show("MainPlayer"));
+            LogIn(member, "Grp29Member");
+            Assert.True(WaitForText("m_LabelDanceGroup  label \"Grp29Band Member\""), Show("MainPlayer"));
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
+            Assert.True(WaitForText("m_BoardControl/Tabs/DanceGroup  button"), Show("UI_World/PersonalBoard"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// The leader raises the new member's title, sets the announcement, is refused a contribution it has no
     /// resources for, passes the lead and leaves; its name no longer carries the group.
     /// </summary>
