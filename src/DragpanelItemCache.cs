@@ -89,6 +89,7 @@ public class DragpanelItemCache<T> where T : DragpanelItem
             if (m_ItemList[i] != null)
             {
                 m_ItemList[i].OnHideItem();
+                m_ItemList[i].gameObject.SetActive(false);
             }
         }
         m_ItemList.Clear();

@@ -102,6 +102,42 @@ public class BoardJobTests
     }
 
     /// <summary>
+    /// Goods wished in the mall are listed at the board's first opening; a wish deleted leaves the list.
+    /// </summary>
+    [Fact]
+    public void WishesFromTheMallAreListedAndADeletedOneLeavesTheList()
+    {
+        try
+        {
+            EnterWorld("Wish29");
+            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+            Do("press UI_Signin OnClickCloseBtn");
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)#2"), Show());
+            Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickDesire");
+            Answer("Added to your wishes.");
+            Do("press UI_Mall/Goods/Cell0/Item(Clone)#2 OnClickDesire");
+            Answer("Added to your wishes.");
+            Do("press UI_Mall OnClick_Return");
+            Assert.True(WaitFor("UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard"), Show());
+            OpenBoard();
+            Do("press " + Person + "/m_WishControl OnClickWishBlocking");
+            Assert.True(WaitForText("m_LabelItemName  label \"Lace Top\""), Show(Person));
+            string wish = Person + "/m_WishControl/List/Grid/Cell0/Items/Wish(Clone)#2";
+            Do("press " + wish + " OnClickItem");
+            Do("press " + wish + " OnClickDeleteBtn");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(EngineHost.RunUntil(delegate { return !Show(Person).Contains("Lace Top"); }, 10f), Show(Person));
+            Assert.Contains("m_LabelItemName  label \"Curly Hair\"", Show(Person));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// From the board's mail button: a mail without a receiver is refused, one to another role reaches its
     /// box; that role's answer is listed, read and deleted.
     /// </summary>

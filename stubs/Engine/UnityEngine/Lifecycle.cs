@@ -188,7 +188,8 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.m_Children.ToArray())
             {
-                if (child.m_GameObject.m_ActiveSelf)
+                // going out, also a child that a message above has just deactivated (its SetActive ran no messages)
+                if (child.m_GameObject.m_ActiveSelf || !active)
                 {
                     Propagate(child.m_GameObject, active);
                 }
