@@ -40,6 +40,16 @@ public class BoardJobTests
         Assert.True(WaitFor(Person + "/NameBtn"), Show("UI_World/PersonalBoard"));
     }
 
+    /// <summary>
+    /// The sign-in board, come up with its rewards, closed unsigned.
+    /// </summary>
+    static void CloseSignin()
+    {
+        Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+        Do("press UI_Signin OnClickCloseBtn");
+        Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+    }
+
     static void Answer(string tips)
     {
         Assert.True(WaitForText("label \"" + tips + "\""), Show("TipsBox"));
@@ -57,9 +67,7 @@ public class BoardJobTests
         {
             EnterWorld("Boarder");
             GiveGoods("BoardPatron", 31003, 32102);
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            CloseSignin();
             OpenBoard();
             Do("press " + Person + " OnClickNameBtn");
             Do("press " + Person + "/m_ChangeName OnClickConfirmBtn");
@@ -112,9 +120,7 @@ public class BoardJobTests
         {
             System.Environment.SetEnvironmentVariable("ENGINE_BIRTHDAY", "2000-08-15");
             string account = EnterWorld("Star29");
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            CloseSignin();
             OpenBoard();
             Do("press " + Person + " OnClickConstellationBtn");
             Assert.True(WaitFor("UI_ChangeConstellation/m_IconCons"), Show());
@@ -124,15 +130,47 @@ public class BoardJobTests
             Do("press TipsBox/Box/BtnYes OnClick");
             Answer("Your constellation has been changed.");
             LogIn(account, "Star29");
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            CloseSignin();
             OpenBoard();
             Assert.Contains("m_SpriteConstellation  sprite xingzuo_8", Show(Person));
         }
         finally
         {
             System.Environment.SetEnvironmentVariable("ENGINE_BIRTHDAY", null);
+            End();
+        }
+    }
+
+    /// <summary>
+    /// Goods wished in the mall are listed at the board's first opening; a wish deleted leaves the list.
+    /// </summary>
+    [Fact]
+    public void WishesFromTheMallAreListedAndADeletedOneLeavesTheList()
+    {
+        try
+        {
+            EnterWorld("Wish29");
+            CloseSignin();
+            Do("press World OnShopClick");
+            Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)#2"), Show());
+            Do("press UI_Mall/Goods/Cell0/Item(Clone) OnClickDesire");
+            Answer("Added to your wishes.");
+            Do("press UI_Mall/Goods/Cell0/Item(Clone)#2 OnClickDesire");
+            Answer("Added to your wishes.");
+            Do("press UI_Mall OnClick_Return");
+            Assert.True(WaitFor("UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard"), Show());
+            OpenBoard();
+            Do("press " + Person + "/m_WishControl OnClickWishBlocking");
+            Assert.True(WaitForText("m_LabelItemName  label \"Lace Top\""), Show(Person));
+            string wish = Person + "/m_WishControl/List/Grid/Cell0/Items/Wish(Clone)#2";
+            Do("press " + wish + " OnClickItem");
+            Do("press " + wish + " OnClickDeleteBtn");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(EngineHost.RunUntil(delegate { return !Show(Person).Contains("Lace Top"); }, 10f), Show(Person));
+            Assert.Contains("m_LabelItemName  label \"Curly Hair\"", Show(Person));
+        }
+        finally
+        {
             End();
         }
     }
@@ -150,9 +188,7 @@ public class BoardJobTests
             using (Peer peer = new Peer("MailFriend"))
             {
                 Assert.Equal(0, peer.Receive<GameMsg_S2C_UnReadMail>(GameMsgType.MSG_S2C_UnReadMail).m_nMailCount);
-                Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-                Do("press UI_Signin OnClickCloseBtn");
-                Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+                CloseSignin();
                 Do("press " + Board + " OnClickMailBtn");
                 Assert.True(WaitFor("UI_Mail/WriteBtn"), Show());
                 Do("press UI_Mail OnClickWriteBtn");
