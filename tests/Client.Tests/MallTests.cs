@@ -328,7 +328,8 @@ public class MallTests
     }
 
     /// <summary>
-    /// The goods bought count in the activity centre's medal package, whose panel has its title.
+    /// The goods bought count in the activity centre's medal package, whose panel has its title and time; its
+    /// first stage taken is told, and the stage shows taken.
     /// </summary>
     [Fact]
     public void GoodsBoughtCountTowardsTheMedalPackage()
@@ -345,30 +346,7 @@ public class MallTests
             Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
             Assert.True(WaitForText("MedalBuy/m_Title  label \"Medals for buying\""), Show("UI_ActivityCenter"));
             Assert.Contains("m_Condition  label \"2/1\"", Show("UI_ActivityCenter/MedalBuy"));
-        }
-        finally
-        {
-            End();
-        }
-    }
-
-    /// <summary>
-    /// The medal package shows its time; its first stage taken is told, and the stage shows taken.
-    /// </summary>
-    [Fact]
-    public void AMedalPackageStageTakenIsToldAndShownTaken()
-    {
-        try
-        {
-            EnterWorld("Medal29Buyer");
-            SignInAndBuy();
-            Do("press UI_Mall OnClick_Return");
-            Do("press World OnNoticeClick");
-            Assert.True(WaitFor("UI_Activity"), Show());
-            Do("press UI_Activity OnActivateGift");
-            Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6"), Show());
-            Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
-            Assert.True(WaitForText("MedalBuy/m_Time  label \"From "), Show("UI_ActivityCenter"));
+            Assert.Contains("MedalBuy/m_Time  label \"From ", Show("UI_ActivityCenter"));
             Do("click UI_ActivityCenter/MedalBuy/Panel/Grid/Stage(Clone)#1/m_BtnGet");
             Assert.True(WaitForText("label \"You took the medal for buying.\""), Show("TipsBox"));
             Assert.DoesNotContain("Stage(Clone)#1/m_BtnGet", Show("UI_ActivityCenter/MedalBuy"));
