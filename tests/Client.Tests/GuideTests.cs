@@ -94,11 +94,7 @@ public class GuideTests
             Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_GuideDialog") == null; }, 10f), Show());
 
             Do("press UI_World/m_ShortCutArea OnClickSigninBtn");
-            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_Signin OnClickCloseBtn");
+            SignInFirstDay();
             Assert.True(WaitForText("UI_World/m_NewGuideFresherRewardDock/Arrow/T2B  sprite guide_arrow_t2b"), Show("UI_World"));
 
             Do("press UI_World/PersonalBoard/m_BoardControl OnClickQuestBtn");

@@ -140,6 +140,18 @@ static class Journey
     }
 
     /// <summary>
+    /// The sign-in board's first day signed (100 gold), its answer's box and the board closed.
+    /// </summary>
+    public static void SignInFirstDay()
+    {
+        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
+        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
+        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
+        Do("press TipsBox/Box/BtnOK OnClick");
+        Do("press UI_Signin OnClickCloseBtn");
+    }
+
+    /// <summary>
     /// Leaves the game: the player's data goes as at a logout, the windows and the scene are emptied and frames
     /// run in game time again. Other tests' guide step goes too, as a new start has none.
     /// </summary>

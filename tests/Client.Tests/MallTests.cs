@@ -22,11 +22,7 @@ public class MallTests
     /// </summary>
     static void SignInAndBuy()
     {
-        Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-        Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-        Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-        Do("press TipsBox/Box/BtnOK OnClick");
-        Do("press UI_Signin OnClickCloseBtn");
+        SignInFirstDay();
         Do("press World OnShopClick");
         Assert.True(WaitForText("m_labelTitle  label \"Curly Hair\""), Show("UI_Mall"));
         Do("press UI_Mall OnActivateProp");
@@ -273,11 +269,7 @@ public class MallTests
         try
         {
             EnterWorld("Payer");
-            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_Signin OnClickCloseBtn");
+            SignInFirstDay();
             using (Peer asker = new Peer("Asker"))
             {
                 GameMsg_C2S_MallAskFor ask = new GameMsg_C2S_MallAskFor { strDestRoleName = "Payer", strInfo = "for me?" };
@@ -393,11 +385,7 @@ public class MallTests
         try
         {
             EnterWorld("Cell29Shopper");
-            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-            Assert.True(WaitFor("TipsBox/Box/BtnOK"), Show());
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_Signin OnClickCloseBtn");
+            SignInFirstDay();
             Do("press World OnShopClick");
             Assert.True(WaitForText("m_labelTitle  label \"Lace Top\""), Show("UI_Mall"));
             Do("press UI_Mall OnActivateProp");

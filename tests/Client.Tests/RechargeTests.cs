@@ -111,14 +111,10 @@ public class RechargeTests
         try
         {
             EnterWorld("Hourly29");
-            Assert.True(WaitFor("UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone)"), Show());
-            Do("press UI_Signin/m_ItemList/m_ItemsGrid/m_Preb(Clone) OnClickDay");
-            Assert.True(WaitForText("Signed in"), Show("TipsBox"));
+            SignInFirstDay();
             GameServer.Role role = GameServer.Program.World.FindRole("Hourly29");
             System.DateTime end = System.DateTime.Today.AddDays(2).AddHours(23);
             GameServer.Program.World.Locked(() => role.VipExpires = end);
-            Do("press TipsBox/Box/BtnOK OnClick");
-            Do("press UI_Signin OnClickCloseBtn");
             Do("press UI_World/m_ShortCutArea OnClickVipBtn");
             Assert.True(WaitFor("UI_VIP"), Show());
             Do("press UI_VIP OnClick_BuyVIP");
