@@ -87,7 +87,7 @@ public class Pet_PetInfoUnit : UIOverlappedCell
 		int pageCount = m_Items.Length > 0 ? (totalCount + m_Items.Length - 1) / m_Items.Length : 0;
 		if (mParentGrid != null)
 		{
-			mParentGrid.SyncCell(curPage + 1, pageCount);
+			mParentGrid.SyncCell(curPage, pageCount);
 		}
 	}
 

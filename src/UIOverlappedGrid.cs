@@ -71,7 +71,8 @@ public class UIOverlappedGrid : MonoBehaviour
 
     /// <summary>
     /// Told by a cell which page it shows and how many pages there are; a current page past them (an empty
-    /// list has its one page) is brought back to the last.
+    /// list has its one page) is brought back to the last, and a cell that showed another page than the one
+    /// asked for (the storage goes to its moved items) makes that page the current one.
     /// </summary>
     public void SyncCell(int nCellIndex, int nCellCount)
     {
@@ -81,6 +82,10 @@ public class UIOverlappedGrid : MonoBehaviour
         {
             m_nCurIndex = nPageCount - 1;
             SelectCurrent();
+        }
+        else if (nCellIndex >= 0 && nCellIndex < nPageCount)
+        {
+            m_nCurIndex = nCellIndex;
         }
     }
 

@@ -34,10 +34,14 @@ public class BoardJobTests
         }
     }
 
+    /// <summary>
+    /// The board opened from its small board; its player's tab is listed as a button.
+    /// </summary>
     static void OpenBoard()
     {
         Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
         Assert.True(WaitFor(Person + "/NameBtn"), Show("UI_World/PersonalBoard"));
+        Assert.Contains("Tabs/PersonInfo  button", Show("UI_World/PersonalBoard"));
     }
 
     /// <summary>
@@ -142,7 +146,8 @@ public class BoardJobTests
     }
 
     /// <summary>
-    /// Goods wished in the mall are listed at the board's first opening; a wish deleted leaves the list.
+    /// Goods wished in the mall are listed at the board's first opening; a wish deleted leaves the list. The wish
+    /// left shows its buttons only once tapped, and its buy hides them.
     /// </summary>
     [Fact]
     public void WishesFromTheMallAreListedAndADeletedOneLeavesTheList()
@@ -168,6 +173,13 @@ public class BoardJobTests
             Do("press TipsBox/Box/BtnYes OnClick");
             Assert.True(EngineHost.RunUntil(delegate { return !Show(Person).Contains("Lace Top"); }, 10f), Show(Person));
             Assert.Contains("m_LabelItemName  label \"Curly Hair\"", Show(Person));
+            // the item shown anew has its buttons hidden; a tap shows them, and its buy hides them
+            GameObject left = TextScreen.Find(Person + "/m_WishControl/List/Grid/Cell0/Items/Wish(Clone)");
+            Assert.False(left.transform.Find("Buttons").gameObject.activeSelf, Show(Person));
+            Do("press " + Person + "/m_WishControl/List/Grid/Cell0/Items/Wish(Clone) OnClickItem");
+            Assert.True(left.transform.Find("Buttons").gameObject.activeSelf, Show(Person));
+            Do("press " + Person + "/m_WishControl/List/Grid/Cell0/Items/Wish(Clone) OnClickBuyBtn");
+            Assert.False(left.transform.Find("Buttons").gameObject.activeSelf, Show(Person));
         }
         finally
         {

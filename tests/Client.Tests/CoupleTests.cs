@@ -312,6 +312,7 @@ public partial class CoupleTests
             {
                 MarryPeer(rex);
                 Do("press UI_World/PersonalBoard/m_BoardControl OnClickShowBtn");
+                Assert.Contains("Tabs/WeddingInfo  button", Show("UI_World/PersonalBoard"));
                 Do("click UI_World/PersonalBoard/m_BoardControl/Tabs/WeddingInfo");
                 Assert.True(WaitForText("m_LabelLeftName  label \"Dia\""), Show("UI_World/PersonalBoard"));
                 Do("press UI_World/PersonalBoard/m_BoardControl/m_WeddingInfo/m_RingControl OnShowRingList");

@@ -1,5 +1,5 @@
 // Stand-in of the device's screen and touch: the host reads text commands between frames (show, press, click,
-// drag, type, key, wait, quit) and prints what the active widgets show.
+// hold, drag, type, key, wait, quit) and prints what the active widgets show.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,7 +57,8 @@ public static class TextScreen
                 go.SendMessage(words.Length > 2 ? words[2] : "OnClick", go, SendMessageOptions.DontRequireReceiver);
                 break;
             case "click":
-                if (!UICamera.Click(go))
+            case "hold":
+                if (!UICamera.Click(go, words[0] == "hold" && words.Length > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 0f))
                 {
                     output.WriteLine("the tap reaches nothing at " + arg);
                 }
@@ -91,7 +92,7 @@ public static class TextScreen
             case "quit":
                 return false;
             default:
-                output.WriteLine("commands: show [PATH], press PATH FUNCTION, click PATH, drag PATH DX DY, type PATH TEXT, key NAME, wait SECONDS, quit");
+                output.WriteLine("commands: show [PATH], press PATH FUNCTION, click PATH, hold PATH SECONDS, drag PATH DX DY, type PATH TEXT, key NAME, wait SECONDS, quit");
                 break;
         }
         return true;

@@ -128,10 +128,10 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// The host's tap on the object: OnPress(true), the selection moving to it, OnPress(false) and OnClick,
-    /// with currentTouch set meanwhile. False when the tap reaches nothing (object inactive, button disabled,
-    /// UI cameras off).
+    /// with currentTouch set meanwhile; a finger that holds the press lets go after holdSeconds of frames.
+    /// False when the tap reaches nothing (object inactive, button disabled, UI cameras off).
     /// </summary>
-    public static bool Click(GameObject go)
+    public static bool Click(GameObject go, float holdSeconds = 0f)
     {
         if (!Begin(go))
         {
@@ -139,6 +139,10 @@ public class UICamera : MonoBehaviour
         }
         currentTouch.pressed = go;
         Notify(go, "OnPress", true);
+        if (holdSeconds > 0f)
+        {
+            EngineHost.Run(holdSeconds);
+        }
         selectedObject = go;
         Notify(go, "OnPress", false);
         Notify(go, "OnClick", null);

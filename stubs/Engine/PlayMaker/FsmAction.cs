@@ -10,7 +10,7 @@ namespace HutongGames.PlayMaker
     public class FsmAction
     {
         /// <summary>
-        /// The event that runs it ("OnClick" for a tap on the machine's object).
+        /// The event that runs it ("OnClick" for a tap on the machine's object, "Start" when the machine starts).
         /// </summary>
         public string Event = "";
         /// <summary>

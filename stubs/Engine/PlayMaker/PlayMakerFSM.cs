@@ -26,9 +26,40 @@ public class PlayMakerFSM : MonoBehaviour
         get { return fsm.Variables; }
     }
 
+    bool m_Restart = false;
+
+    /// <summary>
+    /// The machine enters its first state: the actions a view declares for "Start" run.
+    /// </summary>
     void Start()
     {
         fsm.Start();
+        foreach (FsmAction action in m_Actions)
+        {
+            if (action.Event == "Start")
+            {
+                action.Run(this);
+            }
+        }
+    }
+
+    /// <summary>
+    /// As PlayMaker resets a machine on disable by default, a machine whose object is disabled starts again
+    /// when it is enabled.
+    /// </summary>
+    void OnDisable()
+    {
+        m_Restart = fsm.Started;
+        fsm.Stop();
+    }
+
+    void OnEnable()
+    {
+        if (m_Restart)
+        {
+            m_Restart = false;
+            Start();
+        }
     }
 
     /// <summary>
