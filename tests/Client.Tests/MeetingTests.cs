@@ -35,6 +35,8 @@ public class MeetingTests
             {
                 leo.Send(new GameMsg_C2S_ChangeConstellation { m_szYear = "2000", m_szMonth = "8", m_szDay = "1" });
                 leo.Send(new GameMsg_C2S_EnterConstellationLobby());
+                // the role waits in the lobby before the player comes
+                leo.Receive(GameMsgType.MSG_S2C_EnterConstellationLobbySuc);
                 Do("press UI_Signin OnClickCloseBtn");
                 Do("press World OnConstellationClick");
                 Assert.True(WaitForText("m_CountLabel  label \"2/3\""), Show("UI_ConstellationLobby"));

@@ -75,14 +75,17 @@ public class NetworkTests
         observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_connect, delegate { NetworkMgr.SendLoginMessage(); });
         observer.AddNetMsgProcessor(GameMsgType.MSG_ACCOUNT_CreateAccountResult, got.Add);
         observer.AddNetMsgProcessor(GameMsgType.MSG_ACCOUNT_LoginResult, got.Add);
+        observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequireCreateRole, got.Add);
         try
         {
             NetworkMgr.SendMsg(new GameMsg_C2S_CreateAccount { m_strAccount = "netuser", m_arPwd = XQMD5.getMd5Hash("secret1") });
             Assert.Equal(1, Pump<GameMsg_S2C_CreateAccountRes>(got).m_nRes);
+            Assert.NotNull(Pump<GameMsg_S2C_RequireCreateRole>(got));
 
-            // the server's role request that follows has no processor here: it is passed over
+            // the role request that follows the login is taken too, so that it reaches no later start
             NetworkMgr.SendMsg(Login("netuser", "secret1"));
             Assert.Equal(0, Pump<GameMsg_LoginResult>(got).nResult);
+            Assert.NotNull(Pump<GameMsg_S2C_RequireCreateRole>(got));
         }
         finally
         {
