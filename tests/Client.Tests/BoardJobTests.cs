@@ -44,16 +44,6 @@ public class BoardJobTests
         Assert.Contains("Tabs/PersonInfo  button", Show("UI_World/PersonalBoard"));
     }
 
-    /// <summary>
-    /// The sign-in board, come up with its rewards, closed unsigned.
-    /// </summary>
-    static void CloseSignin()
-    {
-        Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-        Do("press UI_Signin OnClickCloseBtn");
-        Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
-    }
-
     static void Answer(string tips)
     {
         Assert.True(WaitForText("label \"" + tips + "\""), Show("TipsBox"));

@@ -185,8 +185,7 @@ public partial class CoupleTests
             park.Receive(GameMsgType.MSG_S2C_RequestCreateAmusementRoomSuc);
             park.Dispose();
             LogIn(park.Account, "Park29");
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press World OnAmusementClick");
             Assert.True(WaitFor("UI_AmusementHall/Grid/Scene1"), Show());
             Do("click UI_AmusementHall/Grid/Scene1");

@@ -104,9 +104,7 @@ public class DanceGroupJobTests
             Assert.True(WaitForText("m_LabelDanceGroup  label \"Grp29Band Leader\""), Show("MainPlayer"));
             LogIn(member, "Grp29Member");
             Assert.True(WaitForText("m_LabelDanceGroup  label \"Grp29Band Member\""), Show("MainPlayer"));
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
-            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+            CloseSignin();
             Do("click UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard");
             Assert.True(WaitForText("m_BoardControl/Tabs/DanceGroup  button"), Show("UI_World/PersonalBoard"));
         }

@@ -19,8 +19,7 @@ public class ItemBagJobTests
         {
             EnterWorld("Mover");
             StringWriter errors = LogErrors();
-            Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
             string horn = "UI_ItemBag/Bag/List/Grid/Cell0/Item(Clone)#3";
             Assert.True(WaitFor(horn), Show());

@@ -140,6 +140,16 @@ static class Journey
     }
 
     /// <summary>
+    /// The sign-in board, come up with its rewards, closed unsigned.
+    /// </summary>
+    public static void CloseSignin()
+    {
+        Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
+        Do("press UI_Signin OnClickCloseBtn");
+        Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
+    }
+
+    /// <summary>
     /// The sign-in board's first day signed (100 gold), its answer's box and the board closed.
     /// </summary>
     public static void SignInFirstDay()

@@ -9,13 +9,6 @@ using static Journey;
 /// </summary>
 public class MsgBoxJobTests
 {
-    static void CloseSignin()
-    {
-        Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
-        Do("press UI_Signin OnClickCloseBtn");
-        Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find("UI_Signin") == null; }, 10f), Show());
-    }
-
     /// <summary>
     /// The news page lists the server's news, the newest first and marked new until seen; the social
     /// messages' page lists theirs; a row's link opens.

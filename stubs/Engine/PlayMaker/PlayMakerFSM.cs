@@ -34,13 +34,7 @@ public class PlayMakerFSM : MonoBehaviour
     void Start()
     {
         fsm.Start();
-        foreach (FsmAction action in m_Actions)
-        {
-            if (action.Event == "Start")
-            {
-                action.Run(this);
-            }
-        }
+        RunActions("Start");
     }
 
     /// <summary>
@@ -70,6 +64,11 @@ public class PlayMakerFSM : MonoBehaviour
     public void SendEvent(string eventName)
     {
         fsm.Event(eventName);
+        RunActions(eventName);
+    }
+
+    void RunActions(string eventName)
+    {
         foreach (FsmAction action in m_Actions)
         {
             if (action.Event == eventName)
