@@ -80,8 +80,7 @@ public class ClothEffectTests
         {
             LoadClothEffectTables();
             EnterWorld("Admirer");
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press World OnClothEffectClick");
             Assert.True(WaitFor("UI_ClothEffect"), Show());
             Do("wait 1");

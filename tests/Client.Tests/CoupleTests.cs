@@ -103,9 +103,7 @@ public partial class CoupleTests
     static void EnterTheWorld(string roleName)
     {
         EnterWorld(roleName);
-        Assert.True(WaitFor("UI_Signin"), Show());
-        Do("wait 1");
-        Do("press UI_Signin OnClickCloseBtn");
+        CloseSignin();
         Assert.True(WaitFor("UI_World/m_MsgBoxDock/MsgBoxBtn"), Show());
     }
 

@@ -150,6 +150,17 @@ static class Journey
     }
 
     /// <summary>
+    /// The notice building entered from the world, with its briefs drawn: UI_Activity asks for the activities
+    /// on each show and for its announcements once they have come, so no reply of its own is left to redraw
+    /// the activity centre that a next step opens.
+    /// </summary>
+    public static void EnterNoticeBuilding()
+    {
+        Do("press World OnNoticeClick");
+        Assert.True(WaitForText("UI_Activity/Briefs/Grid/Brief(Clone)/m_Title"), Show());
+    }
+
+    /// <summary>
     /// The sign-in board's first day signed (100 gold), its answer's box and the board closed.
     /// </summary>
     public static void SignInFirstDay()

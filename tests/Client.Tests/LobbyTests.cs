@@ -24,8 +24,7 @@ public class LobbyTests
     internal static void EnterLobby(string roleName)
     {
         EnterWorld(roleName);
-        Assert.True(WaitFor("UI_Signin/m_lblMonth"), Show());
-        Do("press UI_Signin OnClickCloseBtn");
+        CloseSignin();
         Do("press World OnHallClick");
         Assert.True(WaitFor("UI_Lobby/m_PageLabel"), Show());
     }

@@ -170,8 +170,7 @@ public class MallTests
             EnterWorld("Buyer");
             using (Peer friend = Patron("Giver"))
             {
-                Assert.True(WaitFor("UI_Signin"), Show());
-                Do("press UI_Signin OnClickCloseBtn");
+                CloseSignin();
                 Do("press World OnShopClick");
                 Assert.True(WaitForText("m_labelTitle  label \"Curly Hair\""), Show("UI_Mall"));
                 Do("press UI_Mall OnActivateHair");
@@ -212,8 +211,7 @@ public class MallTests
         try
         {
             EnterWorld("Wisher");
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press World OnXuliangClick");
             Assert.True(WaitForText("label \"Wishes left: 3\""), Show());
             Do("click UI_ActivityXuliang/Gifts/Gift1");
@@ -331,8 +329,7 @@ public class MallTests
             EnterWorld("Collector");
             SignInAndBuy();
             Do("press UI_Mall OnClick_Return");
-            Do("press World OnNoticeClick");
-            Assert.True(WaitFor("UI_Activity"), Show());
+            EnterNoticeBuilding();
             Do("press UI_Activity OnActivateGift");
             Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6"), Show());
             Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#6");
@@ -433,8 +430,7 @@ public class MallTests
             patron.Send(send);
             Assert.Equal(0, patron.Receive<GameMSG_S2C_MALL_BEASKED_SENDRESULT>(GameMsgType.MSG_S2C_MALL_BEASKED_SENDRESULT).nResult);
         }
-        Assert.True(WaitFor("UI_Signin"), Show());
-        Do("press UI_Signin OnClickCloseBtn");
+        CloseSignin();
         Do("press World OnShopClick");
         Assert.True(WaitFor("UI_Mall/Goods/Cell0/Item(Clone)"), Show());
         Do("press UI_Mall OnClick_ItemBag");

@@ -37,7 +37,7 @@ public class MeetingTests
                 leo.Send(new GameMsg_C2S_EnterConstellationLobby());
                 // the role waits in the lobby before the player comes
                 leo.Receive(GameMsgType.MSG_S2C_EnterConstellationLobbySuc);
-                Do("press UI_Signin OnClickCloseBtn");
+                CloseSignin();
                 Do("press World OnConstellationClick");
                 Assert.True(WaitForText("m_CountLabel  label \"2/3\""), Show("UI_ConstellationLobby"));
                 Assert.True(WaitForText("question/question  label \"Where would you go on a first date?\""), Show("UI_ConstellationLobby"));
@@ -70,7 +70,7 @@ public class MeetingTests
         try
         {
             EnterWorld("Lumi");
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press World OnLanternClick");
             Assert.True(WaitFor("UI_LanternWorld/ThemedBtn"), Show());
             Do("press UI_LanternWorld OnClickThemedAreaBtn");
@@ -103,12 +103,15 @@ public class MeetingTests
             using (Peer adam = new Peer("Adam"))
             {
                 adam.Send(new GameMsg_C2S_RequestEncounterMatch());
-                Do("press UI_Signin OnClickCloseBtn");
+                CloseSignin();
                 Do("press World OnXuliangClick");
                 Assert.True(WaitFor("UI_ActivityXuliang"), Show());
                 Do("press UI_ActivityXuliang OnGotoEncounterClickEvent");
                 Assert.True(WaitFor("UI_EncounterStart/m_AllUI/BackBtn"), Show());
-                Assert.Equal(new[] { "Adam", "Eve" }, adam.Receive<GameMsg_S2C_RequestEncounterMatchSuc>(GameMsgType.MSG_S2C_RequestEncounterMatchSuc).m_RoomInfo.m_GuestList.ConvertAll(g => g.m_RoleName));
+                // the role whose request came first is listed first: the two requests race, so their order is not the point
+                List<string> guests = adam.Receive<GameMsg_S2C_RequestEncounterMatchSuc>(GameMsgType.MSG_S2C_RequestEncounterMatchSuc).m_RoomInfo.m_GuestList.ConvertAll(g => g.m_RoleName);
+                guests.Sort();
+                Assert.Equal(new[] { "Adam", "Eve" }, guests);
             }
         }
         finally
@@ -128,7 +131,7 @@ public class MeetingTests
         try
         {
             EnterWorld("Lantha");
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("press World OnLanternClick");
             Assert.True(WaitFor("UI_LanternWorld/MainPlotBtn"), Show());
             Do("press UI_LanternWorld OnClickMainPlotBtn");

@@ -90,9 +90,7 @@ public class MissionTests
         try
         {
             EnterWorld("Gambler");
-            Assert.True(WaitFor("UI_Signin"), Show());
-            Do("wait 1");
-            Do("press UI_Signin OnClickCloseBtn");
+            CloseSignin();
             Do("click UI_World/m_BtnLuckDraw");
             Assert.True(WaitForText("m_LabelOnce  label \"Free draw\""), Show());
             Assert.Contains("Cell0/m_ItemIcon/m_NameLabel  label \"Lucky Charm\"", Show("UI_LuckDraw/Wheel"));

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Network;
 using UnityEngine;
 using Xunit;
 using static Journey;
@@ -105,6 +106,8 @@ public class PetJobTests
     {
         Do("press PetRoom OnClickQuality");
         Assert.True(WaitFor("UI_PetImproveQuality/ImproveBtn"), Show());
+        // the stones and gold it takes come from the server: the button is pressed once they have
+        Assert.True(EngineHost.RunUntil(delegate { return !MsgWaitControl.IsWaiting; }, 10f), Show());
         Do("press UI_PetImproveQuality/ImproveBtn OnClick");
         Do("press TipsBox/Box/BtnYes OnClick");
         Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show());
@@ -310,12 +313,7 @@ public class PetJobTests
             Do("press TipsBox/Box/BtnOK OnClick");
             Do("press UI_PetImproveQuality/CloseBtn OnClick");
             BuyPetItem("Quality Stone", 3);
-            Do("press PetRoom OnClickQuality");
-            Assert.True(WaitFor("UI_PetImproveQuality/ImproveBtn"), Show());
-            Do("press UI_PetImproveQuality/ImproveBtn OnClick");
-            Do("press TipsBox/Box/BtnYes OnClick");
-            Assert.True(WaitForText("TipBox/m_LabelTips  label \"Its quality rose!\""), Show("UI_PetImproveQuality"));
-            Assert.Contains("m_LabelQuality  label \"Green\"", Show("UI_PetImproveQuality/TipBox"));
+            Improve("Green");
         }
         finally
         {

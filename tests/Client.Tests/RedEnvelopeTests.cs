@@ -37,8 +37,7 @@ public class RedEnvelopeTests
                     Assert.Equal(2u, outsider.Receive<GameMsg_S2C_OpenRedEnvelopeResult>(GameMsgType.MSG_S2C_OpenRedEnvelopeResult).m_ResultType);
                 }
 
-                Do("press World OnNoticeClick");
-                Assert.True(WaitFor("UI_Activity"), Show());
+                EnterNoticeBuilding();
                 Do("press UI_Activity OnActivateGift");
                 Assert.True(WaitFor("UI_ActivityCenter/List/Panel/Grid/Item(Clone)#12"), Show());
                 Do("click UI_ActivityCenter/List/Panel/Grid/Item(Clone)#12");

@@ -15,9 +15,7 @@ public class RewardJourneyTests
     static void EnterWorldPastSignin(string roleName)
     {
         EnterWorld(roleName);
-        Assert.True(WaitFor("UI_Signin"), Show());
-        Do("wait 1");
-        Do("press UI_Signin OnClickCloseBtn");
+        CloseSignin();
         Assert.True(WaitFor("UI_World"), Show());
     }
 
@@ -36,8 +34,7 @@ public class RewardJourneyTests
         try
         {
             EnterWorldPastSignin("Noticer");
-            Do("press World OnNoticeClick");
-            Assert.True(WaitFor("UI_Activity"), Show());
+            EnterNoticeBuilding();
             Do("press UI_Activity OnActivateGift");
             Assert.True(WaitForText("m_Title  label \"Seal exchange\""), Show());
             string stages = Show("UI_ActivityCenter/Items");
