@@ -82,7 +82,7 @@ public class AmusementData
         if (m_PlayerList.Count > 1)
         {
             PlayerBase boy = m_PlayerList[0];
-            PlayerAmusementStyle boyStyle = (PlayerAmusementStyle)boy.RoleStyle;
+            PlayerAmusementStyle boyStyle = boy != null ? (PlayerAmusementStyle)boy.RoleStyle : null;
             if (boyStyle != null)
                 boyStyle.PlaySceneAnimation(boy_AniName);
             else
@@ -91,7 +91,7 @@ public class AmusementData
             }
 
             PlayerBase girl = m_PlayerList[1];
-            PlayerAmusementStyle girlStyle = (PlayerAmusementStyle)girl.RoleStyle;
+            PlayerAmusementStyle girlStyle = girl != null ? (PlayerAmusementStyle)girl.RoleStyle : null;
             if (girlStyle != null)
                 girlStyle.PlaySceneAnimation(girl_AniName);
             else
@@ -124,6 +124,7 @@ public class AmusementData
         for (int i = 0; i < m_PlayerList.Count; i++)
         {
             PlayerBase np = m_PlayerList[i];
+            if (np == null) continue;
             //动画播放完毕，重置玩家位置。
             np.transform.position = CSceneBehaviour.Current.StandPlayerPosition[0].m_PlayerPosition[0].position;
             Pet pet = PetData.GetPlayerEquipedPet(np.RoleAttr.RoleID);
@@ -180,8 +181,9 @@ public class AmusementData
             {
                 player = PlayerManager.CreateLogic(playerInfo.GetBriefAttr(), true,
                                                     playerInfo.m_ItemPacket, playerInfo.m_GenePacket);
-                PetData.CreatePlayerPetLogic(playerInfo.m_PlayerPet,
-                    player.RoleAttr.RoleID, player.RoleAttr.RoleName);
+                if (player != null)
+                    PetData.CreatePlayerPetLogic(playerInfo.m_PlayerPet,
+                        player.RoleAttr.RoleID, player.RoleAttr.RoleName);
             }
             if(player != null)
             {
@@ -244,7 +246,7 @@ public class AmusementData
         // The player is added even if null, so the list stays aligned with m_GuestList.
         m_PlayerList.Add(player);
 
-        if (CSceneBehaviour.Current != null)
+        if (CSceneBehaviour.Current != null && player != null)
         {
             AmusementScene sceneBehaviour = CSceneBehaviour.Current.gameObject.GetComponent<AmusementScene>();
             if (sceneBehaviour != null)

@@ -234,6 +234,7 @@ public class AmusementScene : MonoBehaviour
         for (int i = 0; i < playerList.Count; ++i)
         {
             PlayerBase player = playerList[i];
+            if (player == null) continue;
             Transform trans = player.transform;
             Vector3 pos = Vector3.zero;
             float orient = 0f;
