@@ -41,9 +41,8 @@ public class AnnounPicture : CacheItemBase
         {
             // 先加载icon
             IEnumerator itor =
-                LoveDance.Client.Loader.UIAtlasLoader.LoadUIAtlasAsync(itemInfo.m_strIcon);
-            // The atlas is requested by the icon name but then looked up by the atlas name, so
-            // these two names must match for the sprite to show.
+                LoveDance.Client.Loader.UIAtlasLoader.LoadUIAtlasAsync(itemInfo.m_strAtlas);
+            // The atlas is requested and then looked up by the atlas name.
             while (itor.MoveNext())
             {
                 yield return null;
