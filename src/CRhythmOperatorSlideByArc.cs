@@ -86,6 +86,7 @@ public class CRhythmOperatorSlideByArc : CRhythmOperator
 				float fDragLength = Mathf.Abs(m_RhythmBall.BeatParentLocalPos.x -
 					m_RhythmBall.transform.parent.localPosition.x);
 				overInfo.m_ResultRank = CRhythmRange.Instance.CalcResultRankByPercent(fDragLength, m_fBallWidth);
+				overInfo.m_bBeatValid = true;
 			}
 			else
 			{
