@@ -313,8 +313,8 @@ public class CartControl : UIWnd
 
 	private void OnClickClose()
 	{
-		this.Clear();
 		this.ReleaseAllAtlas();
+		this.Clear();
 		UIMgr.HideUI(UIFlag.UI_MallCart);
 		// Lets the mall window restore its own tutorial arrow once the cart closes.
 		Messenger.Broadcast("NewGuide_ShowGuideArrow", MessengerMode.DONT_REQUIRE_LISTENER);
