@@ -221,6 +221,7 @@ public class CartUnit : MonoBehaviour
         goodsName.text = string.Empty;
         actualPrice.text = string.Empty;
         originPrice.text = string.Empty;
+        m_ListCartPrice.Clear();
     }
 
     /// <summary>
