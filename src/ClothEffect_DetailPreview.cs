@@ -398,8 +398,7 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
     /// <param name="clothEffectList"></param>
     private void HandleClothEffectList(List<ClothEffectInfo> clothEffectList)
     {
-        // Gender comes from the main player, not from m_IsBoy, so the parts removed can differ
-        // from the clothes put on in GetCloth.
+        // Gender comes from m_IsBoy, so the parts removed match the clothes put on in GetCloth.
         PlayerBase playerBase = CommonLogicData.MainPlayer;
 
         List<ClothEffectInfo> listItemClothTypeUpper = new List<ClothEffectInfo>();
@@ -408,7 +407,7 @@ public class ClothEffect_DetailPreview : NetMonoBehaviour
         {
             for (int i = 0; i < clothEffectList.Count; i++)
             {
-                if (playerBase.RoleAttr.IsBoy)
+                if (m_IsBoy)
                 {
                     //男生不需处理连体衣
                     if ((ItemCloth_Type)clothEffectList[i].m_ItemClothType == ItemCloth_Type.ItemCloth_Type_Suit)
