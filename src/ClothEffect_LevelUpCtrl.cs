@@ -150,10 +150,9 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 			{
 				m_CurSelectItemType = 0;	
 			}
-            // Refreshes with 0 rather than m_CurSelectItemType, so the stuff list and preview
-            // reset even when a next level exists; m_CurSelectItemType itself is kept, and
-            // SetBtnState and SetGuideState still read it.
-            RefreshStuff(0);
+            // Refreshes with m_CurSelectItemType, so a cleared selection resets the stuff list
+            // and preview while a kept one shows the cloth's next level.
+            RefreshStuff(m_CurSelectItemType);
 
             if (InGuide())
             {
