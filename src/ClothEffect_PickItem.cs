@@ -43,6 +43,7 @@ public class ClothEffect_PickItem : MonoBehaviour {
             // The same item already shown is not reloaded, which avoids a second async icon load.
             if (m_ItemBase != refreshData)
             {
+                DestroyGoodItem();
                 InitGoodItemSelf(refreshData, inGuide);
             }    
         }
