@@ -204,7 +204,10 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 	private void RefreshStuff(uint selectItemType)
 	{
 		// Started by name so Hide can stop it with StopCoroutine("RefreshWnd"); the string form
-		// passes only one argument, hence the object parameter unboxed in RefreshWnd.
+		// passes only one argument, hence the object parameter unboxed in RefreshWnd. Any earlier
+		// run still loading is stopped first, so only the latest choice is loaded.
+		StopCoroutine("PrepareUI");
+		StopCoroutine("RefreshWnd");
 		StartCoroutine("RefreshWnd", selectItemType); 
 	}
 

@@ -267,8 +267,10 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 
         if (needUpdate)
         {
-            // The coroutine is started by name so that Hide can stop it by name. Starting it again
-            // while an earlier run is loading leaves both running.
+            // The coroutine is started by name so that Hide can stop it by name. Any earlier run
+            // still loading is stopped first, so only the latest choice is loaded.
+            StopCoroutine("PrepareUI");
+            StopCoroutine("RefreshItem");
             StartCoroutine("RefreshItem");
         }
         
@@ -392,6 +394,8 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
         m_ChooseClothItemType = 0;
         m_ChooseSealItemType = 0;
 
+        StopCoroutine("PrepareUI");
+        StopCoroutine("RefreshItem");
         StartCoroutine("RefreshItem");
 
         // During the guided step, a success reports quest function 31. No listener is required to
