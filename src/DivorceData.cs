@@ -48,9 +48,11 @@ public class DivorceData
     /// </summary>
     public static void SerializeDivorceData(NetReadBuffer DataIn)
     {
-        // Clears only per-proceeding state first; the gift lists and music list are not cleared
-        // here, so repeated calls append to them.
+        // Clears per-proceeding state first, along with the gift lists and music list.
         ClearDivorceData();
+        m_DivorceMaleGiftList.Clear();
+        m_DivorceFemaleGiftList.Clear();
+        m_DivorceMusic.Clear();
 
         m_DivorceState = DataIn.GetByte();
         m_DivorceRule  = DataIn.GetPerfixString();
@@ -192,6 +194,12 @@ public class DivorceData
             logicFemale.PlayerMoveType = (PlayerMoveType)m_FemalePlayer.m_nMoveType;
         m_FemalePlayer.m_Player = logicFemale;
 
+        m_NeedThirdPlayer = false;
+        if (m_ThirdPlayer != null)
+        {
+            MainCoroutine.mainCoroutine.StartCoroutine(DestroyPlayer(m_ThirdPlayer));
+            m_ThirdPlayer = null;
+        }
         // The third party is shown anonymously as "???", with no item or gene data, so only its
         // sex is known (1 means boy).
         if (roomInfo.m_NeedThirdPlayer)
