@@ -79,44 +79,46 @@ public class GameExitControl : MonoBehaviour
 
     void OnCancelClickEvent()
     {
-        // Callbacks run before being cleared, so a callback that opens a new box has its callbacks
-        // wiped straight after.
-        if(m_CancelCB != null)
-        {
-            m_CancelCB();
-        }
+        GameExitCB cancelCB = m_CancelCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
+        if (cancelCB != null)
+        {
+            cancelCB();
+        }
     }
 
     void OnYesClickEvent()
     {
-        if (m_YesCB != null)
-        {
-            m_YesCB();
-        }
+        GameExitCB yesCB = m_YesCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
+        if (yesCB != null)
+        {
+            yesCB();
+        }
     }
 
     void OnSureClickEvent()
     {
-        if (m_YesCB != null)
-        {
-            m_YesCB();
-        }
+        GameExitCB yesCB = m_YesCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
+        if (yesCB != null)
+        {
+            yesCB();
+        }
     }
 
     void OnNoClickEvent()
     {
-        if (m_NoCB != null)
-        {
-            m_NoCB();
-        }
+        GameExitCB noCB = m_NoCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
+        if (noCB != null)
+        {
+            noCB();
+        }
     }
 
     void HandleTipsCB()
