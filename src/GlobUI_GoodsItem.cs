@@ -47,6 +47,8 @@ public class GlobUI_GoodsItem : DragpanelItem
 
     private CItemInfo m_CurItemInfo = null;
 
+    private string m_CurIconName = null;
+
     private bool m_IsVipReward = false;
 
     public CItemInfo CurItemInfo
@@ -392,12 +394,13 @@ public class GlobUI_GoodsItem : DragpanelItem
     }
 
     /// <summary>
-    /// Free-form entry with caller-given icon and name. m_CurItemInfo stays null, so
-    /// FreeResourcesByItem will not release this icon.
+    /// Free-form entry with caller-given icon and name. m_CurItemInfo stays null; the icon name is
+    /// kept in m_CurIconName, which FreeResourcesAll releases.
     /// </summary>
     public void InitGlobItem(string iconName, string describeName, uint itemCount)
     {
         FreeResourcesAll();
+        m_CurIconName = iconName;
         IconLoader.LoadTextureAsync(iconName, LoadIconFinish);
         SetName(describeName);
         SetOther(itemCount.ToString() + SystemTips.GetTipsContent("ItemBag_Unit"));
@@ -480,6 +483,12 @@ public class GlobUI_GoodsItem : DragpanelItem
     private void FreeResourcesAll()
     {
         FreeResourcesByItem();
+        if (null != m_CurIconName)
+        {
+            SetIcon(m_DefaultTexture);
+            IconLoader.ReleaseTexture(m_CurIconName, LoadIconFinish);
+            m_CurIconName = null;
+        }
     }
 
     void OnDisable()
