@@ -293,6 +293,8 @@ public class HandbookUI_DetailCtrl : NetMonoBehaviour
         }
         mRingEffectName = string.Empty;
         bool needCreatePlayer = false;
+        bool preIsBoy = mIsBoy;
+        InitRoleSex();
         bool preIsRing = false;
         bool curIsRing = false;
         if (preHandbookInfo != null)
@@ -321,8 +323,9 @@ public class HandbookUI_DetailCtrl : NetMonoBehaviour
             }
         }
         // The player is rebuilt whenever either item is a ring, because a ring preview has no
-        // physics or clothes to reuse. Two clothing items keep the same player.
-        needCreatePlayer = preIsRing || curIsRing;
+        // physics or clothes to reuse, or when the preview sex changes. Two clothing items for
+        // the same sex keep the same player.
+        needCreatePlayer = preIsRing || curIsRing || preIsBoy != mIsBoy;
         if(needCreatePlayer)
         {
             mPlayer.DestroyPlayerImmediate();
@@ -339,8 +342,8 @@ public class HandbookUI_DetailCtrl : NetMonoBehaviour
                 while (itor.MoveNext()) { yield return null; }
             }
         }
-        // curItemInfo is not checked for null here, unlike just above.
-        if(curItemInfo.IsWeddingRing())
+        // curIsRing is false when curItemInfo is null.
+        if(curIsRing)
         {
             itor = LoadWeddingRing(mHandbookInfo.mItemType);
             while (itor.MoveNext())
