@@ -72,6 +72,19 @@ public class HeartBeatMark : MonoBehaviour
         m_LeftMark = 0;
         m_RightMark = 0;
 
+        m_LeftLev = 0;
+        m_RightLev = 0;
+
+        foreach (GameObject leftBar in m_LeftBar)
+        {
+            leftBar.SetActive(false);
+        }
+
+        foreach (GameObject rightBar in m_RightBar)
+        {
+            rightBar.SetActive(false);
+        }
+
         this.gameObject.SetActive(true);
     }
 
