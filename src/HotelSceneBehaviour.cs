@@ -93,8 +93,9 @@ public class PlayerAmusementStyle : PlayerStyle
 
         playerRigidbody = playerModel.AddComponent<Rigidbody>();
         playerRigidbody.useGravity = true;
-        // Rotation is frozen only on Y and Z, so physics can still tip the body around X.
-        playerRigidbody.constraints = RigidbodyConstraints.FreezeRotationY |
+        // Rotation is frozen on X and Z, so physics cannot tip the body over; Y stays free for the
+        // motor's turning.
+        playerRigidbody.constraints = RigidbodyConstraints.FreezeRotationX |
                                                  RigidbodyConstraints.FreezeRotationZ;
 
         OwnerPlayer.MovementMotor = playerModel.AddComponent<PlayerMovementMotor>();
