@@ -995,7 +995,9 @@ public class InfocardUI_Control : UIWnd
         GameMsg_S2C_GetPersonInfoResult getInfoResult = msg as GameMsg_S2C_GetPersonInfoResult;
 
         // A role ID of 0 means there is no couple to build.
-        if (getInfoResult.personInfo != null && getInfoResult.personInfo.m_nRoleId != 0)
+        if (getInfoResult.personInfo != null && getInfoResult.personInfo.m_nRoleId != 0
+            && m_PlayerInfo != null && getInfoResult.personInfo.m_nRoleId == m_PlayerInfo.m_nCoupleRoleId
+            && m_ModelPlayer != null && m_CouplePlayer == null)
         {
             StartCoroutine("ShowCoupleModel", getInfoResult.personInfo);
         }
