@@ -798,9 +798,8 @@ public class ItemBagControl : UIWnd, IUISearchHandler
 
                         if (tips != null)
                         {
-                            // tips already holds resolved text, and it is looked up again as a key
-                            // here.
-                            UseItem(SystemTips.GetTipsContent(tips), itemBase);
+                            // tips already holds resolved text, so it is passed on as it is.
+                            UseItem(tips, itemBase);
                         }
                         else
                         {
