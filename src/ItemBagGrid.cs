@@ -269,9 +269,12 @@ public class ItemBagGrid : MonoBehaviour
 			page = this.GetPage(currentItems.Count, count);
 			this.mHasArrange = false;
 		}
+		int page2 = this.GetPage(currentItems.Count, count);
+		if (page > page2 || page < 0)
+		{
+			page = Mathf.Max(page2, 0);
+		}
 		List<CItemBase> list = new List<CItemBase>();
-		// The slice is built before page is clamped below. A page past the end gives an empty
-		// list, while the clamped page is the one passed to InitList.
 		for (int k = page * count; k < page * count + count; k++)
 		{
 			if (k >= 0 && k < currentItems.Count && currentItems[k] != null)
@@ -282,11 +285,6 @@ public class ItemBagGrid : MonoBehaviour
 			{
 				break;
 			}
-		}
-		int page2 = this.GetPage(currentItems.Count, count);
-		if (page > page2)
-		{
-			page = page2;
 		}
 		// Stops any earlier InitList that is still waiting, so an older request cannot overwrite a
 		// newer one.
