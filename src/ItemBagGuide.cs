@@ -129,10 +129,10 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
 		{
 			flag = false;
 		}
-		// flag is already true on entry, so this loop cannot change it. The result does not depend
-		// on whether any item is movable.
+		// flag stays true only if at least one item is movable.
 		if (flag)
 		{
+			flag = false;
 			List<CItemBase> filterItems = this.GetFilterItems();
 			for (int i = 0; i < filterItems.Count; i++)
 			{
