@@ -203,9 +203,8 @@ public class ItemBagStoreGrid : MonoBehaviour
     {
         List<CItemBase> itemList = new List<CItemBase>();
 
-        // The guard tests the stored mSearchName, not the argument, so HasSearchResult returns
-        // false whenever no search is active, even for a non-empty name.
-        if (!string.IsNullOrEmpty(mSearchName))
+        // The guard tests the given name, so an empty name matches nothing.
+        if (!string.IsNullOrEmpty(searchName))
         {
             List<CItemBase> filterItemList = GetFilterItems((int)ItemBagFilter.ALL);
             for (int i = 0; i < filterItemList.Count; ++i)
@@ -430,6 +429,12 @@ public class ItemBagStoreGrid : MonoBehaviour
 			page = GetPage(items.Count, count);
 		}
 
+		int maxPageIndex = GetPage(items.Count, count);
+		if (page > maxPageIndex || page < 0)
+		{
+			page = Mathf.Max(maxPageIndex, 0);
+		}
+
 		List<CItemBase> currPageItems = new List<CItemBase>();
 		// Copies at most count items starting at page*count, and stops at the end of the list.
 		for (int index = page * count; index < page * count + count; ++index)
@@ -442,12 +447,6 @@ public class ItemBagStoreGrid : MonoBehaviour
 			{
 				break;
 			}
-		}
-
-		int maxPageIndex = GetPage(items.Count, count);
-		if (page > maxPageIndex)
-		{
-			page = maxPageIndex;
 		}
 
 		// Only one page load runs at a time. A newer request cancels one that has not finished.

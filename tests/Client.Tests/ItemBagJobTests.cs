@@ -40,6 +40,11 @@ public class ItemBagJobTests
             Assert.True(WaitForText("mLabelPage  label \"2/2\""), Show("UI_ItemBag/Store"));
             Do("press UI_ItemBag/Store/Grid DragPrevious");
             Assert.True(WaitForText("mLabelPage  label \"1/2\""), Show("UI_ItemBag/Store"));
+            Assert.Contains("m_LabelName  label \"Big Horn\"", Show("UI_ItemBag/Store"));
+            Do("press UI_ItemBag OnClickSearch");
+            Do("type UI_ItemBag/Search/m_inputText Horn");
+            Do("press UI_ItemBag/Search OnConfirmClick");
+            Assert.DoesNotContain("Nothing found.", Show());
 
             string stored = "UI_ItemBag/Store/Grid/Cell0/StoreItem(Clone)";
             Do("hold " + stored + " 1");
