@@ -172,7 +172,8 @@ public class ItemBagStoreItem : DragpanelItem
 
 	private void RefreshItemData(CItemBase itemBase)
 	{
-		m_LableValidTime.text = itemBase.ItemInfo.m_strName;
+		m_LabelName.text = itemBase.ItemInfo.m_strName;
+		m_LableValidTime.text = string.Empty;
 		if (itemBase.IsExpandable())
 		{
 			m_LableValidTime.text = itemBase.Count.ToString() + SystemTips.GetTipsContent("ItemBag_Unit");
