@@ -304,6 +304,7 @@ public class LanternVitControl : MonoBehaviour {
 
 	private void OnClickClose()
 	{
+		m_Blocking.gameObject.SetActive(false);
 		RefreshState(ELanternVitType.LANTERN_VIT_NONE);
 		Vector3 toPos = m_VitGridOutPos.position;
 		iTween.MoveTo(m_VitFriendGird.gameObject, toPos, m_VitGirdToggleTime);
