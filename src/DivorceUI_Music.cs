@@ -72,7 +72,7 @@ public class DivorceUI_Music : MonoBehaviour
         // m_MusicLoader becomes null if ReleaseMusic ran during loading; no clip is assigned then.
         if (m_MusicLoader != null)
         {
-            while (!m_MusicLoader.audioClip.isReadyToPlay)
+            while (m_MusicLoader.audioClip != null && !m_MusicLoader.audioClip.isReadyToPlay)
             {
                 yield return null;
             }

@@ -135,7 +135,7 @@ public class GuideOsuMatch : MonoBehaviour
         }
         if (m_MusicLoader != null)
         {
-            while (m_MusicLoader.audioClip == null || m_MusicLoader.audioClip.isReadyToPlay == false)
+            while (m_MusicLoader.audioClip != null && m_MusicLoader.audioClip.isReadyToPlay == false)
             {
                 yield return null;
             }

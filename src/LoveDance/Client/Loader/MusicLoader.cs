@@ -20,6 +20,7 @@ namespace LoveDance.Client.Loader
         private AudioType m_extensionType;
     
         private bool m_IsReleased;
+        private bool m_DownLoadDone;
         #region properties
         public AudioClip audioClip
         {
@@ -55,6 +56,7 @@ namespace LoveDance.Client.Loader
             string strResPath = strKey;
             m_ac = WWWDownLoader.GetAudioAsset(strResPath);
             WWWDownLoader.RemoveDownLoad(strResPath, DownLoadFinish);
+            m_DownLoadDone = true;
 
             // Applies a release requested while the download was pending. The flag is cleared
             // afterwards because Realease sets it again.
@@ -67,6 +69,7 @@ namespace LoveDance.Client.Loader
 
         public void LoadMusicAsync(bool threeD, Callback<string> callBack)
         {
+            m_IsReleased = false;
             string strResPath = CommonValue.NetMusicDir + FileName + m_extensionFmt;
             if (WWWDownLoaderConfig.CheckResNeedUpdate(strResPath))
             {
@@ -77,21 +80,36 @@ namespace LoveDance.Client.Loader
             }
             else
             {
-                // On this branch the clip loads on the shared coroutine host, and callBack is not
-                // passed on.
-                MainCoroutine.mainCoroutine.StartCoroutine(LoadMusic(threeD));
+                // On this branch the clip loads on the shared coroutine host, and callBack runs
+                // once it finishes.
+                MainCoroutine.mainCoroutine.StartCoroutine(LoadMusicAndNotify(threeD, callBack));
+            }
+        }
+
+        private IEnumerator LoadMusicAndNotify(bool threeD, Callback<string> callBack)
+        {
+            IEnumerator itor = LoadMusic(threeD);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            if (callBack != null)
+            {
+                callBack(FileName);
             }
         }
 
         public IEnumerator LoadMusicSync(bool threeD)
         {
+            m_IsReleased = false;
             string strResPath = CommonValue.NetMusicDir + FileName + m_extensionFmt;
             if (WWWDownLoaderConfig.CheckResNeedUpdate(strResPath))
             {
                 DownLoadAudioExData daed = new DownLoadAudioExData(threeD, m_extensionType);
+                m_DownLoadDone = false;
                 WWWDownLoader.InsertDownLoad(strResPath, DownLoadAssetType.Audio, DownLoadFinish, daed);
-                // Completion is detected only by m_ac becoming non-null.
-                while (m_ac == null)
+                // Completion is detected by DownLoadFinish having run.
+                while (!m_DownLoadDone)
                 {
                     yield return null;
                 }
