@@ -42,6 +42,7 @@ namespace LoveDance.Client.Logic.MagicArray
 
             // Runs after the dictionary is rebuilt, so the current free-call index comes from the
             // new cooldowns.
+            m_nCurFreeCallIndex = 0;
             CheckFreeCallIndex();
         }
 
