@@ -234,9 +234,8 @@ namespace LoveDance.Client.Logic.VIP
 
         public static Color GetVIPNameColor(ushort nVipLevel, Color originColor)
         {
-            // Reads the static field directly, not Instance, so it relies on the singleton having
-            // been created first.
-            var vipPrivilege = instance.GetVIPPrivilegeInfoByLevel(nVipLevel);      //指定VIP等级的特权
+            // Reads through Instance, so the singleton is created on first use.
+            var vipPrivilege = Instance.GetVIPPrivilegeInfoByLevel(nVipLevel);      //指定VIP等级的特权
 
             if (vipPrivilege != null && vipPrivilege.m_nRoleNameColor > 0)   //VIP有效,且VIP对应的名称有特殊颜色
             {
