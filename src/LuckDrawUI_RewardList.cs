@@ -155,9 +155,9 @@ public class LuckDrawUI_RewardList : MonoBehaviour {
                 resultPos.y = itemList[i].localPosition.y;
             }
             // E.g. title 40, item 100×120, 4 per row, start y 0: six items sit at y -40 and -160,
-            // so the next start is -160 - 40 + (120 - 40)/2 = -160.
+            // so the next start is -160 - 40 - (120 - 40) = -280.
             resultPos.y -= m_TitleHeight ; 
-            resultPos.y += (m_ItemHeight - m_TitleHeight) / 2f;
+            resultPos.y -= (m_ItemHeight - m_TitleHeight);
 
             return resultPos;
         }
