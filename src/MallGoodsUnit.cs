@@ -205,7 +205,7 @@ public class MallGoodsUnit : UIOverlappedCell
 
     /// <summary>
     /// Does nothing once the array exists. Instances with no MallGoodsItem are destroyed and leave
-    /// a null slot, which later loops skip.
+    /// a null slot.
     /// </summary>
     void CreateGoods()
     {
