@@ -112,9 +112,13 @@ public class MyWeddingRoomData
         // 场景创建的时候需要为玩家准备物理
         if (CSceneBehaviour.Current != null)
         {
-            // A new WeddingOutScene component is added to the current scene object on every entry;
-            // it is what places the new player in the scene.
-            WeddingOutScene weddingScene = CSceneBehaviour.Current.gameObject.AddComponent<WeddingOutScene>();
+            // The WeddingOutScene component on the current scene object is reused, and added only if
+            // missing; it is what places the new player in the scene.
+            WeddingOutScene weddingScene = CSceneBehaviour.Current.gameObject.GetComponent<WeddingOutScene>();
+            if (weddingScene == null)
+            {
+                weddingScene = CSceneBehaviour.Current.gameObject.AddComponent<WeddingOutScene>();
+            }
             if (weddingScene != null)
             {
                 //物理
