@@ -40,6 +40,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour {
 
     private EffectElemTuanhui m_EffectBase = null;
     private ushort m_nEffectType = 0;
+    private bool m_bEffectLoading = false;
 
     /// <summary>
     /// Does nothing if the player has no group or the group info has not arrived yet.
@@ -64,6 +65,11 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour {
             IconLoader.ReleaseTexture("t_tuan_" + m_DanceGroupInfo.m_nBadge.ToString(), LoadIconFinish);
         }
         StopAllCoroutines();
+        if (m_bEffectLoading)
+        {
+            m_bEffectLoading = false;
+            LoadingControl.ShowLoading(false);
+        }
         UnloadEffectSync(m_EffectBase);
         m_DanceGroupInfo = null;
         m_nEffectType = 0;
@@ -119,6 +125,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour {
     IEnumerator LoadEffectPartAsyn(EffectBase effectBase, ushort effectId)
     {
         LoadingControl.ShowLoading(true);
+        m_bEffectLoading = true;
         LoveDance.Client.Data.GeneEffect.CTuanhuiEffectInfo tempEffectInfo = LoveDance.Client.Data.StaticData.EffectInfoMgr.GetTuanhuiEffectInfoById(effectId);
 
         if (tempEffectInfo != null)
@@ -135,6 +142,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour {
             m_nEffectType = effectId;
         }
 
+        m_bEffectLoading = false;
         LoadingControl.ShowLoading(false);
     }
 
