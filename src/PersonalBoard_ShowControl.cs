@@ -252,6 +252,7 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
     //销毁全身图照相机
     private void DestoryBodyCamera()
     {
+        m_bShowBody = false;
         if (m_MainPlayer != null)
         {
             m_MainPlayer.DestroyUIRoleCamera();
