@@ -888,6 +888,7 @@ public class Pet : MonoBehaviour
 		
 		//Destroy addtion effect first
 		UnloadPetEffect(m_EffectPetUpgrade);
+		m_EffectPetUpgrade = null;
 
 		//upgrade
 		if(PetAttr != null && PetAttr.Upgrade > 0)
@@ -1030,15 +1031,16 @@ public class Pet : MonoBehaviour
 		else if (resName.StartsWith("shoulders_"))
 		{
 			int boneIndex = 0;
-			// The bone index comes from the last two characters of the name: 'r' as the next to
+			// The bone index comes from the last two characters of the name without ".clh": 'r' as the next to
 			// last adds 2, a final '2' adds 1. So a name ending "l1" gives 0, "l2" gives 1, "r1"
 			// gives 2, "r2" gives 3. The name needs at least two characters.
-			if (resName[resName.Length - 2] == 'r')
+			string partName = resName.Replace(".clh", string.Empty);
+			if (partName[partName.Length - 2] == 'r')
 			{
 				boneIndex = 2;
 			}
 			
-			if (resName[resName.Length - 1] == '2')
+			if (partName[partName.Length - 1] == '2')
 			{
 				boneIndex++;
 			}
