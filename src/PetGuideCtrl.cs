@@ -210,7 +210,7 @@ public class PetGuideCtrl : MonoBehaviour
         resultSize.y = lineCount * fontSize;
 
         // Height is lines times the scale plus 20 padding. For example, 3 lines at 20 gives 80.
-        Vector3 backgroundScale = new Vector3(m_picBackGround.transform.localScale.x, resultSize.y + 20, 1);
+        Vector3 backgroundScale = new Vector3(resultSize.x, resultSize.y + 20, 1);
         m_picBackGround.transform.localScale = backgroundScale;
 
         Vector3 backgroudPos = m_picBackGround.transform.localPosition;
