@@ -68,7 +68,7 @@ public class PetMallUI_StoreItem : MonoBehaviour
         }
         else
         {
-            Debug.LogError("Store Egg info not exist ! Egg ID : " + mallGood.m_ItemInfo.m_nType);
+            Debug.LogError("Store Egg info not exist ! Egg ID : " + mallGood.m_nType);
         }
     }
 
