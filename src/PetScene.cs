@@ -756,10 +756,10 @@ public class PetScene : NetMonoBehaviour
                 {
                     long delta = m_nTargetTime - System.DateTime.Now.Ticks;
                     System.TimeSpan span = new System.TimeSpan(delta);
-                    // Weights here are days*3600, hours*60, minutes*1; seconds are dropped, so
+                    // Weights here are days*1440, hours*60, minutes*1; seconds are dropped, so
                     // under one minute left gives value 0 and a zero cost. Example: 0d 2h 5m 40s
                     // gives 2*60+5 = 125 units.
-                    int value = span.Days * 3600 + span.Hours * 60 + span.Minutes;
+                    int value = span.Days * 1440 + span.Hours * 60 + span.Minutes;
                     // The speed-up price shown is the per-unit count times the value above,
                     // computed in uint; this is only the preview text, the charge comes from the
                     // server reply.
