@@ -410,6 +410,7 @@ public class Pet_FeedingWnd : UIWnd {
             // Stops ShowPet so it cannot build a new model after this point. The destroy runs on
             // MainCoroutine instead, since this window's own coroutines have just been stopped.
             StopAllCoroutines();
+            LoadingControl.ShowLoading(false);
             MainCoroutine.mainCoroutine.StartCoroutine(tempPet.DestroyPet());
         }
     }

@@ -320,6 +320,7 @@ public class Pet_ImproveQualityWnd : UIWnd
             // StopAllCoroutines would cancel DestroyPet if it ran on this component. It is handed
             // to the global coroutine runner so it still completes after this object is hidden.
             StopAllCoroutines();
+            LoadingControl.ShowLoading(false);
             MainCoroutine.mainCoroutine.StartCoroutine(tempPet.DestroyPet());
         }
     }

@@ -326,6 +326,7 @@ public class Pet_UpgradeWnd : UIWnd
             Pet tempPet = m_PetModel;
             m_PetModel = null;
             StopAllCoroutines();
+            LoadingControl.ShowLoading(false);
             MainCoroutine.mainCoroutine.StartCoroutine(tempPet.DestroyPet());
         }
     }
