@@ -107,14 +107,14 @@ public class Pet_HatchEggUnit : UIOverlappedCell
 	/// </summary>
 	public IEnumerator CreateEggItems(int nPage, int nMaxPage, List<LoveDance.Client.Network.Item.CItemBase> listEggs)
 	{
-		// The lookup is cleared but never filled here, so GetGlobItem returns null after this runs
-		// unless something else adds entries.
+		// The lookup is cleared and refilled here with the items of this page.
 		m_DicID2Item.Clear();
 
 		m_nUsePos = 0;
 		for (int nIdx = 0; nIdx < listEggs.Count; ++nIdx)
 		{
 			PetEggGlobItem newItem = GetEmptyItemNode();
+			m_DicID2Item[(UInt16)listEggs[nIdx].m_nIndex] = newItem;
 			var itor = newItem.InitEggItem(listEggs[nIdx]);
 			while(itor.MoveNext())
 			{
