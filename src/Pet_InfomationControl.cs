@@ -191,6 +191,7 @@ public class Pet_InfomationControl : NetMonoBehaviour {
             // Stopping by name first cancels a model/skill load still running for a previously
             // shown pet, so two loads never interleave on m_PetInfo and m_PetModel.
             StopCoroutine("InitPetInfo");
+            LoadingControl.ShowLoading(false);
             StartCoroutine("InitPetInfo");
         } else {
             if (m_GoTipsBubble != null) {
@@ -206,6 +207,8 @@ public class Pet_InfomationControl : NetMonoBehaviour {
                 }
             }
             
+            StopCoroutine("InitPetInfo");
+            LoadingControl.ShowLoading(false);
             m_PetInfo = null;
             m_LabelNewName.text = string.Empty;
             m_LabelName.text = string.Empty;
@@ -250,6 +253,8 @@ public class Pet_InfomationControl : NetMonoBehaviour {
         if (m_GoTipsBubble != null) {
             m_GoTipsBubble.gameObject.SetActive(false);
         }
+        StopCoroutine("InitPetInfo");
+        LoadingControl.ShowLoading(false);
         m_PetInfo = null;
         HidePetModel();
     }
