@@ -230,7 +230,10 @@ public class Pet_PetInfoListControl : NetMonoBehaviour
         string temp ;
         if (rep.m_nErrorType == 0)
         {
-            m_PetUnlockGrid.gameObject.SetActive(false);
+            if (m_PetUnlockGrid != null)
+            {
+                m_PetUnlockGrid.gameObject.SetActive(false);
+            }
             m_PetInfoList.RefreshCurrent();
             // Tip keys are built from the error code. For example, code 0 reads
             // "Pet_InfoList_UnlockGridRes_0".
