@@ -187,10 +187,10 @@ public class Pet_SkillTrainingControl : NetMonoBehaviour {
     
     private void SetNextLevelInfo() {
         if (m_PetSkillInfo != null) {
-            // The next level is computed as current plus one. Training is hidden once this reaches
-            // the max: with current 4 and max 5, the next level is 5 and nothing is shown.
+            // The next level is computed as current plus one. Training is hidden once this passes
+            // the max: with current 5 and max 5, the next level is 6 and nothing is shown.
             ushort tempLevel = (ushort)(m_PetSkillInfo.m_nSkillCurLevel + 1);
-            if (tempLevel >= m_PetSkillInfo.m_nSkillMaxLevel) {//处于满级就不显示
+            if (tempLevel > m_PetSkillInfo.m_nSkillMaxLevel) {//处于满级就不显示
                 m_GoNextLevelInfo.SetActive(false);
                 m_GoMoneyCost.SetActive(false);
                 m_BtnTraining.isEnabled = false;

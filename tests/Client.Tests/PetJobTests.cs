@@ -192,6 +192,15 @@ public class PetJobTests
             Do("press TipsBox/Box/BtnYes OnClick");
             Assert.True(WaitForText("label \"Not enough gold to train this skill.\""), Show());
             Assert.Equal(30u, CommonLogicData.MainPlayer.RoleAttr.Money);
+
+            // Level 4 still trains to the top level 5.
+            GameServer.Role role = GameServer.Program.World.FindRole("Trainer");
+            GameServer.Program.World.Locked(() => role.Money = 1000);
+            Do("press TipsBox/Box/BtnOK OnClick");
+            Do("press UI_PetSkillTraining/Training/TrainBtn OnClick");
+            Do("press TipsBox/Box/BtnYes OnClick");
+            Assert.True(WaitForText("m_LabelCurLevel  label \"Level 4\""), Show());
+            Assert.DoesNotContain("TrainBtn  button (disabled)", Show("UI_PetSkillTraining"));
         }
         finally
         {
