@@ -106,19 +106,18 @@ public class Pet_SkillWnd : UIWnd {
     /// </summary>
     private IEnumerator ShowPet() {
         LoadingControl.ShowLoading(true);
-        IEnumerator itor = null;
         if (m_PetModel != null) {
             m_PetModel.DestroyUIPetCamera(m_nPetCameraKey);
             m_nPetCameraKey = 0;
             Pet tempPet = m_PetModel;
             m_PetModel = null;
-            itor = tempPet.DestroyPet();
-            while (itor.MoveNext()) { yield return null; }
+            yield return MainCoroutine.mainCoroutine.StartCoroutine(tempPet.DestroyPet());
         }
         LoveDance.Client.Network.Pet.PlayerPet gtPP = LoveDance.Client.Network.Pet.PlayerPet.CopyFrom(m_PetInfo);
         m_PetModel = Pet.CreatePetLogic(gtPP, CommonLogicData.MainPlayerID, false);
-        itor = m_PetModel.CreatePetPhysics(true, false);
-        while (itor.MoveNext()) { yield return null; }
+        // Created on the shared coroutine runner, so stopping ShowPet cannot leave the model half
+        // built and still handling, which DestroyPet would wait on for ever.
+        yield return MainCoroutine.mainCoroutine.StartCoroutine(m_PetModel.CreatePetPhysics(true, false));
         Vector3 tempPos = m_PetModel.transform.position;
         // Moves the model far to the side so only the UI pet camera renders it, not the scene
         // camera.
@@ -141,6 +140,7 @@ public class Pet_SkillWnd : UIWnd {
             // hidden. Destruction then runs on the shared coroutine runner, because this object
             // may be deactivated.
             StopAllCoroutines();
+            LoadingControl.ShowLoading(false);
             MainCoroutine.mainCoroutine.StartCoroutine(tempPet.DestroyPet());
         }
     }
