@@ -30,7 +30,7 @@ public class PlayerCeremonyOutStyle : PlayerStyle
     #region 移动脚本组件的添加与删除
     /// <summary>
     /// The capsule is about 1.8 high, centred at 0.87 and 0.2 in radius, and rotation is frozen on
-    /// Y and Z only. Only the main player gets click-to-move for the ceremony exit scene.
+    /// X and Z only. Only the main player gets click-to-move for the ceremony exit scene.
     /// </summary>
     public override void AddMovingScript()
     {
@@ -46,7 +46,7 @@ public class PlayerCeremonyOutStyle : PlayerStyle
 
             Rigidbody rigidbody = playerModel.AddComponent<Rigidbody>();
             rigidbody.useGravity = true;
-            rigidbody.constraints = RigidbodyConstraints.FreezeRotationY |
+            rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |
                                     RigidbodyConstraints.FreezeRotationZ;
 
             OwnerPlayer.MovementMotor = playerModel.AddComponent<PlayerMovementMotor>();
