@@ -285,6 +285,7 @@ public class RainbowAnimation : MonoBehaviour
 			yield return new WaitForSeconds(rankFx.Duration);
 			rankFx.Stop();
 			ReleaseRanks(rankFx);
+			m_dicRankStorage[rank].Enqueue(rankFx);
 		}
 	}
 
