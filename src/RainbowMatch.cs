@@ -429,8 +429,11 @@ public class RainbowMatch : CMatchBase
 						// time - 0.1, and time is re-adjusted at time - 0.5.
 						int useAdjustRound = allEmptyRound - SystemSetting.AdjustRound; 
 						float hideUIBeginTime = time - useAdjustRound * roundTime;
-						this.AddHideUIBegin(hideUIBeginTime + inShowUITime);
-						this.AddHideUIEnd(time - inShowUITime);
+						if (useAdjustRound > 0)
+						{
+							this.AddHideUIBegin(hideUIBeginTime + inShowUITime);
+							this.AddHideUIEnd(time - inShowUITime);
+						}
 						this.AddAdjustTime(time - inHideUITime);
 					}
 					// The run of empty rounds resets at every round that has balls.
