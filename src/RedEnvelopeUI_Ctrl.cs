@@ -84,15 +84,15 @@ public class RedEnvelopeUI_Ctrl : UIWnd
     public void OnCloseOpenResult()
     {
         m_InOpenAnimation = false;
+        if (null != m_CurRedEnvelopeItem)
+        {
+            // Stops any tween still running on the opened card before the page is laid out
+            // again.
+            iTween.Stop(m_CurRedEnvelopeItem.gameObject);
+            m_CurRedEnvelopeItem = null;
+        }
         if (!m_NeedRequestData)
         {
-            if (null != m_CurRedEnvelopeItem)
-            {
-                // Stops any tween still running on the opened card before the page is laid out
-                // again.
-                iTween.Stop(m_CurRedEnvelopeItem.gameObject);
-                m_CurRedEnvelopeItem = null;
-            }
             Refresh();
         }
         else
@@ -167,8 +167,8 @@ public class RedEnvelopeUI_Ctrl : UIWnd
 
     private void OnGetRedEnvelopListResult(GameMsgBase msg)
     {
-        // Only the first reply after showing is drawn; later replies update the shared data and
-        // are shown by Refresh.
+        // The first reply after showing plays the deal-in animation; later replies update the
+        // shared data and are shown by Refresh.
         if (!m_InOpenAnimation && !m_HasInitList)
         {
             SetCheckAnonmity();
@@ -189,6 +189,11 @@ public class RedEnvelopeUI_Ctrl : UIWnd
             }
             else
                 ShowRedEnvelopeFail(SystemTips.GetTipsContent("RedEnvelope_NoOpen"));
+        }
+        else if (!m_InOpenAnimation)
+        {
+            SetCheckAnonmity();
+            Refresh();
         }
     }
     //没有获取到数据
