@@ -97,10 +97,9 @@ public class RewardUI_Control : UIWnd
 
             m_RewardType = m_RewardParam.m_type;
 
-            // The animation camera is switched off and the UI camera on each time the window
-            // opens. PlayAnimation is never called here, so no box or lantern animation starts
-            // from this method.
-            FinishPlayAnimation();
+            // When m_PlayAni is set, the box or lantern animation plays. Otherwise the animation
+            // camera is switched off and the UI camera on.
+            PlayAnimation(m_RewardParam.m_PlayAni);
 
             InitInfo();
         }
