@@ -207,9 +207,9 @@ public class SigninUI_Control : UIWnd
         {
             dayCountLine = SigninData.Days / 7 + 1;
         }
-        if (maxLine > dayCountLine - alreadyLine)
+        if (maxLine + alreadyLine > dayCountLine)
         {
-            alreadyLine = dayCountLine - maxLine;
+            alreadyLine = dayCountLine > maxLine ? dayCountLine - maxLine : 0u;
         }
         m_DraggablePanel.MoveRelative(Vector3.up * CellHeight * alreadyLine, true);
     }
