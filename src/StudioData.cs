@@ -181,7 +181,7 @@ public class StudioData {
 			bool isBoy = m_Me.m_Player.RoleAttr.IsBoy;
 			if (isBoy) {
 				StudioPlayerInfo femaleInfo = GetFirstOppositeSexNPC(isBoy);
-				if(femaleInfo!=null && !isBoy)
+				if(femaleInfo!=null)
 				{
 					m_Me.m_Position = 1;
 					femaleInfo.m_Position = 0;
@@ -307,13 +307,12 @@ public class StudioData {
 					MainCoroutine.mainCoroutine.StartCoroutine(player.CreatePhysics(true, PhysicsType.Player));
 					MainCoroutine.mainCoroutine.StartCoroutine(PetData.CreatePlayerPetPhysics(player.RoleAttr.RoleID, GameLayer.Player));
 				} else {
-					// With no StudioScene loaded, the player is parked by position until
-					// CreateCacheRoomPlayer runs; Dictionary.Add throws if two parked players
-					// share a position.
-					mCachePlayer.Add((int)info.m_Position, info);
+					// With no StudioScene loaded, the player is parked by role id until
+					// CreateCacheRoomPlayer runs.
+					mCachePlayer[(int)info.m_nRoleId] = info;
 				}
 			} else {
-				mCachePlayer.Add((int)info.m_Position, info);
+				mCachePlayer[(int)info.m_nRoleId] = info;
 			}
 		}
 		ResetMulitCamera();
@@ -352,6 +351,7 @@ public class StudioData {
 			if (info != null) {
 				MainLogic.AddChatHint(ChatChannel.System, SystemTips.GetTipsContent("Studio_TipOutStudioPlayer",string.Empty,
 				                    info.m_strRoleName)); 
+				mCachePlayer.Remove((int)roleId);
 				// Positions are compacted before the entry is removed: when position 2 leaves, 3
 				// becomes 2 and 4 becomes 3. A leaving host leaves the others unchanged.
 				RefreshPlayerPos(info.m_Position, info.m_bHost);
