@@ -158,9 +158,13 @@ public class StudioScene : MonoBehaviour
     //按顺序切背景
     public void ToSequenceCurtain(StudioType studioType)
     {
+        if (studioType != m_StudioType)
+        {
+            mListBgInfo = LoveDance.Client.Data.StaticData.StudioInfoMgr.GetThemeListBGInfo(studioType);
+        }
         int iCount = mListBgInfo.Count;
         // With a single background there is nothing to cycle to.
-        if (iCount == 1)
+        if (iCount == 1 && studioType == m_StudioType)
         {
             return;
         }
