@@ -27,6 +27,7 @@ public class TimeEggBtn_Ctrl : MonoBehaviour
     /// </summary>
     public void Init()
     {
+        RemoveEvent();
         m_EggInfo = null;
         if(m_UIType == TimeEggData.TimeEggLocation.Scene)
         {
@@ -45,6 +46,7 @@ public class TimeEggBtn_Ctrl : MonoBehaviour
 
     public void InitEggInfo(TimeEggInfo eggInfo)
     {
+        RemoveEvent();
         m_EggInfo = eggInfo;
 
         // Stays true, which keeps the swing animation stopped, unless an egg exists whose end time
@@ -173,6 +175,7 @@ public class TimeEggBtn_Ctrl : MonoBehaviour
     {
         if (m_EggInfo != null)
         {
+            m_EggInfo.OnFinish -= RefreshTime;
             m_EggInfo.OnFinish += RefreshTime;
         }
     }
