@@ -72,6 +72,8 @@ public class TimeEggRewardUI_Ctrl : UIWnd
 
         InitRewardItemList(m_RewardParam.m_rewards, m_RewardParam.m_money);
 
+        m_LabelExtraContent.gameObject.SetActive(m_RewardParam.m_extraRewards.Count > 0);
+        m_ExtraRewardList.gameObject.SetActive(m_RewardParam.m_extraRewards.Count > 0);
         if (m_RewardParam.m_extraRewards.Count > 0)
         {
             string timeEggRelationText = "TimeEggRelation_Friend";
