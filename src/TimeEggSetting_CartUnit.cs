@@ -407,6 +407,11 @@ public class TimeEggSetting_CartUnit : MonoBehaviour
         m_mallGoods = null;
         m_AssetName = null;
         Clear();
+        RefreshClothEffect(null);
+        if (m_NoneRes != null)
+        {
+            m_NoneRes.SetActive(false);
+        }
     }
 
     /// <summary>
