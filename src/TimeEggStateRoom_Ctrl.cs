@@ -93,6 +93,7 @@ public class TimeEggStateRoom_Ctrl : MonoBehaviour
         else
         {
             // Reaching zero re-runs Init, which switches the panel to the open state.
+            RemoveEvent();
             Init(m_EggInfo);
         }
     }
