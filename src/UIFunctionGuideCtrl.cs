@@ -186,12 +186,13 @@ public class UIFunctionGuideCtrl : MonoBehaviour
             // Attach may have moved the whole hierarchy to another layer such as Scene_UI, so it
             // is moved back to UI here.
             CommonFunc.SetLayer(gameObject, GameLayer.UI, true);
-            m_Content.gameObject.SetActive(false);
         }
+        m_Content.gameObject.SetActive(false);
         
-        // The click finger is reparented on every call because it may still hang under a target
+        // The fingers are reparented on every call because they may still hang under a target
         // node that could be destroyed.
         m_ClickFinger.transform.parent = m_parentTrans;
+        m_LongPressFinger.transform.parent = m_parentTrans;
         m_Blocking.SetActive(false);
         m_ClickFinger.SetActive(false);
         m_LongPressFinger.SetActive(false);

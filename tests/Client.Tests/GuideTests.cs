@@ -141,4 +141,28 @@ public class GuideTests
             End();
         }
     }
+
+    /// <summary>
+    /// The item bag's guide closed at its first step, a bubble hung at no button: the bubble goes with it.
+    /// </summary>
+    [Fact]
+    public void TheBagsGuideClosedAtItsFirstStepTakesItsBubble()
+    {
+        try
+        {
+            EnterWorld("Unpacker");
+            CloseSignin();
+            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
+            Assert.True(WaitFor("UI_ItemBag/m_HelpCtrl"), Show());
+            Do("press UI_ItemBag OnClickHelp");
+            Do("click UI_ItemBag/m_HelpCtrl/m_Content/GuideBtn");
+            Assert.True(WaitForText("FunctionGuide/Content/m_txtData  label \"This is your bag"), Show());
+            Do("click FunctionGuide/CloseBtn");
+            Assert.DoesNotContain("This is your bag", Show());
+        }
+        finally
+        {
+            End();
+        }
+    }
 }
