@@ -186,6 +186,8 @@ public class UIRankingDetailControl : NetMonoBehaviour
     
     private RankingDetailItem m_CurrentSelectedRankItem = null;
     private float m_CurrentSelectedRank = 0f;
+    private bool m_IsShowingPlayer = false;
+    private bool m_HasPendingShow = false;
     public void ShowPlayers(RankingDetailItem item)
     {
         if (item != null && item.CurDataInfo != null)
@@ -206,7 +208,14 @@ public class UIRankingDetailControl : NetMonoBehaviour
                 // Started on MainCoroutine rather than this component, so it keeps running after
                 // this object is deactivated; ClearDatas nulls the model fields to stop it reusing
                 // them.
-                MainCoroutine.mainCoroutine.StartCoroutine(ShowNewPlayer(m_CurrentSelectedRankItem.CurDataInfo.Rank));
+                if (m_IsShowingPlayer)
+                {
+                    m_HasPendingShow = true;
+                }
+                else
+                {
+                    MainCoroutine.mainCoroutine.StartCoroutine(ShowNewPlayer(m_CurrentSelectedRankItem.CurDataInfo.Rank));
+                }
             }
         }
         else
@@ -226,6 +235,7 @@ public class UIRankingDetailControl : NetMonoBehaviour
     /// </summary>
     private IEnumerator ShowNewPlayer(ushort level)
     {
+        m_IsShowingPlayer = true;
         if(m_ModelLoading != null)
         {
             m_ModelLoading.SetActive(true);
@@ -297,6 +307,15 @@ public class UIRankingDetailControl : NetMonoBehaviour
         if(m_ModelLoading != null)
         {
             m_ModelLoading.SetActive(false);
+        }
+        m_IsShowingPlayer = false;
+        if (m_HasPendingShow)
+        {
+            m_HasPendingShow = false;
+            if (m_CurrentSelectedRankItem != null && m_CurrentSelectedRankItem.CurDataInfo != null)
+            {
+                MainCoroutine.mainCoroutine.StartCoroutine(ShowNewPlayer(m_CurrentSelectedRankItem.CurDataInfo.Rank));
+            }
         }
 	}
 
