@@ -399,6 +399,7 @@ public class UI_EncounterReward_Ctrl : UIWnd
             {
                 m_ShowTex[index].mainTexture = mShowTextureDic[item.Key];
             }
+            m_ShowTex[index].gameObject.SetActive(true);
             index++;
         }
         // Hides thumbnail slots that have no photo.
