@@ -74,7 +74,8 @@ public class UI_EncounterStart_Ctrl : UIWnd
     }
     
     /// <summary>
-    /// These processors are registered here and never removed in the code shown.
+    /// These processors live in this window's NetObserver, which NetMonoBehaviour releases when the
+    /// window is destroyed.
     /// </summary>
     void Start()
     {
