@@ -118,7 +118,11 @@ public class VIPUI_InfoItem : MonoBehaviour {
             else
             {
                 // With no item rows, the privilege area goes straight under the daily-reward text.
-                lPos.y = CalcPosYOfLabelBottom(m_DailyRewardContent) - m_SpaceHeight;
+                Vector3 pos = m_DailyRewardContent.cachedTransform.localPosition;
+                pos.y = CalcPosYOfLabelBottom(m_DailyRewardContent);
+                pos = m_DailyRewardContent.cachedTransform.parent.TransformPoint(pos);
+                pos = m_PrivilegeArea.parent.InverseTransformPoint(pos);
+                lPos.y = pos.y - m_SpaceHeight;
             }
             m_PrivilegeArea.localPosition = lPos;
         }
