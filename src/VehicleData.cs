@@ -449,10 +449,10 @@ public class VehicleData
 			player.RoleAttr.VehiclePos = vehiclePos;
 
 			//Follow
-			if (player.MovementMotor != null)
+			if (player.MovementMotor != null && owner != null)
 			{
-				// Dereferences owner without a null check; the owner is looked up by the same
-				// venue rules as the rider.
+				// The owner is looked up by the same venue rules as the rider and may not be
+				// present in the venue.
 				player.MovementMotor.SetFollowTarget(owner.transform, 0, 0, null);
 
 				if (m_SceneID == 1 && CSceneBehaviour.Current != null)
