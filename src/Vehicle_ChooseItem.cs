@@ -71,6 +71,7 @@ public class Vehicle_ChooseItem : DragpanelItem
                 if (mainPlayerItem != null)
                 {                    
                     m_SpriteBlock.gameObject.SetActive(false);                    
+                    RefreshItemTime(m_ItemBase);
                 }
                 else
                 {
