@@ -48,6 +48,7 @@ public class Vehicle_ChooseWnd : UIWnd
     public uint                     m_nCurVehicleItemID     = 0;
  
     int                             m_nPageCount            = 2;
+    IEnumerator                     m_InitListItor          = null;
 
     #endregion    
 
@@ -253,10 +254,13 @@ public class Vehicle_ChooseWnd : UIWnd
             int totalVehicleCount = VehicleData.AllVehicleItemCount;
             List<CItemBase> vehicleItemList = VehicleData.GetVehicleItemListByPage(page, count);
 
-            // This stops every coroutine on this window, including the avatar build and the
-            // vehicle preview.
-            StopAllCoroutines();
-            StartCoroutine(InitList(page, totalVehicleCount, vehicleItemList));
+            // Only the pending page fill is stopped. The avatar build and the vehicle preview keep running.
+            if (m_InitListItor != null)
+            {
+                StopCoroutine(m_InitListItor);
+            }
+            m_InitListItor = InitList(page, totalVehicleCount, vehicleItemList);
+            StartCoroutine(m_InitListItor);
         }
     }
 
