@@ -97,9 +97,10 @@ public class Vehicle_ReceiveWnd : UIWnd
 		else
 		{
 			m_LabelCountDown.text = SystemTips.GetTipsContent("Vehicle_InviteCD", new string[]{string.Empty, "00"});
-			// A decline is sent on every refresh after expiry until the window is hidden, since
-			// nothing here stops Update or closes the window.
+			// A decline is sent once the timer has expired, and the window is then hidden.
 			AnswerInvite(false);
+
+			UIMgr.HideUI(UIID);
 		}
 	}
 
