@@ -330,6 +330,8 @@ public class WeddingBlessCard_Control : UIWnd
         m_cardInfo = null;
         m_boyReady = false;
         m_girlReady = false;
+        startWatch = false;
+        interval = 2.0f;
 
         // Animations from both lists are released together. The lists are then nulled, so a second
         // ClearData call releases nothing again.
@@ -423,6 +425,12 @@ public class WeddingBlessCard_Control : UIWnd
     private void OnGetPersonInfoResult(GameMsgBase msg)
     {
         GameMsg_S2C_GetPersonInfoResult pMsg = msg as GameMsg_S2C_GetPersonInfoResult;
+
+        if (m_cardInfo == null || (pMsg.personInfo.m_nRoleId != m_cardInfo.m_maleRoleId
+            && pMsg.personInfo.m_nRoleId != m_cardInfo.m_femaleRoleId))
+        {
+            return;
+        }
 
         if (GetPersonSexType(pMsg.personInfo) == Sex_Type.Male)
         {
