@@ -3,8 +3,7 @@ namespace LoveDance.Client.Network
     public static partial class GameMsgFactory
     {
         /// <summary>
-        /// The messages of area 1 whose classes wait on classes of other branches; its body is in
-        /// GameMsgFactory.Area1.Waiting.cs, which comes into the build once they are merged.
+        /// More messages of this part; its body is in GameMsgFactory.Area1.Waiting.cs.
         /// </summary>
         static partial void RegisterArea1Waiting();
 

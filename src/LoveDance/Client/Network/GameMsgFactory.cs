@@ -6,10 +6,8 @@ namespace LoveDance.Client.Network
 
     /// <summary>
     /// Makes the message of a frame's type, for NetworkMgr's receive thread to decode. The table is
-    /// filled by the Register parts, one file per area so that their writers don't share a file:
-    /// GameMsgFactory.Login.cs, GameMsgFactory.Area1.cs ... Area4.cs, and one per later area
-    /// (Players, Social, Matches, Activities, PetsGroups, Weddings, Core, Rooms). Each adds its server-to-client
-    /// messages with Register(GameMsgType.MSG_S2C_Foo, GameMsg_S2C_Foo.CreateMsg).
+    /// filled by the Register parts (GameMsgFactory.*.cs). Each adds its server-to-client messages
+    /// with Register(GameMsgType.MSG_S2C_Foo, GameMsg_S2C_Foo.CreateMsg).
     /// </summary>
     public static partial class GameMsgFactory
     {
@@ -19,12 +17,10 @@ namespace LoveDance.Client.Network
         {
             RegisterLogin();
             RegisterArea1();
-            RegisterArea2();
             RegisterArea3();
             RegisterArea4();
             RegisterPlayers();
             RegisterSocial();
-            RegisterMatches();
             RegisterActivities();
             RegisterPetsGroups();
             RegisterWeddings();
@@ -34,12 +30,10 @@ namespace LoveDance.Client.Network
 
         static partial void RegisterLogin();
         static partial void RegisterArea1();
-        static partial void RegisterArea2();
         static partial void RegisterArea3();
         static partial void RegisterArea4();
         static partial void RegisterPlayers();
         static partial void RegisterSocial();
-        static partial void RegisterMatches();
         static partial void RegisterActivities();
         static partial void RegisterPetsGroups();
         static partial void RegisterWeddings();
