@@ -10,7 +10,7 @@ public static partial class RoomData
     /// </summary>
     public static void ShowClothEffect(bool show)
     {
-        for (int pos = 0; pos < 4; pos++)
+        for (int pos = 0; pos < MAX_POS; pos++)
         {
             PlayerBase player = GetRoomPlayerByPos(pos);
             if (player != null)

@@ -229,7 +229,7 @@ public class RoomUI_Control : UIWnd
             roomScene.ChangeScene(RoomData.ChoosedScene, true);
             // Rooms have four dancer seats and four audience seats; each seat's open, closed or
             // empty state is pushed along with whether someone sits there.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < RoomData.MAX_POS; i++)
             {
                 bool bHasPlayer = false;
                 RoomPlayer player = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, i);
@@ -239,7 +239,7 @@ public class RoomUI_Control : UIWnd
                 }
                 roomScene.ChangePosState(RoleRoomType.Dancer, i, RoomData.GetRoomPosState(RoleRoomType.Dancer, i), bHasPlayer);
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < RoomData.MAX_POS; i++)
             {
                 bool bHasPlayer = false;
                 RoomPlayer player = RoomData.GetPlayerInfoByPos(RoleRoomType.Audience, i);
@@ -300,7 +300,7 @@ public class RoomUI_Control : UIWnd
         RoomScene roomScene = CSceneBehaviour.Current.GetComponent<RoomScene>();
         if (roomScene != null)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < RoomData.MAX_POS; i++)
             {
                 RoomPlayer roomPlayer = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, i);
                 if (roomPlayer != null)
@@ -324,7 +324,7 @@ public class RoomUI_Control : UIWnd
         RoomScene roomScene = CSceneBehaviour.Current.GetComponent<RoomScene>();
         if (roomScene != null)
         {
-            for(int i = 0; i < 4; i++)
+            for(int i = 0; i < RoomData.MAX_POS; i++)
             {
                 RoomPlayer roomPlayer = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, i);
                 if (roomPlayer != null)

@@ -281,7 +281,7 @@ namespace LoveDance.Client.Network.Activity
 		//检查是否为自身类型
 		public override bool CheckSelfActivityType()
 		{
-			return (m_ActivityType == 15);
+			return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.SpendReward);
 		}
 	}
 
@@ -369,7 +369,7 @@ namespace LoveDance.Client.Network.Activity
 		//检查是否为自身类型
 		public override bool CheckSelfActivityType()
 		{
-			return (m_ActivityType == 12);
+			return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.Proprietary);
 		}
 	}
 
@@ -409,7 +409,7 @@ namespace LoveDance.Client.Network.Activity
 		//检查是否为自身类型
 		public override bool CheckSelfActivityType()
 		{
-			return (m_ActivityType == 4);
+			return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.PlainText);
 		}
 	}
 
@@ -488,7 +488,7 @@ namespace LoveDance.Client.Network.Activity
         //检查是否为自身类型
         public override bool CheckSelfActivityType()
         {
-            return (m_ActivityType == 9);
+            return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.OnLineTime);
         }
 
         ///判断是否可以获得当前档次的奖励
@@ -577,7 +577,7 @@ namespace LoveDance.Client.Network.Activity
 		//检查是否为自身类型
 		public override bool CheckSelfActivityType()
 		{
-			return (m_ActivityType == 2);
+			return (m_ActivityType == LoveDance.Client.Logic.Activity.ActivityType.ItemReward);
 		}
 	}
 }
