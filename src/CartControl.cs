@@ -604,7 +604,7 @@ public class CartControl : UIWnd
 		if (gameMsg_S2C_MallMallBuyResult.nResult == 0)
 		{
 			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Goods_Pay_OK"), new CallBKNoData(this.PaySuccess));
-			Messenger<uint>.Broadcast("QuestFunction", 5u, MessengerMode.DONT_REQUIRE_LISTENER);
+			Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_BuyItem, MessengerMode.DONT_REQUIRE_LISTENER);
 		}
 		else if (gameMsg_S2C_MallMallBuyResult.nResult == 4)
 		{

@@ -156,9 +156,9 @@ public class ClothEffect_LevelUpCtrl : NetMonoBehaviour, IClothEffectPickItemLis
 
             if (InGuide())
             {
-                // Reports quest function 32 only while in the guide; DONT_REQUIRE_LISTENER keeps
+                // Reports UF_ClothEffectLevelUp only while in the guide; DONT_REQUIRE_LISTENER keeps
                 // the broadcast from failing when nothing listens.
-                Messenger<uint>.Broadcast("QuestFunction", 32u, MessengerMode.DONT_REQUIRE_LISTENER);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_ClothEffectLevelUp, MessengerMode.DONT_REQUIRE_LISTENER);
             }		
 		}
 	}

@@ -398,11 +398,11 @@ public class ClothEffect_ReplaceCtrl : NetMonoBehaviour, IClothEffectPickItemLis
         StopCoroutine("RefreshItem");
         StartCoroutine("RefreshItem");
 
-        // During the guided step, a success reports quest function 31. No listener is required to
+        // During the guided step, a success reports UF_ClothEffectReplace. No listener is required to
         // receive it.
         if (InGuide())
         {
-            Messenger<uint>.Broadcast("QuestFunction", 31u, MessengerMode.DONT_REQUIRE_LISTENER);
+            Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_ClothEffectReplace, MessengerMode.DONT_REQUIRE_LISTENER);
         }
     }
 

@@ -72,7 +72,7 @@ public class GuideOsuUI_Control : UIWnd
 		m_DescripIndex = 0;
         SetDescription();
         StartCoroutine(m_MatchControl.PlayGuideMusic());
-        Messenger<uint>.Broadcast("QuestFunction", 25u, MessengerMode.DONT_REQUIRE_LISTENER);
+        Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_WatchGuideOsu, MessengerMode.DONT_REQUIRE_LISTENER);
 
         base.OnShowWnd(wndData);
     }

@@ -115,7 +115,7 @@ public class ItemBag_ClothGroup : MonoBehaviour
             m_nUpdateGroup = ClothGroupData.m_nCurrentGroupID,
             m_listClothItem = listClothItem
         });
-        // Tells any quest listener that step 9 is done; sending works even with no listener.
+        // Tells any quest listener that quest function 9 is done; sending works even with no listener.
         Messenger<uint>.Broadcast("QuestFunction", 9u, MessengerMode.DONT_REQUIRE_LISTENER);
     }
 

@@ -154,7 +154,7 @@ public class LuckDrawUI_Control : UIWnd
         // the free count.
         if (LuckDrawData.m_FreeChance > 0)
         {
-            Messenger<uint>.Broadcast("QuestFunction", 6u, MessengerMode.DONT_REQUIRE_LISTENER);
+            Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_UseLucky, MessengerMode.DONT_REQUIRE_LISTENER);
         }
     }
 
@@ -216,7 +216,7 @@ public class LuckDrawUI_Control : UIWnd
 
         if (LuckDrawData.m_FreeChance <= 0)
         {
-            Messenger<uint>.Broadcast("QuestFunction", 7u, MessengerMode.DONT_REQUIRE_LISTENER);
+            Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_ChargeTurntable, MessengerMode.DONT_REQUIRE_LISTENER);
         }
         if (drawType == LuckDrawType.Once)
         {
@@ -227,7 +227,7 @@ public class LuckDrawUI_Control : UIWnd
         else if (drawType == LuckDrawType.Tenth)
         {
             m_LuckDrawSpring.StartLuckDraw(OnFinishDraw, rewardList, LuckDrawType.Tenth);
-            Messenger<uint>.Broadcast("QuestFunction", 8u, MessengerMode.DONT_REQUIRE_LISTENER);
+            Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_TenLucky, MessengerMode.DONT_REQUIRE_LISTENER);
         }
         else
         {

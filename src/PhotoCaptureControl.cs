@@ -282,7 +282,7 @@ public class PhotoCaptureControl : NetMonoBehaviour
             m_ButtonCBParam = null;
         }
 
-        Messenger<uint>.Broadcast("QuestFunction", 16u, MessengerMode.DONT_REQUIRE_LISTENER);
+        Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_PhotographSuccess, MessengerMode.DONT_REQUIRE_LISTENER);
     }
 
     // 供外部调用 - 立即完成截屏动作 - 完成后部会自动打开社区分享 - 若带参数 则完成后同时再打开该参数指定的界面

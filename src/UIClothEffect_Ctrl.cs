@@ -248,12 +248,12 @@ public class UIClothEffect_Ctrl : UIWnd
         {
             if (m_Param.m_Zone == ClothEffectUIParam.Zone.Pick)
             {
-                Messenger<uint>.Broadcast("QuestFunction", 30, MessengerMode.DONT_REQUIRE_LISTENER);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_OpenClothEffect, MessengerMode.DONT_REQUIRE_LISTENER);
             }
         }
         else
         {
-            Messenger<uint>.Broadcast("QuestFunction", 30, MessengerMode.DONT_REQUIRE_LISTENER);
+            Messenger<uint>.Broadcast("QuestFunction", (uint)LoveDance.Client.Data.Quest.CompleteUseFunction.UF_OpenClothEffect, MessengerMode.DONT_REQUIRE_LISTENER);
         }
     }
 
