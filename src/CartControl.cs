@@ -429,112 +429,102 @@ public class CartControl : UIWnd
 		uint pt = mainPlayer.RoleAttr.Pt;
 		uint ptBind = mainPlayer.RoleAttr.PtBind;
 		uint money = mainPlayer.RoleAttr.Money;
-		uint num = this.totalActualPrice.PriceM;
-		uint num2 = this.totalActualPrice.PriceMbind;
-		uint num3 = this.totalActualPrice.PriceG;
-		uint num4 = num;
-		uint num5 = num2;
-		uint num6 = num3;
-		bool flag = false;
+		uint priceM = this.totalActualPrice.PriceM;
+		uint priceMbind = this.totalActualPrice.PriceMbind;
+		uint priceG = this.totalActualPrice.PriceG;
+		uint payPt = priceM;
+		uint payPtBind = priceMbind;
+		uint payMoney = priceG;
+		bool canPay = false;
 		// The differences are cast to int so a shortfall shows up as a negative number; e.g. Pt 50
 		// against a price of 80 gives -30.
-		int num7 = (int)(pt - num);
-		int num8 = (int)(ptBind - num2);
-		int num9 = (int)(money - num3);
+		int ptLeft = (int)(pt - priceM);
+		int ptBindLeft = (int)(ptBind - priceMbind);
+		int moneyLeft = (int)(money - priceG);
 		// Shortfalls cascade one way only: missing gold coin is covered by bound currency then by
 		// the main currency, and missing bound currency is covered by the main currency. A
 		// main-currency shortfall is never covered, so the purchase fails.
-		if (num7 >= 0)
+		if (ptLeft >= 0)
 		{
-			if (num8 >= 0)
+			if (ptBindLeft >= 0)
 			{
-				if (num9 >= 0)
+				if (moneyLeft >= 0)
 				{
-					flag = true;
+					canPay = true;
 				}
-				else if (num7 + num8 + num9 >= 0)
+				else if (ptLeft + ptBindLeft + moneyLeft >= 0)
 				{
-					flag = true;
-					num6 = money;
+					canPay = true;
+					payMoney = money;
 					// Here bound currency can absorb the whole gold-coin gap; e.g. price G 30 with
 					// money 10 moves 20 onto the bound amount.
-					if (num8 + num9 >= 0)
+					if (ptBindLeft + moneyLeft >= 0)
 					{
-						num5 = num2 + num3 - money;
+						payPtBind = priceMbind + priceG - money;
 					}
 					else
 					{
-						num5 = ptBind;
+						payPtBind = ptBind;
 						// Bound currency is used up, so the main currency takes the gold gap minus
 						// whatever bound currency was left over after its own price.
-						num4 = num + (num3 - money) - (ptBind - num2);
+						payPt = priceM + (priceG - money) - (ptBind - priceMbind);
 					}
 				}
 			}
-			else if (num7 + num8 >= 0)
+			else if (ptLeft + ptBindLeft >= 0)
 			{
-				if (num9 >= 0)
+				if (moneyLeft >= 0)
 				{
-					flag = true;
-					num5 = ptBind;
+					canPay = true;
+					payPtBind = ptBind;
 					// Bound currency is short but the main currency can cover it; e.g. price Mbind
 					// 40 with PtBind 25 adds 15 to the main amount.
-					num4 = num + num2 - ptBind;
+					payPt = priceM + priceMbind - ptBind;
 				}
-				else if (num7 + num8 + num9 >= 0)
+				else if (ptLeft + ptBindLeft + moneyLeft >= 0)
 				{
-					flag = true;
-					num6 = money;
-					num5 = ptBind;
+					canPay = true;
+					payMoney = money;
+					payPtBind = ptBind;
 					// Both bound currency and gold coin are short, and the main currency pays both
 					// gaps on top of its own price.
-					num4 = num + (num2 - ptBind) + (num3 - money);
+					payPt = priceM + (priceMbind - ptBind) + (priceG - money);
 				}
 			}
 		}
-		if (!flag)
+		if (!canPay)
 		{
 			this.QueryWhetherNeedCharge();
 			return;
 		}
 		// When every balance covers its own price, the purchase goes straight through without a
 		// confirmation box.
-		if (num9 >= 0 && num8 >= 0 && num7 >= 0)
+		if (moneyLeft >= 0 && ptBindLeft >= 0 && ptLeft >= 0)
 		{
 			this.OnBuyGoods();
 		}
 		else
 		{
-			string text2;
-			if (num4 > 0u)
-			{
-				string text = SystemTips.GetTipsContent("Goods_Pay_Show_MB", new string[]
-				{
-					string.Empty,
-					num4.ToString()
-				});
-				text2 = text;
-			}
-			else
-			{
-				text2 = string.Empty;
-			}
-			string str = text2;
-			string str2 = (num5 <= 0u) ? string.Empty : SystemTips.GetTipsContent("Goods_Pay_Show_MBbind", new string[]
+			string str = (payPt <= 0u) ? string.Empty : SystemTips.GetTipsContent("Goods_Pay_Show_MB", new string[]
 			{
 				string.Empty,
-				num5.ToString()
+				payPt.ToString()
+			});
+			string str2 = (payPtBind <= 0u) ? string.Empty : SystemTips.GetTipsContent("Goods_Pay_Show_MBbind", new string[]
+			{
+				string.Empty,
+				payPtBind.ToString()
 			});
 			str += str2;
-			string str3 = (num6 <= 0u) ? string.Empty : SystemTips.GetTipsContent("Goods_Pay_Show_Glod", new string[]
+			string str3 = (payMoney <= 0u) ? string.Empty : SystemTips.GetTipsContent("Goods_Pay_Show_Glod", new string[]
 			{
 				string.Empty,
-				num6.ToString()
+				payMoney.ToString()
 			});
 			str += str3;
 			// The prompt is chosen by which currencies were short, so the player confirms the
 			// substitution before OnBuyGoods runs.
-			if (num9 < 0 && num8 < 0)
+			if (moneyLeft < 0 && ptBindLeft < 0)
 			{
 				TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Goods_Pay_Extra_GlodMbind", new string[]
 				{
@@ -542,7 +532,7 @@ public class CartControl : UIWnd
 					str
 				}), new CallBKNoData(this.OnBuyGoods), null);
 			}
-			else if (num9 < 0 && num8 >= 0)
+			else if (moneyLeft < 0 && ptBindLeft >= 0)
 			{
 				TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Goods_Pay_Extra_Glod", new string[]
 				{
@@ -550,7 +540,7 @@ public class CartControl : UIWnd
 					str
 				}), new CallBKNoData(this.OnBuyGoods), null);
 			}
-			else if (num9 >= 0 && num8 < 0)
+			else if (moneyLeft >= 0 && ptBindLeft < 0)
 			{
 				TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Goods_Pay_Extra_Mbind", new string[]
 				{
@@ -560,7 +550,7 @@ public class CartControl : UIWnd
 			}
 			else
 			{
-				Debug.LogError("invalidate cart pay type." + num7 + "," + num8 + "," + num9);
+				Debug.LogError("invalidate cart pay type." + ptLeft + "," + ptBindLeft + "," + moneyLeft);
 			}
 		}
 	}
@@ -680,11 +670,11 @@ public class CartControl : UIWnd
 		// Cart data arrives in pages; the check only runs once the last page has been received.
 		if (gameMsg_S2C_AllMallGoodsInfo.m_CurrentIndex == gameMsg_S2C_AllMallGoodsInfo.m_Total)
 		{
-			List<uint> list = new List<uint>();
-			List<MallGood> list2 = new List<MallGood>();
+			List<uint> removedIds = new List<uint>();
+			List<MallGood> changedGoods = new List<MallGood>();
 			MallGood mallGoods = null;
-			string text = string.Empty;
-			string text2 = string.Empty;
+			string removedNames = string.Empty;
+			string changedNames = string.Empty;
 			Dictionary<uint, MallGood>.Enumerator enumerator = this.shoppingCartGoods.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
@@ -692,58 +682,58 @@ public class CartControl : UIWnd
 				mallGoods = MallGoodsData.GetMallGoods(current.Key);
 				if (mallGoods == null)
 				{
-					list.Add(current.Key);
+					removedIds.Add(current.Key);
 					if (current.Value != null && current.Value.m_ItemInfo != null)
 					{
-						text = text + current.Value.m_ItemInfo.m_strName + ",";
+						removedNames = removedNames + current.Value.m_ItemInfo.m_strName + ",";
 					}
 				}
-				else if (!mallGoods.IsGoodsChanged(current.Value))
+				else if (!mallGoods.IsGoodsUnchanged(current.Value))
 				{
-					list2.Add(mallGoods);
+					changedGoods.Add(mallGoods);
 					if (current.Value != null && current.Value.m_ItemInfo != null)
 					{
-						text2 = text2 + current.Value.m_ItemInfo.m_strName + ",";
+						changedNames = changedNames + current.Value.m_ItemInfo.m_strName + ",";
 					}
 				}
 			}
-			if (list.Count == 0 && list2.Count == 0)
+			if (removedIds.Count == 0 && changedGoods.Count == 0)
 			{
 				this.ProcRefreshCartData();
 			}
 			else
 			{
-				string text3 = string.Empty;
-				if (list.Count > 0)
+				string message = string.Empty;
+				if (removedIds.Count > 0)
 				{
-					text3 = text3 + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Remove", new string[]
+					message = message + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Remove", new string[]
 					{
 						string.Empty,
-						text.Substring(0, text.Length - 1)
+						removedNames.Substring(0, removedNames.Length - 1)
 					}) + "\n";
 				}
-				if (list2.Count > 0)
+				if (changedGoods.Count > 0)
 				{
-					text3 = text3 + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Update", new string[]
+					message = message + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Update", new string[]
 					{
 						string.Empty,
-						text2.Substring(0, text2.Length - 1)
+						changedNames.Substring(0, changedNames.Length - 1)
 					}) + "\n";
 				}
-				TipsBoxMgr.ShowOKTipsBox(text3 + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Tip"), new CallBKNoData(this.ProcRefreshCartData));
+				TipsBoxMgr.ShowOKTipsBox(message + SystemTips.GetTipsContent("Goods_HotUpdate_Cart_Tip"), new CallBKNoData(this.ProcRefreshCartData));
 				// The cart is patched immediately, while the rebuild waits until the player closes
 				// the tip box.
 				if (this.shoppingCartGoods != null)
 				{
-					int count = list.Count;
+					int count = removedIds.Count;
 					for (int i = 0; i < count; i++)
 					{
-						this.shoppingCartGoods.Remove(list[i]);
+						this.shoppingCartGoods.Remove(removedIds[i]);
 					}
-					int count2 = list2.Count;
+					int count2 = changedGoods.Count;
 					for (int i = 0; i < count2; i++)
 					{
-						MallGood mallGood = list2[i];
+						MallGood mallGood = changedGoods[i];
 						if (mallGood != null)
 						{
 							// The replacement is stored under its type id, which is expected to

@@ -2462,7 +2462,7 @@ public class UIMallControl : UIWnd
         MallGood tempMallGood = null;
         List<uint> listRemove = new List<uint>();
         List<uint> listChanged = new List<uint>();
-        // Cart goods no longer sold are removed; the ones IsGoodsChanged reports false for are
+        // Cart goods no longer sold are removed; the ones IsGoodsUnchanged reports false for are
         // removed and added again to pick up their new data.
         foreach (KeyValuePair<uint, MallGood> item in MallCartData.Data)
         {
@@ -2473,7 +2473,7 @@ public class UIMallControl : UIWnd
             }
             else
             {
-                if (!tempMallGood.IsGoodsChanged(item.Value))
+                if (!tempMallGood.IsGoodsUnchanged(item.Value))
                 {
                     listChanged.Add(item.Key);
                 }

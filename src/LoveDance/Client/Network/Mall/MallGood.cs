@@ -75,7 +75,7 @@ namespace LoveDance.Client.Network.Mall
         /// True while other (the goods as a cart holds it) is still sold as this goods is: same
         /// pay type, prices and discounts; the cart lists the others as changed.
         /// </summary>
-        public bool IsGoodsChanged(MallGood other)
+        public bool IsGoodsUnchanged(MallGood other)
         {
             return other != null && other.m_nPayType == m_nPayType && other.m_nPrice == m_nPrice
                 && other.m_nPrice1 == m_nPrice1 && other.m_nPrice2 == m_nPrice2 && other.m_nPrice3 == m_nPrice3
