@@ -297,23 +297,23 @@ public class AmusementData
 	/// </summary>
 	public static void QuitAmusementPlayer(uint roleId)
 	{
-		AmusementPlayer temp = GetAmusementGuestById(roleId);
-		if( temp != null )
+		AmusementPlayer guest = GetAmusementGuestById(roleId);
+		if( guest != null )
 		{
-            if (temp.m_ItemIndex != 0)
+            if (guest.m_ItemIndex != 0)
             {
                 RemoveItemUseState(roleId);
                 StopActionUseItem(roleId);
             }
-            m_GuestList.Remove(temp);
+            m_GuestList.Remove(guest);
 		}
-        PlayerBase temp2 = GetAmusementPlayerById(roleId);
-        if( temp2 != null )
+        PlayerBase player = GetAmusementPlayerById(roleId);
+        if( player != null )
         {
-            m_PlayerList.Remove(temp2);
+            m_PlayerList.Remove(player);
             // The player is taken out of the list right away, but it is destroyed over later
             // frames by the coroutine.
-            MainCoroutine.mainCoroutine.StartCoroutine(DestoryPlayer(temp2));
+            MainCoroutine.mainCoroutine.StartCoroutine(DestoryPlayer(player));
         }
 
         VehicleData.PlayerQuitRoom(roleId);

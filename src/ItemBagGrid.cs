@@ -97,7 +97,7 @@ public class ItemBagGrid : MonoBehaviour
 		if (itemBase != null)
 		{
 			List<CItemBase> currentItems = this.GetCurrentItems();
-			int num = 0;
+			int index = 0;
 			int count = currentItems.Count;
 			for (int i = 0; i < count; i++)
 			{
@@ -105,15 +105,15 @@ public class ItemBagGrid : MonoBehaviour
 				{
 					break;
 				}
-				num++;
+				index++;
 			}
 			// This divides by ItemCount, so zero per page would throw here.
-			int num2 = num / this.m_RequestUnit.ItemCount;
-			if (num2 == this.m_RequestUnit.ItemPage)
+			int page = index / this.m_RequestUnit.ItemCount;
+			if (page == this.m_RequestUnit.ItemPage)
 			{
 				result = true;
 			}
-			else if (count % this.m_RequestUnit.ItemCount == 1 && num + 1 == count)
+			else if (count % this.m_RequestUnit.ItemCount == 1 && index + 1 == count)
 			{
 				result = true;
 			}
@@ -207,53 +207,53 @@ public class ItemBagGrid : MonoBehaviour
 		{
 			page = 0;
 		}
-		bool flag = false;
+		bool inDressGuide = false;
 		if (NewGuideData.m_GuideQuestState < 4u && NewGuideData.m_GuideQuestParam != 0u && NewGuideData.m_CurrentGuideStep == NewGuideStep.GuideDress)
 		{
-			flag = true;
+			inDressGuide = true;
 		}
-		if (this.m_ShowNewGuide && flag)
+		if (this.m_ShowNewGuide && inDressGuide)
 		{
-			int num = 0;
-			bool flag2 = false;
+			int index = 0;
+			bool found = false;
 			int count2 = currentItems.Count;
 			for (int i = 0; i < count2; i++)
 			{
 				if (currentItems[i].ItemInfo.m_nType == NewGuideData.m_GuideQuestParam)
 				{
-					flag2 = true;
+					found = true;
 					break;
 				}
-				num++;
+				index++;
 			}
-			if (flag2)
+			if (found)
 			{
 				// GetPage takes a 1-based position. For example, a match at index 8 with 8 per
 				// page becomes position 9, which is page 1.
-				page = this.GetPage(num + 1, count);
+				page = this.GetPage(index + 1, count);
 			}
 		}
 		else if (this.m_ItemBagControl.BagGuide.mCurStep == ItemBagGuide.ItemBagGuideStep.BagStartLongPress)
 		{
-			int num2 = 0;
-			bool flag3 = false;
+			int position = 0;
+			bool foundMovable = false;
 			int count3 = currentItems.Count;
 			for (int j = 0; j < count3; j++)
 			{
-				// Counted before the test, so num2 is already the 1-based position of the chosen
+				// Counted before the test, so position is already the 1-based position of the chosen
 				// item.
-				num2++;
+				position++;
 				CItemBase cItemBase = currentItems[j];
 				if (!ItemBagData.IsDefaultCloth(cItemBase) && !ItemBagData.HasEquip(cItemBase) && !ItemBagData.HasCollocation(cItemBase))
 				{
-					flag3 = true;
+					foundMovable = true;
 					this.m_ItemBagControl.BagGuide.GuideItem = cItemBase.ItemInfo.m_nType;
 					break;
 				}
 			}
-			if (flag3)
+			if (foundMovable)
 			{
-				page = this.GetPage(num2, count);
+				page = this.GetPage(position, count);
 			}
 			else
 			{

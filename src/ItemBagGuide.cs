@@ -233,15 +233,10 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
 	/// </summary>
 	private bool CanMoveItem(CItemBase itemBase)
 	{
-		bool flag = ItemBagData.IsDefaultCloth(itemBase);
-		bool flag2 = ItemBagData.HasEquip(itemBase);
-		bool flag3 = ItemBagData.HasCollocation(itemBase);
-		bool result = false;
-		if (!flag && !flag2 && !flag3)
-		{
-			result = true;
-		}
-		return result;
+		bool isDefault = ItemBagData.IsDefaultCloth(itemBase);
+		bool isEquipped = ItemBagData.HasEquip(itemBase);
+		bool inCollocation = ItemBagData.HasCollocation(itemBase);
+		return !isDefault && !isEquipped && !inCollocation;
 	}
 
 	/// <summary>

@@ -93,15 +93,15 @@ public class LevelUp_RewardList : MonoBehaviour
 	/// </summary>
 	public float GetHeight()
 	{
-		float num = this.m_PreItem.GetHeight();
-		float num2 = Mathf.Abs(this.m_Grid.transform.localPosition.y);
-		float num3 = 1f;
+		float itemHeight = this.m_PreItem.GetHeight();
+		float height = Mathf.Abs(this.m_Grid.transform.localPosition.y);
+		float rows = 1f;
 		if (this.m_Grid.MaxPerLine != 0)
 		{
-			num3 = (float)Math.Ceiling((double)this.m_nItemCount / (double)this.m_Grid.MaxPerLine);
+			rows = (float)Math.Ceiling((double)this.m_nItemCount / this.m_Grid.MaxPerLine);
 		}
-		num2 += this.m_Grid.CellHeight * (num3 - 1f) + num / 2f;
-		return num2;
+		height += this.m_Grid.CellHeight * (rows - 1f) + itemHeight / 2f;
+		return height;
 	}
 
 	/// <summary>

@@ -47,8 +47,8 @@ public class PetSceneTimeCountDown : MonoBehaviour
         // cell width of 20 shift it by -40.
         if (this.m_lastCount != chArray.Length)
         {
-            float num2 = this.m_Grid.CellWidth * (chArray.Length - 1);
-            this.m_Grid.transform.localPosition = new Vector3(-num2 / 2f, 0f, 0f);
+            float width = this.m_Grid.CellWidth * (chArray.Length - 1);
+            this.m_Grid.transform.localPosition = new Vector3(-width / 2f, 0f, 0f);
         }
         this.m_lastCount = chArray.Length;
         this.FreeEmptyItemNode(this.m_lastCount);
@@ -63,11 +63,11 @@ public class PetSceneTimeCountDown : MonoBehaviour
         UISprite component = null;
         if (this.m_listUISprites.Count <= this.m_nUsePos)
         {
-            GameObject obj2 = (GameObject) Instantiate(this.m_preUISprite.gameObject);
-            obj2.name = this.m_nUsePos.ToString();
-            this.m_Grid.AddItemToGrid(obj2);
-            obj2.transform.localEulerAngles = Vector3.zero;
-            component = obj2.GetComponent<UISprite>();
+            GameObject spriteObject = (GameObject) Instantiate(this.m_preUISprite.gameObject);
+            spriteObject.name = this.m_nUsePos.ToString();
+            this.m_Grid.AddItemToGrid(spriteObject);
+            spriteObject.transform.localEulerAngles = Vector3.zero;
+            component = spriteObject.GetComponent<UISprite>();
             this.m_listUISprites.Add(component);
         }
         else
