@@ -478,7 +478,7 @@ public class ActivityXuliangUI_Control : UIWnd
             return;
         }
 
-        CItemBase mallBase = ply.RoleItem.GetItemByType(31020u);
+        CItemBase mallBase = ply.RoleItem.GetItemByType((uint)ItemType.ReSignCard);
         ushort needMallCnt = stdTmInfo.m_nRequiredItemCount;
         // The studio needs item 31020 in the required count; when it is short, the player is
         // offered a purchase of that item.
@@ -489,10 +489,10 @@ public class ActivityXuliangUI_Control : UIWnd
         else
         {
             string itemName = string.Empty;
-            CItemInfo iInfo = ItemDataMgr.GetByID(31020u);
+            CItemInfo iInfo = ItemDataMgr.GetByID((uint)ItemType.ReSignCard);
             if (iInfo != null) itemName = iInfo.m_strName;
             string tips = SystemTips.GetTipsContent("Signin_NoReSignCard", string.Empty, itemName);
-            TipsBoxMgr.ShowYesNoTipsBox(tips, SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, 31020u, null, null);
+            TipsBoxMgr.ShowYesNoTipsBox(tips, SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, (uint)ItemType.ReSignCard, null, null);
         }
     }
 

@@ -775,7 +775,7 @@ public class StudioUI_InteriorCtrl : UIWnd
             {
                 // Item type 31020 is the renewal item; its count must reach the theme's required
                 // count before renewal is offered.
-                CItemBase renewItem = mainPlayer.RoleItem.GetItemByType(31020u);
+                CItemBase renewItem = mainPlayer.RoleItem.GetItemByType((uint)ItemType.ReSignCard);
                 ushort requiredCount = info.m_nRenewRequirtedItemCount;
                 if (renewItem != null && renewItem.Count >= requiredCount)
                 {
@@ -793,7 +793,7 @@ public class StudioUI_InteriorCtrl : UIWnd
                 else
                 {
                     string itemName = string.Empty;
-                    CItemInfo itemInfo = ItemDataMgr.GetByID(31020u);
+                    CItemInfo itemInfo = ItemDataMgr.GetByID((uint)ItemType.ReSignCard);
                     if (itemInfo != null)
                     {
                         itemName = itemInfo.m_strName;
@@ -801,7 +801,7 @@ public class StudioUI_InteriorCtrl : UIWnd
                     string content = SystemTips.GetTipsContent("Signin_NoReSignCard", new string[] { string.Empty, itemName });
                     // When the player lacks the item, the Yes button opens the mall cart with that
                     // item id.
-                    TipsBoxMgr.ShowYesNoTipsBox(content, SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, 31020u);
+                    TipsBoxMgr.ShowYesNoTipsBox(content, SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, (uint)ItemType.ReSignCard);
                 }
             }
             else
@@ -997,7 +997,7 @@ public class StudioUI_InteriorCtrl : UIWnd
 
     private void OnGotoMallCart(object idObj)
     {
-        // The boxed value must be a uint, which is why the callers pass 31020u and 31021u.
+        // The boxed value must be a uint, which is why the callers pass the item ids as uint.
         uint itemId = (uint)idObj;
         int type = (int)CartControl.CartType.Item;
         List<uint> list = new List<uint>();
