@@ -565,11 +565,11 @@ public class ChatUI_Ctrl : UIWnd
             else
             {
                 //温馨提示：您没有大喇叭道具，暂时不能发送大喇叭，现在去购买吗？
-                if (ChatUI_Util.ItemExistChecking(32002) == 0)
+                if (ChatUI_Util.ItemExistChecking(ChatUI_BrushCtrl.BigHornItem) == 0)
                 {
                     TipsBoxMgr.ShowYesNoTipsBox(
                         SystemTips.GetTipsContent("Chat_HasNoBigSpeaker"),
-                        SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, (uint)32002, null, null);
+                        SystemTips.GetTipsContent("All_Buy"), OnGotoMallCart, ChatUI_BrushCtrl.BigHornItem, null, null);
 
                     return;
                 }

@@ -293,7 +293,7 @@ public partial class MainLogic : NetMonoBehaviour
 						// A failed auto-speech send retries with whatever ItemExistChecking
 						// returns for item 32002. The trailing remark notes the case where the
 						// player has no such item.
-						uint itemID = ChatUI_Util.ItemExistChecking(32002u);
+						uint itemID = ChatUI_Util.ItemExistChecking(ChatUI_BrushCtrl.BigHornItem);
 						ChatData.SendAutoInfo(itemID);//没有话卷
 				}
 		}

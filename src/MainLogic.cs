@@ -374,7 +374,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 // Auto speech is sent only while the main player and its role item exist; item
                 // 32002 is checked on every call.
-                ChatData.SendAutoSpeech(Time.deltaTime, ChatUI_Util.ItemExistChecking(32002));
+                ChatData.SendAutoSpeech(Time.deltaTime, ChatUI_Util.ItemExistChecking(ChatUI_BrushCtrl.BigHornItem));
             }
         }
         else if (ChatData.CurrentState == AutoSpeechState.Pause)
