@@ -109,6 +109,14 @@ public partial class CoupleTests
                 Do("press UI_VehicleReceive OnClickCancelBtn");
                 Assert.Equal(3, owner.Receive<GameMsg_S2C_ReplyCarpoolVehicleRes>(GameMsgType.MSG_S2C_ReplyCarpoolVehicle).m_nErrorType);
                 Assert.False(VehicleData.IsOnVehicle);
+
+                // An invitation left to run out is refused too, and its window goes.
+                owner.Send(new GameMsg_C2S_InviteCarpoolVehicle { m_ListRoleID = { CommonLogicData.MainPlayerID }, m_nSceneID = 1 });
+                OpenNotice("Scooterist invites you to ride along");
+                Assert.True(WaitFor("UI_VehicleReceive"), Show());
+                Do("wait 33");
+                Assert.DoesNotContain("UI_VehicleReceive", Show());
+                Assert.Equal(3, owner.Receive<GameMsg_S2C_ReplyCarpoolVehicleRes>(GameMsgType.MSG_S2C_ReplyCarpoolVehicle).m_nErrorType);
             }
         }
         finally
