@@ -60,6 +60,13 @@ public class RedEnvelopeTests
                 Do("click UI_RedEnvelope/Cards/Card1");
                 Assert.True(WaitForText("label \"You opened it before.\""), Show("UI_RedEnvelope"));
                 Assert.Equal(bound + 2, CommonLogicData.MainPlayer.RoleAttr.PtBind);
+
+                // A new envelope while the window is open is dealt in beside the opened one.
+                Do("click UI_RedEnvelope/Cards/Card1/m_Blocking");
+                Do("wait 1");
+                Assert.True(GameServer.Program.World.PaymentNotice(donor.Account + "_2", 100));
+                Assert.True(WaitForText("Card2/Suc/Sender  label \"From Donor\""), Show("UI_RedEnvelope"));
+                Assert.Contains("Card1/New/Sender  label \"From Donor\"", Show("UI_RedEnvelope"));
             }
         }
         finally
