@@ -79,45 +79,35 @@ public class GameExitControl : MonoBehaviour
 
     void OnCancelClickEvent()
     {
-        GameExitCB cancelCB = m_CancelCB;
-        HandleTipsCB();
-        m_HideObject.SetActive(false);
-        if (cancelCB != null)
-        {
-            cancelCB();
-        }
+        HideAndRun(m_CancelCB);
     }
 
     void OnYesClickEvent()
     {
-        GameExitCB yesCB = m_YesCB;
-        HandleTipsCB();
-        m_HideObject.SetActive(false);
-        if (yesCB != null)
-        {
-            yesCB();
-        }
+        HideAndRun(m_YesCB);
     }
 
     void OnSureClickEvent()
     {
-        GameExitCB yesCB = m_YesCB;
-        HandleTipsCB();
-        m_HideObject.SetActive(false);
-        if (yesCB != null)
-        {
-            yesCB();
-        }
+        HideAndRun(m_YesCB);
     }
 
     void OnNoClickEvent()
     {
-        GameExitCB noCB = m_NoCB;
+        HideAndRun(m_NoCB);
+    }
+
+    /// <summary>
+    /// Clears the callbacks and hides the box before running the one pressed, so a callback that
+    /// opens a new box keeps it.
+    /// </summary>
+    void HideAndRun(GameExitCB cb)
+    {
         HandleTipsCB();
         m_HideObject.SetActive(false);
-        if (noCB != null)
+        if (cb != null)
         {
-            noCB();
+            cb();
         }
     }
 
