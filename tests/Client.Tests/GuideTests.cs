@@ -112,6 +112,18 @@ public class GuideTests
     }
 
     /// <summary>
+    /// Opens the bag from the world and starts its guide from the help, up to the first bubble.
+    /// </summary>
+    static void StartBagGuide()
+    {
+        Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
+        Assert.True(WaitFor("UI_ItemBag/m_HelpCtrl"), Show());
+        Do("press UI_ItemBag OnClickHelp");
+        Do("click UI_ItemBag/m_HelpCtrl/m_Content/GuideBtn");
+        Assert.True(WaitForText("FunctionGuide/Content/m_txtData  label \"This is your bag"), Show());
+    }
+
+    /// <summary>
     /// The item bag's guide from its help: a bubble per step (FunctionGuide), the second hung at the search
     /// button, which the server keeps as the bag's guide seen; the close button stops it.
     /// </summary>
@@ -123,11 +135,7 @@ public class GuideTests
             EnterWorld("Packer");
             Assert.True(WaitForText("m_OtherLabel  label \"x100\""), Show());
             Do("press UI_Signin OnClickCloseBtn");
-            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
-            Assert.True(WaitFor("UI_ItemBag/m_HelpCtrl"), Show());
-            Do("press UI_ItemBag OnClickHelp");
-            Do("click UI_ItemBag/m_HelpCtrl/m_Content/GuideBtn");
-            Assert.True(WaitForText("FunctionGuide/Content/m_txtData  label \"This is your bag"), Show());
+            StartBagGuide();
             Do("click FunctionGuide/Content/m_picBackGround");
             Assert.True(WaitForText("m_GuideNodeBtnSearch/Content/m_txtData  label \"Looking for something?"), Show("UI_ItemBag"));
             GameServer.Role role = GameServer.Program.World.FindRole("Packer");
@@ -152,11 +160,7 @@ public class GuideTests
         {
             EnterWorld("Unpacker");
             CloseSignin();
-            Do("press UI_World/PersonalBoard/m_BoardControl OnClickBagBtn");
-            Assert.True(WaitFor("UI_ItemBag/m_HelpCtrl"), Show());
-            Do("press UI_ItemBag OnClickHelp");
-            Do("click UI_ItemBag/m_HelpCtrl/m_Content/GuideBtn");
-            Assert.True(WaitForText("FunctionGuide/Content/m_txtData  label \"This is your bag"), Show());
+            StartBagGuide();
             Do("click FunctionGuide/CloseBtn");
             Assert.DoesNotContain("This is your bag", Show());
         }
