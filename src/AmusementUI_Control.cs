@@ -526,7 +526,6 @@ public class AmusementUI_Control : UIWnd
                 }
             }
         }
-        m_RequestCoupleBtn.gameObject.SetActive(false);
     }
 
     void OnClickArrowBtn()

@@ -41,8 +41,9 @@ public partial class CoupleTests
         peer.Send(new LoveDance.Client.Network.Amusement.GameMsg_C2S_DoAmusementAction() { m_ActionType = 1, m_Param = new AmusementActionParam_UseItem() { m_ItemIndex = 1 } });
         Do("click Park/Swing");
         Assert.True(EngineHost.RunUntil(delegate { return AmusementData.m_MeItemIndex == 1; }, 10f), Show());
+        Assert.True(WaitForText("UI_AmusementRoom/m_RequestCoupleBtn  button\n"), Show("UI_AmusementRoom"));
 
-        Do("press UI_AmusementRoom OnClickCoupleBtn");
+        Do("click UI_AmusementRoom/m_RequestCoupleBtn");
         Assert.True(WaitForText("to be your couple?"), Show());
         Do("press UI_Couple_Apply OnClickOKBtn");
         GameMsg_S2C_GetCoupleApply apply = peer.Receive<GameMsg_S2C_GetCoupleApply>(GameMsgType.MSG_S2C_GetCoupleApply);
