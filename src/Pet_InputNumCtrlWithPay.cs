@@ -211,9 +211,9 @@ public class Pet_InputNumCtrlWithPay : MonoBehaviour
             // nOldValue keeps the amount asked for.
             nCurValue = CheckCanUseType(payCompare, nCurValue, nDiscount);
 
-            // The split type always moves on to the next currency, even when gold suffices,
-            // because its bound share still has to be charged.
-            if (nCurValue < 0 || payType == Pay_Type.MBbindAndGlodCoinPencent)
+            // The split type always moves on from gold, even when gold suffices, because its bound
+            // share still has to be charged.
+            if (nCurValue < 0 || (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin))
             {
                 // 如果是Type2，特殊处理
                 if (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin)

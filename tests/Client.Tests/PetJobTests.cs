@@ -77,6 +77,7 @@ public class PetJobTests
             Do("click UI_PetMall/Store/InputNum/" + count);
         }
         Do("press UI_PetMall/Store/InputNum/OKBtn OnClick");
+        Assert.Contains("label \"Buy it?\"", Show("TipsBox"));
         Do("press TipsBox/Box/BtnYes OnClick");
         Assert.True(WaitForText("label \"Bought. It is in your bag.\""), Show());
         Do("press TipsBox/Box/BtnOK OnClick");
