@@ -39,9 +39,7 @@ public class LanternVit_FriendItem : DragpanelItem {
 					break;
 				
 				case ELanternVitType.LANTERN_VIT_SEND:
-					// The user name is passed as a tips key, so what appears is whatever that
-					// lookup returns for the name.
-					tipsKey = SystemTips.GetTipsContent(userName);
+					tipsKey = SystemTips.GetTipsContent("LanternVit_SendContent",new string[]{string.Empty,userName});
 					bSendEnable = (0 == fInfo.m_nGiveVitNum);
 					break;
 				

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LoveDance.Client.Common;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Friend;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Encounter;
@@ -61,8 +63,9 @@ public class MeetingTests
     }
 
     /// <summary>
-    /// The lantern from the world: the themed plot's zone and its stages from res/Data/LanternStage.txt, a
-    /// stage's information; a stage that takes more vitality than the role has is refused.
+    /// The lantern from the world: a friend to give vitality to, the themed plot's zone and its stages from
+    /// res/Data/LanternStage.txt, a stage's information; a stage that takes more vitality than the role has is
+    /// refused.
     /// </summary>
     [Fact]
     public void TheLanternShowsAZonesStagesAndRefusesAStageWithoutTheVitality()
@@ -71,8 +74,17 @@ public class MeetingTests
         {
             EnterWorld("Lumi");
             CloseSignin();
+            using (Peer taper = new Peer("Taper"))
+            {
+                taper.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = CommonLogicData.MainPlayerID });
+                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 10f));
+                NetworkMgr.SendMsg(new GameMsg_C2S_AcceptApplication { m_nRoleID = taper.RoleID });
+                Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInFriendList(taper.RoleID); }, 10f));
+            }
             Do("press World OnLanternClick");
-            Assert.True(WaitFor("UI_LanternWorld/ThemedBtn"), Show());
+            Assert.True(WaitFor("UI_LanternWorld/m_VitControl/VitIcon"), Show());
+            Do("press UI_LanternWorld/m_VitControl/VitIcon OnClick");
+            Assert.True(WaitForText("m_LblInfo  label \"Give Taper vitality.\""), Show("UI_LanternWorld/m_VitControl"));
             Do("press UI_LanternWorld OnClickThemedAreaBtn");
             Assert.True(WaitFor("UI_LanternWorld/m_LanternSection/Zone1"), Show("UI_LanternWorld"));
             Assert.Contains("m_LblCrystal  label \"10/30\"", Show("UI_LanternWorld"));
