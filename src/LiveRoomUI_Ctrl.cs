@@ -321,12 +321,12 @@ public class LiveRoomUI_Ctrl : UIWnd
     #region Vote
     private void OnClickOpenVoteBtn()
     {
-        SendVoteMsg(false);
+        SendVoteMsg(true);
     }
 
     private void OnClickCloseVoteBtn()
     {
-        SendVoteMsg(true);
+        SendVoteMsg(false);
     }
     private void SendVoteMsg(bool openVote)
     {
