@@ -1595,8 +1595,8 @@ public class WorldUI_Control : UIWnd
                 CItemBase mainPlayerItem = mainPlayer.RoleItem.GetItemByType(AllActivityData.m_ItemRewardInfo.m_ItemType);
                 // Only the first reward target of the item activity is compared. A list that is
                 // open but empty has no entry to compare.
-                if (mainPlayerItem != null && mainPlayerItem.Count >=
-                    AllActivityData.m_ItemRewardInfo.m_ListRewardInfo[0].m_nTarget)
+                if (mainPlayerItem != null && AllActivityData.m_ItemRewardInfo.m_ListRewardInfo.Count > 0
+                    && mainPlayerItem.Count >= AllActivityData.m_ItemRewardInfo.m_ListRewardInfo[0].m_nTarget)
                 {
                     btnNum += 1;
                 }
