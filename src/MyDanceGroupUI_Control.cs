@@ -999,10 +999,13 @@ public class MyDanceGroupUI_Control : UIWnd
                     m_InfoCheckbox.CheckedInstantly = true;
                 }
                 m_ManageCheckbox.gameObject.SetActive(false);
+                m_BtnFakeManageBtn.gameObject.SetActive(false);
             }
             else
             {
-                m_ManageCheckbox.gameObject.SetActive(true);
+                // As in InitAllInfo, the fake button stands for the tab while m_MyProperty is 2.
+                m_ManageCheckbox.gameObject.SetActive(MyDanceGroupData.m_MyProperty != 2);
+                m_BtnFakeManageBtn.gameObject.SetActive(MyDanceGroupData.m_MyProperty == 2);
             }
         }
 
