@@ -150,6 +150,17 @@ static class Journey
     }
 
     /// <summary>
+    /// The peer asks the player to be friends and the player agrees (the application in its message box).
+    /// </summary>
+    public static void BefriendPeer(Peer peer)
+    {
+        peer.Send(new LoveDance.Client.Network.Friend.GameMsg_C2S_SendFriendApply { m_nRoleID = CommonLogicData.MainPlayerID });
+        Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 10f));
+        NetworkMgr.SendMsg(new LoveDance.Client.Network.Friend.GameMsg_C2S_AcceptApplication { m_nRoleID = peer.RoleID });
+        Assert.True(EngineHost.RunUntil(delegate { return LoveDance.Client.Logic.Friend.FriendData.IsInFriendList(peer.RoleID); }, 10f));
+    }
+
+    /// <summary>
     /// The notice building entered from the world, with its briefs drawn: UI_Activity asks for the activities
     /// on each show and for its announcements once they have come, so no reply of its own is left to redraw
     /// the activity centre that a next step opens.

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LoveDance.Client.Common;
-using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Friend;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Constellation;
 using LoveDance.Client.Network.Encounter;
@@ -76,10 +74,7 @@ public class MeetingTests
             CloseSignin();
             using (Peer taper = new Peer("Taper"))
             {
-                taper.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = CommonLogicData.MainPlayerID });
-                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 10f));
-                NetworkMgr.SendMsg(new GameMsg_C2S_AcceptApplication { m_nRoleID = taper.RoleID });
-                Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInFriendList(taper.RoleID); }, 10f));
+                BefriendPeer(taper);
             }
             Do("press World OnLanternClick");
             Assert.True(WaitFor("UI_LanternWorld/m_VitControl/VitIcon"), Show());

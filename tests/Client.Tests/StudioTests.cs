@@ -1,8 +1,6 @@
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Friend;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Studio;
 using UnityEngine;
 using Xunit;
@@ -34,10 +32,7 @@ public partial class CoupleTests
             EnterTheWorld("Shutter");
             using (Peer model = new Peer("Model"))
             {
-                model.Send(new GameMsg_C2S_SendFriendApply { m_nRoleID = CommonLogicData.MainPlayerID });
-                Assert.True(EngineHost.RunUntil(delegate { return MsgBoxData.GetUnreadCount() > 0; }, 10f));
-                NetworkMgr.SendMsg(new GameMsg_C2S_AcceptApplication { m_nRoleID = model.RoleID });
-                Assert.True(EngineHost.RunUntil(delegate { return FriendData.IsInFriendList(model.RoleID); }, 10f));
+                BefriendPeer(model);
 
                 Do("press World OnStudioClick");
                 Assert.True(WaitFor("UI_Studio_Create/Multiple"), Show());
