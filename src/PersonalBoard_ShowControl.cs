@@ -484,6 +484,11 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
         {
             itor = ShowMainPlayer();
             while (itor.MoveNext()) yield return null;
+            // A hide while it loaded (ClearData) has ended this show already.
+            if (m_MainPlayer == null)
+            {
+                yield break;
+            }
             // The main player is built only once per show; ClearData resets this flag.
             m_bCreateMainPlayer = true;
         }
@@ -541,9 +546,16 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
         while (itor.MoveNext())
             yield return null;
 
+        // As for the partner: ClearData may have let the avatar go while it loaded.
+        if (m_MainPlayer == null)
+            yield break;
+
         itor = m_MainPlayer.UnloadVehicleAsync(false);
         while (itor.MoveNext())
             yield return null;
+
+        if (m_MainPlayer == null)
+            yield break;
 
         m_MainPlayer.transform.position = m_VecPlayerPosition;
         m_MainPlayer.CurrentStyle = PlayerStyleType.World;
@@ -560,6 +572,8 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
             {
                 itor = m_MainPet.CreatePetPhysics(true, false);
                 while (itor.MoveNext()) yield return null;
+                if (m_MainPlayer == null)
+                    yield break;
                 m_MainPet.SetPetPosition(m_MainPlayer.transform.position);
             }
         }
@@ -598,6 +612,8 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
                 {
                     itor = m_CouplePet.CreatePetPhysics(true, false);
                     while (itor.MoveNext()) yield return null;
+                    if (m_CouplePlayer == null)
+                        yield break;
                     m_CouplePet.SetPetPosition(m_CouplePlayer.transform.position);
                     m_CouplePet.CurrentStyle = PlayerStyleType.World;
                 }

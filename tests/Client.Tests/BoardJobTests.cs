@@ -51,6 +51,33 @@ public class BoardJobTests
     }
 
     /// <summary>
+    /// The board closed while its avatar still loads shows the avatar at its next opening, and nothing throws.
+    /// </summary>
+    [Fact]
+    public void TheBoardClosedWhileItsAvatarLoadsShowsItAtTheNextOpening()
+    {
+        try
+        {
+            EnterWorld("Hasty");
+            CloseSignin();
+            System.IO.StringWriter errors = LogErrors();
+            string loading = "UI_World/PersonalBoard/m_ShowControl/m_SpriteLoading";
+            OpenBoard();
+            Assert.NotNull(TextScreen.Find(loading));
+            Do("press " + Board + " OnClickBackBtn");
+            Assert.True(WaitFor("UI_World/PersonalBoard/m_GoSmallBoard/m_BtnShowBoard"), Show());
+            OpenBoard();
+            Assert.True(EngineHost.RunUntil(delegate { return TextScreen.Find(loading) == null; }, 10f), Show("UI_World/PersonalBoard"));
+            Assert.NotNull(TextScreen.Find("UI_World/PersonalBoard/m_ShowControl/m_ScrutinizeControlPlayer").GetComponent<PlayerScrutinizeControl>().TargetPlayer);
+            Assert.DoesNotContain("[Exception]", errors.ToString());
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    /// <summary>
     /// With a name card (the name refused while empty) the board renames the role; a Sparkle Card used from
     /// the bag gives the buff the board and the buff window show; the camera's photo is uploaded and shown.
     /// </summary>
