@@ -213,10 +213,11 @@ public class Pet_InputNumCtrlWithPay : MonoBehaviour
 
             // The split type always moves on from gold, even when gold suffices, because its bound
             // share still has to be charged.
-            if (nCurValue < 0 || (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin))
+            bool bGoldShare = (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin);
+            if (nCurValue < 0 || bGoldShare)
             {
                 // 如果是Type2，特殊处理
-                if (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin)
+                if (bGoldShare)
                 {
                     // Gold is charged only up to its own share here; zeroing the shortfall makes
                     // the shown gold amount equal nOldValue, with no gold shortfall carried
@@ -227,7 +228,7 @@ public class Pet_InputNumCtrlWithPay : MonoBehaviour
                 // a balance of 60 gives -40, so 60 is shown.
                 strPaySource += MakePayString(payCompare, nOldValue + nCurValue);
                 // 处理绑元和金币折算的扣除
-                if (payType == Pay_Type.MBbindAndGlodCoinPencent && payCompare == Pay_Type.GlodCoin)
+                if (bGoldShare)
                 {
                     // Adds the bound share to the carried amount; any gold shortfall has already
                     // been zeroed, so the next currency is charged only that share.
